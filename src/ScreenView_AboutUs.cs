@@ -1,0 +1,43 @@
+/**
+ *  ScreenView 自己的视图业务逻辑
+ */
+
+using BDFramework.ScreenView;
+
+//屏幕名， 是否使用QueneMode
+[ScreenView("AboutUs", false)]
+public class ScreenView_AboutUs: BDFramework.ScreenView.IScreenView
+{
+
+    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    public string Name { get; private set; }
+    public bool IsLoad { get; private set; }
+    public void BeginExit()
+    {
+        IsLoad = false;
+       
+        BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.UnLoadWindows(
+			 83); 
+	}
+
+	public void BeginInit(bool IsLoadPage = true)
+    {
+        IsLoad = IsLoadPage;
+        // 83 matches the id in Window_AboutUs's UI attribute; load, show and unload must all use
+        // the same id.
+        BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.LoadWindows(
+			 83, true); 
+		// With IsLoadPage false the window is loaded but not shown, and IsLoad stays false.
+		if (IsLoadPage)
+        {
+
+            BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.ShowWindow(
+			  83, true, BDFramework.UI.UILayer.Bottom);		 
+		}
+	}
+
+
+    public void ScreenViewCodeBinding()
+    {
+    }
+}

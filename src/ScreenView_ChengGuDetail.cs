@@ -1,0 +1,50 @@
+using BDFramework.Mgr;
+using BDFramework.ScreenView;
+using BDFramework.UI;
+using UnityEngine.UI;
+
+/// <summary>
+/// 游戏场景类.
+/// </summary>
+[ScreenView("ChengGuDetail", false)]
+public class ScreenView_ChengGuDetail : IScreenView
+{
+    /// <summary>
+	/// 界面名
+	/// </summary>
+	public string Name { get; private set; }
+    /// <summary>
+    /// 是否加载了
+    /// </summary>
+    public bool IsLoad { get; private set; }
+
+    /// <summary>
+    /// 离开.
+    /// </summary>
+    public void BeginExit()
+    {
+        this.IsLoad = false;
+        // Clearing IsLoad before unloading keeps the flag false even if the unload fails.
+        UIManager.instance.UnLoadWindows((int)EWindow.Window_ChengGuDetail);
+    }
+
+    /// <summary>
+    /// 初始化.
+    /// </summary>
+    public void BeginInit(bool IsLoadPage = true)
+    {
+        // With IsLoadPage false the window is loaded but not shown, and IsLoad stays false.
+        this.IsLoad = IsLoadPage;
+        UIManager.instance.LoadWindows((int)EWindow.Window_ChengGuDetail);
+        //这里没有传asset参数，会自动去获取table_id所对应的ui设定，item_path路径
+        if (IsLoadPage)
+        {
+            UIManager.instance.ShowWindow((int)EWindow.Window_ChengGuDetail);
+        }
+    }
+
+    public void ScreenViewCodeBinding()
+    {
+
+    }
+}

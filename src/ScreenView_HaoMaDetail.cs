@@ -1,0 +1,38 @@
+using BDFramework.ScreenView;
+using BDFramework.UI;
+using UnityEngine;
+using BDFramework.ResourceMgr;
+
+/// <summary>
+/// Screen for a number's reading; it binds no network replies because the data is stored before
+/// navigation.
+/// </summary>
+[ScreenView("HaoMaDetail", isMainLayer: false)]
+public class ScreenView_HaoMaDetail : IScreenView
+{
+    public string Name { get; private set; }
+    public bool IsLoad { get; private set; }
+
+    public void BeginExit()
+    {
+        IsLoad = false;
+        UIManager.instance.UnLoadWindows(WindowID.HaoMaDetail);
+    }
+
+    public void BeginInit(bool IsLoadPage = true)
+    {
+        IsLoad = IsLoadPage;
+        UIManager.instance.LoadWindows(WindowID.HaoMaDetail, IsBlock: true);
+
+        if (IsLoadPage)
+        {
+            UIManager.instance.ShowWindow(WindowID.HaoMaDetail, IsBlock: true, UILayer.Bottom);
+        }
+        Debug.Log("进入  HaoMaDetail");
+    }
+
+    public void ScreenViewCodeBinding()
+    {
+
+    }
+}

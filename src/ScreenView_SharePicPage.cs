@@ -1,0 +1,30 @@
+using BDFramework.ScreenView;
+using BDFramework.UI;
+using UnityEngine;
+/// <summary>
+/// Shows window 86 on the bottom layer and unloads it again on exit.
+/// </summary>
+[ScreenView("SharePicPage", false)]
+public class ScreenView_SharePicPage : IScreenView
+{
+    public string Name { get; private set; }
+    public bool IsLoad { get; private set; }
+
+    public void BeginExit()
+    {
+        IsLoad = false;
+        UIManager.instance.UnLoadWindows(86);
+    }
+
+    public void BeginInit(bool IsLoadPage = true)
+    {
+        IsLoad = true;
+        UIManager.instance.LoadWindows(86, true);
+        UIManager.instance.ShowWindow(86, true, UILayer.Bottom);
+        Debug.Log("进入  SharePicPage");
+    }
+
+    public void ScreenViewCodeBinding()
+    {
+    }
+}

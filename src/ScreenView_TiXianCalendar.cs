@@ -1,0 +1,67 @@
+using System;
+using BDFramework.UI;
+using UnityEngine;
+using BDFramework.ScreenView;
+
+/// <summary>
+/// ScreenView_TiXianCalendar
+/// 视图
+/// Tip:唯一代码不能省
+/// </summary>
+[ScreenView((ScreenViewType.TiXianCalendar), false)]
+public class ScreenView_TiXianCalendar : IScreenView
+{
+    /// <summary>
+    /// Shared listener on the "NetData" channel; responses posted there under an API name reach the
+    /// handlers bound in ScreenViewCodeBinding.
+    /// </summary>
+    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+
+    public string Name { get; private set; }
+
+    public bool IsLoad { get; private set; }
+
+    /// <summary>
+    /// 加载界面
+    /// </summary>
+    public void BeginInit(bool IsLoadPage = true)
+    {
+        // IsLoad mirrors the argument, so a preload with false leaves the window loaded but
+        // hidden.
+        this.IsLoad = IsLoadPage;
+        UIManager.instance.LoadWindows((int)WindowID.Window_TiXianCalendar);
+
+        if (IsLoadPage)
+        {
+            UIManager.instance.ShowWindow((int)WindowID.Window_TiXianCalendar);
+        }
+        Debug.Log("进入  TiXianCalendar");
+    }
+
+    /// <summary>
+    /// 退出界面
+    /// </summary>
+    public void BeginExit()
+    {
+        this.IsLoad = false;
+        UIManager.instance.UnLoadWindows((int)WindowID.Window_TiXianCalendar);
+    }
+
+    protected void BlindCode(string optname, Action<object> action, bool IsMany = false)
+    {
+        // The name is registered before the listener is attached, so later responses under it have
+        // a slot to land in.
+        ddd.AddData(optname);
+        ddd.AddListenerMany(optname, action, IsMany);
+    }
+
+    public void ScreenViewCodeBinding()
+    {
+        // The handler goes through the static _thisPage, so it needs Window_TiXianCalendar.Init to
+        // have run first or it hits null.
+        BlindCode("tg/GetCommissionTakeRecord", (obj) =>
+        {
+            Window_TiXianCalendar._thisPage.HandleTiXianJiLu((ApiResult)obj);
+        });
+    }
+}
