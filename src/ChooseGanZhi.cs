@@ -2,8 +2,6 @@ using SuperScrollView;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.UI.Extensions;
 
 public class ChooseGanZhi
 {

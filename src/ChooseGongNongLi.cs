@@ -27,6 +27,7 @@ public class ChooseGongNongLi
     public LoopListView2 nLoopListViewHour;
     public LoopListView2 nLoopListViewMinute;
     public string nSelectedYear;
+    public int nSelectedYear2;
     public string nSelectedMonth;
     public int nSelectedMonth2;
     public string nSelectedDay;
@@ -39,7 +40,7 @@ public class ChooseGongNongLi
     GongNongLiZhuanHuan glzh;
     GongNongLiZhuanHuan nlzh;
 
-    GameObject gongNongLi;
+    public GameObject gongNongLi;
     Color skinColor;
     public Action GainDataAction;
     static Dictionary<string, int> tx;
@@ -49,6 +50,17 @@ public class ChooseGongNongLi
             "十六", "十七", "十八", "十九", "二十", "廿一", "廿二", "廿三", "廿四", "廿五", "廿六", "廿七", "廿八", "廿九", "三十", "卅一" };
     int runYue;
     public bool isRunYue;
+    //年份列表：起始年与年数（默认公历1901—2049，农历1900—2048）
+    public int gStartYear = 1901;
+    public int gYearCount = 149;
+    public int nStartYear = 1900;
+    public int nYearCount = 149;
+    //年份范围标题，切换公历/农历时显示
+    public string gTitle;
+    public string nTitle;
+    public string BiaoZhunType = string.Empty;//标准日历类型--用于点击确定按钮时做处理
+    public Action GetChaoDaiAction;//加载时代按钮
+    public string[] SHI_JIAN_SHI_CHEN = { "子", "丑", "丑", "寅", "寅", "卯", "卯", "辰", "辰", "巳", "巳", "午", "午", "未", "未", "申", "申", "酉", "酉", "戌", "戌", "亥", "亥", "子" };
     public void Init(Transform transform)
     {
         // Builds the whole picker from the "ChooseGongNongLi" prefab and parents it under the
@@ -63,6 +75,13 @@ public class ChooseGongNongLi
         gongNongLi.transform.Find("Title").GetComponent<RawImage>().color = skinColor;
         gongNongLi.transform.Find("Type/gongli").GetComponent<RawImage>().color = skinColor;
         gongNongLi.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
+        ShowTitle(gTitle);
+        #region 切换时代
+        if (GetChaoDaiAction != null)
+        {
+            gongNongLi.transform.Find("Type/find").GetComponent<UIMessageButton>().AddClickEvent(GetChaoDaiAction);
+        }
+        #endregion
 
         #region 事件监听
 
@@ -88,6 +107,7 @@ public class ChooseGongNongLi
             gongNongLi.transform.Find("GongLiData").gameObject.SetActive(true);
             gongNongLi.transform.Find("NongLiData").gameObject.SetActive(false);
             SelectedRiLi = "公历";
+            ShowTitle(gTitle);
             nlzh = new GongNongLiZhuanHuan(int.Parse(nSelectedYear), nSelectedMonth2, nSelectedDay2, isRunYue);
             Debug.LogError("公历年  " + nlzh.Date.Year + "  公历月  " + nlzh.Date.Month + " 公历日  " + nlzh.Date.Day);
             ShowToday(nlzh.Date);
@@ -106,14 +126,15 @@ public class ChooseGongNongLi
             gongNongLi.transform.Find("GongLiData").gameObject.SetActive(false);
             gongNongLi.transform.Find("NongLiData").gameObject.SetActive(true);
             SelectedRiLi = "农历";
+            ShowTitle(nTitle);
             DateTime dt = Convert.ToDateTime(gSelectedYear + "-" + gSelectedMonth + "-" + gSelectedDay);
             glzh = new GongNongLiZhuanHuan(dt);
             Debug.LogError("农历年  " + glzh.ChineseYear + "  农历月  " + glzh.ChineseMonth + " 农历日  " + glzh.ChineseDay);
-            // The lunar year wheel starts at 1900, so year Y sits at index Y-1900. Moving to one
-            // index earlier puts Y on the row below the top. For 2024 the call targets 123
-            // (1900+123=2023), and 2024 follows it.
-            nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - 1900 - 1, 0, 9999);
-            nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - 1900 - 1, 0, 9999);
+            // The lunar year wheel starts at nStartYear (1900 by default), so year Y sits at index
+            // Y-nStartYear. Moving to one index earlier puts Y on the row below the top. For 2024
+            // the call targets 123 (1900+123=2023), and 2024 follows it.
+            nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - nStartYear - 1, 0, 9999);
+            nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - nStartYear - 1, 0, 9999);
             // Hour and minute items start at 0, so Hour-1 and Minute-1 are the rows just before
             // the current values.
             nLoopListViewHour.MovePanelToItemIndex(DateTime.Now.Hour - 1, 0, 9999);
@@ -133,8 +154,8 @@ public class ChooseGongNongLi
             }
             else
             {
-                nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - 1900 - 1, 0, 9999);
-                nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - 1900 - 1, 0, 9999);
+                nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - nStartYear - 1, 0, 9999);
+                nLoopListViewYear.MovePanelToItemIndex(glzh.ChineseYear - nStartYear - 1, 0, 9999);
                 nLoopListViewHour.MovePanelToItemIndex(DateTime.Now.Hour - 1, 0, 9999);
                 nLoopListViewHour.MovePanelToItemIndex(DateTime.Now.Hour - 1, 0, 9999);
                 nLoopListViewMinute.MovePanelToItemIndex(DateTime.Now.Minute - 1, 0, 9999);
@@ -147,6 +168,30 @@ public class ChooseGongNongLi
         // example "13未".
         gongNongLi.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
         {
+            // When the calendar on screen differs from BiaoZhunType, the choice is converted so
+            // that the fields of the standard calendar hold it too.
+            if (BiaoZhunType == "公历" && SelectedRiLi == "农历")
+            {
+                DateTime date = new GongNongLiZhuanHuan(nSelectedYear2, nSelectedMonth2, nSelectedDay2, isRunYue).Date;
+                gSelectedYear = date.Year.ToString();
+                gSelectedMonth = date.Month.ToString();
+                gSelectedDay = date.Day.ToString();
+                gSelectedHour = nSelectedHour.Substring(0, nSelectedHour.Length - 1);
+                gSelectedMinute = nSelectedMinute;
+            }
+            else if (BiaoZhunType == "农历" && SelectedRiLi == "公历")
+            {
+                var zh = new GongNongLiZhuanHuan(new DateTime(int.Parse(gSelectedYear), int.Parse(gSelectedMonth), int.Parse(gSelectedDay)));
+                nSelectedYear2 = zh.ChineseYear;
+                nSelectedYear = zh.ChineseYear.ToString();
+                isRunYue = zh.IsChineseLeapMonth;
+                nSelectedMonth2 = zh.ChineseMonth;
+                nSelectedMonth = (isRunYue ? "闰" : string.Empty) + YUE_NAME[zh.ChineseMonth - 1];
+                nSelectedDay2 = zh.ChineseDay;
+                nSelectedDay = RI_NAME_ARRAY[zh.ChineseDay - 1];
+                nSelectedHour = gSelectedHour + SHI_JIAN_SHI_CHEN[int.Parse(gSelectedHour)];
+                nSelectedMinute = gSelectedMinute;
+            }
             nSelectedData = $"{nSelectedYear}年{nSelectedMonth}月{nSelectedDay} {nSelectedHour} {nSelectedMinute}分";
             gSelectedData = $"{gSelectedYear}年{gSelectedMonth}月{gSelectedDay}日 {gSelectedHour}:{gSelectedMinute}";
             GameObject.Destroy(gongNongLi);
@@ -204,13 +249,25 @@ public class ChooseGongNongLi
     }
 
     /// <summary>
-    /// Each call targets the item one before the wanted value. The year wheel starts at 1901 and
-    /// months and days at 1, hence offsets -1902 and -2. For example, March targets index 1, which
-    /// is month 2, with 3 after it. Hours and minutes start at 0, hence -1.
+    /// Shows the year range of the calendar on screen; nothing when the caller set no title.
+    /// </summary>
+    void ShowTitle(string title)
+    {
+        if (title != null)
+        {
+            gongNongLi.transform.Find("Title/Text").GetComponent<Text>().text = title;
+        }
+    }
+
+    /// <summary>
+    /// Each call targets the item one before the wanted value. The year wheel starts at gStartYear
+    /// (1901 by default) and months and days at 1, hence offsets -gStartYear-1 and -2. For
+    /// example, March targets index 1, which is month 2, with 3 after it. Hours and minutes start
+    /// at 0, hence -1.
     /// </summary>
     public void ShowToday(DateTime dataTime)
     {
-        gLoopListViewYear.MovePanelToItemIndex(dataTime.Year - 1901 - 1, 0, 9999);
+        gLoopListViewYear.MovePanelToItemIndex(dataTime.Year - gStartYear - 1, 0, 9999);
         gLoopListViewMonth.MovePanelToItemIndex(dataTime.Month - 2, 0, 9999);
         gLoopListViewDay.MovePanelToItemIndex(dataTime.Day - 2, 0, 9999);
         gLoopListViewHour.MovePanelToItemIndex(dataTime.Hour - 1, 0, 9999);
@@ -226,9 +283,10 @@ public class ChooseGongNongLi
             item.IsInitHandlerCalled = true;
         }
 
-        // Year labels cycle through 149 values starting at 1901. The last one is 1901+148=2049.
-        int startNum = 1901;
-        int nameNum = 149; //  1901到2049
+        // Year labels cycle through gYearCount values starting at gStartYear; by default 1901 to
+        // 1901+148=2049.
+        int startNum = gStartYear;
+        int nameNum = gYearCount;
         int v = 0;
         if (index >= 0)
         {
@@ -427,9 +485,9 @@ public class ChooseGongNongLi
             item.IsInitHandlerCalled = true;
         }
 
-        // Lunar years start one year earlier than the Gregorian wheel, covering 1900 to 2048.
-        int startNum = 1900;
-        int nameNum = 149; //  1900到2048
+        // Lunar years run from nStartYear for nYearCount years; by default 1900 to 2048.
+        int startNum = nStartYear;
+        int nameNum = nYearCount;
         int v = 0;
         if (index >= 0)
         {
@@ -627,6 +685,7 @@ public class ChooseGongNongLi
             return;
         }
         nSelectedYear = item.transform.Find("TextName").GetComponent<Text>().text;
+        nSelectedYear2 = int.Parse(nSelectedYear);
         OnListViewSnapTargetChanged(listView, index);
     }
 

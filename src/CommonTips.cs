@@ -2,10 +2,8 @@ using System;
 using BDFramework;
 using BDFramework.ResourceMgr;
 using BDFramework.ScreenView;
-using BDFramework.UGui;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Sprites;
 using UnityEngine.UI;
 
 public class CommonTips

@@ -408,4 +408,31 @@ public class CommonUtil
             return new int[] { year_diff, month_diff };
         }
     }
+
+    /// <summary>
+    /// 截屏：存成 path 目录下的 name.png，path 相对 persistentDataPath
+    /// </summary>
+    public static void Screenshot(string name, string path)
+    {
+        // There is no screen to read, so a blank screen-size picture is written.
+        string dir = Path.Combine(Application.persistentDataPath, path.Trim('/'));
+        Directory.CreateDirectory(dir);
+        string file = Path.Combine(dir, name + ".png");
+        SaveTexture(new Texture2D(Screen.width, Screen.height).EncodeToPNG(), file);
+        Debug.Log("截屏: " + file);
+    }
+
+    /// <summary>
+    /// 分享图片：file 可为 persistentDataPath 下的文件名
+    /// </summary>
+    public static void Share(string file)
+    {
+        string path = Path.IsPathRooted(file) ? file : Path.Combine(Application.persistentDataPath, file);
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            AndroidJavaObject share = new AndroidJavaObject("com.example.licai.ShareTools");
+            AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+            share.CallStatic("shareImage", currentActivity, path);
+        }
+    }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System;
-using Mono.Data.Sqlite;
+using Microsoft.Data.Sqlite;
 public class DbData
 { 
     public DbData()
@@ -1010,10 +1010,9 @@ public class DbData
         ChengGuJiSuanReslut chscds = null;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
-            // ZL is formatted with the current culture and compared for exact equality. A locale
-            // that uses a decimal comma breaks the SQL, and a total built from summed weights has
-            // to equal the stored value exactly.
-            SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT * FROM LC_T_JC_ChengGuDuanYu  WHERE XB = {0} AND ZL = {1}", XB,ZL));
+            // ZL is a sum of one-decimal weights: it is rounded to one decimal and written with the
+            // invariant culture, so it matches the stored value and a decimal comma cannot break the SQL.
+            SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT * FROM LC_T_JC_ChengGuDuanYu  WHERE XB = {0} AND ZL = {1}", XB, Math.Round(ZL, 1).ToString(System.Globalization.CultureInfo.InvariantCulture)));
             while (reader.Read())
             {
                 chscds = new ChengGuJiSuanReslut

@@ -10,11 +10,11 @@ public class LiuYaoBean
 
     public XGJQ XGJQ { get; set; }
 
-    public QGGL QGGL { get; set; }
+    public DateTimeEntity QGGL { get; set; }
 
     public QGNL QGNL { get; set; }
 
-    public ZTYS ZTYS { get; set; }
+    public DateTimeEntity ZTYS { get; set; }
 
     public MLBZ MLBZ { get; set; }
 }
@@ -24,10 +24,10 @@ public class SSJQ
     public SSJQ()
     { }
 
-    public JJSJ JJSJ { get; set; }
+    public DateTimeEntity JJSJ { get; set; }
     public int JJTS { get; set; }
     public string JQMC { get; set; }
-    public SLJJ SLJJ { get; set; }
+    public DateEntity SLJJ { get; set; }
     public int SLTS { get; set; }
 }
 
@@ -39,10 +39,10 @@ public class XGJQ
     public XGJQ()
     { }
 
-    public JJSJ1 JJSJ { get; set; }
+    public DateTimeEntity JJSJ { get; set; }
     public int JJTS { get; set; }
     public string JQMC { get; set; }
-    public SLJJ1 SLJJ { get; set; }
+    public DateEntity SLJJ { get; set; }
     public int SLTS { get; set; }
 }
 

@@ -1,7 +1,5 @@
 using System;
-using Mono.Data.Sqlite;
 using UnityEngine;
-using ET;
 
 public partial class NativeData
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using DG.Tweening;
-using Mono.Data.Sqlite;
 
 public partial class NativeData
 {

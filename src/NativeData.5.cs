@@ -2,7 +2,7 @@
 /// Holds the chart lookup and nothing else. It has no fields, so calls share no state and need no
 /// setup.
 /// </summary>
-public class NativeData{
+public partial class NativeData{
     /// <summary>
     /// Returns "palace[(kind)]#name#markers#lines" for the querent palace gongwei and the six-digit
     /// line code bianma. Splitting on '#' gives four parts. The third and fourth parts each split

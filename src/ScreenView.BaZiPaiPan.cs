@@ -1,8 +1,6 @@
-using BDFramework.Event;
 using BDFramework.UI;
 using BDFramework.ScreenView;
 using BDFramework.Mgr;
-using BDFramework.Core.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,7 +24,7 @@ public class ScreenView_BaZiPaiPan : IScreenView
         // IsLoad is cleared before unloading so the screen reports itself as not loaded while its
         // window is removed.
         IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)UIWindow.Window_BaZiPaiPan);
+        UIManager.instance.UnLoadWindows((int)WinEnum.BaZiPaiPan);
     }
 
     /// <summary>
@@ -39,12 +37,12 @@ public class ScreenView_BaZiPaiPan : IScreenView
         IsLoad = IsLoadPage;
 
         //加载窗体01
-        UIManager.instance.LoadWindows((int)UIWindow.Window_BaZiPaiPan);
+        UIManager.instance.LoadWindows((int)WinEnum.BaZiPaiPan);
 
         //显示窗体01
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)UIWindow.Window_BaZiPaiPan);
+            UIManager.instance.ShowWindow((int)WinEnum.BaZiPaiPan);
         }
     }
 

@@ -24,7 +24,7 @@ public class ScreenView_BaZiHeHun : IScreenView
     {
         IsLoad = false;
         // IsLoad is cleared before the window is unloaded.
-        UIManager.instance.UnLoadWindows((int) WindowID.Window_BaZiHeHun);
+        UIManager.instance.UnLoadWindows((int) WinEnum.BaZiHeHun);
     }
 
     /// <summary>
@@ -34,9 +34,9 @@ public class ScreenView_BaZiHeHun : IScreenView
     {
         // With IsLoadPage false the window is loaded but not shown.
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int) WindowID.Window_BaZiHeHun, true);
+        UIManager.instance.LoadWindows((int) WinEnum.BaZiHeHun, true);
         if (IsLoadPage)
-            UIManager.instance.ShowWindow((int) WindowID.Window_BaZiHeHun, true);
+            UIManager.instance.ShowWindow((int) WinEnum.BaZiHeHun, true);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ public class ScreenView_BaZiListPage : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows((int) WindowID.Window_BaZiListPage);
+        UIManager.instance.UnLoadWindows((int) WinEnum.BaZiListPage);
     }
 
     /// <summary>
@@ -34,9 +34,9 @@ public class ScreenView_BaZiListPage : IScreenView
     {
         // IsLoadPage false loads the window without showing it.
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int) WindowID.Window_BaZiListPage, true);
+        UIManager.instance.LoadWindows((int) WinEnum.BaZiListPage, true);
         if (IsLoadPage)
-            UIManager.instance.ShowWindow((int) WindowID.Window_BaZiListPage, true);
+            UIManager.instance.ShowWindow((int) WinEnum.BaZiListPage, true);
     }
 
     /// <summary>

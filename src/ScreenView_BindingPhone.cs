@@ -1,7 +1,5 @@
-using BDFramework.DataListener;
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using BDFramework.GameStart;
 using BDFramework.ResourceMgr;
 using UnityEngine;
 

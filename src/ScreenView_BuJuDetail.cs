@@ -25,7 +25,7 @@ public class ScreenView_BuJuDetail : IScreenView
     {
         this.IsLoad = false;
         // Clearing IsLoad before unloading keeps the flag false even if the unload fails.
-        UIManager.instance.UnLoadWindows((int)EWindow.Window_BuJuDetail);
+        UIManager.instance.UnLoadWindows((int)WinEnum.BuJuDetail);
     }
 
     /// <summary>
@@ -35,11 +35,11 @@ public class ScreenView_BuJuDetail : IScreenView
     {
         // With IsLoadPage false the window is loaded but not shown, and IsLoad stays false.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)EWindow.Window_BuJuDetail);
+        UIManager.instance.LoadWindows((int)WinEnum.BuJuDetail);
         //这里没有传asset参数，会自动去获取table_id所对应的ui设定，item_path路径
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)EWindow.Window_BuJuDetail);
+            UIManager.instance.ShowWindow((int)WinEnum.BuJuDetail);
         }
     }
 

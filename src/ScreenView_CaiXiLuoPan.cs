@@ -25,7 +25,7 @@ public class ScreenView_CaiXiLuoPan : IScreenView
     {
         this.IsLoad = false;
         // Clearing IsLoad before unloading keeps the flag false even if the unload fails.
-        UIManager.instance.UnLoadWindows((int)EWindow.Window_CaiXiLuoPan);
+        UIManager.instance.UnLoadWindows((int)WinEnum.CaiXiLuoPan);
     }
 
     /// <summary>
@@ -35,11 +35,11 @@ public class ScreenView_CaiXiLuoPan : IScreenView
     {
         // With IsLoadPage false the window is loaded but not shown, and IsLoad stays false.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)EWindow.Window_CaiXiLuoPan);
+        UIManager.instance.LoadWindows((int)WinEnum.CaiXiLuoPan);
         //这里没有传asset参数，会自动去获取table_id所对应的ui设定，item_path路径
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)EWindow.Window_CaiXiLuoPan);
+            UIManager.instance.ShowWindow((int)WinEnum.CaiXiLuoPan);
         }
     }
 

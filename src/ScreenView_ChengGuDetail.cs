@@ -25,7 +25,7 @@ public class ScreenView_ChengGuDetail : IScreenView
     {
         this.IsLoad = false;
         // Clearing IsLoad before unloading keeps the flag false even if the unload fails.
-        UIManager.instance.UnLoadWindows((int)EWindow.Window_ChengGuDetail);
+        UIManager.instance.UnLoadWindows((int)WinEnum.ChengGuDetail);
     }
 
     /// <summary>
@@ -35,11 +35,11 @@ public class ScreenView_ChengGuDetail : IScreenView
     {
         // With IsLoadPage false the window is loaded but not shown, and IsLoad stays false.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)EWindow.Window_ChengGuDetail);
+        UIManager.instance.LoadWindows((int)WinEnum.ChengGuDetail);
         //这里没有传asset参数，会自动去获取table_id所对应的ui设定，item_path路径
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)EWindow.Window_ChengGuDetail);
+            UIManager.instance.ShowWindow((int)WinEnum.ChengGuDetail);
         }
     }
 

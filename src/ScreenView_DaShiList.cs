@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.ResourceMgr;
 using BDFramework.UI;
-using BDFramework.Hotfix.Tools;
-using BDFramework.Hotfix.PluginView;
 using LitJson;
 using BDFramework.ScreenView;
 

@@ -23,7 +23,7 @@ public class ScreenView_DaShiRuZhuPage : IScreenView
     {
         this.IsLoad = false;
         //Manager
-        UIManager.instance.UnLoadWindows((int)UIEnum.Window_DaShiRuZhu);
+        UIManager.instance.UnLoadWindows((int)WinEnum.DaShiRuZhuPage);
     }
     /// <summary>
     /// 初始化View
@@ -34,11 +34,11 @@ public class ScreenView_DaShiRuZhuPage : IScreenView
         //Manager初始化
         this.IsLoad = IsLoadPage;
         // The window is loaded even when it is not shown, so a later ShowWindow can find it.
-        UIManager.instance.LoadWindows((int)UIEnum.Window_DaShiRuZhu, true);
+        UIManager.instance.LoadWindows((int)WinEnum.DaShiRuZhuPage, true);
         //首次加载显示
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)UIEnum.Window_DaShiRuZhu, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.DaShiRuZhuPage, true, UILayer.Bottom);
         }
     }
 

@@ -24,7 +24,7 @@ public class ScreenView_DaShiShenHePage : IScreenView
         // exit.
         this.IsLoad = false;
         //Manager
-        UIManager.instance.UnLoadWindows((int)UIEnum.Window_DaShiShenHe);
+        UIManager.instance.UnLoadWindows((int)WinEnum.DaShiShenHePage);
     }
     /// <summary>
     /// 初始化View
@@ -35,11 +35,11 @@ public class ScreenView_DaShiShenHePage : IScreenView
         //Manager初始化
         this.IsLoad = IsLoadPage;
         // The window is loaded even when it is not shown, so a later ShowWindow can find it.
-        UIManager.instance.LoadWindows((int)UIEnum.Window_DaShiShenHe, true);
+        UIManager.instance.LoadWindows((int)WinEnum.DaShiShenHePage, true);
         //首次加载显示
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)UIEnum.Window_DaShiShenHe, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.DaShiShenHePage, true, UILayer.Bottom);
         }
     }
 

@@ -19,7 +19,7 @@ public class ScreenView_FeedBackPage : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows((int) WindowID.Window_FeedBackPage);
+        UIManager.instance.UnLoadWindows((int) WinEnum.FeedBackPage);
     }
 
     /// <summary>
@@ -29,10 +29,10 @@ public class ScreenView_FeedBackPage : IScreenView
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int) WindowID.Window_FeedBackPage);
+        UIManager.instance.LoadWindows((int) WinEnum.FeedBackPage);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int) WindowID.Window_FeedBackPage);
+            UIManager.instance.ShowWindow((int) WinEnum.FeedBackPage);
         }
 
         Debug.Log("进入  FeedBackPage");

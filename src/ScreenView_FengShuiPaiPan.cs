@@ -1,7 +1,6 @@
 using BDFramework.UI;
 using
 UnityEngine;
-using UnityEngine.SceneManagement;
 using BDFramework.Mgr;
 using BDFramework.ResourceMgr;
 using BDFramework.ScreenView;
@@ -21,16 +20,16 @@ public class ScreenView_FengShuiPaiPan : IScreenView
 	public void BeginExit()
 	{
 		IsLoad = false;
-		UIManager.instance.UnLoadWindows((int)EUIType.FengShuiPaiPan);
+		UIManager.instance.UnLoadWindows((int)WinEnum.FengShuiPaiPan);
 	}
 
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows((int)EUIType.FengShuiPaiPan, true);
+		UIManager.instance.LoadWindows((int)WinEnum.FengShuiPaiPan, true);
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow((int)EUIType.FengShuiPaiPan, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.FengShuiPaiPan, true, UILayer.Bottom);
 		}
 	}
 

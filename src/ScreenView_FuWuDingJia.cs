@@ -2,7 +2,6 @@ using UnityEngine;
 using BDFramework.ScreenView;
 using BDFramework.UI;
 using BDFramework.Mgr;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// UI页面生命周期实现类，负责具体调用 UI实现类的接口
@@ -22,7 +21,7 @@ public class ScreenView_FuWuDingJia : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowEnum.Window_FuWuDingJia);
+        UIManager.instance.UnLoadWindows((int)WinEnum.FuWuDingJia);
     }
 
     /// <summary>
@@ -31,12 +30,12 @@ public class ScreenView_FuWuDingJia : IScreenView
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowEnum.Window_FuWuDingJia, true);
+        UIManager.instance.LoadWindows((int)WinEnum.FuWuDingJia, true);
 
         if (IsLoadPage)
         {
             //显示首页
-            UIManager.instance.ShowWindow((int)WindowEnum.Window_FuWuDingJia, true, BDFramework.UI.UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.FuWuDingJia, true, BDFramework.UI.UILayer.Bottom);
         }
     }
 

@@ -1,6 +1,5 @@
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using DataListener;
 using UnityEngine;
 
 [ScreenView("GongDengPage", false)]
@@ -20,16 +19,16 @@ public class ScreenView_GongDengPage : IScreenView
 
     public void BeginExit() {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowEnum.Window_GongDengPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.GongDengPage);
     }
 
     public void BeginInit(bool IsLoadPage = true) {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowEnum.Window_GongDengPage, true);
+        UIManager.instance.LoadWindows((int)WinEnum.GongDengPage, true);
 
         if (IsLoadPage) {
             //显示首页
-            UIManager.instance.ShowWindow((int)WindowEnum.Window_GongDengPage, true, BDFramework.UI.UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.GongDengPage, true, BDFramework.UI.UILayer.Bottom);
         }
 
         // Logged each time the page starts, whether or not it is shown.

@@ -14,17 +14,17 @@ public class ScreenView_GuaXiangJieGua : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowIDEnum.Window_GuaXiangJieGua);
+        UIManager.instance.UnLoadWindows((int)WinEnum.GuaXiangJieGua);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowIDEnum.Window_GuaXiangJieGua,true);
+        UIManager.instance.LoadWindows((int)WinEnum.GuaXiangJieGua,true);
         //加载页面
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)WindowIDEnum.Window_GuaXiangJieGua,layer:UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.GuaXiangJieGua,layer:UILayer.Bottom);
         }
     }
     

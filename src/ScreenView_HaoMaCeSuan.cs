@@ -14,17 +14,17 @@ public class ScreenView_HaoMaCeSuan : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(WindowID.HaoMaCeSuan);
+        UIManager.instance.UnLoadWindows((int)WinEnum.HaoMaCeSuan);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(WindowID.HaoMaCeSuan, IsBlock: true);
+        UIManager.instance.LoadWindows((int)WinEnum.HaoMaCeSuan, IsBlock: true);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(WindowID.HaoMaCeSuan, IsBlock: true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.HaoMaCeSuan, IsBlock: true, UILayer.Bottom);
         }
     }
 

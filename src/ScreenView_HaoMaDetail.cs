@@ -16,17 +16,17 @@ public class ScreenView_HaoMaDetail : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(WindowID.HaoMaDetail);
+        UIManager.instance.UnLoadWindows((int)WinEnum.HaoMaDetail);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(WindowID.HaoMaDetail, IsBlock: true);
+        UIManager.instance.LoadWindows((int)WinEnum.HaoMaDetail, IsBlock: true);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(WindowID.HaoMaDetail, IsBlock: true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.HaoMaDetail, IsBlock: true, UILayer.Bottom);
         }
         Debug.Log("进入  HaoMaDetail");
     }

@@ -15,17 +15,17 @@ public class ScreenView_HeHunResult : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(WindowID.HeHunResult);
+        UIManager.instance.UnLoadWindows((int)WinEnum.HeHunResult);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(WindowID.HeHunResult, IsBlock: true);
+        UIManager.instance.LoadWindows((int)WinEnum.HeHunResult, IsBlock: true);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(WindowID.HeHunResult, IsBlock: true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.HeHunResult, IsBlock: true, UILayer.Bottom);
         }
         Debug.Log("进入  HeHunResult");
     }

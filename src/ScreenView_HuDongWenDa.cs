@@ -16,17 +16,17 @@ public class ScreenView_HuDongWenDa : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(WindowID.HuDongWenDa);
+        UIManager.instance.UnLoadWindows((int)WinEnum.HuDongWenDa);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(WindowID.HuDongWenDa, IsBlock: true);
+        UIManager.instance.LoadWindows((int)WinEnum.HuDongWenDa, IsBlock: true);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(WindowID.HuDongWenDa, IsBlock: true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.HuDongWenDa, IsBlock: true, UILayer.Bottom);
         }
         Debug.Log("进入  HuDongWenDa");
     }

@@ -15,17 +15,17 @@ public class ScreenView_HuiYuanOrder : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(WindowID.HuiYuanOrder);
+        UIManager.instance.UnLoadWindows((int)WinEnum.HuiYuanOrder);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(WindowID.HuiYuanOrder, IsBlock: true);
+        UIManager.instance.LoadWindows((int)WinEnum.HuiYuanOrder, IsBlock: true);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(WindowID.HuiYuanOrder, IsBlock: true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.HuiYuanOrder, IsBlock: true, UILayer.Bottom);
         }
         Debug.Log("进入  HuiYuanOrder");
     }

@@ -31,7 +31,7 @@ public class ScreenView_KeFuChatPage : IScreenView
 	{
 		this.IsLoad = false;
 		//卸载窗口
-		UIManager.instance.UnLoadWindows((int)WidowUIName.KeFuChatPage);
+		UIManager.instance.UnLoadWindows((int)WinEnum.KeFuChatPage);
 	}
 
 	/// <summary>
@@ -43,12 +43,12 @@ public class ScreenView_KeFuChatPage : IScreenView
 		this.IsLoad = IsLoadPage;
 		//加载窗口
 		UIManager.instance
-		         .LoadWindows((int)WidowUIName.KeFuChatPage);
+		         .LoadWindows((int)WinEnum.KeFuChatPage);
 		// The window is always loaded, but it is only shown when IsLoadPage is true.
 		if (IsLoadPage)
 		{
 			UIManager.instance
-			         .ShowWindow((int)WidowUIName.KeFuChatPage, true);
+			         .ShowWindow((int)WinEnum.KeFuChatPage, true);
 		}
 		Debug.Log("进入  KeFuChatPage");
 	}

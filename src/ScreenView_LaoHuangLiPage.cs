@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BDFramework;
 using BDFramework.Mgr;
-using BDFramework.ProcedureModule;
 using BDFramework.ResourceMgr;
 using BDFramework.ScreenView;
 using BDFramework.UI;
@@ -21,7 +20,7 @@ public class ScreenView_LaoHuangLiPage : IScreenView
     {
         IsLoad = false;
         //关闭窗口
-        UIManager.instance.UnLoadWindows((int)WindowID.Window_LaoHuangLiPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.LaoHuangLiPage);
     }
 
     public void BeginInit(bool IsLoadPage = true)
@@ -30,12 +29,12 @@ public class ScreenView_LaoHuangLiPage : IScreenView
         // shown.
         IsLoad = IsLoadPage;
         //加载窗口
-        UIManager.instance.LoadWindows((int)WindowID.Window_LaoHuangLiPage, true);
+        UIManager.instance.LoadWindows((int)WinEnum.LaoHuangLiPage, true);
         //是否加载page
         if (IsLoadPage)
         {
             // Shown on the bottom layer.
-            UIManager.instance.ShowWindow((int)WindowID.Window_LaoHuangLiPage, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.LaoHuangLiPage, true, UILayer.Bottom);
         }
         Debug.Log("进入  LaoHuangLiPage");
     }

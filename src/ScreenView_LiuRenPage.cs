@@ -1,9 +1,6 @@
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using BDFramework.UI.Engine;
 using UnityEngine;
-using BDFramework.Log;
-using BDFramework.Core;
 using LitJson;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -38,7 +35,7 @@ public class ScreenView_LiuRenPage : IScreenView
         this.IsLoad = false;
         
         //关闭ui
-        UIManager.instance.UnLoadWindows((int)UIWindowsConfig.LiuRenPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.LiuRenPage);
     }
 
     /// <summary>
@@ -51,10 +48,10 @@ public class ScreenView_LiuRenPage : IScreenView
         IsLoad = IsLoadPage;
 
         //初始化UI
-        UIManager.instance.LoadWindows((int) UIWindowsConfig.LiuRenPage);
+        UIManager.instance.LoadWindows((int) WinEnum.LiuRenPage);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int) UIWindowsConfig.LiuRenPage);
+            UIManager.instance.ShowWindow((int) WinEnum.LiuRenPage);
         }
     }
 

@@ -1,9 +1,6 @@
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using BDFramework.UI.Engine;
 using UnityEngine;
-using BDFramework.Log;
-using BDFramework.Core;
 using LitJson;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -37,7 +34,7 @@ public class ScreenView_LiuYaoPage : IScreenView
         this.IsLoad = false;
         
         //关闭ui
-        UIManager.instance.UnLoadWindows((int)UIWindowsConfig.LiuYaoPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.LiuYaoPage);
     }
 
     /// <summary>
@@ -48,10 +45,10 @@ public class ScreenView_LiuYaoPage : IScreenView
         IsLoad = IsLoadPage;
 
         //初始化UI
-        UIManager.instance.LoadWindows((int) UIWindowsConfig.LiuYaoPage);
+        UIManager.instance.LoadWindows((int) WinEnum.LiuYaoPage);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int) UIWindowsConfig.LiuYaoPage);
+            UIManager.instance.ShowWindow((int) WinEnum.LiuYaoPage);
         }
     }
 

@@ -1,10 +1,8 @@
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using BDFramework.UI.Engine;
+using EvtaNorSDK;
 using System;
 using UnityEngine;
-using BDFramework.Log;
-using BDFramework.Core;
 using LitJson;
 using UnityEngine.UI;
 
@@ -47,7 +45,7 @@ public class ScreenView_LoginRegisterPage : IScreenView
         this.IsLoad = false;
         
         //关闭ui
-        UIManager.instance.UnLoadWindows((int) UIWindowsConfig.LoginRegisterPage);
+        UIManager.instance.UnLoadWindows((int) WinEnum.LoginRegisterPage);
     }
 
     /// <summary>
@@ -58,10 +56,10 @@ public class ScreenView_LoginRegisterPage : IScreenView
         IsLoad = IsLoadPage;
 
         //初始化UI
-        UIManager.instance.LoadWindows((int) UIWindowsConfig.LoginRegisterPage);
+        UIManager.instance.LoadWindows((int) WinEnum.LoginRegisterPage);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int) UIWindowsConfig.LoginRegisterPage);
+            UIManager.instance.ShowWindow((int) WinEnum.LoginRegisterPage);
         }
 
         Debug.Log("进入  RegisterPage");

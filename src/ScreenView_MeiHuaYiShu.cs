@@ -1,4 +1,3 @@
-using BDFramework.Event;
 using BDFramework.ScreenView;
 using BDFramework.UI;
 
@@ -35,12 +34,12 @@ public class ScreenView_MeiHuaYiShu:IScreenView
     {
         IsLoad = IsLoadPage;
         //注册事件
-        UIManager.instance.LoadWindows(54, autoLoadPrefab: true);
+        UIManager.instance.LoadWindows(54, true);
         // With IsLoadPage false, window 54 is only preloaded and not shown.
         if (IsLoadPage)
         {
             // closeCurrent hides the window shown before, and the window sits on the bottom layer.
-            UIManager.instance.ShowWindow(54, closeCurrent: true,uiLayer:UILayer.Bottom);
+            UIManager.instance.ShowWindow(54, true, UILayer.Bottom);
         }
     }
     #endregion

@@ -20,7 +20,7 @@ using UnityEngine.UI;
             // IsLoad is cleared before unloading so the window is not counted as shown while it is
             // torn down.
             IsLoad = false;
-            UIManager.instance.UnLoadWindows((int)UI_Layer_def.UI_QiFuShopPage);
+            UIManager.instance.UnLoadWindows((int)WinEnum.QiFuShopPage);
         }
 
 
@@ -29,10 +29,10 @@ using UnityEngine.UI;
             IsLoad = IsLoadPage;
             // The window is always loaded, but ShowWindow runs only when IsLoadPage is true, so a
             // preload leaves it hidden.
-            UIManager.instance.LoadWindows((int)UI_Layer_def.UI_QiFuShopPage, true);
+            UIManager.instance.LoadWindows((int)WinEnum.QiFuShopPage, true);
             if (IsLoadPage)
             {
-                UIManager.instance.ShowWindow((int)UI_Layer_def.UI_QiFuShopPage,true, UILayer.Bottom);
+                UIManager.instance.ShowWindow((int)WinEnum.QiFuShopPage,true, UILayer.Bottom);
             }
             Debug.Log("进入  QiFuShopPage");
         }

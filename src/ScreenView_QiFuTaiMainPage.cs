@@ -16,17 +16,17 @@ using UnityEngine.UI;
 		public void BeginExit()
 		{
             IsLoad = false;
-            UIManager.instance.UnLoadWindows((int)UI_Layer_def.UI_QiFuTaiMainPage);
+            UIManager.instance.UnLoadWindows((int)WinEnum.QiFuTaiMainPage);
         }
 
 
 		public void BeginInit(bool IsLoadPage = true)
 		{
             IsLoad = IsLoadPage;
-            UIManager.instance.LoadWindows((int)UI_Layer_def.UI_QiFuTaiMainPage, true);
+            UIManager.instance.LoadWindows((int)WinEnum.QiFuTaiMainPage, true);
             if (IsLoad)
             {
-                UIManager.instance.ShowWindow((int)UI_Layer_def.UI_QiFuTaiMainPage,true, UILayer.Bottom);
+                UIManager.instance.ShowWindow((int)WinEnum.QiFuTaiMainPage,true, UILayer.Bottom);
             }
             Debug.Log("进入  QiFuTaiMainPage");
         }

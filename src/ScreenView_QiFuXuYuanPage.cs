@@ -1,11 +1,9 @@
 using BDFramework;
-using BDFramework.Attr;
 using BDFramework.ScreenView;
 using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Assets.Scripts;
 using UnityEngine.Events;
 using LitJson;
 
@@ -24,7 +22,7 @@ public class ScreenView_QiFuXuYuanPage : IScreenView
 	{
 		IsLoad = false;
         //删除窗口 
-        UIManager.instance.UnLoadWindows(UIViewID.QiFuXuYuanPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiFuXuYuanPage);
     }
 
 	/// <summary>
@@ -34,11 +32,11 @@ public class ScreenView_QiFuXuYuanPage : IScreenView
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(UIViewID.QiFuXuYuanPage);
+        UIManager.instance.LoadWindows((int)WinEnum.QiFuXuYuanPage);
         if (IsLoadPage == true)
         {
             //打开窗口 
-            UIManager.instance.ShowWindow(UIViewID.QiFuXuYuanPage);
+            UIManager.instance.ShowWindow((int)WinEnum.QiFuXuYuanPage);
         }
         Debug.Log("进入  QiFuXuYuanPage");
     }

@@ -1,11 +1,9 @@
 using BDFramework;
-using BDFramework.Attr;
 using BDFramework.ScreenView;
 using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Assets.Scripts;
 using UnityEngine.Events;
 using LitJson;
 
@@ -23,7 +21,7 @@ public class ScreenView_QiMenDunJia : IScreenView
 	{
 		IsLoad = false;
         //删除窗口 
-        UIManager.instance.UnLoadWindows(UIViewID.QiMenDunJia);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiMenDunJia);
     }
 
 	/// <summary>
@@ -32,11 +30,11 @@ public class ScreenView_QiMenDunJia : IScreenView
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(UIViewID.QiMenDunJia);
+        UIManager.instance.LoadWindows((int)WinEnum.QiMenDunJia);
         if (IsLoadPage == true)
         {
             //打开窗口 
-            UIManager.instance.ShowWindow(UIViewID.QiMenDunJia);
+            UIManager.instance.ShowWindow((int)WinEnum.QiMenDunJia);
         }
     }
 

@@ -4,7 +4,6 @@ using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Assets.Scripts;
 using UnityEngine.Events;
 using LitJson;
 
@@ -19,17 +18,17 @@ public class ScreenView_QiMenDunJiaPaiPang : IScreenView
 	{
 		IsLoad = false;
         //删除窗口 
-        UIManager.instance.UnLoadWindows(UIViewID.QiMenDunJiaPaiPang);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiMenDunJiaPaiPang);
     }
 
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(UIViewID.QiMenDunJiaPaiPang);
+        UIManager.instance.LoadWindows((int)WinEnum.QiMenDunJiaPaiPang);
         if (IsLoadPage == true)
         {
             //打开窗口 
-            UIManager.instance.ShowWindow(UIViewID.QiMenDunJiaPaiPang);
+            UIManager.instance.ShowWindow((int)WinEnum.QiMenDunJiaPaiPang);
         }
     }
 

@@ -1,5 +1,3 @@
-using BDFramework.Helper;
-using BDFramework.Plugins;
 using BDFramework.ScreenView;
 using BDFramework.UI;
 using BDFramework.Mgr;
@@ -25,7 +23,7 @@ public class ScreenView_ShenMingPage : IScreenView
     {
         IsLoad = false;
         // This unloads the window on exit, so it is rebuilt on the next entry.
-        UIManager.instance.UnLoadWindows((int) EWindow.ShenMingPage);
+        UIManager.instance.UnLoadWindows((int) WinEnum.ShenMingPage);
     }
 
     /// <summary>
@@ -35,10 +33,10 @@ public class ScreenView_ShenMingPage : IScreenView
     {
         IsLoad = IsLoadPage;
         //UI层
-        UIManager.instance.LoadWindows((int) EWindow.ShenMingPage, true); //加入缓存池、&缓预加载
+        UIManager.instance.LoadWindows((int) WinEnum.ShenMingPage, true); //加入缓存池、&缓预加载
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int) EWindow.ShenMingPage, true, UILayer.Bottom); //打开页面
+            UIManager.instance.ShowWindow((int) WinEnum.ShenMingPage, true, UILayer.Bottom); //打开页面
         }
 
         Debug.Log("进入  ShenMingPage");

@@ -1,7 +1,6 @@
 using BDFramework.Mgr;
 using BDFramework.Net;
 using BDFramework.ScreenView;
-using BDFramework.Sql;
 using BDFramework.UI;
 using LitJson;
 using UnityEngine;

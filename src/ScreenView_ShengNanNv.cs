@@ -19,7 +19,7 @@ public class ScreenView_ShengNanNv : IScreenView
     {
         IsLoad = false;
         // This unloads the window, so the next BeginInit builds it again.
-        UIManager.instance.UnLoadWindows((int) EWindow.ShengNanNv);
+        UIManager.instance.UnLoadWindows((int) WinEnum.ShengNanNv);
     }
 
     /// <summary>
@@ -29,10 +29,10 @@ public class ScreenView_ShengNanNv : IScreenView
     {
         IsLoad = IsLoadPage;
         //UI层
-        UIManager.instance.LoadWindows((int) EWindow.ShengNanNv, true); //加入缓存池、&缓预加载
+        UIManager.instance.LoadWindows((int) WinEnum.ShengNanNv, true); //加入缓存池、&缓预加载
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int) EWindow.ShengNanNv, true, UILayer.Bottom); //打开页面
+            UIManager.instance.ShowWindow((int) WinEnum.ShengNanNv, true, UILayer.Bottom); //打开页面
         }
 
         Debug.Log("进入  ShengNanNv");

@@ -1,8 +1,5 @@
-using Message.CL2C;
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using Config;
-using LC.Protobuff;
 using LitJson;
 using BDFramework.Net;
 
@@ -19,7 +16,7 @@ public class ScreenView_ShouYeGuanLi : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WinUIEnum.Window_ShouYeGuanLi);
+        UIManager.instance.UnLoadWindows((int)WinEnum.ShouYeGuanLi);
     }
     /// <summary>
     /// Loading always happens; showing only when IsLoadPage is true, which lets the screen be
@@ -28,10 +25,10 @@ public class ScreenView_ShouYeGuanLi : IScreenView
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WinUIEnum.Window_ShouYeGuanLi);
+        UIManager.instance.LoadWindows((int)WinEnum.ShouYeGuanLi);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)WinUIEnum.Window_ShouYeGuanLi);
+            UIManager.instance.ShowWindow((int)WinEnum.ShouYeGuanLi);
         }
         UnityEngine.Debug.Log("进入  ShouYeGuanLi");
     }

@@ -8,7 +8,7 @@ using BDFramework.ScreenView;
 /// 视图
 /// Tip:唯一代码不能省
 /// </summary>
-[ScreenView((ScreenViewType.TiXianCalendar), false)]
+[ScreenView(("TiXianCalendar"), false)]
 public class ScreenView_TiXianCalendar : IScreenView
 {
     /// <summary>
@@ -29,11 +29,11 @@ public class ScreenView_TiXianCalendar : IScreenView
         // IsLoad mirrors the argument, so a preload with false leaves the window loaded but
         // hidden.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowID.Window_TiXianCalendar);
+        UIManager.instance.LoadWindows((int)WinEnum.TiXianCalendar);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)WindowID.Window_TiXianCalendar);
+            UIManager.instance.ShowWindow((int)WinEnum.TiXianCalendar);
         }
         Debug.Log("进入  TiXianCalendar");
     }
@@ -44,7 +44,7 @@ public class ScreenView_TiXianCalendar : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowID.Window_TiXianCalendar);
+        UIManager.instance.UnLoadWindows((int)WinEnum.TiXianCalendar);
     }
 
     protected void BlindCode(string optname, Action<object> action, bool IsMany = false)

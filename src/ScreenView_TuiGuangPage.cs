@@ -7,7 +7,7 @@ using BDFramework.ScreenView;
 /// 视图
 /// Tip:唯一代码不能省
 /// </summary>
-[ScreenView((ScreenViewType.TuiGuangPage), false)]
+[ScreenView(("TuiGuangPage"), false)]
 public class ScreenView_TuiGuangPage : IScreenView
 {
     public string Name { get; private set; }
@@ -22,10 +22,10 @@ public class ScreenView_TuiGuangPage : IScreenView
         // When IsLoadPage is false the window is loaded but not shown, so a later ShowWindow can
         // display it without loading it again.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowID.Window_TuiGuangPage);
+        UIManager.instance.LoadWindows((int)WinEnum.TuiGuangPage);
         if (IsLoad)
         {
-            UIManager.instance.ShowWindow((int)WindowID.Window_TuiGuangPage);
+            UIManager.instance.ShowWindow((int)WinEnum.TuiGuangPage);
         }
     }
 
@@ -35,7 +35,7 @@ public class ScreenView_TuiGuangPage : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowID.Window_TuiGuangPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.TuiGuangPage);
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using BDFramework.ScreenView;
 /// 视图
 /// Tip:唯一代码不能省
 /// </summary>
-[ScreenView((ScreenViewType.WebviewPage), false)]
+[ScreenView(("WebviewPage"), false)]
 public class ScreenView_WebviewPage : IScreenView
 {
     /// <summary>
@@ -26,11 +26,11 @@ public class ScreenView_WebviewPage : IScreenView
     {
         // IsLoad follows the argument: a preload with false loads the window without showing it.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowID.Window_WebviewPage);
+        UIManager.instance.LoadWindows((int)WinEnum.WebviewPage);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)WindowID.Window_WebviewPage);
+            UIManager.instance.ShowWindow((int)WinEnum.WebviewPage);
         }
         Debug.Log("进入  WebviewPage");
     }
@@ -41,7 +41,7 @@ public class ScreenView_WebviewPage : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowID.Window_WebviewPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.WebviewPage);
     }
 
     public void ScreenViewCodeBinding()

@@ -7,7 +7,7 @@ using BDFramework.ScreenView;
 /// 视图
 /// Tip:唯一代码不能省
 /// </summary>
-[ScreenView((ScreenViewType.WenDaTiWen), false)]
+[ScreenView(("WenDaTiWen"), false)]
 public class ScreenView_WenDaTiWen : IScreenView
 {
     public string Name { get; private set; }
@@ -21,11 +21,11 @@ public class ScreenView_WenDaTiWen : IScreenView
     {
         // IsLoad is set from the argument, and the window is shown only when IsLoadPage is true.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WindowID.Window_WenDaTiWen);
+        UIManager.instance.LoadWindows((int)WinEnum.WenDaTiWen);
 
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)WindowID.Window_WenDaTiWen);
+            UIManager.instance.ShowWindow((int)WinEnum.WenDaTiWen);
         }
         Debug.Log("进入  WenDaTiWen");
     }
@@ -36,7 +36,7 @@ public class ScreenView_WenDaTiWen : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WindowID.Window_WenDaTiWen);
+        UIManager.instance.UnLoadWindows((int)WinEnum.WenDaTiWen);
     }
 
     /// <summary>

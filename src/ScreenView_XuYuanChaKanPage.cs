@@ -16,16 +16,16 @@ public class ScreenView_XuYuanChaKanPage : BDFramework.ScreenView.IScreenView
     {
         this.IsLoad = false;
 
-        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows(UIConfig.XuYuanChaKanPage);
+        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows((int)WinEnum.XuYuanChaKanPage);
     }
 
     public void BeginInit(bool IsLoadPage = true) { 
 
         this.IsLoad = IsLoadPage;
-        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows(UIConfig.XuYuanChaKanPage);
+        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows((int)WinEnum.XuYuanChaKanPage);
         if (IsLoadPage)
         {
-            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow(UIConfig.XuYuanChaKanPage);
+            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow((int)WinEnum.XuYuanChaKanPage);
         }
 
         Debug.Log("进入  XuYuanChaKanPage");

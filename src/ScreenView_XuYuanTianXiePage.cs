@@ -15,16 +15,16 @@ public class ScreenView_XuYuanTianXiePage : BDFramework.ScreenView.IScreenView
     {
         this.IsLoad = false;
 
-        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows(UIConfig.XuYuanTianXiePage);
+        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows((int)WinEnum.XuYuanTianXiePage);
     }
 
     public void BeginInit(bool IsLoadPage = true) { 
 
         this.IsLoad = IsLoadPage;
-        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows(UIConfig.XuYuanTianXiePage);
+        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows((int)WinEnum.XuYuanTianXiePage);
         if (IsLoadPage)
         {
-            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow(UIConfig.XuYuanTianXiePage);
+            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow((int)WinEnum.XuYuanTianXiePage);
         }
 
         Debug.Log("进入  XuYuanTianXiePage");

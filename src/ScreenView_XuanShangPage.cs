@@ -17,16 +17,16 @@ public class ScreenView_XuanShangPage : BDFramework.ScreenView.IScreenView
 
         // Removing the window here is the counterpart to LoadWindows in BeginInit; IsLoad is
         // cleared first so the view reads as unloaded from this point.
-        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows(UIConfig.XuanShangPage);
+        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows((int)WinEnum.XuanShangPage);
     }
 
     public void BeginInit(bool IsLoadPage = true) { 
 
         this.IsLoad = IsLoadPage;
-        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows(UIConfig.XuanShangPage);
+        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows((int)WinEnum.XuanShangPage);
         if (IsLoadPage)
         {
-            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow(UIConfig.XuanShangPage);
+            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow((int)WinEnum.XuanShangPage);
         }
 
         Debug.Log("进入  XuanShangPage");

@@ -26,16 +26,16 @@ public class ScreenView_YongJinTixian : BDFramework.ScreenView.IScreenView
     {
         this.IsLoad = false;
 
-        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows(UIConfig.YongJinTixian);
+        ManagerBase<UIManager, UIAttribute>.instance.UnLoadWindows((int)WinEnum.YongJinTixian);
     }
 
     public void BeginInit(bool IsLoadPage = true) { 
 
         this.IsLoad = IsLoadPage;
-        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows(UIConfig.YongJinTixian);
+        ManagerBase<UIManager, UIAttribute>.instance.LoadWindows((int)WinEnum.YongJinTixian);
         if (IsLoadPage)
         {
-            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow(UIConfig.YongJinTixian);
+            ManagerBase<UIManager, UIAttribute>.instance.ShowWindow((int)WinEnum.YongJinTixian);
         }
 
         Debug.Log("进入  YongJinTixian");

@@ -20,7 +20,7 @@ public class ScreenView_YuanBaoChongZhi:IScreenView
     //设置状态
     this.IsLoad = false;
     //释放UI资源
-    UIManager.Instance.UnLoadWindows((int) WindowsEnum.Window_YuanBaoChongZhi);
+    UIManager.instance.UnLoadWindows((int) WinEnum.YuanBaoChongZhi);
   }
 
   /// <summary>
@@ -30,11 +30,11 @@ public class ScreenView_YuanBaoChongZhi:IScreenView
   {
     this.IsLoad = IsLoadPage;
     //加载资源
-    UIManager.Instance.LoadWindows((int) WindowsEnum.Window_YuanBaoChongZhi,true);
+    UIManager.instance.LoadWindows((int) WinEnum.YuanBaoChongZhi,true);
     if (IsLoadPage)
     {
       //显示page
-      UIManager.Instance.ShowWindow((int) WindowsEnum.Window_YuanBaoChongZhi, true, UILayer.Bottom);
+      UIManager.instance.ShowWindow((int) WinEnum.YuanBaoChongZhi, true, UILayer.Bottom);
     }
 
     Debug.Log("进入  YuanBaoChongZhi");

@@ -28,7 +28,7 @@ public class ScreenView_YuanBaoMingXi:IScreenView
         //设置状态
         this.IsLoad = false;
         //释放UI资源
-        UIManager.Instance.UnLoadWindows((int) WindowsEnum.Window_YuanBaoMingXi);
+        UIManager.instance.UnLoadWindows((int) WinEnum.YuanBaoMingXi);
     }
 
     /// <summary>
@@ -38,11 +38,11 @@ public class ScreenView_YuanBaoMingXi:IScreenView
     {
         this.IsLoad = IsLoadPage;
         //加载资源
-        UIManager.Instance.LoadWindows((int) WindowsEnum.Window_YuanBaoMingXi,true);
+        UIManager.instance.LoadWindows((int) WinEnum.YuanBaoMingXi,true);
         if (IsLoadPage)
         {
             //显示page
-            UIManager.Instance.ShowWindow((int) WindowsEnum.Window_YuanBaoMingXi, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int) WinEnum.YuanBaoMingXi, true, UILayer.Bottom);
         }
 
         Debug.Log("进入  YuanBaoMingXi");

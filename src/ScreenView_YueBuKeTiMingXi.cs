@@ -17,7 +17,7 @@ public class ScreenView_YueBuKeTiMingXi:IScreenView
         //设置状态
         this.IsLoad = false;
         //释放UI资源
-        UIManager.Instance.UnLoadWindows((int) WindowsEnum.Window_YueBuKeTiMingXi);
+        UIManager.instance.UnLoadWindows((int) WinEnum.YueBuKeTiMingXi);
     }
 
     /// <summary>
@@ -27,11 +27,11 @@ public class ScreenView_YueBuKeTiMingXi:IScreenView
     {
         this.IsLoad = IsLoadPage;
         //加载资源
-        UIManager.Instance.LoadWindows((int) WindowsEnum.Window_YueBuKeTiMingXi,true);
+        UIManager.instance.LoadWindows((int) WinEnum.YueBuKeTiMingXi,true);
         if (IsLoadPage)
         {
             //显示page
-            UIManager.Instance.ShowWindow((int) WindowsEnum.Window_YueBuKeTiMingXi, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int) WinEnum.YueBuKeTiMingXi, true, UILayer.Bottom);
         }
 
         Debug.Log("进入  YueBuKeTiMingXi");

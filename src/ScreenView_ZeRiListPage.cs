@@ -31,7 +31,7 @@ public class ScreenView_ZeRiListPage : IScreenView
   public void BeginExit()
   {
     IsLoad = false;
-    UIManager.instance.UnLoadWindows(UIName.Window_ZeRiListPage);
+    UIManager.instance.UnLoadWindows((int)WinEnum.ZeRiListPage);
   }
 
   /// <summary>
@@ -43,12 +43,12 @@ public class ScreenView_ZeRiListPage : IScreenView
       // IsLoad mirrors the argument, so a page loaded with false counts as not loaded even though
       // its window has been created.
       IsLoad = IsLoadPage;
-      UIManager.instance.LoadWindows(UIName.Window_ZeRiListPage);
+      UIManager.instance.LoadWindows((int)WinEnum.ZeRiListPage);
       if (IsLoadPage)
       {
           // With false the window is only loaded, not shown, so it can be prepared ahead and shown
           // later by the caller.
-          UIManager.instance.ShowWindow(UIName.Window_ZeRiListPage, true);
+          UIManager.instance.ShowWindow((int)WinEnum.ZeRiListPage, true);
       }
         Debug.Log("进入  ZeRiListPage");
     }

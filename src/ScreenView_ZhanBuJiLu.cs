@@ -31,7 +31,7 @@ public class ScreenView_ZhanBuJiLu : IScreenView
     public void BeginExit()
   {
     IsLoad = false;
-    UIManager.instance.UnLoadWindows(UIName.Window_ZhanBuJiLu);
+    UIManager.instance.UnLoadWindows((int)WinEnum.ZhanBuJiLu);
   }
 
   /// <summary>
@@ -42,11 +42,11 @@ public class ScreenView_ZhanBuJiLu : IScreenView
   {
       // IsLoad mirrors the argument; with false the window is created but not shown.
       IsLoad = IsLoadPage;
-      UIManager.instance.LoadWindows(UIName.Window_ZhanBuJiLu);
+      UIManager.instance.LoadWindows((int)WinEnum.ZhanBuJiLu);
       if (IsLoadPage)
       {
           // Showing is skipped when IsLoadPage is false, leaving display to the caller.
-          UIManager.instance.ShowWindow(UIName.Window_ZhanBuJiLu, true);
+          UIManager.instance.ShowWindow((int)WinEnum.ZhanBuJiLu, true);
       }
      
     }

@@ -31,7 +31,7 @@ public class ScreenView_ZhouGongJieMeng : IScreenView
     public void BeginExit()
   {
     IsLoad = false;
-    UIManager.instance.UnLoadWindows(UIName.Window_ZhouGongJieMeng);
+    UIManager.instance.UnLoadWindows((int)WinEnum.ZhouGongJieMeng);
   }
 
   /// <summary>
@@ -42,10 +42,10 @@ public class ScreenView_ZhouGongJieMeng : IScreenView
   {
       // With IsLoadPage false the window is loaded but left hidden, and IsLoad stays false.
       IsLoad = IsLoadPage;
-      UIManager.instance.LoadWindows(UIName.Window_ZhouGongJieMeng);
+      UIManager.instance.LoadWindows((int)WinEnum.ZhouGongJieMeng);
       if (IsLoadPage)
       {
-          UIManager.instance.ShowWindow(UIName.Window_ZhouGongJieMeng, true);
+          UIManager.instance.ShowWindow((int)WinEnum.ZhouGongJieMeng, true);
       }
         Debug.Log("进入  ZhouGongJieMeng");
     }

@@ -33,7 +33,7 @@ public class ScreenView_ZhouGongList : IScreenView
     public void BeginExit()
   {
     IsLoad = false;
-    UIManager.instance.UnLoadWindows(UIName.Window_ZhouGongList);
+    UIManager.instance.UnLoadWindows((int)WinEnum.ZhouGongList);
   }
 
   /// <summary>
@@ -43,10 +43,10 @@ public class ScreenView_ZhouGongList : IScreenView
   public void BeginInit(bool IsLoadPage = true)
   {
       IsLoad = IsLoadPage;
-      UIManager.instance.LoadWindows(UIName.Window_ZhouGongList);
+      UIManager.instance.LoadWindows((int)WinEnum.ZhouGongList);
       if (IsLoadPage)
       {
-          UIManager.instance.ShowWindow(UIName.Window_ZhouGongList, true);
+          UIManager.instance.ShowWindow((int)WinEnum.ZhouGongList, true);
       }
         Debug.Log("进入  ZhouGongList");
     }

@@ -31,7 +31,7 @@ public class ScreenView_ZiXunChatPage : IScreenView
     public void BeginExit()
   {
     IsLoad = false;
-    UIManager.instance.UnLoadWindows(UIName.Window_ZiXunChatPage);
+    UIManager.instance.UnLoadWindows((int)WinEnum.ZiXunChatPage);
   }
 
   /// <summary>
@@ -41,10 +41,10 @@ public class ScreenView_ZiXunChatPage : IScreenView
   public void BeginInit(bool IsLoadPage = true)
   {
       IsLoad = IsLoadPage;
-      UIManager.instance.LoadWindows(UIName.Window_ZiXunChatPage);
+      UIManager.instance.LoadWindows((int)WinEnum.ZiXunChatPage);
       if (IsLoadPage)
       {
-          UIManager.instance.ShowWindow(UIName.Window_ZiXunChatPage, true);
+          UIManager.instance.ShowWindow((int)WinEnum.ZiXunChatPage, true);
       }
     }
 

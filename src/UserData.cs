@@ -248,6 +248,11 @@ public class UserData
     public string ShareFlag { get; set; }
 
     /// <summary>
+    /// 分享截图所在的相对路径（接在 sharePath 后面）
+    /// </summary>
+    public string Url { get; set; }
+
+    /// <summary>
     /// 生男生女标识
     /// </summary>
     public string NanNvFlag { get; set; }

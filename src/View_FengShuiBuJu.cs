@@ -1,7 +1,6 @@
 using BDFramework.UI;
 using
 UnityEngine;
-using UnityEngine.SceneManagement;
 using BDFramework.Mgr;
 using BDFramework.ResourceMgr;
 using BDFramework.ScreenView;
@@ -21,17 +20,17 @@ public class ScreenView_FengShuiBuJu : IScreenView
 	public void BeginExit()
 	{
 		IsLoad = false;
-		UIManager.instance.UnLoadWindows((int)EUIType.FengShuiBuJu);
+		UIManager.instance.UnLoadWindows((int)WinEnum.FengShuiBuJu);
 	}
 
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		// With IsLoadPage false the window is loaded but not shown.
 		IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows((int)EUIType.FengShuiBuJu, true);
+		UIManager.instance.LoadWindows((int)WinEnum.FengShuiBuJu, true);
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow((int)EUIType.FengShuiBuJu, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.FengShuiBuJu, true, UILayer.Bottom);
 		}
 	}
 
@@ -44,7 +43,7 @@ public class ScreenView_FengShuiBuJu : IScreenView
                 /// Layout window: shows the luck position for the current type and opens room
                 /// advice for each BuJu child.
                 /// </summary>
-                [UI((int)EUIType.FengShuiBuJu, "Windows/FengShuiBuJu")]
+                [UI((int)WinEnum.FengShuiBuJu, "Windows/FengShuiBuJu")]
 public class Window_FengShuiBuJu : AWindow
 {
 	#region 自动生成不允许修改

@@ -2,7 +2,6 @@ using BDFramework;
 using BDFramework.UI;
 using
 UnityEngine;
-using UnityEngine.SceneManagement;
 using BDFramework.Mgr;
 using BDFramework.ResourceMgr;
 using BDFramework.ScreenView;
@@ -21,16 +20,16 @@ public class ScreenView_FengShuiDingXiang : IScreenView
 	public void BeginExit()
 	{
 		IsLoad = false;
-		UIManager.instance.UnLoadWindows((int)EUIType.FengShuiDingXiang);
+		UIManager.instance.UnLoadWindows((int)WinEnum.FengShuiDingXiang);
 	}
 
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows((int)EUIType.FengShuiDingXiang, true);
+		UIManager.instance.LoadWindows((int)WinEnum.FengShuiDingXiang, true);
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow((int)EUIType.FengShuiDingXiang, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.FengShuiDingXiang, true, UILayer.Bottom);
 		}
 	}
 
@@ -43,7 +42,7 @@ public class ScreenView_FengShuiDingXiang : IScreenView
                 /// Compass window: turns the dial to follow the magnetic heading and saves the
                 /// shown direction when confirmed.
                 /// </summary>
-                [UI((int)EUIType.FengShuiDingXiang, "Windows/FengShuiDingXiang")]
+                [UI((int)WinEnum.FengShuiDingXiang, "Windows/FengShuiDingXiang")]
 public class Window_FengShuiDingXiang : AWindow
 {
 	#region 自动生成不允许修改

@@ -11,7 +11,7 @@ using LitJson;
 /// Window for the four-pillar reverse lookup: requests the birth dates that match the pillars in
 /// UserData.instance.BaZiFanTuiData and lists them as clickable rows.
 /// </summary>
-[UI((int) WindowID.Window_BaZiFanTui, "Windows/BaZiFanTui")]
+[UI((int) WinEnum.BaZiFanTui, "Windows/BaZiFanTui")]
 public class Window_BaZiFanTui : AWindow
 {
     [TransformPath("StatusBar")] public RawImage StatusBar;

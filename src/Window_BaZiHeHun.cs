@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// Compatibility window: collects each partner's birth date, calendar type and birthplace
 /// longitude, checks the purchase, then requests the reading.
 /// </summary>
-[UI((int) WindowID.Window_BaZiHeHun, "Windows/BaZiHeHun")]
+[UI((int) WinEnum.BaZiHeHun, "Windows/BaZiHeHun")]
 public class Window_BaZiHeHun : AWindow
 {
 	[TransformPath("StatusBar")] public RawImage StatusBar;

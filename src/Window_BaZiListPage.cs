@@ -2,7 +2,6 @@ using System.Timers;
 using BDFramework;
 using BDFramework.UI;
 using BDFramework.Mgr;
-using BDFramework.Core.Tools;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;

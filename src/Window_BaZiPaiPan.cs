@@ -4,7 +4,6 @@ using BDFramework.ResourceMgr;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using BDFramework.DataListener;
 using DG.Tweening;
 using LitJson;
 using System;
@@ -54,7 +53,7 @@ public class Window_BaZiPaiPan : AWindow
 	#endregion
 	
 	public static Window_BaZiPaiPan _thisPage;
-	private static ChooseGongLiNongLi chooseGongLiNongLi;
+	private static ChooseGongNongLi chooseGongLiNongLi;
 	private static GameObject cdGmOb;
 	private static GameObject nhlbGmOb;
 	public static Color skinColor;
@@ -122,7 +121,7 @@ public class Window_BaZiPaiPan : AWindow
 	{
 		if (chooseGongLiNongLi == null)
 		{
-			chooseGongLiNongLi = new ChooseGongLiNongLi();
+			chooseGongLiNongLi = new ChooseGongNongLi();
 		}
 		// Both calendars are opened over years 1 to 9999 each time, since the picker is reused
 		// across clicks.
@@ -379,12 +378,12 @@ public class Window_BaZiPaiPan : AWindow
 							UnityEngine.Object.Destroy(cdGmOb);
 							UnityEngine.Object.Destroy(nhlbGmOb);
 							chooseRiLi.SetActive(true);
-							// Types 1, 2 and 4 mean chooseType holds a ChooseGongLiNongLi, and
+							// Types 1, 2 and 4 mean chooseType holds a ChooseGongNongLi, and
 							// type 3 means it holds a ChooseNongLiJieQiLi. The cast below depends
 							// on PaiPanBrithday having set both values together.
 							if (RiLiType == 1 || RiLiType == 2 || RiLiType == 4)
 							{
-								chooseGongLiNongLi = (ChooseGongLiNongLi)chooseType;
+								chooseGongLiNongLi = (ChooseGongNongLi)chooseType;
 								if (chooseGongLiNongLi.SelectedRiLi == "公历")
 								{
 									chooseGongLiNongLi.gSelectedYear = ncItem.GLN.ToString();

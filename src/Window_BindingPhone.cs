@@ -1,12 +1,9 @@
-using DataContract;
 using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.UI;
 using BDFramework;
-using BDFramework.Core.Tools;
 using BDFramework.ResourceMgr;
 using DG.Tweening;
-using BDFramework.Helper;
 using System.IO;
 using System;
 using System.Linq;
@@ -16,7 +13,7 @@ using System.Linq;
 /// after a third-party login and ends in registration; any other value changes the number on an
 /// existing account.
 /// </summary>
-[UI((int)EWindow.Window_BindingPhone, "Windows/BindingPhone")]
+[UI((int)WinEnum.BindingPhone, "Windows/BindingPhone")]
 public class Window_BindingPhone : AWindow
 {
     /// 顶部和底部按钮

@@ -3,7 +3,7 @@ using BDFramework.UI;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Linq;
-[UI((int)EWindow.Window_BuJuDetail, "Windows/BuJuDetail")]
+[UI((int)WinEnum.BuJuDetail, "Windows/BuJuDetail")]
 public class Window_BuJuDetail : AWindow
 {
     [TransformPath("StatusBar")]

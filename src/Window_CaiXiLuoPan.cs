@@ -1,18 +1,15 @@
-using DataContract;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.UI;
 using BDFramework;
-using BDFramework.Core.Tools;
 using BDFramework.ResourceMgr;
 using DG.Tweening;
-using BDFramework.Helper;
 /// <summary>
 /// Compass window that points the dial at the device heading and shows today's lucky-deity
 /// directions.
 /// </summary>
-[UI((int)EWindow.Window_CaiXiLuoPan, "Windows/CaiXiLuoPan")]
+[UI((int)WinEnum.CaiXiLuoPan, "Windows/CaiXiLuoPan")]
 public class Window_CaiXiLuoPan : AWindow
 {
     [TransformPath("StatusBar")]

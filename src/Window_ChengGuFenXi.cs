@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BDFramework;
+using BDFramework.ResourceMgr;
 using BDFramework.Mgr;
 using BDFramework.ScreenView;
 using BDFramework.UI;
@@ -190,7 +191,7 @@ public class Window_ChengGuFenXi : AWindow
                 case 1:
                     // Return code 1 opens a dialog offering payment in in-app currency (YuanBao)
                     // or membership (HuiYuan); tapping the backdrop closes it.
-                    GameObject vipDialog = GameObject.Instantiate(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "VipDialog"));
+                    GameObject vipDialog = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "VipDialog"));
                     vipDialog.transform.SetParent(Transform, false);
                     vipDialog.transform.Find("BG/Content").GetComponent<Text>().text = api.ReturnMessage;
                     vipDialog.transform.Find("BG/Function/YuanBao").GetComponent<UIMessageButton>().AddClickEvent(() =>

@@ -6,9 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.ResourceMgr;
 using BDFramework.UI;
-using BDFramework.PluginView.UIAddResources;
-using BDFramework.Hotfix.Tools;
-using BDFramework.Hotfix.PluginView;
 using LitJson;
 
 /// <summary>

@@ -6,10 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.ResourceMgr;
 using BDFramework.UI;
-using BDFramework.Hotfix.Tools;
-using BDFramework.Hotfix.PluginView;
 using LitJson;
-using BDFramework.PluginView.UIAddResources;
 
 /// <summary>
 /// Window问大师列表

@@ -11,7 +11,7 @@ using UnityEngine;
 /// <summary>
 /// Registers this window under its UIEnum id and the prefab path it is loaded from.
 /// </summary>
-[UI((int)UIEnum.Window_DaShiPingLun, "Windows/DaShiPingLun")]
+[UI((int)WinEnum.DaShiPingLun, "Windows/DaShiPingLun")]
 public class Window_DaShiPingLun : AWindow
 {
     #region UI绑定属性

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using BDFramework.UI;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 /// <summary>
 /// Screen for posting a paid question: pick a topic, write the question, choose or add a person,
 /// pick a reward level, then submit. Server replies arrive through the public Handle* methods
 /// rather than through the null callbacks passed to RequestPost.
 /// </summary>
-[UI((int)WindowID.Window_FaTieTiWen, "Windows/FaTieTiWen")]
+[UI((int)WinEnum.FaTieTiWen, "Windows/FaTieTiWen")]
 public class Window_FaTieTiWen : AWindow
 {
     [TransformPath("StatusBar")]

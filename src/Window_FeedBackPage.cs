@@ -1,7 +1,6 @@
 using BDFramework.UI;
 using
 UnityEngine;
-using UnityEngine.SceneManagement;
 using BDFramework.Mgr;
 using BDFramework.ResourceMgr;
 using UnityEngine.UI;
@@ -12,7 +11,7 @@ using LitJson;
 /// <summary>
 /// 意见反馈页面
 /// </summary>
-                [UI((int)EUIType.FeedBackPage, "Windows/FeedBackPage")]
+                [UI((int)WinEnum.FeedBackPage, "Windows/FeedBackPage")]
 public class Window_FeedBackPage : AWindow
 {
 	#region 自动生成不允许修改

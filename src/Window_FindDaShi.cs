@@ -21,7 +21,7 @@ public class ScreenView_FindDaShi : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)UIFixedType.FindDaShi);
+        UIManager.instance.UnLoadWindows((int)WinEnum.FindDaShi);
     }
 
     /// <summary>
@@ -30,10 +30,10 @@ public class ScreenView_FindDaShi : IScreenView
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)UIFixedType.FindDaShi, true);//加载指定界面的预制体
+        UIManager.instance.LoadWindows((int)WinEnum.FindDaShi, true);//加载指定界面的预制体
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)UIFixedType.FindDaShi);
+            UIManager.instance.ShowWindow((int)WinEnum.FindDaShi);
         }
         Debug.Log("进入  FindDaShi");
     }
@@ -43,7 +43,7 @@ public class ScreenView_FindDaShi : IScreenView
     }
 }
 
-[UI((int)UIFixedType.FindDaShi, "Windows/FindDaShi")]
+[UI((int)WinEnum.FindDaShi, "Windows/FindDaShi")]
 public class Window_FindDaShi : AWindow
 {
     [TransformPath("StatusBar")] public RawImage StatusBar;

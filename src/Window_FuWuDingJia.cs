@@ -7,12 +7,11 @@ using BDFramework.ResourceMgr;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using DG.Tweening;
-using DG.Tweening.Core.Easing;
 
 /// <summary>
 /// UI层级关系
 /// </summary>
-[UI(((int)WindowEnum.Window_FuWuDingJia), "Windows/FuWuDingJia")]
+[UI(((int)WinEnum.FuWuDingJia), "Windows/FuWuDingJia")]
 public class Window_FuWuDingJia : AWindow
 {
     #region  临时

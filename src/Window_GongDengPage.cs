@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// UI层级关系
 /// </summary>
-[UI(((int)WindowEnum.Window_GongDengPage), "Windows/GongDengPage")]
+[UI(((int)WinEnum.GongDengPage), "Windows/GongDengPage")]
 public class Window_GongDengPage : AWindow
 {
     #region 头部组件

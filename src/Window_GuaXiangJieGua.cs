@@ -13,7 +13,7 @@ using DG.Tweening;
 /// Reading window: builds primary and changed hexagram displays from UserData and posts the reading
 /// to the save endpoint matching WsqgType.
 /// </summary>
-[UI((int)WindowIDEnum.Window_GuaXiangJieGua, "Windows/GuaXiangJieGua")]
+[UI((int)WinEnum.GuaXiangJieGua, "Windows/GuaXiangJieGua")]
 public class Window_GuaXiangJieGua : AWindow
 {
     #region TransformPath

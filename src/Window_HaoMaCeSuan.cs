@@ -3,9 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.ScreenView;
 using BDFramework.ResourceMgr;
-using BDFramework.Core.Tools;
 
-[UI(WindowID.HaoMaCeSuan, "Windows/HaoMaCeSuan")]
+[UI((int)WinEnum.HaoMaCeSuan, "Windows/HaoMaCeSuan")]
 /// <summary>
 /// 号码测算
 /// </summary>

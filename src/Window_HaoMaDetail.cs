@@ -9,7 +9,7 @@ using BDFramework.ResourceMgr;
 /// <summary>
 /// Shows the reading stored by Window_HaoMaCeSuan under "jc/GetHaoMaCeSuanData".
 /// </summary>
-[UI(WindowID.HaoMaDetail, "Windows/HaoMaDetail")]
+[UI((int)WinEnum.HaoMaDetail, "Windows/HaoMaDetail")]
 /// <summary>
 /// 号码测算详情
 /// </summary>

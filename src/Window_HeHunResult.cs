@@ -7,7 +7,7 @@ using LitJson;
 /// <summary>
 /// Fills the result from the "bz/GetBaZiHeHun" reply stored before navigation.
 /// </summary>
-[UI(WindowID.HeHunResult, "Windows/HeHunResult")]
+[UI((int)WinEnum.HeHunResult, "Windows/HeHunResult")]
 /// <summary>
 /// 八字合婚结果
 /// </summary>

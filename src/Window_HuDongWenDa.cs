@@ -7,7 +7,7 @@ using BDFramework.Mgr;
 using BDFramework.ResourceMgr;
 using LitJson;
 
-[UI(WindowID.HuDongWenDa, "Windows/HuDongWenDa")]
+[UI((int)WinEnum.HuDongWenDa, "Windows/HuDongWenDa")]
 /// <summary>
 /// 互动问答
 /// </summary>

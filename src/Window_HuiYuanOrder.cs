@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// Order window: lists membership plans from the server, lets the user pick one and a payment
 /// method, then places the order and opens the payment page.
 /// </summary>
-[UI((int)WidowUIName.HuiYuanOrder, "Windows/HuiYuanOrder")]
+[UI((int)WinEnum.HuiYuanOrder, "Windows/HuiYuanOrder")]
 public class Window_HuiYuanOrder : AWindow
 {
     //VIP开通

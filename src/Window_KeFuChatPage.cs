@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// Support chat window with two panels: a paged chat with the support desk and a notices list.
 /// FunContent slides between them.
 /// </summary>
-[UI((int)WidowUIName.KeFuChatPage, "Windows/KeFuChatPage")]
+[UI((int)WinEnum.KeFuChatPage, "Windows/KeFuChatPage")]
 public class Window_KeFuChatPage : AWindow
 {
     //Contact us
@@ -117,11 +117,11 @@ public class Window_KeFuChatPage : AWindow
         btn_TongZhi.AddClickEvent(ClickTongZhi);
 
         // Asks for the first history page right away; the reply comes back through GetMessage.
-        ConnecteManager.instance.OnOperationRequest((int)EOpCode.ChatViewAccess, (int)ERequestKey.ViewKey, new Dictionary<int, object>() {
-            {(int)EChatRoom.ChatRoomKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
-            {(int)EChatRoom.UserId,UserData.instance.UserId},
-            {(int)EChatRoom.PageIndex,1},
-                {(int)EChatRoom.Plate,Plate }});
+        ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>() {
+            {(int)ChatRoomEnumCode.MessageKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
+            {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
+            {(int)ChatRoomEnumCode.Page,1},
+                {(int)ChatRoomEnumCode.Plate,Plate }});
 
         btn_Send.AddClickEvent(() => {
             if (string.IsNullOrEmpty(txt_Xiaoxi.text))
@@ -130,12 +130,12 @@ public class Window_KeFuChatPage : AWindow
             }
             else
             {
-                ConnecteManager.instance.OnOperationRequest((int)EOpCode.ChatSendMessage, (int)ERequestKey.SendMessageKey, new Dictionary<int, object>() {
-            {(int)EChatRoom.UserId,UserData.instance.UserId},
-            {(int)EChatRoom.ChatRoomKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
-            {(int)EChatRoom.Text,txt_Xiaoxi.text},
-                {(int)EChatRoom.Plate,Plate},
-            {(int)EChatRoom.MediaType,(int)EChatRoomMessageType.text}});
+                ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>() {
+            {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
+            {(int)ChatRoomEnumCode.MessageKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
+            {(int)ChatRoomEnumCode.Message,txt_Xiaoxi.text},
+                {(int)ChatRoomEnumCode.Plate,Plate},
+            {(int)ChatRoomEnumCode.MsgType,0}});
             }
             // The zero rotation tween changes nothing visible. It only delays the layout rebuild
             // by 0.1 s, so the input area is laid out after the current frame settles. The same
@@ -224,11 +224,11 @@ public class Window_KeFuChatPage : AWindow
              {
                  UnityEngine.Object.Destroy(item_up.gameObject);
                  IndexPage++;
-                 ConnecteManager.instance.OnOperationRequest((int)EOpCode.ChatViewAccess, (int)ERequestKey.ViewKey, new Dictionary<int, object>() {
-            {(int)EChatRoom.ChatRoomKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
-            {(int)EChatRoom.UserId,UserData.instance.UserId},
-            {(int)EChatRoom.PageIndex,IndexPage},
-                    {(int)EChatRoom.Plate,Plate} });
+                 ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>() {
+            {(int)ChatRoomEnumCode.MessageKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
+            {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
+            {(int)ChatRoomEnumCode.Page,IndexPage},
+                    {(int)ChatRoomEnumCode.Plate,Plate} });
              });
             item_up.gameObject.SetActive(true);
             item_up.SetParent(transform_Content, false);
@@ -284,11 +284,11 @@ public class Window_KeFuChatPage : AWindow
         if (IsFirst)
         {
             IsFirst = false;
-            ConnecteManager.instance.OnOperationRequest((int)EOpCode.ChatViewAccess, (int)ERequestKey.ViewKey, new Dictionary<int, object>() {
-            {(int)EChatRoom.ChatRoomKey,Plate},
-            {(int)EChatRoom.UserId,UserData.instance.UserId},
-            {(int)EChatRoom.PageIndex,1},
-                {(int)EChatRoom.Plate,Plate} });
+            ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>() {
+            {(int)ChatRoomEnumCode.MessageKey,Plate},
+            {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
+            {(int)ChatRoomEnumCode.Page,1},
+                {(int)ChatRoomEnumCode.Plate,Plate} });
         }
 
         btn_TongZhi.transform.Find("title").GetComponent<Text>().color = skinColor;
@@ -329,9 +329,9 @@ public class Window_KeFuChatPage : AWindow
         }
         else
         {
-            ConnecteManager.instance.OnOperationRequest((int)EOpCode.ChatMessage, (int)ERequestKey.ChatMessage, new Dictionary<int, object>() {
-            {(int)EChatRoom.ChatRoomKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
-            {(int)EChatRoom.UserId,UserData.instance.UserId}});
+            ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SetReadyMessage, new Dictionary<int, object>() {
+            {(int)ChatRoomEnumCode.MessageKey,NetMessageProcessing.instance.GetChatRoomKey(1)},
+            {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId}});
 
             item_my = UnityEngine.Object.Instantiate(transform_other);
             var t = item_my.GetChild(1).GetChild(0).GetComponent<Text>();

@@ -3,14 +3,11 @@ using System.Linq;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using DG;
 using DG.Tweening;
 using SuperScrollView;
 using BDFramework.UI;
 using BDFramework.ResourceMgr;
-using BDFramework.Sql;
 using LitJson;
-using ProUtil;
 
 /// <summary>
 /// 处理老黄历逻辑
@@ -170,7 +167,7 @@ public class Window_LaoHuangLiPage : AWindow
 		//顶部筛选日期-->修改
 		btn_title.AddClickEvent(() =>
 		{
-			var chooseGongLiNongLi = new ChooseGongLiNongLi();
+			var chooseGongLiNongLi = new ChooseGongNongLi();
 			chooseGongLiNongLi.gStartYear = 1; chooseGongLiNongLi.gYearCount = 9999;
             chooseGongLiNongLi.nStartYear = 1; chooseGongLiNongLi.nYearCount = 9999;
             chooseGongLiNongLi.gTitle = "公元1年—公元9999年";
@@ -359,7 +356,7 @@ public class Window_LaoHuangLiPage : AWindow
 				//周几  (int)XQ
 				Top.Find("week").GetComponent<Text>().text = XING_QI_SHU_JU[(int)lhlData.XQ];
 				//阳历日
-				Top.Find("yangli").GetComponent<Text>().text = ((DateTime)lhlData.GLSJ).Day.ToString();
+				Top.Find("yangli").GetComponent<Text>().text = lhlData.GLSJ.Day.ToString();
 				//农历 月  日
 				Top.Find("nongli").GetComponent<Text>().text = lhlData.NLSJ.NLY + "月" + lhlData.NLSJ.NLR;
 				//请日

@@ -1,15 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.UI;
-using BDFramework.UI.Event;
-using BDFramework.UI.Struct;
 using DG.Tweening;
-using EasyMobile;
 
 /// <summary>
 /// Reading-method picker: three tabs slide an underline and a wide content panel sideways.
 /// </summary>
-[UI((int)UIWindowsConfig.LiuRenPage,"Windows/LiuRenPage")]
+[UI((int)WinEnum.LiuRenPage,"Windows/LiuRenPage")]
 public class Window_LiuRenPage : AWindow
 {
 

@@ -2,18 +2,15 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using BDFramework.UI;
-using BDFramework.UI.Event;
-using BDFramework.UI.Struct;
 using DG.Tweening;
 using System.Collections.Generic;
-using EasyMobile;
 using BDFramework.ResourceMgr;
 
 /// <summary>
 /// Coin-toss page: six tosses of three coins build a hexagram, then the server is asked whether a
 /// reading is allowed, one may be bought with yuanbao, and the reading is requested.
 /// </summary>
-[UI((int)UIWindowsConfig.LiuYaoPage,"Windows/LiuYaoPage")]
+[UI((int)WinEnum.LiuYaoPage,"Windows/LiuYaoPage")]
 public class Window_LiuYaoPage : AWindow
 {
 

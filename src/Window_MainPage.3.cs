@@ -3,17 +3,13 @@ using System.Linq;
 using BDFramework;
 using BDFramework.UI;
 using BDFramework.Mgr;
-using BDFramework.Sql;
 using UnityEngine;
 using BDFramework.ResourceMgr;
 using UnityEngine.UI;
 using LitJson;
 using DG.Tweening;
-using BDFramework.Mgr.GameEvent;
 using System.IO;
 using SuperScrollView;
-using TMPro;
-using ProtoBuf;
 using BDFramework.Net;
 /// <summary>
 /// 界面功能:主界面

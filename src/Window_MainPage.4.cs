@@ -1,6 +1,4 @@
-using BDFramework.Core.Tools;
 using BDFramework.ResourceMgr;
-using BDFramework.UGUI;
 using BDFramework.UI;
 using System;
 using System.Collections.Generic;
@@ -12,8 +10,6 @@ using BDFramework;
 using LitJson;
 using DG.Tweening;
 using UnityEngine.Networking;
-using TalbeDex;
-using EasyMobile;
 using SuperScrollView;
 
 public partial class Window_MainPage : AWindow
@@ -37,7 +33,7 @@ public partial class Window_MainPage : AWindow
                     // branch must match the exact strings set in the Init methods.
                     if (WanNianLi_Title.text == "公历日历")
                     {
-                        ChooseGongLiNongLi gongLi = new ChooseGongLiNongLi();
+                        ChooseGongNongLi gongLi = new ChooseGongNongLi();
                         gongLi.gStartYear = -4712;
                         gongLi.gYearCount = 14712;
                         gongLi.nStartYear = -104;
@@ -76,7 +72,7 @@ public partial class Window_MainPage : AWindow
                     }
                     if (WanNianLi_Title.text == "农历日历")
                     {
-                        ChooseGongLiNongLi nongLi = new ChooseGongLiNongLi();
+                        ChooseGongNongLi nongLi = new ChooseGongNongLi();
                         nongLi.gStartYear = -4712;
                         nongLi.gYearCount = 14712;
                         nongLi.nStartYear = -104;
@@ -167,7 +163,7 @@ public partial class Window_MainPage : AWindow
                 if (WanNianLi_Title.text == "公历日历")
                 {
                     int choose = 0;
-                    var chooseMonth = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
+                    var chooseMonth = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
                     chooseMonth.transform.SetParent(Transform, false);
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
 
@@ -210,12 +206,12 @@ public partial class Window_MainPage : AWindow
 
                     chooseMonth.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        Destroy(chooseMonth);
+                        GameObject.Destroy(chooseMonth);
                     });
 
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        Destroy(chooseMonth);
+                        GameObject.Destroy(chooseMonth);
 
                         text_ChooseMonth.text = choose.ToString();
 
@@ -231,7 +227,7 @@ public partial class Window_MainPage : AWindow
                 if (WanNianLi_Title.text == "农历日历")
                 {
                     int choose = 0;
-                    var chooseMonth = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
+                    var chooseMonth = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
                     chooseMonth.transform.SetParent(Transform, false);
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
 
@@ -244,13 +240,13 @@ public partial class Window_MainPage : AWindow
 
                     // One month cell is copied as a template before the prefab's cells are
                     // destroyed, since the lunar list is rebuilt to 12 or 13 entries.
-                    var one = Instantiate(monthTF.GetChild(0));
+                    var one = GameObject.Instantiate(monthTF.GetChild(0));
 
                     int itemCount = monthTF.childCount;
 
                     for (int i = 0; i < itemCount; i++)
                     {
-                        Destroy(monthTF.GetChild(i).gameObject);
+                        GameObject.Destroy(monthTF.GetChild(i).gameObject);
                     }
                     
 
@@ -281,7 +277,7 @@ public partial class Window_MainPage : AWindow
                     }
                     for (int i = 1; i <= count; i++)
                     {
-                        var item = Instantiate(one);
+                        var item = GameObject.Instantiate(one);
                         item.transform.SetParent(monthTF, false);
 
                         Text yuename = item.transform.Find("Text").GetComponent<Text>();
@@ -346,18 +342,18 @@ public partial class Window_MainPage : AWindow
 
                     // The template copy is only used for cloning and is removed once the cells
                     // exist.
-                    Destroy(one.gameObject);
+                    GameObject.Destroy(one.gameObject);
 
 
 
                     chooseMonth.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        Destroy(chooseMonth);
+                        GameObject.Destroy(chooseMonth);
                     });
 
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        Destroy(chooseMonth);
+                        GameObject.Destroy(chooseMonth);
 
                         nian = text_ChooseYear.text;
                         chooseNian = string.Empty;
@@ -407,7 +403,7 @@ public partial class Window_MainPage : AWindow
                 if (WanNianLi_Title.text == "节气日历")
                 {
                     int choose = 0;
-                    var chooseMonth = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
+                    var chooseMonth = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
                     chooseMonth.transform.SetParent(Transform, false);
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
 
@@ -449,12 +445,12 @@ public partial class Window_MainPage : AWindow
 
                     chooseMonth.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        Destroy(chooseMonth);
+                        GameObject.Destroy(chooseMonth);
                     });
 
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        Destroy(chooseMonth);
+                        GameObject.Destroy(chooseMonth);
 
                         // If no month was ever highlighted, choose is still 0 and this index is
                         // -1.
@@ -474,7 +470,7 @@ public partial class Window_MainPage : AWindow
                 var jiaJiaRi = DbData.GetJieJiaRiRiQi(int.Parse(text_ChooseYear.text));
                 // Until a holiday is tapped, time is DateTime's default, year 1 January.
                 DateTime time = new DateTime();
-                var chooseHoliday = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseHoliday"));
+                var chooseHoliday = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseHoliday"));
                 chooseHoliday.transform.SetParent(Transform, false);
                 chooseHoliday.transform.Find("Title").GetComponent<RawImage>().color = skinColor;
                 chooseHoliday.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
@@ -503,12 +499,12 @@ public partial class Window_MainPage : AWindow
 
                 chooseHoliday.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                 {
-                    Destroy(chooseHoliday);
+                    GameObject.Destroy(chooseHoliday);
                 });
 
                 chooseHoliday.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                 {
-                    Destroy(chooseHoliday);
+                    GameObject.Destroy(chooseHoliday);
 
                     text_ChooseMonth.text = time.Month.ToString();
 
@@ -550,11 +546,11 @@ public partial class Window_MainPage : AWindow
 
         // The old list view at child 0 is dropped and a fresh copy is put at sibling 0 in its
         // place.
-        Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
+        GameObject.Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
         btn_ChooseHoliday.gameObject.SetActive(false);
         WanNianLi_Title.text = "农历日历";
      
-        mScrollViewRiLi = Instantiate(ScrollViewRiLi);
+        mScrollViewRiLi = GameObject.Instantiate(ScrollViewRiLi);
         mScrollViewRiLi.gameObject.SetActive(true);
         mScrollViewRiLi.transform.SetParent(ScrollViewContent.transform, false);
         mScrollViewRiLi.transform.SetSiblingIndex(0);
@@ -636,11 +632,11 @@ public partial class Window_MainPage : AWindow
     {
         jqlInitList = JsonMapper.ToObject<List<JieQiLiInitData>>(riliStr);
 
-        Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
+        GameObject.Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
         btn_ChooseHoliday.gameObject.SetActive(false);
         WanNianLi_Title.text = "节气日历";
 
-        mScrollViewRiLi = Instantiate(ScrollViewRiLi);
+        mScrollViewRiLi = GameObject.Instantiate(ScrollViewRiLi);
         mScrollViewRiLi.gameObject.SetActive(true);
         mScrollViewRiLi.transform.SetParent(ScrollViewContent.transform, false);
         mScrollViewRiLi.transform.SetSiblingIndex(0);

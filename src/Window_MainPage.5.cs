@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using BDFramework.Core.Tools;
 using BDFramework.ResourceMgr;
 using BDFramework.UI;
 using DG.Tweening;

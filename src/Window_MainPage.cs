@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Data.SqlClient;
 using System.Net.Sockets;
 using DG.Tweening;
 using SuperScrollView;
-using Mono.Data.Sqlite;
 
 //主页面
 [UI(1, "Windows/MainPage")]

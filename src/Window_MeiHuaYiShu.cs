@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BDFramework;
+using BDFramework.ResourceMgr;
 using BDFramework.UI;
 using DG.Tweening;
 using LitJson;
@@ -458,7 +459,7 @@ public class Window_MeiHuaYiShu : AWindow
     /// <param name="type"></param>
     private void ShowChooseTimeDate(int type, Text qiguatime)
     {
-        ChooseGongLiNongLi chooseGongLiNongLi = new ChooseGongLiNongLi();
+        ChooseGongNongLi chooseGongLiNongLi = new ChooseGongNongLi();
         chooseGongLiNongLi.gStartYear = 1;
         chooseGongLiNongLi.gYearCount = 9999 ;
         chooseGongLiNongLi.nStartYear = 1;
@@ -528,7 +529,7 @@ public class Window_MeiHuaYiShu : AWindow
         switch (code)
         {
             case (int)ApiCode.SUCCESS:
-                fanTuiDialog = GameObject.Instantiate(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "BaZiFanTuiDialog"));
+                fanTuiDialog = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "BaZiFanTuiDialog"));
                 fanTuiDialog.transform.SetParent(Transform, false);
                 // The background button is looked up and bound only after the slide-in finishes.
                 fanTuiDialog.transform.DOLocalMoveX(0, 0.3f).OnComplete(() =>
@@ -614,7 +615,7 @@ public class Window_MeiHuaYiShu : AWindow
             // or membership instead of fetching the reading.
             case 1:
                 // 弹窗
-                GameObject vipDialog = GameObject.Instantiate(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "VipDialog"));
+                GameObject vipDialog = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "VipDialog"));
                 vipDialog.transform.SetParent(Transform, false);
                 vipDialog.transform.Find("BG/Content").GetComponent<Text>().text = data.ReturnMessage;
                 vipDialog.transform.Find("BG/Function/YuanBao").GetComponent<UIMessageButton>().AddClickEvent(() =>

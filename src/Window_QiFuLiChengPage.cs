@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI((int)UI_Layer_def.UI_QiFuLiChengPage, "Windows/QiFuLiChengPage")]
+[UI((int)WinEnum.QiFuLiChengPage, "Windows/QiFuLiChengPage")]
 public class Window_QiFuLiChengPage : AWindow
 {
     #region 变量

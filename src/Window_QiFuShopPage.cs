@@ -1,10 +1,11 @@
 using BDFramework;
+using BDFramework.ResourceMgr;
 using BDFramework.UI;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI((int)UI_Layer_def.UI_QiFuShopPage, "Windows/QiFuShopPage")]
+[UI((int)WinEnum.QiFuShopPage, "Windows/QiFuShopPage")]
 public class Window_QiFuShopPage : AWindow
 {
     #region 变量
@@ -123,7 +124,7 @@ public class Window_QiFuShopPage : AWindow
         // The enum name of the type picks both the prefab under PrefabGongPin and the Pic{type}
         // sprite folder, so the enum names must match the resource names.
         string type = ((TributeTypeEnum)ShopType).ToString();
-        Transform PrefabGongPin = GameObject.Instantiate(ResourceMgr.BResources.Load<GameObject>("PrefabGongPin", type).transform);
+        Transform PrefabGongPin = GameObject.Instantiate(BResources.Load<GameObject>("PrefabGongPin", type).transform);
         //Content规则
         int i = 0;
         // Items priced 0 or less are filtered out, so the "free" and "0元宝" branches below never
@@ -140,13 +141,13 @@ public class Window_QiFuShopPage : AWindow
                 Transform transform_child = Content_Item.GetChild(2);
                 for (int j = 0; j < transform_child.childCount; j++)
                 {
-                    transform_child.GetChild(j).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicXiang", item.Code.ToString());
+                    transform_child.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicXiang", item.Code.ToString());
                     transform_child.GetChild(j).gameObject.SetActive(true);
                 }
             }
             else
             {
-                Content_Item.GetChild(2).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite($"Pic{type}", item.Code.ToString());
+                Content_Item.GetChild(2).GetComponent<Image>().sprite = BResources.LoadSprite($"Pic{type}", item.Code.ToString());
             }
             //名称规则
             Content_Item.GetChild(3).GetComponent<Text>().text = item.Price == 0 ? $"{item.Name} 免费" : $"{item.Name}({item.Stock})";
@@ -161,7 +162,7 @@ public class Window_QiFuShopPage : AWindow
             {
                 // Each click creates a new confirmation dialog. Clicking its backdrop closes it
                 // without exchanging.
-                Transform child = GameObject.Instantiate(ResourceMgr.BResources.Load<GameObject>("PrefabGongPin", "ShangGong").transform);
+                Transform child = GameObject.Instantiate(BResources.Load<GameObject>("PrefabGongPin", "ShangGong").transform);
                 child.GetComponent<UIMessageButton>().AddClickEvent(() =>
                 {
                     GameObject.Destroy(child.gameObject);

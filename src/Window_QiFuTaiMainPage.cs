@@ -1,4 +1,5 @@
 using BDFramework;
+using BDFramework.ResourceMgr;
 using BDFramework.Mgr;
 using BDFramework.UI;
 using DG.Tweening;
@@ -64,6 +65,7 @@ public class Window_QiFuTaiMainPage : AWindow
     int mPageCount;
     public LoopListView2 mLoopListView;
     public static Window_QiFuTaiMainPage _thisPage = null;
+    DataListenerService dd = DataListenerServer.Create("NetData");
 
     int SongXianId;
 
@@ -84,7 +86,7 @@ public class Window_QiFuTaiMainPage : AWindow
         MonoSingleton<SoundManger>.instance.PlaySound_BG("Music", "fjjxq");
         Music.onValueChanged.AddListener(MusicListener);
 
-        var item1 = GameObject.Instantiate<GameObject>(ResourceMgr.BResources.Load<GameObject>("PrefabGongPin", "QifutaiItem"));
+        var item1 = GameObject.Instantiate<GameObject>(BResources.Load<GameObject>("PrefabGongPin", "QifutaiItem"));
         item1.transform.SetParent(Transform, false);
         // Index 3 keeps the list below the dialogs that come later in the hierarchy, so they draw
         // on top of it.
@@ -192,7 +194,7 @@ public class Window_QiFuTaiMainPage : AWindow
         {
             GameObject.Destroy(mLoopListView.gameObject);
         }
-        var item1 = GameObject.Instantiate<GameObject>(ResourceMgr.BResources.Load<GameObject>("PrefabGongPin", "QifutaiItem"));
+        var item1 = GameObject.Instantiate<GameObject>(BResources.Load<GameObject>("PrefabGongPin", "QifutaiItem"));
         item1.transform.SetParent(Transform, false);
         item1.transform.SetSiblingIndex(3);
         mLoopListView = item1.GetComponent<LoopListView2>();
@@ -231,7 +233,7 @@ public class Window_QiFuTaiMainPage : AWindow
             // Owned goods of the requested type are listed from cheapest to dearest.
             var blessTowerMyGodsList = BlessTowerHelper.blessTowerMyGods.FindAll(n => n.GoodType == ShopType).OrderBy(n => n.Price).ToList();
             string GongPinType = ((TributeTypeEnum)ShopType).ToString();
-            var GongPin = GameObject.Instantiate<Transform>(ResourceMgr.BResources.Load<GameObject>("PrefabGongPin", GongPinType).transform);
+            var GongPin = GameObject.Instantiate<Transform>(BResources.Load<GameObject>("PrefabGongPin", GongPinType).transform);
             btn_GongPinDialog.transform.gameObject.SetActive(true);
             btn_GongPinDialog.transform.GetChild(0).GetComponent<Text>().text = BlessTowerHelper.TributeIntro(ShopType);
             int i = 0;
@@ -250,13 +252,13 @@ public class Window_QiFuTaiMainPage : AWindow
                     var child = item2.GetChild(2);
                     for (int index = 0; index < child.childCount; index++)
                     {
-                        child.GetChild(index).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicXiang", item.Code.ToString());
+                        child.GetChild(index).GetComponent<Image>().sprite = BResources.LoadSprite("PicXiang", item.Code.ToString());
                         child.GetChild(index).gameObject.SetActive(true);
                     }
                 }
                 else
                 {
-                    item2.GetChild(2).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite($"Pic{GongPinType}", item.Code.ToString());
+                    item2.GetChild(2).GetComponent<Image>().sprite = BResources.LoadSprite($"Pic{GongPinType}", item.Code.ToString());
                 }
                 // A price of 0 is shown as free. Otherwise the stock owned is shown in brackets.
                 item2.GetChild(3).GetComponent<Text>().text = item.Price == 0 ? $"{item.Name} 免费" : $"{item.Name}({item.Stock})";
@@ -264,7 +266,7 @@ public class Window_QiFuTaiMainPage : AWindow
                 item2.gameObject.SetActive(true);
                 item2.GetComponent<UIMessageButton>().AddClickEvent(() =>
                 {
-                    var ShangGong = GameObject.Instantiate<Transform>(ResourceMgr.BResources.Load<GameObject>("PrefabGongPin", "ShangGong").transform);
+                    var ShangGong = GameObject.Instantiate<Transform>(BResources.Load<GameObject>("PrefabGongPin", "ShangGong").transform);
                     ShangGong.GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
                         GameObject.Destroy(ShangGong.gameObject);
@@ -327,7 +329,7 @@ public class Window_QiFuTaiMainPage : AWindow
         LoopListViewItem2 item = listView.NewListViewItem("Item", Gods.Id.ToString());
         item.IsInitHandlerCalled = true;
         //屏风
-        item.transform.GetChild(1).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicPingFeng2", Gods.Screen.ToString());
+        item.transform.GetChild(1).GetComponent<Image>().sprite = BResources.LoadSprite("PicPingFeng2", Gods.Screen.ToString());
         // Child layout of an altar item: 1 is the screen, 3 the desk, 4 the statue, 5 incense, 6
         // and 7 flowers, 8 oil, 9 fruit, 10 the cup, 11 and 12 candles, 13 and 14 the left and
         // right lamps, 15 the bow button and 16 the empty-slot button. The second argument is the
@@ -358,10 +360,10 @@ public class Window_QiFuTaiMainPage : AWindow
             });
         }
         //桌子
-        item.transform.GetChild(3).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicZhuo2", Gods.Desk.ToString());
+        item.transform.GetChild(3).GetComponent<Image>().sprite = BResources.LoadSprite("PicZhuo2", Gods.Desk.ToString());
         item.transform.GetChild(3).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 10));
         //神像
-        item.transform.GetChild(4).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicShenXiang2", Gods.GodCode.ToString());
+        item.transform.GetChild(4).GetComponent<Image>().sprite = BResources.LoadSprite("PicShenXiang2", Gods.GodCode.ToString());
         // GodCode 0 is an altar slot with no deity. It only shows child 16, which leads to
         // ShenMingPage, and it wires no lamp, bow or farewell handlers.
         if (Gods.GodCode == 0)
@@ -378,7 +380,7 @@ public class Window_QiFuTaiMainPage : AWindow
             item.transform.GetChild(16).gameObject.SetActive(false);
             // GodCode must be a key of DaoJiaoShenMingDic, or the indexer throws. The bow icon
             // depends on IsDao.
-            item.transform.GetChild(15).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicQiFUTai", BlessTowerHelper.DaoJiaoShenMingDic[Gods.GodCode].IsDao ? "qft_daojia" : "qft_baishen");
+            item.transform.GetChild(15).GetComponent<Image>().sprite = BResources.LoadSprite("PicQiFUTai", BlessTowerHelper.DaoJiaoShenMingDic[Gods.GodCode].IsDao ? "qft_daojia" : "qft_baishen");
             item.transform.GetChild(15).GetComponent<UIMessageButton>().AddClickEvent(Kowtow, item.transform);
             // The farewell handler receives only the item name and parses it back into the
             // PleaseGod Id.
@@ -393,7 +395,7 @@ public class Window_QiFuTaiMainPage : AWindow
             id = Gods.TributeList[((int)TributeTypeEnum.Xiang).ToString()].Key.ToString();
             for (int i = 0; i < XiangTrans.childCount; i++)
             {
-                XiangTrans.GetChild(i).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicXiang", id);
+                XiangTrans.GetChild(i).GetComponent<Image>().sprite = BResources.LoadSprite("PicXiang", id);
                 XiangTrans.GetChild(i).gameObject.SetActive(true);
             }
         }
@@ -412,8 +414,8 @@ public class Window_QiFuTaiMainPage : AWindow
         {
             id = Gods.TributeList[((int)TributeTypeEnum.Hua).ToString()].Key.ToString();
         }
-        item.transform.GetChild(6).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicHua", id);
-        item.transform.GetChild(7).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicHua", id);
+        item.transform.GetChild(6).GetComponent<Image>().sprite = BResources.LoadSprite("PicHua", id);
+        item.transform.GetChild(7).GetComponent<Image>().sprite = BResources.LoadSprite("PicHua", id);
         item.transform.GetChild(6).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 1));
         item.transform.GetChild(7).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 1));
 
@@ -427,12 +429,12 @@ public class Window_QiFuTaiMainPage : AWindow
         {
             // A single flame marks that an oil tribute exists. The oil sprite id stays "0" here
             // whatever the stored code is.
-            GameObject jiu = GameObject.Instantiate<GameObject>(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "HuoMiao"));
+            GameObject jiu = GameObject.Instantiate<GameObject>(BResources.Load<GameObject>("PrefabCommon", "HuoMiao"));
             jiu.transform.localScale = new Vector3(0.5f, 0.5f, 0f);
             jiu.transform.localPosition = new Vector3(-25, 40, 0);
             jiu.transform.SetParent(item.transform.GetChild(8), false);
         }
-        item.transform.GetChild(8).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicYou", id);
+        item.transform.GetChild(8).GetComponent<Image>().sprite = BResources.LoadSprite("PicYou", id);
         item.transform.GetChild(8).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 5));
         //果
         id = "0";
@@ -440,7 +442,7 @@ public class Window_QiFuTaiMainPage : AWindow
         {
             id = Gods.TributeList[((int)TributeTypeEnum.Guo).ToString()].Key.ToString();
         }
-        item.transform.GetChild(9).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicGuo", id);
+        item.transform.GetChild(9).GetComponent<Image>().sprite = BResources.LoadSprite("PicGuo", id);
         item.transform.GetChild(9).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 2));
         //杯
         id = "6001";
@@ -448,7 +450,7 @@ public class Window_QiFuTaiMainPage : AWindow
         {
             id = Gods.TributeList[((int)TributeTypeEnum.Bei).ToString()].Key.ToString();
         }
-        item.transform.GetChild(10).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicBei", id);
+        item.transform.GetChild(10).GetComponent<Image>().sprite = BResources.LoadSprite("PicBei", id);
         item.transform.GetChild(10).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 6));
 
         //蜡烛
@@ -468,13 +470,13 @@ public class Window_QiFuTaiMainPage : AWindow
             id = Gods.TributeList[((int)TributeTypeEnum.LaZhu).ToString()].Key.ToString();
             // The position is set on the loaded prefab before it is instantiated, so both copies
             // inherit the 160 offset.
-            GameObject huomiao = ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "HuoMiao");
+            GameObject huomiao = BResources.Load<GameObject>("PrefabCommon", "HuoMiao");
             huomiao.transform.localPosition = new Vector3(0, 160, 0);
             GameObject.Instantiate<GameObject>(huomiao).transform.SetParent(item.transform.GetChild(11), false);
             GameObject.Instantiate<GameObject>(huomiao).transform.SetParent(item.transform.GetChild(12), false);
         }
-        item.transform.GetChild(11).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicLaZhu", id);
-        item.transform.GetChild(12).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicLaZhu", id);
+        item.transform.GetChild(11).GetComponent<Image>().sprite = BResources.LoadSprite("PicLaZhu", id);
+        item.transform.GetChild(12).GetComponent<Image>().sprite = BResources.LoadSprite("PicLaZhu", id);
         item.transform.GetChild(11).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 8));
         item.transform.GetChild(12).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 8));
 
@@ -491,7 +493,7 @@ public class Window_QiFuTaiMainPage : AWindow
         // firefly effect.
         if (Gods.LeftLamp > 0 || Gods.RigthLamp > 0)
         {
-            GameObject yinghuochong = ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "YingHuoChong");
+            GameObject yinghuochong = BResources.Load<GameObject>("PrefabCommon", "YingHuoChong");
             if (Gods.LeftLamp > 0)
             {
                 GameObject.Instantiate<GameObject>(yinghuochong).transform.SetParent(item.transform.GetChild(13), false);
@@ -501,9 +503,9 @@ public class Window_QiFuTaiMainPage : AWindow
                 GameObject.Instantiate<GameObject>(yinghuochong).transform.SetParent(item.transform.GetChild(14), false);
             }
         }
-        item.transform.GetChild(13).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicDeng", Gods.LeftLamp.ToString());
+        item.transform.GetChild(13).GetComponent<Image>().sprite = BResources.LoadSprite("PicDeng", Gods.LeftLamp.ToString());
         item.transform.GetChild(13).GetChild(0).gameObject.SetActive(Gods.LeftLamp == 0 ? false : true);
-        item.transform.GetChild(14).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicDeng", Gods.RigthLamp.ToString());
+        item.transform.GetChild(14).GetComponent<Image>().sprite = BResources.LoadSprite("PicDeng", Gods.RigthLamp.ToString());
         item.transform.GetChild(14).GetChild(0).gameObject.SetActive(Gods.RigthLamp == 0 ? false : true);
 
         return item;
@@ -542,11 +544,11 @@ public class Window_QiFuTaiMainPage : AWindow
         var Gods = BlessTowerHelper.pleaseGodsRecords.Find(n => n.Id == PleaseGodId);
         var isDao = BlessTowerHelper.DaoJiaoShenMingDic[Gods.GodCode].IsDao;
         //叩首
-        var FoGuangObj = GameObject.Instantiate<GameObject>(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "FoGuang"));
+        var FoGuangObj = GameObject.Instantiate<GameObject>(BResources.Load<GameObject>("PrefabCommon", "FoGuang"));
         FoGuangObj.transform.SetParent(Parent.Find("PingFeng"), false);
-        var BaiShenObj = GameObject.Instantiate<GameObject>(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "BaiShen"));
+        var BaiShenObj = GameObject.Instantiate<GameObject>(BResources.Load<GameObject>("PrefabCommon", "BaiShen"));
         BaiShenObj.transform.SetParent(Transform, false);
-        BaiShenObj.GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicQiFUTai", isDao? "bai_quan" : "bai_shou");
+        BaiShenObj.GetComponent<Image>().sprite = BResources.LoadSprite("PicQiFUTai", isDao? "bai_quan" : "bai_shou");
         // The hand image scales for 3 s. After a 2 s rotate it fades out over 2 s, so the whole
         // effect ends about 4 s after the tap, when both objects are destroyed.
         BaiShenObj.transform.DOScale(0.7f, 3f);
@@ -602,19 +604,19 @@ public class Window_QiFuTaiMainPage : AWindow
         {
             case TributeTypeEnum.Hua:
                 Gods.TributeList.Add(((int)TributeTypeEnum.Hua).ToString(), new MyKeyValue<int, string>() { Key = TributeCode, Value = string.Empty });
-                item.GetChild(6).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicHua", TributeCode.ToString());
-                item.GetChild(7).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicHua", TributeCode.ToString());
+                item.GetChild(6).GetComponent<Image>().sprite = BResources.LoadSprite("PicHua", TributeCode.ToString());
+                item.GetChild(7).GetComponent<Image>().sprite = BResources.LoadSprite("PicHua", TributeCode.ToString());
                 break;
             case TributeTypeEnum.Guo:
                 Gods.TributeList.Add(((int)TributeTypeEnum.Guo).ToString(), new MyKeyValue<int, string>() { Key = TributeCode, Value = string.Empty });
-                item.GetChild(9).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicGuo", TributeCode.ToString());
+                item.GetChild(9).GetComponent<Image>().sprite = BResources.LoadSprite("PicGuo", TributeCode.ToString());
                 break;
             case TributeTypeEnum.Xiang:
                 Gods.TributeList.Add(((int)TributeTypeEnum.Xiang).ToString(), new MyKeyValue<int, string>() { Key = TributeCode, Value = string.Empty });
                 var XiangTrans = item.GetChild(5).transform;
                 for (int i = 0; i < XiangTrans.childCount; i++)
                 {
-                    XiangTrans.GetChild(i).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicXiang", TributeCode.ToString());
+                    XiangTrans.GetChild(i).GetComponent<Image>().sprite = BResources.LoadSprite("PicXiang", TributeCode.ToString());
                     XiangTrans.GetChild(i).gameObject.SetActive(true);
                 }
                 break;
@@ -629,7 +631,7 @@ public class Window_QiFuTaiMainPage : AWindow
                 {
                     Gods.TributeList.Add(((int)TributeTypeEnum.You).ToString(), new MyKeyValue<int, string>() { Key = TributeCode, Value = string.Empty });
                 }
-                GameObject jiu = GameObject.Instantiate<GameObject>(ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "HuoMiao"));
+                GameObject jiu = GameObject.Instantiate<GameObject>(BResources.Load<GameObject>("PrefabCommon", "HuoMiao"));
                 jiu.transform.localScale = new Vector3(0.5f, 0.5f, 0f);
                 jiu.transform.localPosition = new Vector3(-25, 40, 0);
                 jiu.transform.SetParent(item.transform.GetChild(8), false);
@@ -643,7 +645,7 @@ public class Window_QiFuTaiMainPage : AWindow
                 {
                     Gods.TributeList.Add(((int)TributeTypeEnum.Bei).ToString(), new MyKeyValue<int, string>() { Key = TributeCode, Value = string.Empty });
                 }
-                item.GetChild(10).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicBei", TributeCode.ToString());
+                item.GetChild(10).GetComponent<Image>().sprite = BResources.LoadSprite("PicBei", TributeCode.ToString());
                 break;
             case TributeTypeEnum.LaZhu:
                 if (Gods.TributeList.ContainsKey(((int)TributeTypeEnum.LaZhu).ToString()))
@@ -654,19 +656,19 @@ public class Window_QiFuTaiMainPage : AWindow
                 {
                     Gods.TributeList.Add(((int)TributeTypeEnum.LaZhu).ToString(), new MyKeyValue<int, string>() { Key = TributeCode, Value = string.Empty });
                 }
-                GameObject huomiao = ResourceMgr.BResources.Load<GameObject>("PrefabCommon", "HuoMiao");
+                GameObject huomiao = BResources.Load<GameObject>("PrefabCommon", "HuoMiao");
                 GameObject.Instantiate<GameObject>(huomiao).transform.SetParent(item.transform.GetChild(11), false);
                 GameObject.Instantiate<GameObject>(huomiao).transform.SetParent(item.transform.GetChild(12), false);
-                item.transform.GetChild(11).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicLaZhu", TributeCode.ToString());
-                item.transform.GetChild(12).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicLaZhu", TributeCode.ToString());
+                item.transform.GetChild(11).GetComponent<Image>().sprite = BResources.LoadSprite("PicLaZhu", TributeCode.ToString());
+                item.transform.GetChild(12).GetComponent<Image>().sprite = BResources.LoadSprite("PicLaZhu", TributeCode.ToString());
                 break;
             case TributeTypeEnum.PingFeng:
                 Gods.Screen = TributeCode;
-                item.transform.GetChild(1).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicPingFeng2", Gods.Screen.ToString());
+                item.transform.GetChild(1).GetComponent<Image>().sprite = BResources.LoadSprite("PicPingFeng2", Gods.Screen.ToString());
                 break;
             case TributeTypeEnum.Zhuo:
                 Gods.Desk = TributeCode;
-                item.transform.GetChild(3).GetComponent<Image>().sprite = ResourceMgr.BResources.LoadSprite("PicZhuo2", Gods.Desk.ToString());
+                item.transform.GetChild(3).GetComponent<Image>().sprite = BResources.LoadSprite("PicZhuo2", Gods.Desk.ToString());
                 break;
             case TributeTypeEnum.Deng:
                 break;

@@ -1,19 +1,16 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Assets.Scripts;
 using LitJson;
 using BDFramework;
-using BDFramework.Attr;
 using BDFramework.UI;
-using BDFramework.UI.Bind;
-using BDFramework.CoreDLL;
 using BDFramework.ScreenView;
 
 [UnityEngine.Scripting.Preserve]
-[UI(UIViewID.QiFuXuYuanPage, "Windows/QiFuXuYuanPage")]
+[UI((int)WinEnum.QiFuXuYuanPage, "Windows/QiFuXuYuanPage")]
 public class Window_QiFuXuYuanPage : AWindow
 {
+    DataListenerService dd = DataListenerServer.Create("NetData");
     [TransformPath("StatusBar")]
     public RawImage StatusBar;
     [TransformPath("TitleBar")]

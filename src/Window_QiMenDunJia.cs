@@ -2,18 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using Assets.Scripts;
 using LitJson;
 using System.Linq;
 using BDFramework;
-using BDFramework.Attr;
 using BDFramework.UI;
-using BDFramework.UI.Bind;
-using BDFramework.CoreDLL;
 using BDFramework.ScreenView;
 
 [UnityEngine.Scripting.Preserve]
-[UI(UIViewID.QiMenDunJia, "Windows/QiMenDunJia")]
+[UI((int)WinEnum.QiMenDunJia, "Windows/QiMenDunJia")]
 public class Window_QiMenDunJia : AWindow
 {
     [TransformPath("StatusBar")]

@@ -1,12 +1,11 @@
 using BDFramework.UI;
-using Config;
 using DG.Tweening;
 using LitJson;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI((int)WinUIEnum.Window_ShenMingPage, "Windows/ShenMingPage")]
+[UI((int)WinEnum.ShenMingPage, "Windows/ShenMingPage")]
 public class Window_ShenMingPage : AWindow
 {
     [TransformPath("StatusBar")]

@@ -1,8 +1,6 @@
 using BDFramework.Net;
 using BDFramework.ScreenView;
 using BDFramework.UI;
-using Config;
-using LC.Protobuff;
 using LitJson;
 using System;
 using System.Collections.Generic;
@@ -20,15 +18,15 @@ public class ScreenView_ShouCangPage : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows((int)WinUIEnum.Window_ShouCangPage);
+        UIManager.instance.UnLoadWindows((int)WinEnum.ShouCangPage);
     }
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows((int)WinUIEnum.Window_ShouCangPage);
+        UIManager.instance.LoadWindows((int)WinEnum.ShouCangPage);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow((int)WinUIEnum.Window_ShouCangPage);
+            UIManager.instance.ShowWindow((int)WinEnum.ShouCangPage);
         }
         Debug.Log("进入  ShouCangPage");
     }
@@ -44,7 +42,7 @@ public class ScreenView_ShouCangPage : IScreenView
     }
 }
 
-[UI((int)WinUIEnum.Window_ShouCangPage, "Windows/ShouCangPage")]
+[UI((int)WinEnum.ShouCangPage, "Windows/ShouCangPage")]
 public class Window_ShouCangPage : AWindow
 {
     [TransformPath("StatusBar")]

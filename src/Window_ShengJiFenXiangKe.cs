@@ -7,7 +7,7 @@ using BDFramework.UI;
 using BDFramework.Net;
 using BDFramework.ResourceMgr;
 
-[UI((int) EWindow.ShengJiFenXiangKe, "Windows/ShengJiFenXiangKe")]
+[UI((int) WinEnum.ShengJiFenXiangKe, "Windows/ShengJiFenXiangKe")]
 public class Window_ShengJiFenXiangKe : AWindow
 {
     [TransformPath("StatusBar")] public RawImage StatusBar;

@@ -4,7 +4,7 @@ using BDFramework.UI;
 using UnityEngine.UI;
 using UnityEngine;
 
-[UI((int) EWindow.ShengNanNv, "Windows/ShengNanNv")]
+[UI((int) WinEnum.ShengNanNv, "Windows/ShengNanNv")]
 public class Window_ShengNanNv : AWindow
 {
     [TransformPath("StatusBar")] public RawImage StatusBar;

@@ -3,9 +3,8 @@ using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
-using Unity.Linq;
 
-[UI((int)WindowID.Window_TiXianCalendar, "Windows/TiXianCalendar")]
+[UI((int)WinEnum.TiXianCalendar, "Windows/TiXianCalendar")]
 public class Window_TiXianCalendar : AWindow
 {
     [TransformPath("StatusBar")]

@@ -8,7 +8,7 @@ using LitJson;
 using BDFramework.Mgr;
 using BDFramework.ScreenView;
 
-[UI((int)WindowID.Window_TuiGuangPage, "Windows/TuiGuangPage")]
+[UI((int)WinEnum.TuiGuangPage, "Windows/TuiGuangPage")]
 public class Window_TuiGuangPage : AWindow
 {
     [TransformPath("StatusBar")]

@@ -5,10 +5,9 @@ using UnityEngine.UI;
 using LitJson;
 using BDFramework.Mgr;
 using BDFramework.Net;
-using Unity.Linq;
 using BDFramework.ScreenView;
 
-[UI((int)WindowID.Window_WebviewPage, "Windows/WebviewPage")]
+[UI((int)WinEnum.WebviewPage, "Windows/WebviewPage")]
 public class Window_WebviewPage : AWindow
 {
     [TransformPath("StatusBar")]

@@ -10,7 +10,7 @@ using DG.Tweening;
 using LitJson;
 using BDFramework.ScreenView;
 
-[UI(UIConfig.XuYuanChaKanPage, "Windows/XuYuanChaKanPage")]
+[UI((int)WinEnum.XuYuanChaKanPage, "Windows/XuYuanChaKanPage")]
 public class Window_XuYuanChaKanPage : AWindow
 {
     [TransformPath("StatusBar")]

@@ -5,7 +5,7 @@ using BDFramework.Net;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI(UIConfig.XuYuanTianXiePage, "Windows/XuYuanTianXiePage")]
+[UI((int)WinEnum.XuYuanTianXiePage, "Windows/XuYuanTianXiePage")]
 public class Window_XuYuanTianXiePage : AWindow
 {
     [TransformPath("StatusBar")]

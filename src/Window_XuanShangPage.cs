@@ -6,7 +6,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI(UIConfig.XuanShangPage, "Windows/XuanShangPage")]
+[UI((int)WinEnum.XuanShangPage, "Windows/XuanShangPage")]
 public class Window_XuanShangPage : AWindow
 {
     [TransformPath("StatusBar")]

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using BDFramework.Net;
 
-[UI((int)WindowsEnum.Window_YongJinTixian, "Windows/YongJinTixian")]
+[UI((int)WinEnum.YongJinTixian, "Windows/YongJinTixian")]
 public class Window_YongJinTixian : AWindow
 {
     [TransformPath("StatusBar")]

@@ -3,7 +3,7 @@ using BDFramework.UI;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using static UnityEngine.EventSystems.EventTrigger;
+using BDFramework.ScreenView;
 
 /// <summary>
 /// Opens window 66 on entry and handles the top-up order response.
@@ -112,7 +112,7 @@ public class Window_YuErChongZhi : AWindow
         foreach (var item in keyValuePairsDic)
         {
             // Each clone captures its own item, so the tap sets that button's amount.
-            Transform transform = Instantiate(transform_type);
+            Transform transform = GameObject.Instantiate(transform_type);
             transform.GetChild(0).GetComponent<Text>().text = $"￥{item.Value}元";
             transform.GetComponent<UIMessageButton>().AddClickEvent(() =>
             {

@@ -4,7 +4,7 @@ using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI((int)WindowsEnum.Window_YuanBaoChongZhi, "Windows/YuanBaoChongZhi")]
+[UI((int)WinEnum.YuanBaoChongZhi, "Windows/YuanBaoChongZhi")]
 public class Window_YuanBaoChongZhi : AWindow
 {
     [TransformPath("StatusBar")]

@@ -3,7 +3,7 @@ using BDFramework.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-[UI((int)WindowsEnum.Window_YuanBaoMingXi, "Windows/YuanBaoMingXi")]
+[UI((int)WinEnum.YuanBaoMingXi, "Windows/YuanBaoMingXi")]
 public class Window_YuanBaoMingXi : AWindow
 {
     [TransformPath("StatusBar")]

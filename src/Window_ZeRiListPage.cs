@@ -8,7 +8,7 @@ using DG.Tweening;
 /// <summary>
 /// 由UI工具自动生成, 请勿手动修改         
 /// </summary>
-[UI((int)UIName.Window_ZeRiListPage, "Windows/ZeRiListPage")]
+[UI((int)WinEnum.ZeRiListPage, "Windows/ZeRiListPage")]
 public class Window_ZeRiListPage : AWindow
 {
     /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// 由UI工具自动生成, 请勿手动修改         
 /// </summary>
-[UI((int)UIName.Window_ZhanBuJiLu, "Windows/ZhanBuJiLu")]
+[UI((int)WinEnum.ZhanBuJiLu, "Windows/ZhanBuJiLu")]
 public class Window_ZhanBuJiLu : AWindow
 {
   [TransformPath("StatusBar")]

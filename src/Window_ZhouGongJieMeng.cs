@@ -9,7 +9,7 @@ using LitJson;
 /// <summary>
 /// 由UI工具自动生成, 请勿手动修改         
 /// </summary>
-[UI((int)UIName.Window_ZhouGongJieMeng, "Windows/ZhouGongJieMeng")]
+[UI((int)WinEnum.ZhouGongJieMeng, "Windows/ZhouGongJieMeng")]
 public class Window_ZhouGongJieMeng : AWindow
 {
   [TransformPath("StatusBar")]

@@ -8,7 +8,7 @@ using LitJson;
 /// <summary>
 /// 由UI工具自动生成, 请勿手动修改         
 /// </summary>
-[UI((int)UIName.Window_ZhouGongList, "Windows/ZhouGongList")]
+[UI((int)WinEnum.ZhouGongList, "Windows/ZhouGongList")]
 public class Window_ZhouGongList : AWindow
 {
   [TransformPath("StatusBar")]

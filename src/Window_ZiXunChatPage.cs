@@ -158,13 +158,13 @@ public class Window_ZiXunChatPage : AWindow
              }
              else
              {
-                 ConnecteManager.instance.OnOperationRequest(1, (int)MasterFunc.SendMessageToChatRoom, new Dictionary<int, object>
+                 ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
                 {
-                    {(int)MasterKeyCode.UserId, UserData.instance.UserId},
-                    {(int)MasterKeyCode.OrderId, MasterHelper.NowChatRoom.OrderNumber},
-                    {(int)MasterKeyCode.Message, txt_Xiaoxi.text},
-                    {(int)MasterKeyCode.Source, PlateEnumCode.Master.ToString()},
-                    {(int)MasterKeyCode.MessageType, 0 },
+                    {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
+                    {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
+                    {(int)ChatRoomEnumCode.Message, txt_Xiaoxi.text},
+                    {(int)ChatRoomEnumCode.Plate, PlateEnumCode.Master.ToString()},
+                    {(int)ChatRoomEnumCode.MsgType, 0 },
                 });
              }
 
@@ -349,13 +349,13 @@ public class Window_ZiXunChatPage : AWindow
 
             // MessageType 1 marks an image, whose Message carries the encoded picture. Text
             // messages use 0.
-            ConnecteManager.instance.OnOperationRequest(1, (int)MasterFunc.SendMessageToChatRoom, new Dictionary<int, object>
+            ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
             {
-                {(int)MasterKeyCode.UserId, UserData.instance.UserId},
-                {(int)MasterKeyCode.OrderId, MasterHelper.NowChatRoom.OrderNumber},
-                {(int)MasterKeyCode.Message, base4},
-                {(int)MasterKeyCode.Source, PlateEnumCode.Master.ToString()},
-                {(int)MasterKeyCode.MessageType, 1 },
+                {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
+                {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
+                {(int)ChatRoomEnumCode.Message, base4},
+                {(int)ChatRoomEnumCode.Plate, PlateEnumCode.Master.ToString()},
+                {(int)ChatRoomEnumCode.MsgType, 1 },
             });
         }
     }
@@ -477,11 +477,11 @@ public class Window_ZiXunChatPage : AWindow
 
                this.PageIndex++;
 
-               ConnecteManager.instance.OnOperationRequest(1, (int)MasterFunc.MessageRecordFroChatRoom, new Dictionary<int, object>
+               ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>
                   {
-                        {(int)MasterKeyCode.OrderId, MasterHelper.NowChatRoom.OrderNumber},{(int)MasterKeyCode.UserId,UserData.instance.UserId},
-                      {(int)MasterKeyCode.PageIndex, PageIndex},
-                        {(int)MasterKeyCode.Source, PlateEnumCode.Master.ToString()},
+                        {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},{(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
+                      {(int)ChatRoomEnumCode.Page, PageIndex},
+                        {(int)ChatRoomEnumCode.Plate, PlateEnumCode.Master.ToString()},
                   });
            });
 
@@ -552,11 +552,11 @@ public class Window_ZiXunChatPage : AWindow
 
             // A message from the other party arrives while the room is open, so it is reported as
             // read right away.
-            ConnecteManager.instance.OnOperationRequest(1, (int)MasterFunc.GetReadOKFroChatRoom, new Dictionary<int, object>
+            ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SetReadyMessage, new Dictionary<int, object>
               {
 
-                    {(int)MasterKeyCode.OrderId, MasterHelper.NowChatRoom.OrderNumber},
-                    {(int)MasterKeyCode.UserId,UserData.instance.UserId },
+                    {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
+                    {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId },
 
               });
 

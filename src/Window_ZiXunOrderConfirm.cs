@@ -1,6 +1,5 @@
 using BDFramework.Net;
 using BDFramework.UI;
-using BDFramework.UI;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Events;
@@ -9,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// UI绑定代码NativeRes/UI/Windows/ZiXunOrderConfirm
 /// </summary>
-[UI((int)(UIWindows.ZiXunOrderConfirm),"Windows/ZiXunOrderConfirm")]
+[UI((int)(WinEnum.ZiXunOrderConfirm),"Windows/ZiXunOrderConfirm")]
 public class Window_ZiXunOrderConfirm : AWindow
 {
     [TransformPath("StatusBar")]

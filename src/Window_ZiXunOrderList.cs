@@ -1,6 +1,6 @@
 using BDFramework.Net;
 using BDFramework.UI;
-using BDFramework.UI;
+using BDFramework.ScreenView;
 
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// <summary>
 /// UI绑定代码NativeRes/UI/Windows/ZiXunOrderList
 /// </summary>
-[UI((int)(UIWindows.ZiXunOrderList),"Windows/ZiXunOrderList")]
+[UI((int)(WinEnum.ZiXunOrderList),"Windows/ZiXunOrderList")]
 public class Window_ZiXunOrderList : AWindow
 {
     [TransformPath("StatusBar")]

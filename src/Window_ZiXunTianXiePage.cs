@@ -1,6 +1,5 @@
 using BDFramework.Net;
 using BDFramework.UI;
-using Game.Event;
 using LitJson;
 using System;
 using UnityEngine;
@@ -9,7 +8,7 @@ using UnityEngine.UI;
 /// <summary>
 /// UI绑定代码NativeRes/UI/Windows/ZiXunTianXiePage
 /// </summary>
-[UI((int)(UIWindows.ZiXunTianXiePage),"Windows/ZiXunTianXiePage")]
+[UI((int)(WinEnum.ZiXunTianXiePage),"Windows/ZiXunTianXiePage")]
 public class Window_ZiXunTianXiePage : AWindow
 {
     [TransformPath("StatusBar")]

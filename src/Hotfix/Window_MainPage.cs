@@ -7,13 +7,9 @@ using BDFramework.UI;
 using BDFramework.ResourceMgr;
 using UnityEngine.UI;
 using LitJson;
-using BDFramework.Http.Impl;
 using DG.Tweening;
 using SuperScrollView;
-using BDFramework.Json;
 
-namespace Hotfix
-{
 	public partial class Window_MainPage : AWindow
 	{
         /// <summary>
@@ -609,4 +605,3 @@ namespace Hotfix
             return item;
         }
     }
-}

@@ -1,4 +1,3 @@
-using AppNet;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -23,7 +22,7 @@ namespace BDFramework.ScreenView
         {
 
             this.IsLoad = false;
-            UIManager.instance.UnLoadWindows((int)UIWindowIndex.WoDeYongHu);
+            UIManager.instance.UnLoadWindows((int)WinEnum.WoDeYongHu);
         }
 
         /// <summary>
@@ -34,11 +33,11 @@ namespace BDFramework.ScreenView
             this.IsLoad = IsLoadPage;
 
             //--加载ui
-            UIManager.instance.LoadWindows((int)UIWindowIndex.WoDeYongHu);
+            UIManager.instance.LoadWindows((int)WinEnum.WoDeYongHu);
 
             if (IsLoadPage)
             {
-                UIManager.instance.ShowWindow((int)UIWindowIndex.WoDeYongHu);
+                UIManager.instance.ShowWindow((int)WinEnum.WoDeYongHu);
             }
 
             Debug.Log("进入  AboutUs");

@@ -1,9 +1,7 @@
-using AppNet;
 using UnityEngine;
 using BDFramework.ScreenView;
 using BDFramework.Mgr;
 using BDFramework.UI;
-using MessageChat;
 
 namespace BDFramework.ScreenView
 {
@@ -26,7 +24,7 @@ namespace BDFramework.ScreenView
         {
 
             this.IsLoad = false;
-            UIManager.instance.UnLoadWindows((int)UIWindowIndex.WoDeYuanBao);
+            UIManager.instance.UnLoadWindows((int)WinEnum.WoDeYuanBao);
         }
 
         /// <summary>
@@ -37,11 +35,11 @@ namespace BDFramework.ScreenView
             this.IsLoad = IsLoadPage;
 
             //--加载ui
-            UIManager.instance.LoadWindows((int)UIWindowIndex.WoDeYuanBao);
+            UIManager.instance.LoadWindows((int)WinEnum.WoDeYuanBao);
 
             if (IsLoadPage)
             {
-                UIManager.instance.ShowWindow((int)UIWindowIndex.WoDeYuanBao);
+                UIManager.instance.ShowWindow((int)WinEnum.WoDeYuanBao);
             }
 
             Debug.Log("进入  WoDeYuanBao");

@@ -1,4 +1,3 @@
-using AppNet;
 using UnityEngine;
 using BDFramework.ScreenView;
 using BDFramework.Mgr;
@@ -21,7 +20,7 @@ namespace BDFramework.ScreenView
         {
 
             this.IsLoad = false;
-            UIManager.instance.UnLoadWindows((int)UIWindowIndex.WoDeYuePage);
+            UIManager.instance.UnLoadWindows((int)WinEnum.WoDeYuePage);
         }
 
         /// <summary>
@@ -32,11 +31,11 @@ namespace BDFramework.ScreenView
             this.IsLoad = IsLoadPage;
 
             //--加载ui
-            UIManager.instance.LoadWindows((int)UIWindowIndex.WoDeYuePage);
+            UIManager.instance.LoadWindows((int)WinEnum.WoDeYuePage);
 
             if (IsLoadPage)
             {
-                UIManager.instance.ShowWindow((int)UIWindowIndex.WoDeYuePage);
+                UIManager.instance.ShowWindow((int)WinEnum.WoDeYuePage);
             }
 
             Debug.Log("进入  WoDeYuePage");

@@ -1,4 +1,3 @@
-using AppNet;
 using UnityEngine;
 using BDFramework.ScreenView;
 using BDFramework.Mgr;
@@ -21,7 +20,7 @@ namespace BDFramework.ScreenView
         {
 
             this.IsLoad = false;
-            UIManager.instance.UnLoadWindows((int)UIWindowIndex.XianTianMingPan);
+            UIManager.instance.UnLoadWindows((int)WinEnum.XianTianMingPan);
         }
 
         public void BeginInit(bool IsLoadPage = true)
@@ -29,11 +28,11 @@ namespace BDFramework.ScreenView
             this.IsLoad = IsLoadPage;
 
             //--加载ui
-            UIManager.instance.LoadWindows((int)UIWindowIndex.XianTianMingPan);
+            UIManager.instance.LoadWindows((int)WinEnum.XianTianMingPan);
 
             if (IsLoadPage)
             {
-                UIManager.instance.ShowWindow((int)UIWindowIndex.XianTianMingPan);
+                UIManager.instance.ShowWindow((int)WinEnum.XianTianMingPan);
             }
 
             Debug.Log("进入  XianTianMingPan");

@@ -8,7 +8,7 @@ namespace BDFramework.UI
     /// Window where the user either picks one of the server's preset questions or types a custom
     /// one, then moves on to choosing an advisor.
     /// </summary>
-    [UI((int)UIWindowIndex.WenDaTiWen, "Windows/WenDaTiWen")]
+    [UI((int)WinEnum.WenDaTiWen, "Windows/WenDaTiWen")]
     public class Window_WenDaTiWen : AWindow
     {
         [TransformPath(@"StatusBar")]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DG;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,7 +11,7 @@ namespace BDFramework.UI
     /// Lists the user's registered members and shared members in two sliding tabs, one page at a
     /// time with a Load More row.
     /// </summary>
-    [UI((int)UIWindowIndex.WoDeYongHu, @"Windows/WoDeYongHu")]
+    [UI((int)WinEnum.WoDeYongHu, @"Windows/WoDeYongHu")]
     public class Window_WoDeYongHu : AWindow
     {
         [TransformPath(@"StatusBar")]

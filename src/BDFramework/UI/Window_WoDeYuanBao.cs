@@ -1,4 +1,3 @@
-using AppNet;
 using UnityEngine;
 using UnityEngine.UI;
 using BDFramework.Mgr;
@@ -10,7 +9,7 @@ namespace BDFramework.UI
     /// <summary>
     /// Coin menu: top-up, transaction history, and a help page opened in the web view.
     /// </summary>
-    [UI((int)UIWindowIndex.WoDeYuanBao, @"Windows/WoDeYuanBao")]
+    [UI((int)WinEnum.WoDeYuanBao, @"Windows/WoDeYuanBao")]
     public class Window_WoDeYuanBao : AWindow
     {
         [TransformPath(@"StatusBar")]

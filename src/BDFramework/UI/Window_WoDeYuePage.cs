@@ -1,5 +1,3 @@
-using AppNet;
-using MessageChat;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,7 +10,7 @@ namespace BDFramework.UI
     /// Balance menu: withdrawal records, withdrawable and non-withdrawable amounts, history and
     /// top-up.
     /// </summary>
-    [UI((int)UIWindowIndex.WoDeYuePage, @"Windows/WoDeYuePage")]
+    [UI((int)WinEnum.WoDeYuePage, @"Windows/WoDeYuePage")]
     public class Window_WoDeYuePage : AWindow
     {
         [TransformPath(@"StatusBar")]
