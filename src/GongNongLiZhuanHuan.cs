@@ -162,12 +162,12 @@ public class GongNongLiZhuanHuan
         return Mod(lon, 360.0);
     }
 
-    /// <summary>某年太阳视黄经到达 angle 度的北京时间（0=春分，15=清明，315=立春……）</summary>
+    /// <summary>某年太阳视黄经到达 angle 度的北京时间（0=春分，15=清明，315=立春……）；285°（小寒）至 345° 取该年年初那一次</summary>
     public static DateTime JieQiTime(int year, double angle)
     {
-        // 初值：春分约在 3 月 20 日，每度约 1.0146 天；立春等 270° 以后的节气落在当年年初
+        // 初值：春分约在 3 月 20 日，每度约 1.0146 天
         double days = Mod(angle, 360.0) * 365.2422 / 360;
-        if (angle >= 270) days -= 365.2422;
+        if (Mod(angle, 360.0) >= 285) days -= 365.2422;
         double jde = JulianDayTT(new DateTime(year, 3, 20)) + days;
         for (int i = 0; i < 8; i++)
         {

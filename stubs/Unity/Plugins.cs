@@ -1,0 +1,141 @@
+// Stand-in for the app's smaller plug-ins (UniWebView, social sign-in, native pay bridges, vp_Timer, AndroidStatusBar), written for this project.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>A message a page sends as "uniwebview://path?k=v&amp;..."; content is args["content"].</summary>
+public class UniWebViewMessage
+{
+    public string rawMessage, scheme, path, content;
+    public Dictionary<string, string> args = new Dictionary<string, string>();
+
+    public UniWebViewMessage(string rawMessage)
+    {
+        this.rawMessage = rawMessage ?? "";
+        string rest = this.rawMessage;
+        int s = rest.IndexOf("://", StringComparison.Ordinal);
+        if (s >= 0) { scheme = rest.Substring(0, s); rest = rest.Substring(s + 3); }
+        int q = rest.IndexOf('?');
+        path = Uri.UnescapeDataString(q < 0 ? rest : rest.Substring(0, q)).TrimEnd('/');
+        if (q >= 0)
+            foreach (var pair in rest.Substring(q + 1).Split('&'))
+            {
+                if (pair.Length == 0) continue;
+                int e = pair.IndexOf('=');
+                string k = Uri.UnescapeDataString(e < 0 ? pair : pair.Substring(0, e));
+                args[k] = e < 0 ? "" : Uri.UnescapeDataString(pair.Substring(e + 1).Replace('+', ' '));
+            }
+        args.TryGetValue("content", out content);
+    }
+}
+
+/// <summary>Web view stand-in: loads nothing and shows nothing; pages "send" messages through SimulateMessage.</summary>
+public class UniWebView : MonoBehaviour
+{
+    internal static readonly List<UniWebView> s_Views = new List<UniWebView>();
+    public delegate void MessageReceivedDelegate(UniWebView webView, UniWebViewMessage message);
+    public event MessageReceivedDelegate OnMessageReceived;
+
+    public string url { get; private set; }
+    public bool isShowing { get; private set; }
+    public Rect Frame { get; set; }
+
+    void Awake() { s_Views.Add(this); }
+    void OnDestroy() { s_Views.Remove(this); }
+
+    public void Load(string url) { this.url = url; Debug.Log("UniWebView.Load " + EngineLoop.RewriteUrl(url)); }
+    public void Show() { isShowing = true; }
+    public void Hide() { isShowing = false; }
+
+    /// <summary>Non-Unity: posts a page message (e.g. "uniwebview://close") to the most recently created live web view; false when there is none.</summary>
+    public static bool SimulateMessage(string url)
+    {
+        s_Views.RemoveAll(v => !v);
+        if (s_Views.Count == 0) return false;
+        var view = s_Views[s_Views.Count - 1];
+        view.OnMessageReceived?.Invoke(view, new UniWebViewMessage(url));
+        return true;
+    }
+}
+
+public enum Platform { Wechat, WechatMoments, QQ, Qzone, Sina, Alipay }
+
+/// <summary>Social sign-in stand-in: authorisation is always refused (callback with a failure code, next frame).</summary>
+public static class Social
+{
+    public delegate void AuthDelegate(Platform platform, int stCode, Dictionary<string, string> message);
+
+    public static void Authorize(Platform platform, AuthDelegate callback)
+    {
+        Debug.Log("Social.Authorize(" + platform + "): refused by the stand-in");
+        EngineLoop.Post(Time.time, () => callback?.Invoke(platform, 0, new Dictionary<string, string> { { "message", "authorization refused" } }));
+    }
+
+    public static void DeleteAuthorization(Platform platform, AuthDelegate callback)
+    {
+        EngineLoop.Post(Time.time, () => callback?.Invoke(platform, 200, new Dictionary<string, string>()));
+    }
+}
+
+/// <summary>iOS WeChat pay bridge stand-in: never pays.</summary>
+public static class IOSPay
+{
+    public static void _WXPay(string appid, string partnerid, string prepayid, string noncestr, string timeStamp, string sign)
+    {
+        Debug.Log("IOSPay._WXPay: payment is not available in the stand-in; nothing was paid");
+    }
+}
+
+/// <summary>iOS Alipay bridge stand-in: never pays.</summary>
+public static class AliPay
+{
+    public static void _Alipay(string payInfo)
+    {
+        Debug.Log("AliPay._Alipay: payment is not available in the stand-in; nothing was paid");
+    }
+}
+
+/// <summary>Timer stand-in counting frame time.</summary>
+public class vp_Timer
+{
+    public delegate void Callback();
+
+    public class Handle
+    {
+        internal bool m_Active;
+        public bool Active { get { return m_Active; } }
+        public void Cancel() { m_Active = false; }
+    }
+
+    sealed class Entry { public double Due; public Callback Call; public Handle Handle; }
+    static readonly List<Entry> s_Timers = new List<Entry>();
+
+    public static void In(float delay, Callback callback, Handle timerHandle = null)
+    {
+        var h = timerHandle ?? new Handle();
+        h.m_Active = true;
+        s_Timers.Add(new Entry { Due = Time.time + delay, Call = callback, Handle = h });
+    }
+
+    internal static void Step()
+    {
+        foreach (var e in s_Timers.ToArray())
+        {
+            if (!e.Handle.m_Active) { s_Timers.Remove(e); continue; }
+            if (e.Due > Time.time + 1e-4) continue;
+            s_Timers.Remove(e);
+            e.Handle.m_Active = false;
+            EngineLoop.Safe(() => e.Call?.Invoke());
+        }
+    }
+
+    internal static void Clear() { s_Timers.Clear(); }
+}
+
+/// <summary>Android status bar stand-in: keeps the values set.</summary>
+public static class AndroidStatusBar
+{
+    public enum States { Unknown, Visible, VisibleOverContent, TranslucentOverContent, Hidden }
+    public static bool dimmed { get; set; }
+    public static States statusBarState { get; set; } = States.Visible;
+}

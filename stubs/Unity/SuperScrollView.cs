@@ -1,0 +1,190 @@
+// Stand-in for the SuperScrollView list plug-in (LoopListView2 and its items), written for this project.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace SuperScrollView
+{
+    public enum ItemCornerEnum { LeftBottom = 0, LeftTop, RightTop, RightBottom }
+
+    public class LoopListViewInitParam
+    {
+        public float mDistanceForRecycle0 = 300, mDistanceForNew0 = 200, mDistanceForRecycle1 = 300, mDistanceForNew1 = 200;
+        public float mSmoothDumpRate = 0.3f, mSnapFinishThreshold = 0.01f, mSnapVecThreshold = 145, mItemDefaultWithPaddingSize = 20;
+        public static LoopListViewInitParam CopyDefaultInitParam() { return new LoopListViewInitParam(); }
+    }
+
+    public class LoopListViewItem2 : MonoBehaviour
+    {
+        public int ItemIndex { get; set; } = -1;
+        public int ItemId { get; set; } = -1;
+        public bool IsInitHandlerCalled { get; set; }
+        public object UserObjectData { get; set; }
+        public int UserIntData1 { get; set; }
+        public int UserIntData2 { get; set; }
+        public string UserStringData1 { get; set; }
+        public string UserStringData2 { get; set; }
+        public string ItemPrefabName { get; set; }
+        public LoopListView2 ParentListView { get; set; }
+        public RectTransform CachedRectTransform { get { return transform as RectTransform; } }
+    }
+
+    /// <summary>Shows ViewportItemCount items from the current index by calling the code's
+    /// onGetItemByIndex; items shown before go back to a pool per template (inactive) and are handed
+    /// out again by NewListViewItem. The snap item is the first shown item, or the second one in an
+    /// unlimited list (count &lt; 0, the wheel pickers, whose value sits in the second row); after each
+    /// init/move the next Update calls mOnSnapNearestChanged (when it changed) and mOnSnapItemFinished.</summary>
+    public class LoopListView2 : MonoBehaviour
+    {
+        public Action<LoopListView2, LoopListViewItem2> mOnSnapItemFinished;
+        public Action<LoopListView2, LoopListViewItem2> mOnSnapNearestChanged;
+        public Action mOnBeginDragAction, mOnDragingAction, mOnEndDragAction;
+
+        /// <summary>Non-Unity: number of items the stand-in's viewport shows (default 5).</summary>
+        public int ViewportItemCount = 5;
+
+        Func<LoopListView2, int, LoopListViewItem2> mOnGetItemByIndex;
+        int mItemTotalCount, mFirst, mLastNearest = int.MinValue;
+        bool mSnapPending;
+        List<LoopListViewItem2> mItemList = new List<LoopListViewItem2>();
+        Dictionary<string, List<LoopListViewItem2>> mPool = new Dictionary<string, List<LoopListViewItem2>>();
+
+        public ScrollRect ScrollRect { get { return GetComponent<ScrollRect>(); } }
+        public RectTransform ContainerTrans
+        {
+            get
+            {
+                var sr = ScrollRect;
+                if (sr != null && sr.content != null) return sr.content;
+                return (transform.Find("Viewport/Content") ?? transform) as RectTransform;
+            }
+        }
+        public int ItemTotalCount { get { return mItemTotalCount; } }
+        public int ShownItemCount { get { return mItemList.Count; } }
+        int SnapRow { get { return mItemTotalCount < 0 ? 1 : 0; } }
+
+        public void InitListView(int itemTotalCount, Func<LoopListView2, int, LoopListViewItem2> onGetItemByIndex, LoopListViewInitParam initParam = null, int startIndex = 0)
+        {
+            mItemTotalCount = itemTotalCount;
+            mOnGetItemByIndex = onGetItemByIndex;
+            mLastNearest = int.MinValue;
+            MovePanelToItemIndex(startIndex, 0);
+        }
+
+        public LoopListViewItem2 NewListViewItem(string itemPrefabName, string itemName = null)
+        {
+            LoopListViewItem2 item = null;
+            if (mPool.TryGetValue(itemPrefabName, out var pool))
+                while (pool.Count > 0 && item == null) { item = pool[pool.Count - 1]; pool.RemoveAt(pool.Count - 1); if (!item) item = null; }
+            if (item == null)
+            {
+                var content = ContainerTrans;
+                Transform tpl = null;
+                foreach (Transform c in content) if (c.name == itemPrefabName && c.GetComponent<LoopListViewItem2>() == null) { tpl = c; break; }
+                if (tpl == null) tpl = FindDeep(transform, itemPrefabName) ?? content.Find(itemPrefabName);
+                if (tpl == null) { Debug.LogError("LoopListView2: no item template named " + itemPrefabName); return null; }
+                tpl.gameObject.SetActive(false);
+                var go = Instantiate(tpl.gameObject, content);
+                item = go.GetComponent<LoopListViewItem2>() ?? go.AddComponent<LoopListViewItem2>();
+                item.ItemPrefabName = itemPrefabName;
+                item.IsInitHandlerCalled = false;
+            }
+            item.ParentListView = this;
+            if (itemName != null) item.gameObject.name = itemName;
+            item.gameObject.SetActive(true);
+            return item;
+        }
+
+        static Transform FindDeep(Transform t, string n)
+        {
+            foreach (Transform c in t)
+            {
+                if (c.name == n && c.GetComponent<LoopListViewItem2>() == null) return c;
+                var hit = FindDeep(c, n);
+                if (hit != null) return hit;
+            }
+            return null;
+        }
+
+        /// <summary>Shows again from itemIndex (clamped to 0..count-1 in a limited list).</summary>
+        public void MovePanelToItemIndex(int itemIndex, float offset, float speed = 0)
+        {
+            if (mItemTotalCount >= 0) itemIndex = Math.Max(0, Math.Min(itemIndex, mItemTotalCount - 1));
+            mFirst = itemIndex;
+            Refresh();
+            mSnapPending = true;
+        }
+
+        public void RefreshAllShownItem() { Refresh(); }
+        public void SetListItemCount(int itemCount, bool resetPos = true)
+        {
+            mItemTotalCount = itemCount;
+            MovePanelToItemIndex(resetPos ? 0 : mFirst, 0);
+        }
+
+        void Refresh()
+        {
+            foreach (var it in mItemList)
+            {
+                if (!it) continue;
+                it.gameObject.SetActive(false);
+                if (!mPool.TryGetValue(it.ItemPrefabName ?? "", out var pool)) mPool[it.ItemPrefabName ?? ""] = pool = new List<LoopListViewItem2>();
+                pool.Add(it);
+            }
+            mItemList.Clear();
+            if (mOnGetItemByIndex == null) return;
+            for (int i = mFirst; i < mFirst + ViewportItemCount; i++)
+            {
+                if (mItemTotalCount >= 0 && i >= mItemTotalCount) break;
+                var item = mOnGetItemByIndex(this, i);
+                if (item == null) break;
+                item.ItemIndex = i;
+                item.transform.SetAsLastSibling();
+                mItemList.Add(item);
+            }
+        }
+
+        public LoopListViewItem2 GetShownItemByIndex(int index) { return index >= 0 && index < mItemList.Count ? mItemList[index] : null; }
+        public LoopListViewItem2 GetShownItemByItemIndex(int itemIndex) { return mItemList.Find(x => x.ItemIndex == itemIndex); }
+        public int GetIndexInShownItemList(LoopListViewItem2 item) { return item == null ? -1 : mItemList.IndexOf(item); }
+
+        public int CurSnapNearestItemIndex
+        {
+            get
+            {
+                int i = mFirst + SnapRow;
+                return mItemTotalCount > 0 ? Math.Min(i, mItemTotalCount - 1) : i;
+            }
+        }
+        public void SetSnapTargetItemIndex(int itemIndex) { MovePanelToItemIndex(itemIndex - SnapRow, 0); }
+        public void ClearSnapData() { mSnapPending = false; }
+
+        /// <summary>The snap item sits at x = 0; others 100 units per item away.</summary>
+        public Vector3 GetItemCornerPosInViewPort(LoopListViewItem2 item, ItemCornerEnum corner = ItemCornerEnum.LeftBottom)
+        {
+            if (item == null) return Vector3.zero;
+            return new Vector3((item.ItemIndex - CurSnapNearestItemIndex) * 100f, 0, 0);
+        }
+
+        void Update()
+        {
+            if (!mSnapPending) return;
+            mSnapPending = false;
+            int idx = CurSnapNearestItemIndex;
+            var item = GetShownItemByItemIndex(idx);
+            if (item == null) return;
+            if (idx != mLastNearest) { mLastNearest = idx; mOnSnapNearestChanged?.Invoke(this, item); }
+            mOnSnapItemFinished?.Invoke(this, item);
+        }
+
+        internal override void OnCloned()
+        {
+            base.OnCloned();
+            mItemList = new List<LoopListViewItem2>();
+            mPool = new Dictionary<string, List<LoopListViewItem2>>();
+            mLastNearest = int.MinValue;
+            mSnapPending = false;
+        }
+    }
+}
