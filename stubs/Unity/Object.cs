@@ -42,7 +42,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) EngineLoop.QueueDestroy(obj, Time.time + t); }
         public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         internal static void DestroyNow(Object obj)
         {
@@ -195,17 +194,12 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, routine, null); }
         public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, null, routine); }
         public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, null, null); }
-        public void Invoke(string methodName, float time) { EngineLoop.Post(Time.time + time, () => { if (this) EngineLoop.CallMessage(this, methodName); }); }
-        public static void print(object message) { Debug.Log(message); }
 
         internal override void OnCloned() { m_Started = false; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }
 
 namespace UnityEngine.Scripting

@@ -247,8 +247,6 @@ namespace UnityEngine
             get { return m_Parent == null ? m_LocalEuler : m_Parent.eulerAngles + m_LocalEuler; }
             set { m_LocalEuler = m_Parent == null ? value : value - m_Parent.eulerAngles; }
         }
-        public Quaternion localRotation { get { return Quaternion.Euler(m_LocalEuler); } set { m_LocalEuler = value.eulerAngles; } }
-        public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 
         // AddComponent<RectTransform> / UI components turn a plain Transform into a RectTransform.
         internal void UpgradeToRect()
@@ -289,17 +287,10 @@ namespace UnityEngine
             else if (typeof(Component).IsAssignableFrom(type)) o = new GameObject(n, true, false).GetComponent(type);
             else if (type == typeof(Sprite)) { var tex = new Texture2D(4, 4) { name = n }; o = Sprite.Create(tex, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f)); o.name = n; }
             else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(4, 4) { name = n };
-            else if (type == typeof(TextAsset)) o = new TextAsset { name = n };
             if (o != null) s_Cache[key] = o;
             return o;
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
         public static void UnloadAsset(Object assetToUnload) { }
-    }
-
-    public class TextAsset : Object
-    {
-        public string text { get { return ""; } }
-        public byte[] bytes { get { return new byte[0]; } }
     }
 }

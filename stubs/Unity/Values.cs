@@ -51,16 +51,6 @@ namespace UnityEngine
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
-    /// <summary>Kept as the Euler angles it was made from (enough for this stand-in).</summary>
-    public struct Quaternion
-    {
-        Vector3 m_Euler;
-        public static Quaternion identity { get { return new Quaternion(); } }
-        public static Quaternion Euler(float x, float y, float z) { return new Quaternion { m_Euler = new Vector3(x, y, z) }; }
-        public static Quaternion Euler(Vector3 euler) { return new Quaternion { m_Euler = euler }; }
-        public Vector3 eulerAngles { get { return m_Euler; } set { m_Euler = value; } }
-    }
-
     public struct Color
     {
         public float r, g, b, a;

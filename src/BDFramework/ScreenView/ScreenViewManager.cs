@@ -69,27 +69,52 @@ namespace BDFramework.ScreenView
             get { return stack.Count > 0 ? stack[stack.Count - 1] : null; }
         }
 
-        void Enter(string name)
+        /// <summary>
+        /// 绑定协议后进入屏幕；绑定时用 NetMessage.ExpectedLoad 预约了请求的屏幕，等回复后才进入
+        /// </summary>
+        void Enter(string name, Action change)
         {
             var s = mgr.GetScreen(name);
+            NetMessage.MsgCallBack = null;
             s.ScreenViewCodeBinding();
-            s.BeginInit(true);
+            var load = NetMessage.MsgCallBack;
+            Action go = () =>
+            {
+                change();
+                Debug.Log("进入屏幕 " + name);
+                s.BeginInit(true);
+            };
+            if (load == null)
+            {
+                go();
+                return;
+            }
+            NetMessage.MsgCallBack = null;
+            NetMessage.MsgCallBack2 = ok =>
+            {
+                NetMessage.MsgCallBack2 = null;
+                if (ok) go();
+            };
+            load();
         }
 
         public void BeginNavTo(string name)
         {
-            if (Current != null) mgr.GetScreen(Current).BeginExit();
-            stack.Add(name);
-            Debug.Log("进入屏幕 " + name);
-            Enter(name);
+            Enter(name, () =>
+            {
+                if (Current != null) mgr.GetScreen(Current).BeginExit();
+                stack.Add(name);
+            });
         }
 
         public bool BeginToBack(int steps)
         {
             if (stack.Count <= steps) return false;
-            mgr.GetScreen(Current).BeginExit();
-            stack.RemoveRange(stack.Count - steps, steps);
-            Enter(Current);
+            Enter(stack[stack.Count - 1 - steps], () =>
+            {
+                mgr.GetScreen(Current).BeginExit();
+                stack.RemoveRange(stack.Count - steps, steps);
+            });
             return true;
         }
 
