@@ -21,14 +21,13 @@ public class QRcodeDraw
             matrix = data.ModuleMatrix;
         }
         int n = matrix.Count;
-        Color white = new Color32(255, 255, 255, 255);
         Texture2D texture = new Texture2D(width, height);
         for (int x = 0; x < width; x++)
         {
             for (int y = 0; y < height; y++)
             {
                 // Texture rows count from the bottom, matrix rows from the top.
-                texture.SetPixel(x, y, matrix[(height - 1 - y) * n / height][x * n / width] ? Color.black : white);
+                texture.SetPixel(x, y, matrix[(height - 1 - y) * n / height][x * n / width] ? Color.black : Color.white);
             }
         }
         if (icon != null && icon.width > 0 && icon.height > 0)
