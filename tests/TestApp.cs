@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The program as the player starts it, against the server stand-in in-process on a free loopback
+/// port with this test's own data folder and a fresh APP_DATA.
+/// </summary>
+public sealed class TestApp : IDisposable
+{
+    public readonly StandInServer Server = new StandInServer();
+    public readonly string Data;
+    public readonly string AppData;
+
+    public static string Root
+    {
+        get
+        {
+            var d = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(d.FullName, "Hotfix.slnx"))) d = d.Parent;
+            return d.FullName;
+        }
+    }
+
+    /// <summary>
+    /// Sample data copied, then the test's own replies written with Reply before Start.
+    /// </summary>
+    public TestApp()
+    {
+        string tmp = Path.Combine(Path.GetTempPath(), "hotfix-test-" + Guid.NewGuid().ToString("N"));
+        Data = Path.Combine(tmp, "data");
+        AppData = Path.Combine(tmp, "appdata");
+        Copy(Path.Combine(Root, "stubs", "Server", "data"), Data);
+        Directory.CreateDirectory(AppData);
+        Server.Log = s => { };
+        Server.Start(StandInServer.FreePort(), Data);
+        Environment.SetEnvironmentVariable("SERVER_URL", "http://127.0.0.1:" + Server.Port + "/");
+        Environment.SetEnvironmentVariable("APP_DATA", AppData);
+    }
+
+    static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (var f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+        foreach (var d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+    }
+
+    /// <summary>
+    /// Stores the reply for an API name (and, with a key such as "year=2026,month=12", for those parameters).
+    /// </summary>
+    public TestApp Reply(string api, int code, object data, string message = "", string key = null)
+    {
+        string file = key == null ? Path.Combine(Data, "api", api + ".json") : Path.Combine(Data, "api", api, key + ".json");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        string returnData = data as string ?? JsonSerializer.Serialize(data);
+        File.WriteAllText(file, JsonSerializer.Serialize(new { ReturnCode = code, ReturnData = returnData, ReturnMessage = message }));
+        return this;
+    }
+
+    /// <summary>
+    /// PlayerPrefs before the start (e.g. the user agreement already accepted).
+    /// </summary>
+    public TestApp Prefs(object prefs)
+    {
+        File.WriteAllText(Path.Combine(AppData, "PlayerPrefs.json"), JsonSerializer.Serialize(prefs));
+        return this;
+    }
+
+    /// <summary>
+    /// The player's start, with the app's per-process state as a fresh process has it.
+    /// </summary>
+    public TestApp Start()
+    {
+        typeof(UserData).GetField("i", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Player.Start();
+        return this;
+    }
+
+    public string Show()
+    {
+        return Player.Show();
+    }
+
+    public string Do(string command)
+    {
+        return Player.Command(command);
+    }
+
+    public string Tap(string path)
+    {
+        string r = Player.Command("tap " + path);
+        Assert.StartsWith("tapped", r);
+        return r;
+    }
+
+    public string Type(string path, string text)
+    {
+        string r = Player.Command("type " + path + " " + text);
+        Assert.StartsWith("typed", r);
+        return r;
+    }
+
+    /// <summary>
+    /// The first path that show prints ending with this tail (e.g. "NavigationBar/wode").
+    /// </summary>
+    public string PathOf(string tail)
+    {
+        var line = Show().Split('\n').FirstOrDefault(l => l.Split(' ')[0].EndsWith(tail));
+        Assert.True(line != null, "not shown: " + tail);
+        return line.Split(' ')[0];
+    }
+
+    /// <summary>
+    /// The text shown at the first path ending with this tail.
+    /// </summary>
+    public string TextOf(string tail)
+    {
+        var line = Show().Split('\n').FirstOrDefault(l => l.Split(' ')[0].EndsWith(tail) && l.Contains(" text=\""));
+        Assert.True(line != null, "no text at: " + tail);
+        int a = line.IndexOf(" text=\"") + 7;
+        return line.Substring(a, line.IndexOf('"', a) - a);
+    }
+
+    public string Screen
+    {
+        get { return BDFramework.ScreenView.ScreenViewManager.instance.MainLayer.Current; }
+    }
+
+    public void Dispose()
+    {
+        Server.Stop();
+    }
+}
