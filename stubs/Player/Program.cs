@@ -200,6 +200,8 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        // A prefab's input field that the code reaches only through its Text child.
+        for (int i = 0; input == null && i < t.childCount; i++) if (t.GetChild(i).name == "Text") input = t.gameObject.AddComponent<InputField>();
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);

@@ -135,7 +135,13 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
         public int characterLimit { get; set; }
-        public Text textComponent { get; set; }
+        Text m_TextComponent;
+        /// <summary>As a prefab links it: the child named Text, which shows the text.</summary>
+        public Text textComponent
+        {
+            get { for (int i = 0; m_TextComponent == null && i < transform.childCount; i++) if (transform.GetChild(i).name == "Text") m_TextComponent = transform.GetChild(i).GetComponent<Text>(); return m_TextComponent; }
+            set { m_TextComponent = value; }
+        }
         public Graphic placeholder { get; set; }
         public bool isFocused { get { return false; } }
 
@@ -149,6 +155,7 @@ namespace UnityEngine.UI
                 if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
                 if (m_Text == value) return;
                 m_Text = value;
+                if (textComponent != null) textComponent.text = value;
                 onValueChanged.Invoke(value);
             }
         }

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using EvtaNorSDK;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+    const string P = "Bottom/LoginRegisterPage/type/", B = "Bottom/BindingPhone/type/", S = "Bottom/PersonalSetting/";
+
+    static List<string> Log(TestApp app)
+    {
+        var sent = new List<string>();
+        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        return sent;
+    }
+
+    [Fact]
+    public void PhoneLoginRefusesEmptyFieldsThenStoresTheUser()
+    {
+        using var app = new TestApp().Reply("Login", 0, 7).Prefs(new { ISAgreeService = 1 }).Start();
+        var sent = Log(app);
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Equal("LoginRegisterPage", app.Screen);
+        Assert.Equal(4, Window_LoginRegisterPage._thisPage.image_picNum.sprite.texture.width);
+        app.Tap(P + "yanzhengma/getYanZheng");
+        Assert.Equal("手机号不能为空", app.TextOf("toast/Text"));
+        app.Type(P + "phone/Input/InputField", "13800000000");
+        app.Tap(P + "register");
+        Assert.Equal("图形码不能为空", app.TextOf("toast/Text"));
+        app.Type(P + "picture/InputField", "ab12");
+        app.Tap(P + "phone/Input/QuHao");
+        app.Tap(app.PathOf("Content/item(Clone)[1]"));
+        app.Tap(P + "yanzhengma/getYanZheng");
+        Assert.Equal("119s后获取", app.TextOf("getYanZheng/Text"));
+        Assert.Contains("QuHao=+852", sent.Find(r => r.StartsWith("POST GetSmsCode")));
+        app.Tap(P + "register");
+        Assert.DoesNotContain(sent, r => r.StartsWith("POST Login"));
+        app.Type(P + "yanzhengma/InputField", "123456");
+        app.Tap(P + "register");
+        Assert.Equal("MainPage", app.Screen);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsLogin"));
+        Assert.Equal(7, PlayerPrefs.GetInt("UserId"));
+    }
+
+    [Fact]
+    public void CodeTwoLeadsToBindingPhoneWhichLogsIn()
+    {
+        using var app = new TestApp().Reply("Login", 2, "", key: "Telephone=13900000000").Reply("Login", 0, 8).Prefs(new { ISAgreeService = 1 }).Start();
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(P + "way/wechat");
+        Assert.Equal("LoginRegisterPage", app.Screen);
+        app.Type(P + "phone/Input/InputField", "13900000000");
+        app.Type(P + "picture/InputField", "ab12");
+        app.Type(P + "yanzhengma/InputField", "123456");
+        app.Tap(P + "register");
+        Assert.Equal("BindingPhone", app.Screen);
+        Assert.StartsWith("<color=#00DD00>√</color>授权成功", app.TextOf("explain/Text"));
+        app.Type(B + "phone/Input/InputField", "13700000000");
+        app.Type(B + "picture/InputField", "cd34");
+        app.Type(B + "yanzhengma/InputField", "654321");
+        app.Tap(B + "next");
+        Assert.Equal("MainPage", app.Screen);
+        Assert.Equal(8, PlayerPrefs.GetInt("UserId"));
+    }
+
+    [Fact]
+    public void PersonalSettingRenamesSendsThePhotoChangesThePhoneAndLogsOut()
+    {
+        string photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wallet-test-photo.png");
+        System.IO.File.WriteAllBytes(photo, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAACCAIAAADwyuo0AAAAEElEQVR4nGP4z8AARwzIHABvqgf5gNwAKAAAAABJRU5ErkJggg=="));
+        System.Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
+        using var app = new TestApp().Reply("ReviseNickname", 0, "小明", "昵称已修改").Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 2 }).Start();
+        var sent = Log(app);
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(app.PathOf("LoginRegist/head"));
+        Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
+        app.Tap(S + "FunctionCentent/NickName");
+        app.Type(S + "NickNameDialog/InputField", "小明");
+        app.Tap(S + "NickNameDialog/Sure");
+        Assert.Equal("小明", UserData.instance.NickName);
+        app.Tap(S + "FunctionCentent/TouXiang");
+        System.Environment.SetEnvironmentVariable("PHOTO_FILE", null);
+        Assert.Contains(sent, r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=iVBOR"));
+        app.Tap(S + "FunctionCentent/QQNum");
+        app.Tap(S + "BindQQDialog/Unbind");
+        Assert.Contains("POST RelieveBindQQWx UId=2&RelieveType=2", sent);
+        app.Tap(S + "FunctionCentent/PhoneNum");
+        app.Tap(S + "BindPhoneDialog/Change");
+        app.Type(B + "phone/Input/InputField", "13700000000");
+        app.Type(B + "picture/InputField", "cd34");
+        app.Type(B + "yanzhengma/InputField", "654321");
+        app.Tap(B + "next");
+        Assert.Equal("手机号已更换", app.TextOf("toast/Text"));
+        app.Tap("Bottom/BindingPhone/TitleBar/back");
+        app.Tap(S + "FunctionCentent/Exit");
+        app.Tap(S + "ExitDialog/ExitAccount");
+        Assert.Equal("MainPage", app.Screen);
+        Assert.Equal(0, PlayerPrefs.GetInt("IsLogin"));
+        Assert.Equal(-99, UserData.instance.UserId);
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Equal("LoginRegisterPage", app.Screen);
+    }
+}
