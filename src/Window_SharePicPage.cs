@@ -76,7 +76,7 @@ public class Window_SharePicPage : AWindow
         }
         btn_share.AddClickEvent(() =>
         {
-            CommonUtil.Share("Temp.png");
+            CommonUtil.Share(imagePath);
         });
     }
 

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class WalletTests
+{
+    const string Me = "Bottom/MainPage/WoDeMianBan/ScrollView/Viewport/Content/";
+
+    static TestApp LoggedIn(Func<TestApp, TestApp> replies = null)
+    {
+        var app = new TestApp();
+        if (replies != null) replies(app);
+        return app.Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 1 }).Start();
+    }
+
+    static List<string> Log(TestApp app)
+    {
+        var sent = new List<string>();
+        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        return sent;
+    }
+
+    [Fact]
+    public void YuanBaoRechargeStopsAtThePayPageAndHistoryShows()
+    {
+        using var app = LoggedIn();
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(Me + "LoginRegist/yuanbao");
+        app.Tap("Bottom/WoDeYuanBao/FunctionCentent/ChongZhi");
+        Assert.Equal("您当前的元宝数量：100", app.TextOf("YuanBaoChongZhi/Top"));
+        Assert.Equal("￥30元", app.TextOf("type(Clone)[1]/Text3"));
+        app.Tap("Bottom/YuanBaoChongZhi/SurePay");
+        Assert.Equal("请选择充值金额", app.TextOf("toast/Text"));
+        app.Tap("Bottom/YuanBaoChongZhi/OrderWay/type(Clone)[1]");
+        app.Tap("Bottom/YuanBaoChongZhi/SurePay");
+        Assert.Equal("您本次使用余额支付30元", app.TextOf("PopupWindow(Clone)/BG/Content"));
+        app.Tap(app.PathOf("PopupWindow(Clone)/BG/Function/Sure"));
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.Equal(100, UserData.instance.Yuanbao);
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
+        app.Tap("Bottom/YuanBaoChongZhi/TitleBar/back");
+        app.Tap("Bottom/WoDeYuanBao/FunctionCentent/MingXi");
+        Assert.Equal("<color=#E3443E>-30</color>", app.TextOf("Item(Clone)[1]/num"));
+    }
+
+    [Fact]
+    public void VipPlansOfferedByALockedReadingStopAtThePayPage()
+    {
+        using var app = LoggedIn();
+        var sent = Log(app);
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap(app.PathOf("MinSuCeSuan/Content/haomacesuan"));
+        app.Tap("Bottom/HaoMaCeSuan/CeSuan");
+        app.Type("Bottom/HaoMaCeSuan/Info/num", "13800000000");
+        app.Tap("Bottom/HaoMaCeSuan/CeSuan");
+        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/HuiYuan"));
+        Assert.Equal("HuiYuanOrder", app.Screen);
+        Assert.Equal("年度会员128元", app.TextOf("type(Clone)[1]/Text"));
+        app.Tap("Bottom/HuiYuanOrder/SurePay");
+        Assert.Equal("请选择订购方式", app.TextOf("toast/Text"));
+        app.Tap("Bottom/HuiYuanOrder/OrderWay/type(Clone)[1]");
+        app.Tap("Bottom/HuiYuanOrder/PayWay/XianJin");
+        app.Tap("Bottom/HuiYuanOrder/SurePay");
+        Assert.Contains("POST BuyVip UId=1&Id=3&Equipment=1", sent);
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.Equal("支付", app.TextOf("WebviewPage/TitleBar/title"));
+    }
+
+    [Fact]
+    public void BalancePagesShowHistoryPagesExpiryRecordsAndTopUp()
+    {
+        string expired = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
+        using var app = LoggedIn(a => a.Reply("GetMyNoBalanceInfo", 0, new[] { new { Title = "活动红包", CreateTime = "2025-01-01 00:00:00", ExpireTime = expired, AllMoney = 20, RemainMoney = 20 } }));
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(Me + "LoginRegist/yongjin");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/MingXi");
+        app.Tap(app.PathOf("Content/LoadMore(Clone)"));
+        Assert.Equal("团队奖励", app.TextOf("Content/Item(Clone)[2]/0"));
+        Assert.DoesNotContain("LoadMore(Clone)", app.Show());
+        app.Tap("Bottom/YueMingXiPage/TitleBar/back");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/BuKeTiMingXi");
+        Assert.Equal("50", app.TextOf("Content/Item(Clone)[0]/1"));
+        Assert.Contains("Content/Item(Clone)[1]/3\n", app.Show());
+        app.Tap("Bottom/YueBuKeTiMingXi/TitleBar/back");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/TiXianJiLu");
+        Assert.Equal("已结算：100", app.TextOf("Item(Clone)[0]/title"));
+        Assert.Equal("260.5", app.TextOf("moneyinfo/yjnum"));
+        app.Tap("Bottom/TiXianCalendar/TitleBar/back");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/YueChongZhi");
+        app.Tap("Bottom/YuErChongZhi/OrderWay/type(Clone)[2]");
+        app.Tap("Bottom/YuErChongZhi/SurePay");
+        Assert.Equal("余额充值", app.TextOf("WebviewPage/TitleBar/title"));
+        Assert.Equal(80m, UserData.instance.userMyMoney.CanNotMoney);
+    }
+
+    [Fact]
+    public void WithdrawRefusesOutOfRangeAmountsThenTakesAndRefreshes()
+    {
+        using var app = LoggedIn();
+        var sent = Log(app);
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(Me + "LoginRegist/yongjin");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/KeTiXian");
+        const string T = "Bottom/YongJinTixian/";
+        app.Type(T + "yueFragment/money", "99");
+        app.Tap(T + "yueFragment/sure");
+        Assert.Equal("每次提现不可小于100", app.TextOf("toast/Text"));
+        app.Type(T + "yueFragment/money", "261");
+        app.Tap(T + "yueFragment/sure");
+        Assert.Equal("您的余额不足，不可提现", app.TextOf("toast/Text"));
+        app.Type(T + "yueFragment/money", "150");
+        app.Tap(T + "yueFragment/sure");
+        app.Tap(app.PathOf("PopupWindow(Clone)/BG/Function/Sure"));
+        Assert.Equal("<color=#E85757>110.5</color>", app.TextOf("yue/Text"));
+        Assert.Equal("tg/GetSpreadInfo UId=1", sent[sent.FindIndex(r => r.Contains("T=0")) + 1].Substring(5));
+        app.Tap(T + "teamtixian");
+        app.Tap(T + "teamFragment/sure");
+        app.Tap(app.PathOf("PopupWindow(Clone)/BG/Function/Sure"));
+        Assert.Contains("POST tg/CommissionTake UId=1&Money=40000&T=2", sent);
+        Assert.Equal("20000", app.TextOf("teamFragment/money/Text"));
+    }
+
+    [Fact]
+    public void PromotionCentreCopiesListsUpgradesAndShares()
+    {
+        var info = new Dictionary<string, object> { ["Grade"] = 1, ["CanMoney"] = 260.5, ["FrozenMoney"] = 0, ["TotalTackMoney"] = 0, ["TeamSpend"] = 0, ["TeamReward"] = 0, ["CanNotMoney"] = 0, ["AllMoney"] = 260.5, ["LimitMoney"] = 0, ["ExpireTime"] = DateTime.Now.AddDays(100.5).ToString("yyyy-MM-dd HH:mm:ss"), ["IsFirstGrade"] = true, ["FrozenTeamMoney"] = 0, ["InviteCode"] = "AB12CD", ["MyRegisterCount"] = 1001, ["MySpreadCount"] = 3, ["AllSpreadCount"] = 5, ["AllMembersCount"] = 9, ["TodayProfit"] = 6.5, ["YesterdayProfit"] = 12 };
+        using var app = LoggedIn(a => a.Reply("tg/GetSpreadInfo", 0, info));
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(Me + "TuiGuang");
+        const string G = "Bottom/TuiGuangPage/ScrollView/Viewport/Content/";
+        Assert.Equal("1000+", app.TextOf("FenSi/Num1"));
+        app.Tap(G + "UserInfo/copy");
+        Assert.Equal("AB12CD", CommonUtil.GetTextFromClipboard());
+        app.Tap(G + "FenSi");
+        app.Tap(app.PathOf("Content/LoadMore(Clone)"));
+        app.Tap("Bottom/WoDeYongHu/FunctionChoose/FenXiangKe");
+        Assert.Equal("李四", app.TextOf("zcyh/Viewport/Content/Item(Clone)[1]/1"));
+        Assert.Equal("王五", app.TextOf("fxk/Viewport/Content/Item(Clone)/1"));
+        app.Tap("Bottom/WoDeYongHu/TitleBar/back");
+        app.Tap(G + "UserInfo/shengji");
+        app.Tap("Bottom/ShengJiFenXiangKe/OrderWay/type(Clone)[2]");
+        app.Tap("Bottom/ShengJiFenXiangKe/SurePay");
+        Assert.Equal("您店长身份还剩余约101天，折合现金约101元，升级到合伙人需支付差额3549元", app.TextOf("TiShiDialog/BG/Content"));
+        app.Tap("Bottom/ShengJiFenXiangKe/TiShiDialog/BG/option/sure");
+        Assert.Equal("升级充值", app.TextOf("WebviewPage/TitleBar/title"));
+        Assert.Equal(1, UserData.instance.userMyMoney.Grade);
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
+        app.Tap("Bottom/ShengJiFenXiangKe/TitleBar/back");
+        app.Tap(G + "Share");
+        app.Tap("Bottom/SharePage/ScrollView/Viewport/Content/Item(Clone)[2]");
+        Assert.Equal("3", UserData.instance.ShareFlag);
+        Assert.Equal(256, Player.Existing<RawImage>(Player.Resolve("Bottom/SharePicPage/code")).texture.width);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(app.AppData, "ShotShare.png")));
+        app.Tap("Bottom/SharePicPage/TitleBar/share");
+    }
+
+    [Fact]
+    public void PaiHangBangOpensByNameAndGoesBack()
+    {
+        using var app = LoggedIn();
+        CommonUtil.NextPage("PaiHangBang");
+        Assert.Equal("PaiHangBang", app.Screen);
+        app.Tap("Bottom/PaiHangBang/TitleBar/back");
+        Assert.Equal("MainPage", app.Screen);
+    }
+}
