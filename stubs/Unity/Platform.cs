@@ -110,10 +110,21 @@ namespace UnityEngine
             get
             {
                 if (s_Store != null) return s_Store;
-                try { if (File.Exists(FilePath)) s_Store = JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)); }
+                try { if (File.Exists(FilePath)) s_Store = Read(System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(FilePath)).AsObject()); }
                 catch (Exception e) { Debug.LogError("PlayerPrefs.json unreadable: " + e.Message); }
                 return s_Store ?? (s_Store = new Store());
             }
+        }
+        /// <summary>The file as saved, or a plain object of key -> value (whole numbers Int, other numbers Float).</summary>
+        static Store Read(System.Text.Json.Nodes.JsonObject o)
+        {
+            if (o.ContainsKey("Int")) return o.Deserialize<Store>();
+            var st = new Store();
+            foreach (var p in o)
+                if (p.Value.GetValueKind() == JsonValueKind.String) st.String[p.Key] = (string)p.Value;
+                else if (p.Value.AsValue().TryGetValue(out int i)) st.Int[p.Key] = i;
+                else st.Float[p.Key] = (float)p.Value;
+            return st;
         }
         internal static void ClearCache() { s_Store = null; }
 
