@@ -885,8 +885,8 @@ public class ChooseGongNongLi
     private void OnMonthSnapItemFinished(LoopListView2 listView, LoopListViewItem2 item)
     {
         //如果选择月为闰月，则返回闰月天数
-        var yueIndex = YUE_NAME.IndexOf(nSelectedMonth) + 1;
-        if ((runYue > 0) && (yueIndex == runYue))
+        var yueIndex = nSelectedMonth2;
+        if (isRunYue)
         {
             YUE_DA_XIAO = DbData.GetRunYueDays(int.Parse(nSelectedYear));
         }

@@ -627,12 +627,10 @@ public class ChooseNongLi
     /// <param name="item"></param>
     void OnMonthSnapItemFinished(LoopListView2 listView, LoopListViewItem2 item)
     {
-        // IndexOf on the whole label: a name like "三" gives 3, but a leap label such as "闰三" is
-        // not in YUE_NAME, so month comes out as 0.
-        int month = YUE_NAME.IndexOf(selectedMonth) + 1;
-        // Day count comes from the leap-month table when the month number equals runYue; otherwise
-        // it comes from the month table for selectedYear2.
-        if (runYue > 0 && month == runYue)
+        // Month number and leap flag as the month wheel's label gave them: a leap month's length is
+        // read from the leap bits, any other from the month table for selectedYear2.
+        int month = selectedMonth2;
+        if (isRunYue)
         {
             YUE_DA_XIAO = DbData.GetRunYueDays(selectedYear2);
         }

@@ -1053,10 +1053,10 @@ public class ChooseNongLiJieQiLi
     /// </summary>
     void nOnMonthSnapItemFinished(LoopListView2 listView, LoopListViewItem2 item)
     {
-        // In a leap year the list holds the leap entry right after its month, so a month's
-        // position equals runYue only for that plain month's leap copy. See SetMonthList.
-        var mIndex = YUE_NAME_LIST.LastIndexOf(nSelectedMonth);
-        if (runYue > 0 && mIndex == runYue)//闰月大小月
+        // Month number and leap flag as the month wheel's label gave them (not the label's place in
+        // YUE_NAME_LIST, which the leap entry shifts).
+        var mIndex = nSelectedMonth2;
+        if (isRunYue)//闰月大小月
         {
             YUE_DA_XIAO = DbData.GetRunYueDays(nSelectedYear2);
             RI_NAME_ARRAY = YUE_DA_XIAO == 29 ? RI_NAME_29 : RI_NAME_30;

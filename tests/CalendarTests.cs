@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using SuperScrollView;
 using Xunit;
 
 public class CalendarTests
@@ -53,5 +55,73 @@ public class CalendarTests
         Assert.True(zl > 2);
         Assert.NotNull(DbData.GetChengGuDuanYu(zl, 1));
         Assert.NotNull(DbData.GetChengGuDuanYu(0.1 + 0.2 + 3.0, 0));
+    }
+
+    /// <summary>Turns a wheel so that item index is on top (the value sits in the second row).</summary>
+    static void Roll(string wheel, int index)
+    {
+        Player.Resolve(wheel).GetComponent<LoopListView2>().MovePanelToItemIndex(index, 0);
+        Player.RunUntilIdle();
+    }
+
+    /// <summary>The wheel's month length: the label shown before the first day when its end is in view.</summary>
+    static string LastDay(TestApp app, string wheel, string first)
+    {
+        Roll(wheel, 27);
+        var rows = app.Show().Split('\n').Where(l => l.StartsWith(wheel + "/Viewport/Content/") && l.Contains("/TextName text=")).Select(l => l.Split('"')[1]).ToList();
+        return rows[rows.IndexOf(first) - 1];
+    }
+
+    [Fact]
+    public void PickersShowTheMonthLengthsOfTheDatabase()
+    {
+        using var app = new TestApp().Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 1 }).Start();
+        app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
+        string g = "Bottom/MainPage/ChooseGongNongLi(Clone)/GongLiData/", n = "Bottom/MainPage/ChooseGongNongLi(Clone)/NongLiData/";
+        Roll(g + "ScrollViewYear", 2023 + 4712 - 1);
+        Roll(g + "ScrollViewMonth", 3 - 2);
+        Roll(g + "ScrollViewDay", 22 - 2);
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/nongli");
+        Assert.Equal("闰二", app.TextOf("ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName"));
+        Assert.Equal("廿九", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
+        Roll(n + "ScrollViewMonth(Clone)", 0);
+        Assert.Equal("三十", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/BG");
+
+        app.Tap("Bottom/MainPage/WanNianLiBan/TitleBar/Setting");
+        app.Tap("Bottom/MainPage/WanNianLiBan/SettingDialog/function/jieqili");
+        app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
+        string j = "Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/JieQiLiData/", jn = "Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/NongLiData/";
+        Roll(j + "ScrollViewYear", 2024 - 2);
+        Roll(j + "ScrollViewMonth", 1 - 2);
+        Assert.Equal("30", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
+        Roll(j + "ScrollViewMonth", 12 - 2);
+        Assert.Equal("29", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
+        Roll(jn + "ScrollViewYear", 2023 - 2);
+        Roll(jn + "ScrollViewMonth(Clone)", 2);
+        Assert.Equal("闰二", app.TextOf("NongLiData/ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName"));
+        Assert.Equal("廿九", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
+        Roll(jn + "ScrollViewMonth(Clone)", 1);
+        Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
+        app.Tap("Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/BG");
+
+        // ChooseJieQiLi and ChooseNongLi: no screen opens them; opened over the calendar that sets their start date
+        new ChooseJieQiLi().Init(Player.Resolve("Bottom/MainPage"));
+        Player.RunUntilIdle();
+        string cj = "Bottom/MainPage/ChooseJieQiLi(Clone)/TimeData/";
+        Roll(cj + "ScrollViewYear", 2024 - 2);
+        Roll(cj + "ScrollViewMonth", 12 - 2);
+        Assert.Equal("29", LastDay(app, cj + "ScrollViewDay(Clone)", "1"));
+        app.Tap("Bottom/MainPage/ChooseJieQiLi(Clone)/BG");
+        app.Tap("Bottom/MainPage/WanNianLiBan/TitleBar/Setting");
+        app.Tap("Bottom/MainPage/WanNianLiBan/SettingDialog/function/nongli");
+        new ChooseNongLi().Init(Player.Resolve("Bottom/MainPage"));
+        Player.RunUntilIdle();
+        string cn = "Bottom/MainPage/ChooseNongLi(Clone)/TimeData/";
+        Roll(cn + "ScrollViewYear", 2023 + 103);
+        Roll(cn + "ScrollViewMonth(Clone)", 1);
+        Assert.Equal("廿九", LastDay(app, cn + "ScrollViewDay(Clone)", "初一"));
+        Roll(cn + "ScrollViewMonth(Clone)", 0);
+        Assert.Equal("三十", LastDay(app, cn + "ScrollViewDay(Clone)", "初一"));
     }
 }
