@@ -24,6 +24,8 @@ namespace Code.Game
             // Caps rendering at 24 frames per second, which lowers power use and heat on mobile.
             Application.targetFrameRate = 24;
             BDebug.Log("hotfix代码 启动器连接成功!", "red");
+            // 游客(UserId 0)操作需登录时发出 "ErrorLogin"+LoadDllExtraPath：打开登录页
+            DataListenerServer.Create("NetData").AddListenerMany("ErrorLogin" + BDFramework.BDLauncher.LoadDllExtraPath, o => CommonUtil.NextPage("LoginRegisterPage"));
         }
 
 
