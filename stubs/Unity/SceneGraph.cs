@@ -121,7 +121,7 @@ namespace UnityEngine
             {
                 if (rest == null) return t.m_GameObject;
                 var r = t.Find(rest);
-                if (r != null && r.m_GameObject.activeInHierarchy) return r.m_GameObject;
+                if (r != null) return r.m_GameObject; // as in Unity, a path below an active root may end at an inactive object (the app's toast relies on it)
             }
             foreach (var c in t.m_Children.ToArray())
             {

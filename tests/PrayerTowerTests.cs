@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The prayer tower (祈福台) from MainPage's 首页 card, on the sample qft/* replies (deity 7 = 武财神赵元帅).
+/// </summary>
+public class PrayerTowerTests
+{
+    const string Altar = "Bottom/QiFuTaiMainPage/";
+    const string God = Altar + "QifutaiItem(Clone)/Viewport/Content/7/";
+    readonly List<string> sent = new List<string>();
+
+    TestApp Open(TestApp app, int userId = 1)
+    {
+        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        if (userId == 0) app.Reply("GetUserInfo", 1, "", "用户不存在", "UId=0");
+        app.Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = userId } }).Start();
+        app.Tap(app.PathOf("NavigationBar/shouye"));
+        app.Tap(app.PathOf("QiFuTai/ToQiFu"));
+        Assert.Equal("QiFuTaiMainPage", app.Screen);
+        return app;
+    }
+
+    bool Sent(string line)
+    {
+        lock (sent) return sent.Contains("POST " + line);
+    }
+
+    static string Sprite(string path)
+    {
+        return Player.Resolve(path).GetComponent<Image>().sprite.name;
+    }
+
+    [Fact]
+    public void AltarOffersFlowersKowtowsAndBidsFarewell()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(God + "6");
+        Assert.Contains("牡丹 免费", app.Show());
+        app.Tap(app.PathOf("Hua(Clone)/0/0/1(Clone)[0]"));
+        Assert.Equal("供奉", app.TextOf("ShangGong(Clone)/0/2/0"));
+        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        Assert.True(Sent("qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=101&IsExChange=False"));
+        Assert.Contains("101", Sprite(God + "6"));
+        app.Tap(God + "6");
+        Assert.Equal("已供奉，请勿重复更换!", app.TextOf("toast/Text"));
+
+        app.Tap(God + "15");
+        Assert.True(Sent("qft/Kowtow UId=1&PleaseGodId=7"));
+        Assert.Contains(Altar + "BaiShen(Clone)", app.Show());
+
+        app.Tap(God + "4");
+        Assert.Equal("武财神赵元帅", app.TextOf("SongShenDialog/BG/Name/Text"));
+        app.Tap(Altar + "SongShenDialog/BG/SongShen");
+        Assert.True(Sent("qft/FarewellGod PleaseGodId=7&UId=1"));
+        Assert.DoesNotContain("Content/7", app.Show());
+    }
+
+    [Fact]
+    public void ExchangingWithoutEnoughYuanBaoOpensRecharge()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(God + "6");
+        app.Tap(app.PathOf("Hua(Clone)/0/0/1(Clone)[1]"));
+        Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
+        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        Assert.True(Sent("qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=102&IsExChange=True"));
+        Assert.Equal("YuanBaoChongZhi", app.Screen);
+    }
+
+    [Fact]
+    public void FruitBeforeFlowersAsksForFlowersFirst()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(God + "9");
+        Assert.Equal("供奉鲜花", app.TextOf("ShunXuDialog/BG/GongFeng/Text"));
+        app.Tap(Altar + "ShunXuDialog/BG/GongFeng");
+        Assert.Contains("牡丹 免费", app.Show());
+    }
+
+    [Fact]
+    public void SettingsOpenArticlesAndFeedbackAndMusicToggles()
+    {
+        using var app = Open(new TestApp());
+        Assert.True(SoundManger.instance.IsPlayingBG);
+        app.Tap(Altar + "Music");
+        app.Tap(Altar + "Music");
+        Assert.False(SoundManger.instance.IsPlayingBG);
+        app.Tap(Altar + "TitleBar/Setting");
+        app.Tap(Altar + "SettingDialog/function/fojia");
+        Assert.Equal("佛家礼仪", app.TextOf("WebviewPage/TitleBar/title"));
+        Assert.True(CommonUtil.BackPage());
+        app.Tap(Altar + "TitleBar/Setting");
+        app.Tap(Altar + "SettingDialog/function/fankui");
+        Assert.Equal("FeedBackPage", app.Screen);
+    }
+
+    [Fact]
+    public void CatalogueWorshipsADeityAndReturnsToTheAltar()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(Altar + "HengLiang/GongShen");
+        const string Dao = "Bottom/ShenMingPage/FunctionContent/DaoJiao/Viewport/Content/Item(Clone)[2]/";
+        Assert.Equal("武财神赵元帅", app.TextOf(Dao + "3"));
+        Assert.Contains(Dao + "1\n", app.Show());
+        const string Fo = "FoJiao/Viewport/Content/Item(Clone)[0]";
+        Assert.Equal("大日如来", app.TextOf(Fo + "/3"));
+        app.Tap(app.PathOf(Fo));
+        app.Tap("Bottom/ShenMingPage/JianJieDialog/BG/GongFeng");
+        Assert.True(Sent("qft/PleaseGod UId=1&TributeCode=4030"));
+        Assert.Equal("QiFuTaiMainPage", app.Screen);
+        Assert.Contains("4030", Sprite(Altar + "QifutaiItem(Clone)/Viewport/Content/8/4"));
+    }
+
+    [Fact]
+    public void GuestWorshipsLocallyAndIsSentToLoginForLamps()
+    {
+        using var app = Open(new TestApp(), 0);
+        const string Items = Altar + "QifutaiItem(Clone)/Viewport/Content/";
+        app.Tap(Items + "0/16");
+        app.Tap("Bottom/ShenMingPage/FunctionContent/DaoJiao/Viewport/Content/Item(Clone)[3]");
+        app.Tap("Bottom/ShenMingPage/JianJieDialog/BG/GongFeng");
+        Assert.Equal("QiFuTaiMainPage", app.Screen);
+        app.Tap(Items + "1/6");
+        app.Tap(app.PathOf("Hua(Clone)/0/0/1(Clone)[0]"));
+        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        Assert.Contains("101", Sprite(Items + "1/6"));
+        Assert.False(sent.Exists(s => s.Contains("qft/PleaseGod") || s.Contains("qft/UpTribute")));
+        string saved = UnityEngine.PlayerPrefs.GetString(BlessTowerHelper.GetPleaseGodsKey);
+        Assert.Contains("\"GodCode\":4004", saved);
+        Assert.Contains("\"Key\":101", saved);
+
+        app.Tap(Items + "1/13");
+        Assert.Equal("LoginRegisterPage", app.Screen);
+    }
+
+    [Fact]
+    public void WishIsRefusedWithoutWishOrOwnerThenSent()
+    {
+        using var app = new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"IsPray\":false,\"TributeList\":{}}],\"blessTowerLampBuys\":[]}");
+        Open(app);
+        app.Tap(Altar + "HengLiang/QiFu");
+        const string Row = "Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)/";
+        app.Tap(Row + "8");
+        const string Page = "Bottom/XuYuanTianXiePage/";
+        app.Type(Page + "Content", "家人平安");
+        app.Tap(Page + "TitleBar/next");
+        Assert.Equal("请输入缘主", app.TextOf("toast/Text"));
+        app.Type(Page + "Name", "李四");
+        app.Type(Page + "Content", "");
+        app.Tap(Page + "TitleBar/next");
+        Assert.Equal("请输入愿望", app.TextOf("toast/Text"));
+        Assert.False(sent.Exists(s => s.Contains("qft/Pray")));
+        app.Type(Page + "Content", "家人平安");
+        app.Tap(Page + "TitleBar/next");
+        app.Tap(Page + "XuYuanDialog/Sure");
+        Assert.True(Sent("qft/Pray UId=1&PleaseGodId=7&Desire=家人平安&EdgeMaster=李四&IsFirst=True"));
+        Assert.Equal("QiFuXuYuanPage", app.Screen);
+        Assert.Contains(Row + "9 (tap)", app.Show());
+    }
+
+    [Fact]
+    public void WishesListPendingAndFulfilledAndFulfilOne()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(God + "1/1");
+        Assert.True(Sent("qft/GetPrayRecords PleaseGodId=7"));
+        const string Pending = "XianQiu/Viewport/Content/Item(Clone)";
+        Assert.Equal("生意兴隆", app.TextOf(Pending + "/1/0"));
+        Assert.Equal("考试顺利", app.TextOf("ShiXian/Viewport/Content/Item(Clone)/1/0"));
+        app.Tap(app.PathOf(Pending + "/2/0"));
+        Assert.True(Sent("qft/Votive PrayId=21"));
+        string show = app.Show();
+        Assert.DoesNotContain(Pending, show);
+        Assert.Contains("ShiXian/Viewport/Content/Item(Clone)[1]/1/0 text=\"生意兴隆\"", show);
+    }
+
+    [Fact]
+    public void WorshipHistoryShowsTheDeitysDaysAndOfferings()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(Altar + "HengLiang/QiFu");
+        app.Tap("Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)");
+        Assert.True(Sent("qft/GetTributeRecord UId=1&PleaseGodId=7"));
+        Assert.Equal("30", app.TextOf("Info/chengxin/Text"));
+        Assert.Equal("5", app.TextOf("Info/leiji/Text"));
+        Assert.Equal("2", app.TextOf("Info/lianxu/Text"));
+        Assert.Equal("恭请了：牡丹，山核桃", app.TextOf("Content/Item(Clone)/2"));
+    }
+
+    [Fact]
+    public void LampsListPricesBuyUnpaidAndLight()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(God + "13");
+        const string Lamps = "Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)";
+        Assert.Equal("长明灯", app.TextOf(Lamps + "[0]/5"));
+        Assert.Equal("剩余约1天", app.TextOf(Lamps + "[0]/6/0"));
+        int days = (new DateTime(2030, 1, 1) - DateTime.Now).Days + 1;
+        Assert.Equal("剩余约" + days + "天", app.TextOf(Lamps + "[1]/6/0"));
+        app.Tap(Lamps + "[1]");
+        Assert.True(Sent("qft/GetLampPrice TributeCode=9001"));
+        Assert.Equal("莲花灯", app.TextOf("DianDengPage/TitleBar/title"));
+        Assert.Equal("隐藏贡灯", app.TextOf("XianShiYinCang/0"));
+        app.Tap("Bottom/DianDengPage/ChooseDengYou/type3");
+        app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
+        Assert.Equal("莲花灯 1年 50元", app.TextOf("PayDialog(Clone)/0/1"));
+        app.Tap(app.PathOf("PayDialog(Clone)/0/3/0"));
+        Assert.True(Sent("qft/BuyLamp LampId=3&Equipment=1&UId=1"));
+        Assert.Equal("支付", app.TextOf("WebviewPage/TitleBar/title"));
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
+        Assert.True(Sent("qft/GetLamps UId=1"));
+        app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
+        Assert.True(Sent("qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9001&PleaseGodId=7"));
+        Assert.Equal("QiFuTaiMainPage", app.Screen);
+        Assert.Contains(God + "13/YingHuoChong(Clone)", app.Show());
+    }
+
+    [Fact]
+    public void ExpiredLampIsTakenOffItsSlot()
+    {
+        using var app = Open(new TestApp());
+        Assert.Contains(God + "14/YingHuoChong(Clone)", app.Show());
+        app.Tap(God + "13");
+        app.Tap("Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)[0]");
+        app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
+        Assert.True(Sent("qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9002&PleaseGodId=7"));
+        Assert.Equal("QiFuTaiMainPage", app.Screen);
+        Assert.DoesNotContain(God + "14/YingHuoChong(Clone)", app.Show());
+        Assert.Equal(0, BlessTowerHelper.blessTowerLampBuys.Find(n => n.LampCode == 9002).PleaseGodId);
+    }
+
+    [Fact]
+    public void ShopListsOfferingsAndExchangesOne()
+    {
+        using var app = Open(new TestApp());
+        app.Tap(Altar + "HengLiang/Shop");
+        Assert.True(Sent("qft/GetShoppingMall UId=1&ShopType=0"));
+        const string Lotus = "Bottom/QiFuShopPage/FunctionContent/Hua(Clone)/0/0/102";
+        Assert.Equal("莲花(0)", app.TextOf(Lotus + "/3"));
+        Assert.Equal("10/1个", app.TextOf(Lotus + "/4"));
+        app.Tap(Lotus);
+        Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
+        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        Assert.True(Sent("qft/ExchangeShop UId=1&TributeCode=102"));
+        Assert.Equal("莲花(1)", app.TextOf(Lotus + "/3"));
+        app.Tap("Bottom/QiFuShopPage/FunctionChoose/Xiang");
+        Assert.Equal("德香(2)", app.TextOf("Xiang(Clone)/0/0/3002/3"));
+    }
+}
