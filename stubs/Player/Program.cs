@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -52,6 +52,7 @@ public static class Player
                 int sp = rest.IndexOf(' ');
                 result = sp < 0 ? Type(rest, "") : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
             }
+            else if (line.StartsWith("compass ")) { Input.compass.magneticHeading = float.Parse(line.Substring(8), System.Globalization.CultureInfo.InvariantCulture); result = "heading " + Input.compass.magneticHeading; }
             else return "unknown command: " + line;
             RunUntilIdle();
             return result;
@@ -200,6 +201,10 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        Transform label = null;
+        for (int i = 0; input == null && i < t.childCount; i++) if (t.GetChild(i).name == "Text" && Existing<Text>(t.GetChild(i)) != null) label = t.GetChild(i);
+        // A placeholder input field that the code reads only through its Text child: the typed text shows there.
+        if (label != null) { Existing<Text>(label).text = text; return "typed " + path; }
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);
