@@ -225,10 +225,11 @@ public class Window_FengShuiBuJu : AWindow
     }
 
     /// <summary>
-    /// Maps a category to "name#meaning#吉/凶#score#icon"; any other input returns an empty string.
+    /// Maps a category to "name#meaning#吉/凶#score#icon"; any other input returns an empty string. The category becomes the type the room buttons show.
     /// </summary>
     public string FangWeiDuiYing(string str)
     {
+        UserData.instance.FengShuiType = str;
         string result = string.Empty;
         switch (str)
         {
