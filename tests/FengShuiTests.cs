@@ -1,0 +1,110 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class FengShuiTests
+{
+    const string MinSu = "Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/MinSuCeSuan/Content/";
+
+    /// <summary>
+    /// Logged in on the 首页 tab, compass at north. The prefabs' repeated children that the code
+    /// only counts (the god tabs, the room buttons) are given to the placeholder assets.
+    /// </summary>
+    static TestApp Open(string entry)
+    {
+        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } }).Start();
+        Input.compass.magneticHeading = 0;
+        Resources.Load<GameObject>("Windows/CaiXiLuoPan").transform.Find("JiShen").GetChild(4);
+        Resources.Load<GameObject>("Windows/FengShuiBuJu").transform.Find("BuJu").GetChild(7);
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap(MinSu + entry);
+        return app;
+    }
+
+    static Transform Node(string path)
+    {
+        return Player.Resolve(path);
+    }
+
+    [Fact]
+    public void CompassShowsTodaysGodsTurnsWithTheHeadingAndTabsSwitchGod()
+    {
+        using var app = Open("caixiluopan");
+        Assert.Equal("CaiXiLuoPan", app.Screen);
+        int day = (int)(DateTime.Today - new DateTime(2000, 1, 1)).TotalDays + 54;
+        int stem = day % 10;
+        Assert.Equal("甲乙丙丁戊己庚辛壬癸"[stem] + "" + "子丑寅卯辰巳午未申酉戌亥"[day % 12] + "日", app.TextOf("CaiXiLuoPan/Date"));
+        // 财神: 甲乙 东北, 丙丁 西南, 戊己 正北, 庚辛 正东, 壬癸 正南
+        var cai = new[] { new Vector3(212, 223, 0), new Vector3(-213, -218, 0), new Vector3(0, 303, 0), new Vector3(303, 0, 0), new Vector3(0, -303, 0) }[stem / 2];
+        Assert.Equal(cai, Node("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").localPosition);
+
+        Input.compass.magneticHeading = 120;
+        Player.RunUntilIdle();
+        Assert.Equal("东南 120°", app.TextOf("CaiXiLuoPan/Direction"));
+        Assert.Equal("坐戌向辰", app.TextOf("CaiXiLuoPan/Direction2"));
+        Assert.Equal(120f, Node("Bottom/CaiXiLuoPan/LuoPan").localEulerAngles.z);
+
+        app.Tap("Bottom/CaiXiLuoPan/JiShen/2");
+        Assert.StartsWith("喜神", app.TextOf("CaiXiLuoPan/explan"));
+        Assert.True(Node("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[2]").gameObject.activeSelf);
+        Assert.False(Node("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BaZhaiFacingGivesEightPalacesAndPalaceRoomsGiveAdvice()
+    {
+        using var app = Open("bazhaifengshui");
+        Assert.Equal("八宅风水罗盘定向", app.TextOf("FengShuiDingXiang/TitleBar/title"));
+        Input.compass.magneticHeading = 95;
+        Player.RunUntilIdle();
+        Assert.Equal("坐酉向卯", app.TextOf("FengShuiDingXiang/Direction2"));
+        app.Tap("Bottom/FengShuiDingXiang/DingXiang");
+        Assert.Equal("FengShuiPaiPan", app.Screen);
+        Assert.Equal("房屋的坐向是:坐正西朝正东,以下是此坐向的具体排盘", app.TextOf("Info/shuoming"));
+        Assert.Equal("文昌", app.TextOf("PaiPan/bazhaipan(Clone)[0]/Text"));
+        Assert.Equal("破财", app.TextOf("PaiPan/bazhaipan(Clone)[5]/Text"));
+        Assert.Contains("PaiPan/morenpan(Clone)", app.Show());
+
+        app.Tap("Bottom/FengShuiPaiPan/PaiPan/bazhaipan(Clone)[5]");
+        Assert.Equal("FengShuiBuJu", app.Screen);
+        Assert.Equal("绝命", app.TextOf("FengShuiBuJu/TitleBar/title"));
+        Assert.Equal("灭寿、损丁、破财", app.TextOf("Info/detail"));
+        app.Tap("Bottom/FengShuiBuJu/TitleBar/title");
+        app.Tap("Bottom/FengShuiBuJu/SettingDialog/function/wenchang");
+        Assert.Equal("生气", app.TextOf("FengShuiBuJu/TitleBar/title"));
+        Assert.Equal(" : 100%（大门）", app.TextOf("Info/jixiong"));
+
+        app.Tap("Bottom/FengShuiBuJu/BuJu/0");
+        Assert.Equal("BuJuDetail", app.Screen);
+        Assert.Equal("大门在生气位上", app.TextOf("icon1/Text1"));
+        Assert.Equal("大门风水定位", app.TextOf("icon2/Text2"));
+        Assert.StartsWith("不管有没有玄关的设置", app.TextOf("Content/DingWei"));
+    }
+
+    [Fact]
+    public void XuanKongChartsTheFacingAndChangeInfoRedrawsIt()
+    {
+        using var app = Open("xuankongfengshui");
+        Input.compass.magneticHeading = 178;
+        Player.RunUntilIdle();
+        app.Tap("Bottom/FengShuiDingXiang/DingXiang");
+        Assert.Equal("FengShuiPaiPan", app.Screen);
+        const string cell = "PaiPan/xuankongpan(Clone)";
+        int year = DateTime.Now.Year, annual = ((3 - (year - 2024)) % 9 + 9) % 9;
+        Assert.Equal("流年：" + year, app.TextOf("Info/liunian"));
+        Assert.Equal("大运：艮八运（2004-2023年）", app.TextOf("Info/dayun"));
+        // 八运子山午向: 双星到向 (8 8 in the south), 4 3 in the centre, the year's star in the centre
+        Assert.Equal("8 8 向午", app.TextOf(cell + "[1]/num1") + " " + app.TextOf(cell + "[1]/num2") + " " + app.TextOf(cell + "[1]/zuoxiang"));
+        Assert.Equal("4 3 " + (annual == 0 ? 9 : annual), app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
+        Assert.Equal("坐子", app.TextOf(cell + "[7]/zuoxiang"));
+
+        app.Tap("Bottom/FengShuiPaiPan/ChangeInfo");
+        app.Tap("Bottom/FengShuiPaiPan/ChooseYunXiangNian(Clone)/Operation/GainData");
+        Assert.Equal("坐丁向癸", app.TextOf("Info/zuoxiang"));
+        Assert.Equal("流年：2005", app.TextOf("Info/liunian"));
+        // 八运丁山癸向 in 2005 (year star 4): 3 4 in the centre, 坐 in the south, 向 in the north
+        Assert.Equal("3 4 4", app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
+        Assert.Equal("坐丁", app.TextOf(cell + "[1]/zuoxiang"));
+        Assert.Equal("向癸", app.TextOf(cell + "[7]/zuoxiang"));
+    }
+}

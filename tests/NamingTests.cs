@@ -1,0 +1,106 @@
+using System.Linq;
+using Xunit;
+
+public class NamingTests
+{
+    const string Form = "Bottom/MainPage/QiMingBan/ScrollView/Viewport/Content/";
+    const string List = "Bottom/QiMingList/ScrollView/Viewport/Content/";
+
+    static TestApp Open(string surname, string zishu, string dingzi = null)
+    {
+        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } }).Start();
+        app.Tap("Bottom/MainPage/NavigationBar/qiming");
+        app.Type(Form + "xingshi", surname);
+        app.Tap(Form + "shengri");
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Tap(Form + "zishu/" + zishu);
+        if (dingzi != null) app.Type(Form + "dingzi", dingzi);
+        app.Tap(Form + "toqiming");
+        return app;
+    }
+
+    /// <summary>The whole text at the first shown path ending with this tail (texts here hold quotes).</summary>
+    static string Text(TestApp app, string tail)
+    {
+        return Player.Existing<UnityEngine.UI.Text>(Player.Resolve(app.PathOf(tail))).text;
+    }
+
+    /// <summary>Seconds of frames, so that the toasts already shown have gone.</summary>
+    static void Wait(int seconds)
+    {
+        for (int i = 0; i < seconds; i++) Player.RunUntilIdle();
+    }
+
+    [Fact]
+    public void FormRefusesUnknownSurnameAndCharacterThenListsNamesWithTheFixedOne()
+    {
+        using var app = Open("欧", "shuang");
+        Assert.Equal("MainPage", app.Screen);
+        Assert.Equal("\"欧\"字尚未加入字典，或不是姓氏，请选择其他姓氏！", Text(app, "toast/Text"));
+        app.Type(Form + "xingshi", "李");
+        app.Type(Form + "dingzi", "鑫");
+        app.Tap(Form + "toqiming");
+        Assert.Equal("\"鑫\"字尚未加入字典，或不适用起名，请选择其他字！", Text(app, "toast/Text"));
+        app.Type(Form + "dingzi", "嘉");
+        app.Tap(Form + "toqiming");
+        Assert.Equal("QiMingList", app.Screen);
+        var names = app.Show().Split('\n').Where(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name ")).ToList();
+        Assert.Equal(10, names.Count);
+        Assert.All(names, l => Assert.Matches("text=\"李(嘉.|.嘉) ", l));
+    }
+
+    [Fact]
+    public void ListShowsTenNamesWithDetailAndMorePagesNeedPayment()
+    {
+        using var app = Open("王", "shuang");
+        Assert.Equal("QiMingList", app.Screen);
+        Assert.StartsWith("第1页/共", Text(app, "QiMingList/PageCount"));
+        Assert.Equal(10, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
+        string name = Text(app, List + "Item(Clone)[1]/name").Split(' ')[0];
+        app.Tap(List + "Item(Clone)[1]");
+        Assert.Equal(name, Text(app, "QiMingDetail(Clone)/ScrollView/Viewport/Content/Info/name"));
+        Assert.Equal("性别：男", Text(app, "Content/Info/xingbie"));
+        Assert.Contains("名字笔画数为", Text(app, "Content/BiHua"));
+        app.Tap("Bottom/QiMingList/QiMingDetail(Clone)/TitleBar/back");
+        app.Tap("Bottom/QiMingList/FuncButton/JiXuChaKan");
+        Assert.Equal("该功能需要购买后使用", Text(app, "QiMingList/Pay/Content"));
+        Assert.StartsWith("第1页/", Text(app, "QiMingList/PageCount"));
+        app.Tap("Bottom/QiMingList/Pay/Sure");
+        Assert.Equal("WebviewPage", app.Screen);
+    }
+
+    [Fact]
+    public void ShortlistAddsOnceListsFromMainPageAndDeletes()
+    {
+        using var app = Open("张", "dan");
+        Wait(3);
+        string name = Text(app, List + "Item(Clone)[1]/name").Split(' ')[0];
+        app.Tap(List + "Item(Clone)[1]/beiyong");
+        Assert.Equal($"成功将\"{name}\"添加到备选单中。", Text(app, "toast/Text"));
+        Wait(2);
+        app.Tap(List + "Item(Clone)[1]/beiyong");
+        Assert.Equal($"\"{name}\"您已经添加过。", Text(app, "toast/Text"));
+        app.Tap("Bottom/QiMingList/TitleBar/back");
+        app.Tap("Bottom/MainPage/QiMingBan/TitleBar/beixuan");
+        const string bx = "Bottom/MainPage/QiMingBeiXuan(Clone)/ScrollView/Viewport/Content/Item(Clone)";
+        Assert.StartsWith(name + " ", Text(app, bx + "/name"));
+        app.Tap(bx);
+        Assert.Equal(name, Text(app, "MainPage/QiMingDetail(Clone)/ScrollView/Viewport/Content/Info/name"));
+        app.Tap("Bottom/MainPage/QiMingDetail(Clone)/TitleBar/back");
+        app.Tap(bx + "/beiyong");
+        Assert.Equal("删除成功", Text(app, "toast/Text"));
+        Assert.DoesNotContain(bx, app.Show());
+        Assert.Empty(DbData.GetBeiXuanDanList());
+    }
+
+    [Fact]
+    public void ShortlistRefusesTheThirtyFirstName()
+    {
+        using var app = Open("陈", "dan");
+        for (int i = 0; i < 30; i++) Assert.Equal(1, DbData.AddBeiXuanDan("陈", "字" + i, "", 1, 1, "", "", "", "", "", ""));
+        Wait(3);
+        app.Tap(List + "Item(Clone)[1]/beiyong");
+        Assert.Equal("您最多往备选单中添加30个名字，您可以前往备选单删除一些之后继续添加。", Text(app, "toast/Text"));
+        Assert.Equal(30, DbData.GetBeiXuanDanList().Count);
+    }
+}
