@@ -67,6 +67,12 @@ public class NamingTests
         Assert.StartsWith("第1页/", Text(app, "QiMingList/PageCount"));
         app.Tap("Bottom/QiMingList/Pay/Sure");
         Assert.Equal("WebviewPage", app.Screen);
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
+        app.Server.MarkPaid("qm/GetQiMing");
+        app.Tap("Bottom/QiMingList/FuncButton/JiXuChaKan");
+        Assert.StartsWith("第2页/", Text(app, "QiMingList/PageCount"));
+        Assert.DoesNotContain("Bottom/QiMingList/Pay/Sure", app.Show());
+        Assert.Equal(20, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
     }
 
     [Fact]
