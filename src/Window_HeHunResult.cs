@@ -88,7 +88,7 @@ public class Window_HeHunResult : AWindow
 
                 Recr_BaZiHeHunResult.Find("NvFang/mg/minggong").GetComponent<Text>().text = baZiHeHun.VMG;
 
-                Recr_BaZiHeHunResult.Find("NvFang/tt/toutai").GetComponent<Text>().text = baZiHeHun.NTT;
+                Recr_BaZiHeHunResult.Find("NvFang/tt/toutai").GetComponent<Text>().text = baZiHeHun.VTT;
 
                 // MGSJ.FS is the palace score; the text below states that this item is worth 30
                 // points.
