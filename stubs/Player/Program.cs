@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | scroll PATH N | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -51,6 +51,11 @@ public static class Player
                 var rest = line.Substring(5).Trim();
                 int sp = rest.IndexOf(' ');
                 result = sp < 0 ? Type(rest, "") : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
+            }
+            else if (line.StartsWith("scroll "))
+            {
+                var a = line.Substring(7).Trim().Split(' ');
+                result = Scroll(a[0], int.Parse(a[a.Length - 1]));
             }
             else return "unknown command: " + line;
             RunUntilIdle();
@@ -195,11 +200,26 @@ public static class Player
         return "tapped " + path;
     }
 
+    /// <summary>
+    /// Drags the wheel or list at PATH by N items (negative: back); it settles there as after a finger's drag.
+    /// </summary>
+    public static string Scroll(string path, int n)
+    {
+        var t = Resolve(path);
+        var list = t == null ? null : Existing<SuperScrollView.LoopListView2>(t);
+        if (list == null) return "not a list: " + path;
+        list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + n);
+        return "scrolled " + path;
+    }
+
     public static string Type(string path, string text)
     {
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        // A prefab input field the code only reads through its Text child: typing shows there.
+        var shown = input == null ? Resolve(path + "/Text") : null;
+        if (shown != null && Existing<Text>(shown) != null) { Existing<Text>(shown).text = text; return "typed " + path; }
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);
