@@ -217,9 +217,9 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
-        // A prefab input field the code only reads through its Text child: typing shows there.
-        var shown = input == null ? Resolve(path + "/Text") : null;
-        if (shown != null && Existing<Text>(shown) != null) { Existing<Text>(shown).text = text; return "typed " + path; }
+        // A prefab input field the code only reads through its Text child (made in a placeholder): typing shows there.
+        var shown = input == null ? t.Find("Text") : null;
+        if (shown != null && shown.GetComponent<Text>() != null) { shown.GetComponent<Text>().text = text; return "typed " + path; }
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);
