@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | scroll PATH N | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -53,6 +53,11 @@ public static class Player
                 result = sp < 0 ? Type(rest, "") : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
             }
             else if (line.StartsWith("compass ")) { Input.compass.magneticHeading = float.Parse(line.Substring(8), System.Globalization.CultureInfo.InvariantCulture); result = "heading " + Input.compass.magneticHeading; }
+            else if (line.StartsWith("scroll "))
+            {
+                var a = line.Substring(7).Trim().Split(' ');
+                result = Scroll(a[0], int.Parse(a[a.Length - 1]));
+            }
             else return "unknown command: " + line;
             RunUntilIdle();
             return result;
@@ -194,6 +199,18 @@ public static class Player
         if (!button.interactable) return "not interactable: " + path;
         button.onClick.Invoke();
         return "tapped " + path;
+    }
+
+    /// <summary>
+    /// Drags the wheel or list at PATH by N items (negative: back); it settles there as after a finger's drag.
+    /// </summary>
+    public static string Scroll(string path, int n)
+    {
+        var t = Resolve(path);
+        var list = t == null ? null : Existing<SuperScrollView.LoopListView2>(t);
+        if (list == null) return "not a list: " + path;
+        list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + n);
+        return "scrolled " + path;
     }
 
     public static string Type(string path, string text)
