@@ -37,7 +37,12 @@ public sealed class TestApp : IDisposable
         Copy(Path.Combine(Root, "stubs", "Server", "data"), Data);
         Directory.CreateDirectory(AppData);
         Server.Log = s => { };
-        Server.Start(StandInServer.FreePort(), Data);
+        for (int k = 0; ; k++)
+        {
+            // The chat relay takes the next port too, which another socket may hold: try again.
+            try { Server.Start(StandInServer.FreePort(), Data); break; }
+            catch (Exception) when (k < 5) { Server.Stop(); }
+        }
         Environment.SetEnvironmentVariable("SERVER_URL", "http://127.0.0.1:" + Server.Port + "/");
         Environment.SetEnvironmentVariable("APP_DATA", AppData);
     }
