@@ -405,7 +405,7 @@ public class Window_GuaXiangJieGua : AWindow
         
     }
     /// <summary>
-    /// ReturnCode 0 is success: toast, then navigate with an empty page name; any other code only
+    /// ReturnCode 0 is success: toast, then open the divination records; any other code only
     /// toasts the server message and stays on this screen.
     /// </summary>
     public void HandleSaveData(ApiResult data)
@@ -415,7 +415,7 @@ public class Window_GuaXiangJieGua : AWindow
             case 0:
                 //成功
                 CommonUtil.Toast("保存成功");
-                CommonUtil.NextPage("");
+                CommonUtil.NextPage("ZhanBuJiLu");
                 break;
             default:
                 CommonUtil.Toast(data.ReturnMessage);

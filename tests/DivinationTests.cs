@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class DivinationTests
+{
+    const string Home = "Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/";
+    const string MH = "Bottom/MeiHuaYiShu/ScrollView/Viewport/Content/";
+    const string GX = "Bottom/GuaXiangJieGua/FunctionCentent/GuaXiang/Viewport/Content/";
+    readonly List<string> sent = new List<string>();
+
+    /// <summary>Logged in, on the 首页 tab, then the entry tile tapped.</summary>
+    TestApp Open(string tile)
+    {
+        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
+        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        app.Start();
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap(Home + tile);
+        return app;
+    }
+
+    [Fact]
+    public void LiuYaoTossesSixLinesChecksPurchaseThenReadsAndSaves()
+    {
+        using var app = Open("LiuYaoPaiPan");
+        app.Tap("Bottom/QiuShiWenGua/ScrollView/Viewport/Content/item(Clone)[3]");
+        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
+        Assert.Equal("LiuYaoPage", app.Screen);
+        for (int i = 0; i < 6; i++)
+        {
+            if (i % 2 == 0) app.Tap("Bottom/LiuYaoPage/GuiKe"); else ShakePhone.ShakeAll();
+            Player.RunUntilIdle(); Player.RunUntilIdle();
+        }
+        Assert.Equal(6, app.Show().Split('\n').Count(l => l.Contains("/Gua/item(Clone)") && l.Contains("/Text2 text=")));
+        app.Tap("Bottom/LiuYaoPage/JieGua(Clone)");
+        Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
+        Assert.Equal("LiuYaoPage", app.Screen);
+
+        app.Server.MarkPaid("qg/GetIsBuyDivination");
+        app.Tap("Bottom/LiuYaoPage/JieGua(Clone)");
+        Assert.Equal("GuaXiangJieGua", app.Screen);
+        Assert.Equal("气运", app.TextOf("Top/zhanshi"));
+        Assert.Equal("日空：子丑", app.TextOf("Bottom/kongwang"));
+        Assert.Equal("白虎", app.TextOf("Center/liushen0"));
+        Assert.NotEqual("", app.TextOf("Center/guaming1"));
+        app.Tap(GX + "Buttons/saveGua");
+        Assert.Contains(sent, s => s.StartsWith("POST qg/SaveLiuYaoZhanBuData") && s.Contains("SQSX=气运"));
+        Assert.Equal("ZhanBuJiLu", app.Screen);
+    }
+
+    [Fact]
+    public void MeiHuaCastsByPillarsAndByTimeBehindThePurchaseCheck()
+    {
+        using var app = Open("MeiHuaYiShu");
+        app.Tap("Bottom/QiuShiWenGua/ScrollView/Viewport/Content/item(Clone)[5]");
+        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
+        Assert.Equal("MeiHuaYiShu", app.Screen);
+        // 2: hexagram names and a birth date found from four pillars
+        app.Tap(MH + "2/xuangua");
+        app.Tap("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/Operation/GainData");
+        app.Tap(MH + "2/type/sizhu");
+        app.Tap(MH + "2/qiguatime");
+        app.Tap("Bottom/MeiHuaYiShu/ChooseGanZhi(Clone)/Operation/GainData");
+        Assert.Equal("民国十三年", app.TextOf("BaZiFanTuiDialog(Clone)/ScrollView/Viewport/Content/item(Clone)/chaodai"));
+        app.Tap("Bottom/MeiHuaYiShu/BaZiFanTuiDialog(Clone)/ScrollView/Viewport/Content/item(Clone)");
+        Assert.Equal("1924年02月15日00点00分", app.TextOf(MH + "2/qiguatime"));
+        app.Tap(MH + "2/Sure");
+        Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
+        Assert.Contains(sent, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");
+
+        // 1: by time; the reply's 丙 year, 冬 month, 初五 day, 申 hour give 离 over 震, line 4 moving
+        app.Server.MarkPaid("qg/GetIsBuyDivination");
+        app.Tap(MH + "1/qiguatime");
+        app.Tap("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Tap(MH + "1/Sure");
+        Assert.Equal("GuaXiangJieGua", app.Screen);
+        Assert.Contains(sent, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year="));
+        Assert.Equal("火雷噬嗑", app.TextOf(GX + "Center/guaming1"));
+        Assert.Equal("山雷颐", app.TextOf(GX + "Center/guaming2"));
+        app.Tap(GX + "Buttons/saveGua");
+        Assert.Contains(sent, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火雷噬嗑"));
+    }
+}
