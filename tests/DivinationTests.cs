@@ -81,4 +81,60 @@ public class DivinationTests
         app.Tap(GX + "Buttons/saveGua");
         Assert.Contains(sent, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火雷噬嗑"));
     }
+
+    [Fact]
+    public void HubRefusesEmptyTopicAndQiMenChartIsLaidOutAndHourStepAsksAgain()
+    {
+        using var app = Open("QiMenDunJia");
+        app.Tap("Bottom/QiuShiWenGua/Custom");
+        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
+        Assert.Equal("测算内容不能为空", app.TextOf("Top/toast/Text"));
+        app.Type("Bottom/QiuShiWenGua/InputField", "问事");
+        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
+        Assert.Equal("QiuShiWenGua", app.Screen);
+
+        CommonUtil.NextPage("QiMenDunJia");
+        Player.RunUntilIdle();
+        app.Tap("Bottom/QiMenDunJia/Info/cesuan");
+        Assert.Equal("QiMenDunJiaPaiPang", app.Screen);
+        const string C = "Bottom/QiMenDunJiaPaiPang/ScrollView/Viewport/Content/";
+        Assert.Equal("置闰法_飞盘", app.TextOf(C + "Info/fangshi/Text"));
+        Assert.Equal("<color=green>阳遁3局 甲子戊</color>", app.TextOf(C + "Info/qiju/Text"));
+        Assert.Equal("<color=#ea25d5>天冲</color>", app.TextOf(C + "PaiPan/Pan_4/5"));
+        Assert.Equal("<color=#ea25d5>伤门</color>", app.TextOf(C + "PaiPan/Pan_8/8"));
+        app.Tap(C + "ChangeTime/ShiJia");
+        Assert.Contains(sent, s => s.StartsWith("POST qg/GetQiMenDunJiaData Uid=1&year=2021&month=1&day=21&hour=12&minute=10"));
+    }
+
+    [Fact]
+    public void LiuRenIsNotOpenFromTheHubAndOpensByNameWithTheTopic()
+    {
+        using var app = Open("LiuRenPaiPan");
+        app.Tap("Bottom/QiuShiWenGua/ScrollView/Viewport/Content/item(Clone)[20]");
+        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
+        Assert.Equal("近期开放", app.TextOf("Top/toast/Text"));
+        CommonUtil.NextPage("LiuRenPage");
+        Player.RunUntilIdle();
+        Assert.Equal("您现在占卜的是：出行", app.TextOf("Bottom/LiuRenPage/TitleBar/title"));
+        app.Tap("Bottom/LiuRenPage/LiuRen720");
+        Assert.Equal("LiuRenPage", app.Screen);
+    }
+
+    [Fact]
+    public void QiuQianChoosesASetDrawsByShakeAndShowsVerseAndReading()
+    {
+        using var app = Open("LingQian/QiuQian");
+        Assert.Equal("QiuQianPage", app.Screen);
+        app.Tap("Bottom/QiuQianPage/TitleBar/title");
+        app.Tap("Bottom/QiuQianPage/QianTypeDialog/ScrollView/Viewport/Content/Item(Clone)[3]");
+        Assert.Equal("关帝灵签", app.TextOf("TitleBar/title/name"));
+        ShakePhone.ShakeAll();
+        Player.RunUntilIdle(); Player.RunUntilIdle(); Player.RunUntilIdle();
+        string xu = app.TextOf("QianResultDialog/qianxu");
+        Assert.Matches("^关帝" + xu + @"\((上上|上吉|中吉|中平|下下)\)$", app.TextOf("QianResultDialog/title"));
+        app.Tap("Bottom/QiuQianPage/QianResultDialog/jieqian");
+        const string J = "JieQianDialog/ScrollView/Viewport/Content/3/";
+        Assert.Equal("关帝灵签" + xu, app.TextOf(J + "title"));
+        Assert.StartsWith("东坡解：", app.TextOf(J + "dongpojie"));
+    }
 }
