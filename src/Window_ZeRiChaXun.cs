@@ -617,7 +617,7 @@ public class Window_ZeRiChaXun : AWindow
 
                 // Flag 2 comes from the 查忌 tab. The two flags are exclusive, so one day is added
                 // at most once.
-                if (YiJiFlag == 2 && MyLinq.Count(data.YS, C => C == ZeRiList[index_i].value[index_j]) > 0)
+                if (YiJiFlag == 2 && MyLinq.Count(data.JS, C => C == ZeRiList[index_i].value[index_j]) > 0)
                 {
                     DateList.Add(new ZeRiChaXunData
                     {

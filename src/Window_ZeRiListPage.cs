@@ -97,7 +97,7 @@ public class Window_ZeRiListPage : AWindow
                 var WomanDate = UserData.instance.ZeRiWomanDate;
                 persioninfo2.Find("icon").GetComponent<Image>().sprite = BDFramework.ResourceMgr.BResources.LoadSprite("PicHead", WomanDate.Animal.ToString());
                 persioninfo2.Find("sx").GetComponent<Text>().text = "<color=#AE7D34>生肖：</color> " + WomanDate.AnimalString;
-                persioninfo2.Find("mg").GetComponent<Text>().text = "<color=#AE7D34>命宫：</color> " + NativeData.ChaXunMingGong(WomanDate.Date.Year, WomanDate.Date.Month, WomanDate.Date.Day, "男");
+                persioninfo2.Find("mg").GetComponent<Text>().text = "<color=#AE7D34>命宫：</color> " + NativeData.ChaXunMingGong(WomanDate.Date.Year, WomanDate.Date.Month, WomanDate.Date.Day, "女");
                 persioninfo2.Find("bz").GetComponent<Text>().text = "<color=#AE7D34>八字：</color> " + WomanDate.GanZhiYearString[0].ToString() + WomanDate.GanZhiYearString[1].ToString() + "  " + WomanDate.GanZhiMonthString[0].ToString() + WomanDate.GanZhiMonthString[1].ToString() + "  " + WomanDate.GanZhiDayString[0].ToString() + WomanDate.GanZhiDayString[1].ToString() + "  " + NativeData.GanZhiDayString(WomanDate.GanZhiDayString[0].ToString(), WomanDate.Date.Hour);
             }
             else

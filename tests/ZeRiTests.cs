@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SuperScrollView;
+using Xunit;
+
+public class ZeRiTests
+{
+    const string Z = "Bottom/ZeRiChaXun/";
+    const string D = Z + "DateDialog/BG/";
+    readonly List<string> sent = new List<string>();
+
+    TestApp Open(string tile)
+    {
+        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
+        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        app.Start();
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap("Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/Function/CeSuan/" + tile);
+        return app;
+    }
+
+    /// <summary>The finger turns the date picker's year, month and day wheels (they open on today) to a date, then confirms.</summary>
+    static void PickDate(TestApp app, string field, int y, int m, int d)
+    {
+        app.Tap(D + field + "/date");
+        var now = DateTime.Now;
+        foreach (var (wheel, steps) in new[] { ("Year", y - now.Year), ("Month", m - now.Month), ("Day", d - now.Day) })
+        {
+            var lv = Player.Resolve(Z + "ChooseGongNongLi(Clone)/GongLiData/ScrollView" + wheel).GetComponent<LoopListView2>();
+            lv.MovePanelToItemIndex(lv.CurSnapNearestItemIndex - 1 + steps, 0);
+        }
+        Player.RunUntilIdle();
+        app.Tap(Z + "ChooseGongNongLi(Clone)/Operation/GainData");
+    }
+
+    static List<string> Days(TestApp app)
+    {
+        return app.Show().Split('\n').Where(l => l.Contains("/DateInfo(Clone)") && l.Contains("/NianYueRi text=")).Select(l => l.Split('"')[1]).ToList();
+    }
+
+    [Fact]
+    public void ZeRiChecksPurchaseThenListsMarriageDaysWithCouplesCards()
+    {
+        using var app = Open("jirichaxun");
+        app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[0]/Types/type(Clone)[0]");
+        Assert.Equal("男婚女嫁、迎亲成礼", app.TextOf(D + "JainJie"));
+        app.Tap(D + "UseBaZi");
+        PickDate(app, "Start", 2026, 12, 1);
+        PickDate(app, "End", 2026, 12, 28);
+        PickDate(app, "ManDate", 1990, 5, 15);
+        PickDate(app, "WomanDate", 1990, 8, 20);
+        app.Tap(D + "Sure");
+        Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
+
+        app.Server.MarkPaid("jc/GetIsBuyZeRiChaXun");
+        app.Tap(D + "Sure");
+        Assert.Equal("ZeRiListPage", app.Screen);
+        const string L = "Bottom/ZeRiListPage/ScrollView/Viewport/Content/";
+        Assert.EndsWith("东四命", app.TextOf(L + "PersionInfo(Clone)[0]/mg"));
+        Assert.EndsWith("西四命", app.TextOf(L + "PersionInfo(Clone)[1]/mg"));
+        Assert.EndsWith("庚午  甲申  丁巳  庚子", app.TextOf(L + "PersionInfo(Clone)[1]/bz"));
+        Assert.Equal(Yi, string.Join(",", Days(app)));
+        Assert.Equal("宜：结婚大典", app.TextOf(L + "DateInfo(Clone)[2]/YiJi"));
+        Assert.EndsWith("毕月乌", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
+        Assert.Equal("<color=#E20C0C>十恶大败日</color> ", app.TextOf(L + "DateInfo(Clone)[6]/FanYiJi"));
+    }
+
+    const string Yi = "丙午年十月廿九,丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六";
+
+    [Fact]
+    public void ZeRiAvoidListsOtherDaysAndAStartAfterTheEndIsRefused()
+    {
+        using var app = Open("jirichaxun");
+        app.Server.MarkPaid("jc/GetIsBuyZeRiChaXun");
+        app.Tap(Z + "ChaJi");
+        app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[0]/Types/type(Clone)[0]");
+        PickDate(app, "Start", 2026, 12, 28);
+        PickDate(app, "End", 2026, 12, 1);
+        app.Tap(D + "Sure");
+        Assert.Equal("开始时间大于结束时间", app.TextOf("Top/toast/Text"));
+        Assert.Equal("ZeRiChaXun", app.Screen);
+        PickDate(app, "Start", 2026, 12, 1);
+        PickDate(app, "End", 2026, 12, 28);
+        app.Tap(D + "Sure");
+        Assert.Equal("ZeRiListPage", app.Screen);
+        var ji = Days(app);
+        Assert.NotEmpty(ji);
+        Assert.Empty(ji.Intersect(Yi.Split(',')));
+        Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
+    }
+}
