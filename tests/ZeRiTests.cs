@@ -90,3 +90,45 @@ public class ZeRiTests
         Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
     }
 }
+
+public class ZhouGongTests
+{
+    [Fact]
+    public void DreamsHotListCategoryKeywordSearchPagesAndEntryBrowse()
+    {
+        var sent = new List<string>();
+        using var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
+        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        app.Start();
+        // the real prefab's ten category buttons "0".."9" (a placeholder prefab has only what the code touched)
+        var prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>("Windows/ZhouGongJieMeng").transform;
+        for (int i = 0; i < 10; i++) prefab.Find("Type/" + i);
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap("Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/Function/CeSuan/jiemeng");
+        app.Tap("Bottom/ZhouGongJieMeng/Type/1");
+        Assert.Contains("POST jc/GetSonClassify Class=动物类&Page=1", sent);
+        Assert.Equal("梦见猫", app.TextOf("ZhouGongList/ScrollView/Viewport/Content/Item(Clone)[0]/0"));
+        Assert.DoesNotContain("LoadMore(Clone)", app.Show());
+        Assert.True(CommonUtil.BackPage());
+        Assert.Equal("梦见掉牙", app.TextOf("ReMen/item(Clone)[2]/0"));
+        app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
+        Assert.Equal("请输入解梦关键词", app.TextOf("Top/toast/Text"));
+        Assert.Equal("ZhouGongJieMeng", app.Screen);
+        // the keyword field's shown text (the placeholder prefab has no InputField there to type into)
+        Player.Resolve("Bottom/ZhouGongJieMeng/MengJing/Text").GetComponent<UnityEngine.UI.Text>().text = "蛇";
+        app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
+        Assert.Equal("ZhouGongList", app.Screen);
+        Assert.Contains("POST jc/SearchJieMeng Keyword=蛇&Page=1", sent);
+        const string C = "Bottom/ZhouGongList/ScrollView/Viewport/Content/";
+        app.Tap(C + "LoadMore(Clone)");
+        Assert.Contains("POST jc/SearchJieMeng Keyword=蛇&Page=2", sent);
+        var items = app.Show().Split('\n').Where(l => l.StartsWith(C + "Item(Clone)") && l.Contains(" text=")).Select(l => l.Split('"')[1]);
+        Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇", string.Join(",", items));
+        Assert.DoesNotContain("LoadMore(Clone)", app.Show());
+        string last = app.Show().Split('\n').First(l => l.EndsWith("text=\"梦见白蛇\"")).Split(' ')[0];
+        app.Tap(last.Substring(0, last.LastIndexOf('/')));
+        Assert.Contains("POST jc/Browse ID=22", sent);
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.Equal("https://files.example/jiemeng/22.html", UserData.instance.WebViewUrl);
+    }
+}
