@@ -50,7 +50,7 @@ public class DivinationTests
     }
 
     [Fact]
-    public void MeiHuaCastsByPillarsAndByTimeBehindThePurchaseCheck()
+    public void MeiHuaCastsByPillarsTimeAndTrigramsBehindThePurchaseCheck()
     {
         using var app = Open("MeiHuaYiShu");
         app.Tap("Bottom/QiuShiWenGua/ScrollView/Viewport/Content/item(Clone)[5]");
@@ -80,6 +80,20 @@ public class DivinationTests
         Assert.Equal("山雷颐", app.TextOf(GX + "Center/guaming2"));
         app.Tap(GX + "Buttons/saveGua");
         Assert.Contains(sent, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火雷噬嗑"));
+
+        // 4: upper 乾 (first row), lower 坎 (wheel turned five rows); with no rule chosen the top line moves
+        app.Tap("Bottom/ZhanBuJiLu/TitleBar/back");
+        app.Tap("Bottom/GuaXiangJieGua/TitleBar/back");
+        app.Tap(MH + "4/guashu");
+        var lv = Player.Resolve("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/TimeData/ScrollViewBian").GetComponent<SuperScrollView.LoopListView2>();
+        lv.MovePanelToItemIndex(5, 0); Player.RunUntilIdle();
+        app.Tap("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/Operation/GainData");
+        Assert.Equal("坎6", app.TextOf(MH + "4/guashu/xiagua"));
+        app.Tap(MH + "4/qiguatime");
+        app.Tap("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Tap(MH + "4/Sure");
+        Assert.Equal("天水讼", app.TextOf(GX + "Center/guaming1"));
+        Assert.Equal("泽水困", app.TextOf(GX + "Center/guaming2"));
     }
 
     [Fact]
