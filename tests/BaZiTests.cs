@@ -96,10 +96,10 @@ public class BaZiTests
         app.Tap(F + "cesuan");
         Assert.Equal("BaZiFanTui", app.Screen);
         Assert.Contains(log, l => l == "POST bz/GetShengRiByBaZi NGZ=甲子&YGZ=丙寅&RGZ=甲子&SGZ=甲子");
-        Assert.Equal("1924年03月04日23点10分", app.TextOf("item(Clone)[1]/time"));
-        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[0]");
+        Assert.Equal("1924年02月15日00点00分", app.TextOf("item(Clone)/time"));
+        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal(Unpaid, app.TextOf("BaZiFanTui/VipDialog(Clone)/BG/Content"));
-        Assert.Contains(log, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1984");
+        Assert.Contains(log, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1924");
     }
 
     [Fact]

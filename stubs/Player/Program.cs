@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | scroll PATH N | children ASSET NODE N | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | shake | scroll PATH N | children ASSET NODE N | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -58,6 +58,7 @@ public static class Player
                 var a = line.Substring(7).Trim().Split(' ');
                 result = Scroll(a[0], int.Parse(a[a.Length - 1]));
             }
+            else if (line == "shake") { ShakePhone.ShakeAll(); result = "shaken"; }
             else if (line.StartsWith("children "))
             {
                 // A prefab is an engine asset: give its placeholder's node the children the real one has.
@@ -203,7 +204,7 @@ public static class Player
         }
         var button = Existing<Button>(t);
         if (button == null) return "not tappable: " + path;
-        if (!button.interactable) return "not interactable: " + path;
+        if (!button.interactable || !button.enabled) return "not interactable: " + path;
         button.onClick.Invoke();
         return "tapped " + path;
     }
