@@ -46,6 +46,7 @@ public static class Player
             string result;
             if (line == "show") return Show();
             if (line.StartsWith("tap ")) result = Tap(line.Substring(4).Trim());
+            else if (line.StartsWith("swipe ")) result = Swipe(line.Substring(6).Trim());
             else if (line.StartsWith("type "))
             {
                 var rest = line.Substring(5).Trim();
@@ -131,6 +132,7 @@ public static class Player
         var toggle = Existing<Toggle>(t);
         if (toggle != null) sb.Append(toggle.isOn ? " [x]" : " [ ]");
         if (toggle != null || Existing<Button>(t) != null) sb.Append(" (tap)");
+        if (Existing<SuperScrollView.LoopListView2>(t) != null) sb.Append(" (swipe)");
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
         {
@@ -193,6 +195,25 @@ public static class Player
         if (!button.interactable) return "not interactable: " + path;
         button.onClick.Invoke();
         return "tapped " + path;
+    }
+
+    /// <summary>
+    /// "swipe PATH left|right": a flick on the list at PATH (left shows the next page), ending the drag.
+    /// </summary>
+    public static string Swipe(string line)
+    {
+        int sp = line.LastIndexOf(' ');
+        string path = sp < 0 ? line : line.Substring(0, sp);
+        var t = Resolve(path);
+        var list = t == null ? null : Existing<SuperScrollView.LoopListView2>(t);
+        if (list == null) return "not a list: " + path;
+        var sr = list.ScrollRect;
+        if (sr != null) sr.velocity = new Vector2(line.EndsWith(" right") ? 1000 : -1000, 0);
+        list.mOnBeginDragAction?.Invoke();
+        list.mOnDragingAction?.Invoke();
+        list.mOnEndDragAction?.Invoke();
+        if (sr != null) sr.velocity = Vector2.zero;
+        return "swiped " + path;
     }
 
     public static string Type(string path, string text)

@@ -110,12 +110,30 @@ namespace UnityEngine
             get
             {
                 if (s_Store != null) return s_Store;
-                try { if (File.Exists(FilePath)) s_Store = JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)); }
+                try { if (File.Exists(FilePath)) s_Store = Read(File.ReadAllText(FilePath)); }
                 catch (Exception e) { Debug.LogError("PlayerPrefs.json unreadable: " + e.Message); }
                 return s_Store ?? (s_Store = new Store());
             }
         }
         internal static void ClearCache() { s_Store = null; }
+        /// <summary>The saved form (Int/Float/String) or a plain object of key -> value (whole numbers as Int).</summary>
+        static Store Read(string json)
+        {
+            var st = new Store();
+            foreach (var p in JsonDocument.Parse(json).RootElement.EnumerateObject())
+            {
+                if (p.Value.ValueKind == JsonValueKind.Object)
+                    foreach (var q in p.Value.EnumerateObject()) Put(st, q.Name, q.Value, p.Name);
+                else Put(st, p.Name, p.Value, null);
+            }
+            return st;
+        }
+        static void Put(Store st, string key, JsonElement v, string kind)
+        {
+            if (v.ValueKind == JsonValueKind.String) st.String[key] = v.GetString();
+            else if (kind != "Float" && v.TryGetInt32(out int i)) st.Int[key] = i;
+            else if (v.ValueKind == JsonValueKind.Number) st.Float[key] = v.GetSingle();
+        }
 
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return S.String.TryGetValue(key, out var v) ? v : defaultValue; }
