@@ -104,7 +104,8 @@ public class CommonUtil
     /// </summary>
     public static void Toast(string content)
     {
-        Image toast = GameObject.Find("UIRoot/Top/toast").GetComponent<Image>();
+        // Found from UIRoot down: GameObject.Find skips the toast once it has hidden itself.
+        Image toast = GameObject.Find("UIRoot").transform.Find("Top/toast").GetComponent<Image>();
 
         Text text = toast.transform.Find("Text").GetComponent<Text>();
         

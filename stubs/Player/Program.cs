@@ -211,6 +211,8 @@ public static class Player
         if (sr != null) sr.velocity = new Vector2(line.EndsWith(" right") ? 1000 : -1000, 0);
         list.mOnBeginDragAction?.Invoke();
         list.mOnDragingAction?.Invoke();
+        // With no end-of-drag handler of the code's own, the list settles one item further itself.
+        if (list.mOnEndDragAction == null) list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + (line.EndsWith(" right") ? -1 : 1));
         list.mOnEndDragAction?.Invoke();
         if (sr != null) sr.velocity = Vector2.zero;
         return "swiped " + path;
