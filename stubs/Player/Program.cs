@@ -47,6 +47,8 @@ public static class Player
             if (line == "show") return Show();
             if (line.StartsWith("tap ")) result = Tap(line.Substring(4).Trim());
             else if (line.StartsWith("swipe ")) result = Swipe(line.Substring(6).Trim());
+            // "page URL": the shown web page sends a message, e.g. "page uniwebview://close".
+            else if (line.StartsWith("page ")) result = UniWebView.SimulateMessage(line.Substring(5).Trim()) ? "sent " + line.Substring(5).Trim() : "no web view";
             else if (line.StartsWith("type "))
             {
                 var rest = line.Substring(5).Trim();
