@@ -69,12 +69,13 @@ namespace UnityEngine
         {
             Time.Advance();
             Networking.Http.Apply(s_Requests, Time.deltaTime);
-            RunCoroutines(false);
             DG.Tweening.DOTween.Step(Time.deltaTime);
             vp_Timer.Step();
             RunPosted();
             RunBehaviours();
             Safe(() => OnFrame?.Invoke());
+            // As in Unity, coroutines (a finished web request's included) resume after the Updates.
+            RunCoroutines(false);
             RunCoroutines(true);
             foreach (var d in s_Destroy.ToArray())
                 if (d.Value <= Time.time + 1e-4f) { s_Destroy.Remove(d); Object.DestroyNow(d.Key); }

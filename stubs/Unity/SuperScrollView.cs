@@ -123,11 +123,16 @@ namespace SuperScrollView
             MovePanelToItemIndex(resetPos ? 0 : mFirst, 0);
         }
 
-        void Refresh()
+        void Refresh() { Refresh(false); }
+
+        /// <summary>keep: items still in the window stay as they are (a snap scrolls, it does not rebuild).</summary>
+        void Refresh(bool keep)
         {
+            var kept = new Dictionary<int, LoopListViewItem2>();
             foreach (var it in mItemList)
             {
                 if (!it) continue;
+                if (keep && it.ItemIndex >= mFirst && it.ItemIndex < mFirst + ViewportItemCount) { kept[it.ItemIndex] = it; continue; }
                 it.gameObject.SetActive(false);
                 if (!mPool.TryGetValue(it.ItemPrefabName ?? "", out var pool)) mPool[it.ItemPrefabName ?? ""] = pool = new List<LoopListViewItem2>();
                 pool.Add(it);
@@ -137,7 +142,7 @@ namespace SuperScrollView
             for (int i = mFirst; i < mFirst + ViewportItemCount; i++)
             {
                 if (mItemTotalCount >= 0 && i >= mItemTotalCount) break;
-                var item = mOnGetItemByIndex(this, i);
+                var item = kept.TryGetValue(i, out var k) ? k : mOnGetItemByIndex(this, i);
                 if (item == null) break;
                 item.ItemIndex = i;
                 item.transform.SetAsLastSibling();
@@ -157,7 +162,14 @@ namespace SuperScrollView
                 return mItemTotalCount > 0 ? Math.Min(i, mItemTotalCount - 1) : i;
             }
         }
-        public void SetSnapTargetItemIndex(int itemIndex) { MovePanelToItemIndex(itemIndex - SnapRow, 0); }
+        public void SetSnapTargetItemIndex(int itemIndex)
+        {
+            itemIndex -= SnapRow;
+            if (mItemTotalCount >= 0) itemIndex = Math.Max(0, Math.Min(itemIndex, mItemTotalCount - 1));
+            mFirst = itemIndex;
+            Refresh(true);
+            mSnapPending = true;
+        }
         public void ClearSnapData() { mSnapPending = false; }
 
         /// <summary>The snap item sits at x = 0; others 100 units per item away.</summary>

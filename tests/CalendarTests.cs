@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Main page, calendars and almanac (issue 7), driven from the program's start. Replies for screens
+/// that depend on today are built from DateTime.Now.
+/// </summary>
+public class CalendarTests
+{
+    static readonly object LoggedIn = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 };
+    const string Wnl = "Bottom/MainPage/WanNianLiBan/";
+
+    /// <summary>A Gregorian month grid as rl/GetGongRiLiData sends it: six weeks from the Sunday before the 1st.</summary>
+    static object Month(int y, int m)
+    {
+        var first = new DateTime(y, m, 1);
+        var cells = Enumerable.Range(0, 42).Select(i => first.AddDays(i - (int)first.DayOfWeek)).Select(d =>
+        {
+            var z = new GongNongLiZhuanHuan(d);
+            return new
+            {
+                SFBY = d.Month == m, GLRQ = new { d.Year, d.Month, d.Day }, XQ = (int)d.DayOfWeek, JR = "",
+                NLRQ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = z.IsChineseLeapMonth }
+            };
+        });
+        return new { ThisY = y, ThisM = m, Data = cells };
+    }
+
+    /// <summary>rl/GetHuangLiInfo for a day, with the pillars from GongNongLiZhuanHuan.</summary>
+    static object HuangLi(DateTime d)
+    {
+        var z = new GongNongLiZhuanHuan(d.Date);
+        return new
+        {
+            SXN = z.AnimalString, XQ = (int)d.DayOfWeek, SJSF = "", JQJR = "", ZRF = "无", CBF = "无", MSF = "无", QSEWH = "", JQTS = "",
+            BZSJ = new { NGZ = z.GanZhiYearString, YGZ = z.GanZhiMonthString, RGZ = z.GanZhiDayString, SGZ = z.GanZhiHourString },
+            GLSJ = new { d.Year, d.Month, d.Day },
+            NLSJ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = false },
+            QTJS = Enumerable.Range(0, 12).ToDictionary(h => h.ToString(), h => new GongNongLiZhuanHuan(d.Date.AddHours(2 * h)).GanZhiHourString)
+        };
+    }
+
+    [Fact]
+    public void StartShowsAgreementAndUpdateThenGuestStaysOnCalendar()
+    {
+        using var app = new TestApp().Reply("CheckVersion", 0, new { IsCompel = false, Version = "1.0.1", Download = "", Explain = new[] { new { Sort = 1, Content = "修复已知问题" } } }).Start();
+        Assert.Contains("YongHuXieYi(Clone)/BG/Agree (tap)", app.Show());
+        Assert.Equal("1、修复已知问题", app.TextOf("BigUpdateTip(Clone)/Popup/content/Text(Clone)"));
+        app.Tap(app.PathOf("BigUpdateTip(Clone)/Popup/option/cancel"));
+        app.Tap(app.PathOf("YongHuXieYi(Clone)/BG/Agree"));
+        Assert.DoesNotContain("YongHuXieYi", app.Show());
+        Assert.Equal(1, PlayerPrefs.GetInt("ISAgreeService"));
+        Assert.Equal("公历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Equal("LoginRegisterPage", app.Screen);
+    }
+
+    [Fact]
+    public void CalendarPagesSwitchesKindShowsDayAndOffersPurchaseUnpaid()
+    {
+        var now = DateTime.Now;
+        var next = now.AddMonths(1);
+        int m = now.Month > 1 ? now.Month - 1 : 12;
+        var detail = JsonNode.Parse(File.ReadAllText(Path.Combine(TestApp.Root, "stubs/Server/data/api/rl/GetRiLiInfoByRiQi.json")))["ReturnData"];
+        detail["GLSJ"]["GLRQ"] = new JsonObject { ["Year"] = next.Year, ["Month"] = next.Month, ["Day"] = 1 };
+        var app = new TestApp().Prefs(new { ISAgreeService = 1 });
+        // Every month that comes into view has its own grid (a grid holding today asks for today's detail).
+        for (int i = 0; i < 6; i++)
+        {
+            var d = now.AddMonths(i);
+            app.Reply("rl/GetGongRiLiData", 0, Month(d.Year, d.Month), key: $"year={d.Year},month={d.Month}");
+        }
+        using var _ = app.Reply("rl/GetRiLiInfoByRiQi", 0, detail.ToJsonString(), key: $"year={next.Year},month={next.Month},day=1")
+            .Reply("rl/GetGongRiLiData", 3, "", "该月份需购买后查看", $"year={now.Year},month={m}").Start();
+        Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
+        Assert.Equal(now.Day.ToString(), app.TextOf($"day(Clone)[{now.Day - 1 + (int)new DateTime(now.Year, now.Month, 1).DayOfWeek}]/zhu"));
+
+        app.Tap(Wnl + "DataChoose/ChooseMonth");
+        app.Tap(app.PathOf($"ChooseMonth(Clone)/Month/{m - 1}"));
+        app.Tap(app.PathOf("ChooseMonth(Clone)/Operation/GainData"));
+        Assert.Equal("该月份需购买后查看", app.TextOf("VipDialog(Clone)/BG/Content"));
+        Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
+        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/YuanBao"));
+        Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
+
+        app.Do("swipe " + app.PathOf("Content/ScrollViewRiLi(Clone)") + " left");
+        Assert.Equal(next.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
+        Assert.Equal($"公历{next.Month}月1日", app.TextOf("GongLiDetail/date"));
+
+        app.Tap(Wnl + "TitleBar/Setting");
+        app.Tap(Wnl + "SettingDialog/function/nongli");
+        var z = new GongNongLiZhuanHuan(now);
+        Assert.Equal("农历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
+        Assert.Equal((z.IsChineseLeapMonth ? "闰" : "") + GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1], app.TextOf("DataChoose/ChooseMonth/num"));
+    }
+
+    [Fact]
+    public void HomeShowsTodaysAlmanacStarSignAndObeysPanelManager()
+    {
+        using var app = new TestApp().Prefs(LoggedIn).Start();
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        var today = new ChineseDateTime(DateTime.Now);
+        Assert.Equal(today.GetEraYear() + "年" + today.ToChineseString("Md"), app.TextOf("HuangLi/NianHaoYueRi"));
+        Assert.Equal(DbData.GetDayYiJi(today.GetEraMonth()[1].ToString(), today.GetEraDay()).ys, app.TextOf("HuangLi/Yi/content"));
+
+        app.Tap(app.PathOf("XingZuoYunShi/SetXingZuo"));
+        app.Tap(app.PathOf("XZItem(Clone)[4]"));
+        app.Tap(app.PathOf("XingZuoDialog(Clone)/Operation/Sure"));
+        Assert.Equal("狮子座", app.TextOf("XingZuoYunShi/XingZuoName"));
+        app.Tap(app.PathOf("Content/XingZuoYunShi"));
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.EndsWith("Leo.html", UserData.instance.WebViewUrl);
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
+
+        app.Tap(app.PathOf("ShouYeMianBan/TitleBar/GuanLi"));
+        app.Tap(app.PathOf("changyong/type/huangli"));
+        app.Tap("Bottom/ShouYeGuanLi/TitleBar/back");
+        Assert.Equal("MainPage", app.Screen);
+        Assert.DoesNotContain("Content/HuangLi", app.Show());
+        Assert.Contains("Content/LingQian", app.Show());
+    }
+
+    [Fact]
+    public void MeShowsUserSignsInChangesSkinAndChecksUpdate()
+    {
+        using var app = new TestApp().Prefs(LoggedIn).Reply("UserSign", 0, "5", "签到成功").Start();
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Equal("测试用户", app.TextOf("LoginRegist/name"));
+        app.Tap(app.PathOf("WoDeMianBan/TitleBar/sign"));
+        Assert.Equal("本次签到奖励5元宝", app.TextOf("SignDialog(Clone)/num"));
+        Assert.Equal("105", app.TextOf("LoginRegist/yuanbao/Text"));
+        app.Tap(app.PathOf("SignDialog(Clone)"));
+        app.Tap(app.PathOf("WoDeMianBan/TitleBar/sign"));
+        Assert.Equal("今日已签到", app.TextOf("Top/toast/Text"));
+
+        app.Tap(app.PathOf("Content/Skin"));
+        app.Tap(app.PathOf("Colors/color(Clone)[16]"));
+        Assert.Equal("0078d7", PlayerPrefs.GetString("SkinColor"));
+        Assert.Equal(CommonUtil.HexToColor("0078d7"), Player.Resolve("Bottom/MainPage/WoDeMianBan/TitleBar").GetComponent<UnityEngine.UI.RawImage>().color);
+        app.Tap(app.PathOf("SkinDialog(Clone)/close"));
+        app.Tap(app.PathOf("Content/GengXin"));
+        Assert.Equal("当前为最新版本", app.TextOf("Top/toast/Text"));
+    }
+
+    [Fact]
+    public void AlmanacShowsTodayPagesToTomorrowAndOpensPopups()
+    {
+        var now = DateTime.Now;
+        var tomorrow = now.AddDays(1);
+        using var app = new TestApp().Prefs(LoggedIn).Reply("rl/GetHuangLiInfo", 0, HuangLi(now))
+            .Reply("rl/GetHuangLiInfo", 0, HuangLi(tomorrow), key: $"year={tomorrow.Year},month={tomorrow.Month},day={tomorrow.Day}").Start();
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap(app.PathOf("Content/HuangLi"));
+        Assert.Equal("LaoHuangLiPage", app.Screen);
+        Assert.Equal($"{now.Year}年{now.Month}月", app.TextOf("LaoHuangLiPage/TitleBar/title"));
+        Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
+        Assert.Equal(new GongNongLiZhuanHuan(now.Date).GanZhiDayString, app.TextOf("bazi/title/rgz"));
+
+        app.Tap(app.PathOf("Bottom/yishi"));
+        Assert.Equal("今日宜", app.TextOf("CommonDialog/BG/title"));
+        app.Tap("Bottom/LaoHuangLiPage/CommonDialog");
+
+        app.Do("swipe " + app.PathOf("Content/ScrollViewHuangLi") + " left");
+        Assert.Equal(tomorrow.Day.ToString(), app.TextOf("Top/yangli"));
+        app.Tap("Bottom/LaoHuangLiPage/TitleBar/today");
+        Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
+    }
+
+    [Fact]
+    public void SolarTermsShowTheYearAndOfferPurchaseUnpaid()
+    {
+        int y = DateTime.Now.Year;
+        string[] names = "小寒 大寒 立春 雨水 惊蛰 春分 清明 谷雨 立夏 小满 芒种 夏至 小暑 大暑 立秋 处暑 白露 秋分 寒露 霜降 立冬 小雪 大雪 冬至".Split(' ');
+        var terms = names.Select((n, i) =>
+        {
+            var t = GongNongLiZhuanHuan.JieQiTime(y, (285 + 15 * i) % 360);
+            var z = new GongNongLiZhuanHuan(t);
+            return new
+            {
+                SSN = y, JQMC = n, XQ = (int)t.DayOfWeek, JQSJ = new { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second },
+                BZSJ = new { NGZ = z.GanZhiYearString, YGZ = z.GanZhiMonthString, RGZ = z.GanZhiDayString, SGZ = z.GanZhiHourString },
+                NLSJ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = false }
+            };
+        }).ToList();
+        using var app = new TestApp().Prefs(LoggedIn).Reply("jc/GetErShiSiJieQi", 0, terms)
+            .Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start();
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap(app.PathOf("CeSuan/24Jieqi"));
+        Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
+        var t0 = terms[0].JQSJ;
+        Assert.Equal($"{t0.Year}年{t0.Month:00}月{t0.Day:00}日{t0.Hour:00}时{t0.Minute:00}分{t0.Second:00}秒", app.TextOf("gongli/Text"));
+        Assert.Equal(24, app.Show().Split('\n').Count(l => l.EndsWith("/nian text=\"" + y + "年\"")));
+
+        app.Tap(app.PathOf("ErSiJieQi/TitleBar/title"));
+        app.Type(app.PathOf("InputYear(Clone)/Type/input"), "0");
+        app.Tap(app.PathOf("InputYear(Clone)/Operation/Sure"));
+        Assert.Equal("请输入1-9999年", app.TextOf("Top/toast/Text"));
+        app.Type(app.PathOf("InputYear(Clone)/Type/input"), (y - 100).ToString());
+        app.Tap(app.PathOf("InputYear(Clone)/Operation/Sure"));
+        Assert.Equal("该年份需购买后查看", app.TextOf("VipDialog(Clone)/BG/Content"));
+        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/YuanBao"));
+        Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
+        Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
+    }
+
+    [Fact]
+    public void SmallPagesSundialWebPageAboutAndFeedback()
+    {
+        using var app = new TestApp().Prefs(LoggedIn).Start();
+        app.Tap("Bottom/MainPage/NavigationBar/shouye");
+        app.Tap(app.PathOf("MinSuCeSuan/Content/rigui"));
+        var now = DateTime.Now;
+        // The pointer turns for up to 4.6 s (0.2 s per hour of the day); each command runs 1 s of frames.
+        for (int i = 0; i < 5; i++) app.Do("tap Bottom/RiGuiPage/TitleBar");
+        int angle = Mathf.RoundToInt(Player.Resolve("Bottom/RiGuiPage/ScrollView/Viewport/Content/ZhiZhen").localEulerAngles.z);
+        int expected = -(int)((now.Hour * 60 + now.Minute) * 0.25);
+        Assert.InRange(((angle - expected) % 360 + 360) % 360, 0, 1);
+        app.Tap(app.PathOf("Content/rigui3"));
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.Equal("日晷", app.TextOf("WebviewPage/TitleBar/title"));
+        Assert.EndsWith("rigui03.html", UserData.instance.WebViewUrl);
+        Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
+        Assert.Equal("RiGuiPage", app.Screen);
+        app.Tap("Bottom/RiGuiPage/TitleBar/back");
+
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(app.PathOf("Content/AboutUs"));
+        Assert.Equal("Copyright © " + now.Year, app.TextOf("AboutUs/Copyright"));
+        Assert.Equal(Application.version, app.TextOf("AboutUs/Version"));
+        app.Tap("Bottom/AboutUs/TitleBar/back");
+
+        app.Tap(app.PathOf("Content/FanKui"));
+        Assert.Equal("已在节气日历中显示，谢谢反馈。", app.TextOf("Item(Clone)/xiaobian/detail"));
+        string content = "Bottom/FeedBackPage/ScrollView/Viewport/Content/";
+        app.Tap(content + "commit");
+        Assert.Equal("手机号或反馈内容不能为空", app.TextOf("Top/toast/Text"));
+        app.Type(content + "phone", "13800000000");
+        app.Type(content + "detail", "希望增加黄历提醒");
+        app.Type(content + "detail", "希望增加黄历提醒");
+        // The first toast has hidden itself by now (2 s); the next one must still show.
+        app.Tap(content + "commit");
+        Assert.Equal("反馈成功，感谢您的建议", app.TextOf("Top/toast/Text"));
+    }
+}
