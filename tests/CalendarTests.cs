@@ -153,13 +153,18 @@ public class CalendarTests
         var now = DateTime.Now;
         var tomorrow = now.AddDays(1);
         using var app = new TestApp().Prefs(LoggedIn).Reply("rl/GetHuangLiInfo", 0, HuangLi(now))
-            .Reply("rl/GetHuangLiInfo", 0, HuangLi(tomorrow), key: $"year={tomorrow.Year},month={tomorrow.Month},day={tomorrow.Day}").Start();
+            .Reply("rl/GetHuangLiInfo", 0, HuangLi(tomorrow), key: $"year={tomorrow.Year},month={tomorrow.Month},day={tomorrow.Day}")
+            .Reply("rl/GetHuangLiInfo", 3, "", "该日黄历需购买", $"year={now.AddDays(2).Year},month={now.AddDays(2).Month},day={now.AddDays(2).Day}").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
         app.Tap(app.PathOf("Content/HuangLi"));
         Assert.Equal("LaoHuangLiPage", app.Screen);
         Assert.Equal($"{now.Year}年{now.Month}月", app.TextOf("LaoHuangLiPage/TitleBar/title"));
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
         Assert.Equal(new GongNongLiZhuanHuan(now.Date).GanZhiDayString, app.TextOf("bazi/title/rgz"));
+
+        Assert.Equal("该日黄历需购买", app.TextOf("LaoHuangLiPage/VipDialog(Clone)/BG/Content"));
+        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/YuanBao"));
+        Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
         app.Tap(app.PathOf("Bottom/yishi"));
         Assert.Equal("今日宜", app.TextOf("CommonDialog/BG/title"));
