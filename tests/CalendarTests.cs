@@ -238,6 +238,10 @@ public class CalendarTests
         Assert.Equal("Copyright © " + now.Year, app.TextOf("AboutUs/Copyright"));
         Assert.Equal(Application.version, app.TextOf("AboutUs/Version"));
         app.Tap("Bottom/AboutUs/TitleBar/back");
+        app.Tap(app.PathOf("Content/Promise1"));
+        Assert.Equal("用户协议", app.TextOf("WebviewPage/TitleBar/title"));
+        app.Do("page uniwebview://close");
+        Assert.Equal("MainPage", app.Screen);
 
         app.Tap(app.PathOf("Content/FanKui"));
         Assert.Equal("已在节气日历中显示，谢谢反馈。", app.TextOf("Item(Clone)/xiaobian/detail"));
