@@ -104,8 +104,7 @@ public class CommonUtil
     /// </summary>
     public static void Toast(string content)
     {
-        // Found from UIRoot down: GameObject.Find skips the toast once it has hidden itself.
-        Image toast = GameObject.Find("UIRoot").transform.Find("Top/toast").GetComponent<Image>();
+        Image toast = GameObject.Find("UIRoot/Top/toast").GetComponent<Image>();
 
         Text text = toast.transform.Find("Text").GetComponent<Text>();
         

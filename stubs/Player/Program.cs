@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | scroll PATH N | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -46,7 +46,6 @@ public static class Player
             string result;
             if (line == "show") return Show();
             if (line.StartsWith("tap ")) result = Tap(line.Substring(4).Trim());
-            else if (line.StartsWith("swipe ")) result = Swipe(line.Substring(6).Trim());
             // "page URL": the shown web page sends a message, e.g. "page uniwebview://close".
             else if (line.StartsWith("page ")) result = UniWebView.SimulateMessage(line.Substring(5).Trim()) ? "sent " + line.Substring(5).Trim() : "no web view";
             else if (line.StartsWith("type "))
@@ -54,6 +53,12 @@ public static class Player
                 var rest = line.Substring(5).Trim();
                 int sp = rest.IndexOf(' ');
                 result = sp < 0 ? Type(rest, "") : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
+            }
+            else if (line.StartsWith("compass ")) { Input.compass.magneticHeading = float.Parse(line.Substring(8), System.Globalization.CultureInfo.InvariantCulture); result = "heading " + Input.compass.magneticHeading; }
+            else if (line.StartsWith("scroll "))
+            {
+                var a = line.Substring(7).Trim().Split(' ');
+                result = Scroll(a[0], int.Parse(a[a.Length - 1]));
             }
             else return "unknown command: " + line;
             RunUntilIdle();
@@ -134,7 +139,6 @@ public static class Player
         var toggle = Existing<Toggle>(t);
         if (toggle != null) sb.Append(toggle.isOn ? " [x]" : " [ ]");
         if (toggle != null || Existing<Button>(t) != null) sb.Append(" (tap)");
-        if (Existing<SuperScrollView.LoopListView2>(t) != null) sb.Append(" (swipe)");
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
         {
@@ -200,24 +204,15 @@ public static class Player
     }
 
     /// <summary>
-    /// "swipe PATH left|right": a flick on the list at PATH (left shows the next page), ending the drag.
+    /// Drags the wheel or list at PATH by N items (negative: back); it settles there as after a finger's drag.
     /// </summary>
-    public static string Swipe(string line)
+    public static string Scroll(string path, int n)
     {
-        int sp = line.LastIndexOf(' ');
-        string path = sp < 0 ? line : line.Substring(0, sp);
         var t = Resolve(path);
         var list = t == null ? null : Existing<SuperScrollView.LoopListView2>(t);
         if (list == null) return "not a list: " + path;
-        var sr = list.ScrollRect;
-        if (sr != null) sr.velocity = new Vector2(line.EndsWith(" right") ? 1000 : -1000, 0);
-        list.mOnBeginDragAction?.Invoke();
-        list.mOnDragingAction?.Invoke();
-        // With no end-of-drag handler of the code's own, the list settles one item further itself.
-        if (list.mOnEndDragAction == null) list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + (line.EndsWith(" right") ? -1 : 1));
-        list.mOnEndDragAction?.Invoke();
-        if (sr != null) sr.velocity = Vector2.zero;
-        return "swiped " + path;
+        list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + n);
+        return "scrolled " + path;
     }
 
     public static string Type(string path, string text)
@@ -225,6 +220,10 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        Transform label = null;
+        for (int i = 0; input == null && i < t.childCount; i++) if (t.GetChild(i).name == "Text" && Existing<Text>(t.GetChild(i)) != null) label = t.GetChild(i);
+        // A placeholder input field that the code reads only through its Text child: the typed text shows there.
+        if (label != null) { Existing<Text>(label).text = text; return "typed " + path; }
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);

@@ -110,30 +110,23 @@ namespace UnityEngine
             get
             {
                 if (s_Store != null) return s_Store;
-                try { if (File.Exists(FilePath)) s_Store = Read(File.ReadAllText(FilePath)); }
+                try { if (File.Exists(FilePath)) s_Store = Read(System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(FilePath)).AsObject()); }
                 catch (Exception e) { Debug.LogError("PlayerPrefs.json unreadable: " + e.Message); }
                 return s_Store ?? (s_Store = new Store());
             }
         }
-        internal static void ClearCache() { s_Store = null; }
-        /// <summary>The saved form (Int/Float/String) or a plain object of key -> value (whole numbers as Int).</summary>
-        static Store Read(string json)
+        /// <summary>The file as saved, or a plain object of key -> value (whole numbers Int, other numbers Float).</summary>
+        static Store Read(System.Text.Json.Nodes.JsonObject o)
         {
+            if (o.ContainsKey("Int")) return o.Deserialize<Store>();
             var st = new Store();
-            foreach (var p in JsonDocument.Parse(json).RootElement.EnumerateObject())
-            {
-                if (p.Value.ValueKind == JsonValueKind.Object)
-                    foreach (var q in p.Value.EnumerateObject()) Put(st, q.Name, q.Value, p.Name);
-                else Put(st, p.Name, p.Value, null);
-            }
+            foreach (var p in o)
+                if (p.Value.GetValueKind() == JsonValueKind.String) st.String[p.Key] = (string)p.Value;
+                else if (p.Value.AsValue().TryGetValue(out int i)) st.Int[p.Key] = i;
+                else st.Float[p.Key] = (float)p.Value;
             return st;
         }
-        static void Put(Store st, string key, JsonElement v, string kind)
-        {
-            if (v.ValueKind == JsonValueKind.String) st.String[key] = v.GetString();
-            else if (kind != "Float" && v.TryGetInt32(out int i)) st.Int[key] = i;
-            else if (v.ValueKind == JsonValueKind.Number) st.Float[key] = v.GetSingle();
-        }
+        internal static void ClearCache() { s_Store = null; }
 
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return S.String.TryGetValue(key, out var v) ? v : defaultValue; }
