@@ -7,15 +7,12 @@ public class FengShuiTests
     const string MinSu = "Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/MinSuCeSuan/Content/";
 
     /// <summary>
-    /// Logged in on the 首页 tab, compass at north. The prefabs' repeated children that the code
-    /// only counts (the god tabs, the room buttons) are given to the placeholder assets.
+    /// Logged in on the 首页 tab, compass at north.
     /// </summary>
     static TestApp Open(string entry)
     {
         var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } }).Start();
         Input.compass.magneticHeading = 0;
-        Resources.Load<GameObject>("Windows/CaiXiLuoPan").transform.Find("JiShen").GetChild(4);
-        Resources.Load<GameObject>("Windows/FengShuiBuJu").transform.Find("BuJu").GetChild(7);
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
         app.Tap(MinSu + entry);
         return app;

@@ -100,9 +100,6 @@ public class ZhouGongTests
         using var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
         app.Server.Log = s => { lock (sent) sent.Add(s); };
         app.Start();
-        // the real prefab's ten category buttons "0".."9" (a placeholder prefab has only what the code touched)
-        var prefab = UnityEngine.Resources.Load<UnityEngine.GameObject>("Windows/ZhouGongJieMeng").transform;
-        for (int i = 0; i < 10; i++) prefab.Find("Type/" + i);
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
         app.Tap("Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/Function/CeSuan/jiemeng");
         app.Tap("Bottom/ZhouGongJieMeng/Type/1");

@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | shake | scroll PATH N | children ASSET NODE N | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | scroll PATH N | compass DEGREES | shake | page URL | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -61,13 +61,6 @@ public static class Player
                 result = Scroll(a[0], int.Parse(a[a.Length - 1]));
             }
             else if (line == "shake") { ShakePhone.ShakeAll(); result = "shaken"; }
-            else if (line.StartsWith("children "))
-            {
-                // A prefab is an engine asset: give its placeholder's node the children the real one has.
-                var a = line.Substring(9).Trim().Split(' ');
-                Resources.Load<GameObject>(a[0]).transform.Find(a[1]).GetChild(int.Parse(a[2]) - 1);
-                result = "children " + a[2];
-            }
             else return "unknown command: " + line;
             RunUntilIdle();
             return result;
