@@ -90,8 +90,8 @@ public class Window_FindDaShi : AWindow
                     // The layout is rebuilt right away so the dialog fits the new description text
                     // before it is drawn.
                     LayoutRebuilder.ForceRebuildLayoutImmediate(txt_desc.transform.parent.GetComponent<RectTransform>());//刷新当前布局
-                    // A new handler is added every time the dialog opens, and nothing here removes
-                    // the earlier ones.
+                    // The earlier category's handler is dropped before this one is added.
+                    btn_TypeDialog.transform.GetChild(0).GetChild(2).GetComponent<UIMessageButton>().RemoveClickEvents();
                     btn_TypeDialog.transform.GetChild(0).GetChild(2).GetComponent<UIMessageButton>().AddClickEvent(()=> {
                         MasterHelper.ToMasterlist(item2.Id, item2.Name);
                     });

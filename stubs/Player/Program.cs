@@ -200,6 +200,8 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        var dropdown = Existing<Dropdown>(t);
+        if (input == null && dropdown != null) { dropdown.value = int.Parse(text); return "typed " + path; }
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);
