@@ -105,6 +105,7 @@ public class Window_DaShiPingLun : AWindow
             {
                 // Removes the button on click, so a second tap cannot send the same request.
                 GameObject.Destroy(transform.gameObject);
+                indexPage++;
                 HttpHelper.instance.RequestPost("ds/GetMasterComment", string.Format("MasterId={0}&Page={1}", MasterHelper.DaShiDetail.MasterId, indexPage), null);
             });
 
