@@ -96,7 +96,14 @@ public class ConnecteManager
         }
         try
         {
+            int count = received.Count;
             writer.WriteLine(JsonMapper.ToJson(new Dictionary<string, object> { { "OpCode", opCode }, { "SubCode", subCode }, { "Parameters", data } }));
+            // 除已读外服务器都回一行：等它进队列（至多 2 秒），下一帧即可分发
+            var end = DateTime.Now.AddSeconds(2);
+            while (subCode != (int)ChatRoomEnum.SetReadyMessage && received.Count <= count && DateTime.Now < end)
+            {
+                Thread.Sleep(1);
+            }
         }
         catch (Exception e)
         {

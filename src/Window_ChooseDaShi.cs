@@ -203,6 +203,8 @@ public class Window_ChooseDaShi : AWindow
             }
         });
 
+        Toggle_Man.onValueChanged.AddListener(obj => { if (obj) Sex = "男"; });
+        Toggle_Woman.onValueChanged.AddListener(obj => { if (obj) Sex = "女"; });
         btnInfoDialog_close.AddClickEvent(() => { transform_InfoDialog.gameObject.SetActive(false); });
 
         // Draws the first page from the list already held in MasterHelper. Later pages arrive
