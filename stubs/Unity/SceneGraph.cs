@@ -93,7 +93,7 @@ namespace UnityEngine
             foreach (var ch in go.m_Transform.m_Children) Collect(ch.m_GameObject, inactive, res);
         }
 
-        /// <summary>Finds an active object by name or by path "A/B/C". Non-Unity: when nothing is found,
+        /// <summary>Finds an active object by name or by path "A/B/C" (by a path, as in Unity, below an active root an inactive one too). Non-Unity: when nothing is found,
         /// the path is looked up (and so created) under each placeholder root of the scene.</summary>
         public static GameObject Find(string name)
         {
@@ -110,7 +110,7 @@ namespace UnityEngine
                 if (root.m_Placeholder && root.m_ActiveSelf && !root.m_Destroyed)
                 {
                     var t = root.m_Transform.Find(path);
-                    if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
+                    if (t != null && (slash > 0 || t.m_GameObject.activeInHierarchy)) return t.m_GameObject;
                 }
             return null;
         }
@@ -121,7 +121,7 @@ namespace UnityEngine
             {
                 if (rest == null) return t.m_GameObject;
                 var r = t.Find(rest);
-                if (r != null && r.m_GameObject.activeInHierarchy) return r.m_GameObject;
+                if (r != null) return r.m_GameObject;
             }
             foreach (var c in t.m_Children.ToArray())
             {
