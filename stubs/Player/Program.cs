@@ -13,7 +13,7 @@ public static class Player
     public static void Main()
     {
         Start();
-        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | quit");
+        Console.WriteLine("ready: show | tap PATH | type PATH TEXT | compass DEGREES | scroll PATH N | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -51,6 +51,12 @@ public static class Player
                 var rest = line.Substring(5).Trim();
                 int sp = rest.IndexOf(' ');
                 result = sp < 0 ? Type(rest, "") : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
+            }
+            else if (line.StartsWith("compass ")) { Input.compass.magneticHeading = float.Parse(line.Substring(8), System.Globalization.CultureInfo.InvariantCulture); result = "heading " + Input.compass.magneticHeading; }
+            else if (line.StartsWith("scroll "))
+            {
+                var a = line.Substring(7).Trim().Split(' ');
+                result = Scroll(a[0], int.Parse(a[a.Length - 1]));
             }
             else return "unknown command: " + line;
             RunUntilIdle();
@@ -195,6 +201,18 @@ public static class Player
         return "tapped " + path;
     }
 
+    /// <summary>
+    /// Drags the wheel or list at PATH by N items (negative: back); it settles there as after a finger's drag.
+    /// </summary>
+    public static string Scroll(string path, int n)
+    {
+        var t = Resolve(path);
+        var list = t == null ? null : Existing<SuperScrollView.LoopListView2>(t);
+        if (list == null) return "not a list: " + path;
+        list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + n);
+        return "scrolled " + path;
+    }
+
     public static string Type(string path, string text)
     {
         var t = Resolve(path);
@@ -202,6 +220,10 @@ public static class Player
         var input = Existing<InputField>(t);
         var dropdown = Existing<Dropdown>(t);
         if (input == null && dropdown != null) { dropdown.value = int.Parse(text); return "typed " + path; }
+        Transform label = null;
+        for (int i = 0; input == null && i < t.childCount; i++) if (t.GetChild(i).name == "Text" && Existing<Text>(t.GetChild(i)) != null) label = t.GetChild(i);
+        // A placeholder input field that the code reads only through its Text child: the typed text shows there.
+        if (label != null) { Existing<Text>(label).text = text; return "typed " + path; }
         if (input == null) return "not an input field: " + path;
         input.text = text;
         input.onEndEdit.Invoke(text);
