@@ -126,4 +126,184 @@ public class MasterTests
         Tap(app, "ZiXunChatPage/PingJiaFanKui");
         Assert.Equal("PingJiaFanKui", app.Screen);
     }
+
+    [Fact]
+    public void MasterListSortFilterMoreAndDetail()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/zixun", "Content/JiShiZiXun");
+        app.Tap(Tiles + "2(Clone)[0]");
+        app.Tap("Bottom/FindDaShi/TypeDialog/bg/Find");
+        Tap(app, "Content/LoadMore(Clone)");
+        Assert.Equal("王老师", app.TextOf("Content/item(Clone)[2]/0/1"));
+        app.Type("Bottom/DaShiList/function/Dropdown", "1");
+        Tap(app, "SXItem(Clone)[4]", "Operation/Sure");
+        Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=1&Page=1&Zodiac=&Sort=1"));
+        Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
+        Assert.DoesNotContain("张大师", app.Show());
+
+        Tap(app, "Content/item(Clone)");
+        Tap(app, "DaShiDetail/GuanZhu");
+        Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
+        Tap(app, "DaShiDetail/GuanZhu");
+        Assert.Equal("关注", app.TextOf("DaShiDetail/GuanZhu/1"));
+        Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=7&FollowId=5"));
+        Tap(app, "DaShiDetail/ZanShang", "ZanShangDialog/Sure");
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.True(CommonUtil.BackPage());
+        Tap(app, "PingLun/More");
+        Assert.Equal("小张", app.TextOf("Item(Clone)[2]/0/1"));
+        Tap(app, "DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
+        Assert.Equal("第二页的评价", app.TextOf("Item(Clone)[3]/1"));
+        Assert.Equal(1, Sent("POST ds/GetMasterComment MasterId=7&Page=2"));
+    }
+
+    [Fact]
+    public void OrderListTabsPayAndFill()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/zixun", "Order/ZiXun", "Founction/jinxingzhong");
+        Assert.Equal("进行中", app.TextOf("ZX20261201002/1"));
+        Assert.DoesNotContain("ZX20261101003", app.Show());
+        Tap(app, "Founction/yiwancheng");
+        Assert.Equal("已完成", app.TextOf("ZX20261101003/1"));
+        Assert.DoesNotContain("ZX20261201002", app.Show());
+        Tap(app, "Founction/daizhifu", "Content/ZX20261213009");
+        Assert.Equal("WebviewPage", app.Screen);
+        Assert.True(CommonUtil.BackPage());
+        Tap(app, "Founction/quanbu", "Content/ZX20261213001");
+        Assert.Equal("ZiXunTianXiePage", app.Screen);
+        Assert.Equal("张大师", app.TextOf("Info/Name"));
+    }
+
+    [Fact]
+    public void QuestionsToChooseMasterAndPay()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/zixun", "Content/HuDongWenDa");
+        Assert.Contains("text=\"我何时能遇到正缘？\"", app.Show());
+        Tap(app, "ReMen/change");
+        Assert.Contains("text=\"今年宜搬家吗？\"", app.Show());
+        Assert.DoesNotContain("我何时能遇到正缘", app.Show());
+        Tap(app, "Content/HunLian", "Content/0", "WenDaTiWen/Next");
+        Assert.Equal("请简略描述问题！", app.TextOf("toast/Text"));
+        app.Type(app.PathOf("Description(Clone)/1"), "我和他合适吗");
+        Tap(app, "WenDaTiWen/Next", "Content/LoadMore(Clone)");
+        Assert.Equal("王老师", app.TextOf("item(Clone)[2]/0/2"));
+        void Pay()
+        {
+            Tap(app, "Content/robot(Clone)", "Content/item(Clone)[1]/0", "ChooseDaShi/CooseSure", "gender/Woman");
+            for (int i = 1; i <= 3; i++) app.Type("Bottom/ChooseDaShi/InfoDialog/number/" + i, (i * 7).ToString());
+            BirthData(app, "Bottom/ChooseDaShi", "InfoDialog/birthdate", "InfoDialog/birthdplace");
+            Tap(app, "InfoDialog/SurePay");
+        }
+        Pay();
+        Assert.Equal("WebviewPage", app.Screen);
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=我和他合适吗&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
+        Assert.True(CommonUtil.BackPage());
+        app.Server.MarkPaid("ds/BuyInteract");
+        Pay();
+        Assert.Equal("ZiXunOrderList", app.Screen);
+        Assert.Equal("互动问答订单", app.TextOf("ZiXunOrderList/TitleBar/title"));
+    }
+
+    [Fact]
+    public void CustomerServiceChatAndNotices()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/zixun", "ZiXunMianBan/TitleBar/kefu");
+        Assert.Equal("您好，有什么可以帮您？", app.TextOf("other(Clone)/1/0"));
+        app.Type(app.PathOf("SendMsg/InputField"), "如何充值");
+        Tap(app, "SendMsg/Send");
+        Assert.Equal("如何充值", app.TextOf("mine(Clone)/0/0"));
+        Say(app, 99, "1_1", "KeFu", "请在钱包页充值");
+        WaitFor(app, "text=\"请在钱包页充值\"");
+        Tap(app, "KeFuChatPage/TongZhi");
+        Assert.Equal("欢迎使用万年历", app.TextOf("ScrollViewTongZhi/Viewport/Content/Item(Clone)/0"));
+    }
+
+    [Fact]
+    public void BountyPostWithCategoryPersonTierAndPrivacy()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/zixun", "Content/XuanShang");
+        Assert.Equal(1, Sent("POST xs/GetTieZiList UId=1"));
+        Tap(app, "XuanShangPage/FaTieTiWen", "Content/PostQuestion");
+        Assert.Equal("请选择您需要咨询的类别", app.TextOf("toast/Text"));
+        Tap(app, "Content/AskType", "AskTypeDialog/ScrollView/Viewport/Content/item(Clone)[1]");
+        Assert.Equal("1.已选择：<color=black>事业</color>", app.TextOf("AskType/Text"));
+        app.Type(app.PathOf("Content/AskInfo"), "明年能升职吗");
+        Tap(app, "TitleBar/Add", "gender/Woman");
+        app.Type(app.PathOf("PersonInfo/name/InputField"), "李华");
+        Tap(app, "WarmAlert/Save");
+        Assert.Equal("添加成功", app.TextOf("toast/Text"));
+        Assert.Equal(1, Sent("POST xs/AddCeShiDuiXiang UID=1&XM=%E6%9D%8E%E5%8D%8E&XB=2&"));
+        Tap(app, "InfoList/5", "option/delete");
+        Assert.Equal(1, Sent("POST xs/DeleteCeShiDuiXiang UID=1&ID=5"));
+        Tap(app, "InfoList/5", "option/choose", "SetPrivacy/Toggle");
+        Assert.Equal("请选择需要悬赏的金额", app.TextOf("toast/Text"));
+        Tap(app, "Content/SetMoney", "Center/item(Clone)[2]", "SetPrivacy/Toggle", "Content/PostQuestion");
+        Assert.Equal("3.悬赏  50元", app.TextOf("SetMoney/Text"));
+        Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=5&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=1&JBLBID=2&"));
+    }
+
+    [Fact]
+    public void FavouritesOpenTheMaster()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/wode", "Content/ShouCang");
+        Assert.Equal("35关注", app.TextOf("item(Clone)/0/10/1"));
+        Tap(app, "ShouCangPage/ScrollView/Viewport/Content/item(Clone)");
+        Assert.Equal("DaShiDetail", app.Screen);
+        Assert.Equal("从业八年，擅长八字命理", app.TextOf("Center/JianJie"));
+    }
+
+    [Fact]
+    public void ApplyToBeAMasterThenUnderReview()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/wode", "Content/DaShiRuZhu", "DaShiRuZhuPage/Apply");
+        Assert.Equal(1, Sent("POST ds/MasterApply UId=1"));
+        Assert.Equal("申请已提交，请等待审核", app.TextOf("toast/Text"));
+        Assert.Equal("MainPage", app.Screen);
+        Tap(app, "Content/DaShiRuZhu");
+        Assert.Equal("DaShiShenHePage", app.Screen);
+    }
+
+    [Fact]
+    public void MasterDeskOrdersTakingAndChat()
+    {
+        using var app = App(70);
+        Tap(app, "NavigationBar/wode", "Content/DaShiRuZhu", "Content/LoadMore(Clone)");
+        Assert.Equal("已结单", app.TextOf("ZX20261020004/1"));
+        Tap(app, "Founction/yiwancheng");
+        Assert.Equal("未结单", app.TextOf("ZX20261101003/1"));
+        Assert.DoesNotContain("ZX20261201002", app.Show());
+        Tap(app, "TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
+        Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=False&UId=70"));
+        Assert.False(UserData.instance.IsOrderTakingJs);
+        Tap(app, "Founction/jinxingzhong", "Content/ZX20261201002");
+        Assert.Equal("ZiXunChatPage", app.Screen);
+        Assert.Equal("测试用户", app.TextOf("PersonInfo/Name"));
+        app.Type(app.PathOf("SendMsg/InputField"), "请把八字发我");
+        Tap(app, "SendMsg/Send");
+        Assert.Equal(1, Sent("CHAT 1/1 {\"0\":70,\"1\":\"ZX20261201002\",\"2\":\"请把八字发我\""));
+    }
+
+    [Fact]
+    public void ServicePricesAddEditDelete()
+    {
+        using var app = App(70);
+        Tap(app, "NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/FuWuDingJia");
+        Tap(app, "daixuan/Viewport/Content/3", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "Type/SetPrice2");
+        app.Type(app.PathOf("ZiDingYi/InputPrice"), "30");
+        Tap(app, "SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
+        Assert.Equal(1, Sent("POST ds/MasterAddPrice MasterId=7&QTypeId=3&ZxPrice=168&HdPrice=30"));
+        Assert.Equal("￥30", app.TextOf("yixuan/Viewport/Content/3/5"));
+        Tap(app, "yixuan/Viewport/Content/1", "Popup/revise", "ReviseFuwu/Operation/Sure", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
+        Assert.Equal("￥168", app.TextOf("yixuan/Viewport/Content/1/4"));
+        Tap(app, "yixuan/Viewport/Content/2", "Popup/delete", "ReviseFuwu/Operation/Sure");
+        Assert.Equal("删除成功", app.TextOf("toast/Text"));
+        Assert.Equal("婚恋", app.TextOf("daixuan/Viewport/Content/2/1"));
+    }
 }
