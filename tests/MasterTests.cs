@@ -123,8 +123,24 @@ public class MasterTests
         Tap(app, "TitleBar/finish", "PopupWindow(Clone)/0/2/0");
         Assert.Equal("订单已结束", app.TextOf("toast/Text"));
         Assert.DoesNotContain("SendMsg/Send", app.Show());
-        Tap(app, "ZiXunChatPage/PingJiaFanKui");
-        Assert.Equal("PingJiaFanKui", app.Screen);
+        Assert.Contains("Bottom/ZiXunChatPage/PingJiaFanKui (tap)", app.Show());
+    }
+
+    [Fact]
+    public void RatingAFinishedOrderNeedsAComment()
+    {
+        using var app = App();
+        Tap(app, "NavigationBar/zixun", "Order/ZiXun", "Founction/yiwancheng", "Content/ZX20261101003");
+        Assert.Equal("婚期宜在明年春", app.TextOf("other(Clone)/2/0"));
+        Tap(app, "ZiXunChatPage/PingJiaFanKui", "ZhiLiang/pingfen/4", "TaiDu/pingfen/3", "SuDu/pingfen/4", "PingJiaFanKui/Commit");
+        Assert.Equal("请输入评论信息！", app.TextOf("toast/Text"));
+        Assert.Equal(0, Sent("POST ds/MasterComment"));
+        app.Type("Bottom/PingJiaFanKui/Detail", "老师很耐心");
+        Tap(app, "PingJiaFanKui/Commit");
+        Assert.Equal(1, Sent("POST ds/MasterComment UId=1&OrderNumber=ZX20261101003&Comment=老师很耐心&ScoreAttitude=3&ScoreReply=4&ScoreQuality=4"));
+        Assert.Equal("ZiXunChatPage", app.Screen);
+        Assert.Contains("Bottom/ZiXunChatPage/FinishOrder\n", app.Show());
+        Assert.DoesNotContain("ZiXunChatPage/PingJiaFanKui", app.Show());
     }
 
     [Fact]
