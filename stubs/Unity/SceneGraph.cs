@@ -283,30 +283,12 @@ namespace UnityEngine
             if (s_Cache.TryGetValue(key, out var hit) && hit) return hit;
             string n = path.Substring(path.LastIndexOf('/') + 1);
             Object o = null;
-            if (type == typeof(GameObject) || type == typeof(Object)) o = Shape(new GameObject(n, true, false), path);
+            if (type == typeof(GameObject) || type == typeof(Object)) o = new GameObject(n, true, false);
             else if (typeof(Component).IsAssignableFrom(type)) o = new GameObject(n, true, false).GetComponent(type);
             else if (type == typeof(Sprite)) { var tex = new Texture2D(4, 4) { name = n }; o = Sprite.Create(tex, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f)); o.name = n; }
             else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(4, 4) { name = n };
             if (o != null) s_Cache[key] = o;
             return o;
-        }
-        static string[] s_Shapes;
-        /// <summary>Non-Unity: what the code takes as given in a prefab but never names (PrefabShapes.txt,
-        /// "asset-path node-path count|Component"): the node gets that many children, or that component.</summary>
-        static GameObject Shape(GameObject go, string path)
-        {
-            if (s_Shapes == null)
-                using (var r = new System.IO.StreamReader(typeof(Resources).Assembly.GetManifestResourceStream("PrefabShapes.txt")))
-                    s_Shapes = r.ReadToEnd().Split('\n');
-            foreach (var line in s_Shapes)
-            {
-                var f = line.Trim().Split(' ');
-                if (f.Length != 3 || f[0] != path) continue;
-                var t = go.transform.Find(f[1]);
-                if (int.TryParse(f[2], out int count)) t.GetChild(count - 1);
-                else t.gameObject.AddComponent(typeof(Resources).Assembly.GetType("UnityEngine.UI." + f[2]) ?? typeof(Resources).Assembly.GetType("UnityEngine." + f[2]));
-            }
-            return go;
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
         public static void UnloadAsset(Object assetToUnload) { }
