@@ -221,6 +221,8 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        var dropdown = Existing<Dropdown>(t);
+        if (input == null && dropdown != null) { dropdown.value = int.Parse(text); return "typed " + path; }
         Transform label = null;
         for (int i = 0; input == null && i < t.childCount; i++) if (t.GetChild(i).name == "Text" && Existing<Text>(t.GetChild(i)) != null) label = t.GetChild(i);
         // A placeholder input field that the code reads only through its Text child: the typed text shows there.
