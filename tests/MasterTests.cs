@@ -130,7 +130,6 @@ public class MasterTests
     public void RatingAFinishedOrderNeedsAComment()
     {
         using var app = App();
-        foreach (var row in new[] { "ZhiLiang", "TaiDu", "SuDu" }) app.Do("children Windows/PingJiaFanKui " + row + "/pingfen 5");
         Tap(app, "NavigationBar/zixun", "Order/ZiXun", "Founction/yiwancheng", "Content/ZX20261101003");
         Assert.Equal("婚期宜在明年春", app.TextOf("other(Clone)/2/0"));
         Tap(app, "ZiXunChatPage/PingJiaFanKui", "ZhiLiang/pingfen/4", "TaiDu/pingfen/3", "SuDu/pingfen/4", "PingJiaFanKui/Commit");
