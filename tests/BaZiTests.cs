@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -9,23 +8,17 @@ using Xunit;
 /// </summary>
 public class BaZiTests
 {
-    const string Shou = "Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/";
-    const string Min = Shou + "MinSuCeSuan/Content/";
+    const string Min = "MinSuCeSuan/Content/";
     const string PP = "Bottom/BaZiPaiPan/Founction/paipaninfo/";
     const string Item = "ScrollView/Viewport/Content/Item(Clone)";
     const string Unpaid = "该功能需要购买后使用";
 
-    /// <summary>Logged in, 首页 tab, then the entry; the server's request lines go to log.</summary>
-    static TestApp Open(string entry, out ConcurrentQueue<string> log, Action<TestApp> before = null)
+    /// <summary>Logged in, 首页 tab, then the entry; before runs ahead of the start.</summary>
+    static TestApp Open(string entry, Action<TestApp> before = null)
     {
-        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
-        var q = log = new ConcurrentQueue<string>();
-        app.Server.Log = q.Enqueue;
+        var app = new TestApp().LoggedIn();
         before?.Invoke(app);
-        app.Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(entry);
-        return app;
+        return app.Start().OpenFromHomeTab(entry);
     }
 
     /// <summary>ChoosePlace: 中国, the province at index p, its first city and first county.</summary>
@@ -51,7 +44,7 @@ public class BaZiTests
     [Fact]
     public void PaiPanEraLookupSetsYearAndSaveOffersPurchase()
     {
-        using var app = Open(Shou + "BaZiPaiPan", out var log);
+        using var app = Open("BaZiPaiPan");
         app.Type(PP + "name", "张三");
         app.Tap(PP + "brithday");
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Type/find");
@@ -68,13 +61,13 @@ public class BaZiTests
         app.Tap(PP + "cesuan");
         Assert.Equal(Unpaid, app.TextOf("BaZiPaiPan/VipDialog(Clone)/BG/Content"));
         Assert.Equal("BaZiPaiPan", app.Screen);
-        Assert.Contains(log, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=619");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=619");
     }
 
     [Fact]
     public void EraLookupCode3OffersPurchaseThatIsRefused()
     {
-        using var app = Open(Shou + "BaZiPaiPan", out var log, a => a.Reply("jc/GetNianHaoByChaoDai", 3, "", "查年号需要购买"));
+        using var app = Open("BaZiPaiPan", a => a.Reply("jc/GetNianHaoByChaoDai", 3, "", "查年号需要购买"));
         app.Tap(PP + "brithday");
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Type/find");
         app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/Operation/Sure");
@@ -86,7 +79,7 @@ public class BaZiTests
     [Fact]
     public void FanTuiListsDatesAndChosenDateOffersPurchase()
     {
-        using var app = Open(Shou + "BaZiPaiPan", out var log);
+        using var app = Open("BaZiPaiPan");
         const string F = "Bottom/BaZiPaiPan/Founction/fantuiinfo/";
         app.Tap("Bottom/BaZiPaiPan/FanTui");
         app.Type(F + "name", "李四");
@@ -95,17 +88,17 @@ public class BaZiTests
         Assert.Equal("甲子年丙寅月甲子日甲子时", app.TextOf("fantuiinfo/fantui"));
         app.Tap(F + "cesuan");
         Assert.Equal("BaZiFanTui", app.Screen);
-        Assert.Contains(log, l => l == "POST bz/GetShengRiByBaZi NGZ=甲子&YGZ=丙寅&RGZ=甲子&SGZ=甲子");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetShengRiByBaZi NGZ=甲子&YGZ=丙寅&RGZ=甲子&SGZ=甲子");
         Assert.Equal("1924年02月15日00点00分", app.TextOf("item(Clone)/time"));
         app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal(Unpaid, app.TextOf("BaZiFanTui/VipDialog(Clone)/BG/Content"));
-        Assert.Contains(log, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1924");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1924");
     }
 
     [Fact]
     public void ChartShowsPillarsAndRecomputesAndLoadsLuckYears()
     {
-        using var app = Open(Shou + "BaZiPaiPan", out var log, a =>
+        using var app = Open("BaZiPaiPan", a =>
         {
             a.Server.MarkPaid("bz/GetIsBuyPuTongPan");
             string day = "day=" + DateTime.Now.AddDays(1).Day;
@@ -125,13 +118,13 @@ public class BaZiTests
         app.Tap(X + "PaiDaYun/Top/Info/item(Clone)[1]");
         Assert.Equal("1996", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nian"));
         Assert.Equal("13岁", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nianling"));
-        Assert.Contains(log, l => l == "POST bz/GetLiuNianDaYun year=1996&month=7&day=29&hour=0&minute=0&second=0&jsn=2006&rg=甲&srn=1984");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetLiuNianDaYun year=1996&month=7&day=29&hour=0&minute=0&second=0&jsn=2006&rg=甲&srn=1984");
     }
 
     [Fact]
     public void ListPagesPinsDeletesAndOpensChart()
     {
-        using var app = Open(Shou + "BaZiPaiPan", out var log);
+        using var app = Open("BaZiPaiPan");
         const string L = "Bottom/BaZiListPage/ScrollView/Viewport/Content/", S = "Bottom/BaZiListPage/SettingDialog/";
         app.Tap("Bottom/BaZiPaiPan/TitleBar/jilu");
         app.Tap(L + "loadmore");
@@ -147,18 +140,18 @@ public class BaZiTests
         app.Tap(S + "Popup/delete");
         app.Tap(S + "option/sure");
         Assert.DoesNotContain("赵六", app.Show());
-        Assert.Contains(log, l => l == "POST bz/StickieUserAddBaZi Uid=1&JLID=12");
-        Assert.Contains(log, l => l == "POST bz/DeleteUserAddBaZi Uid=1&JLID=13");
+        Assert.Contains(app.Requests, l => l == "POST bz/StickieUserAddBaZi Uid=1&JLID=12");
+        Assert.Contains(app.Requests, l => l == "POST bz/DeleteUserAddBaZi Uid=1&JLID=13");
         app.Tap(L + "item(Clone)[0]");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("坤造", app.TextOf("Top/QianKun"));
-        Assert.Contains(log, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=王芳"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=王芳"));
     }
 
     [Fact]
     public void ChengGuOffersPurchaseThenShowsWeightAndVerse()
     {
-        using var app = Open(Min + "chenggucesuan", out var log);
+        using var app = Open(Min + "chenggucesuan");
         app.Tap("Bottom/ChengGuFenXi/Info/brithday");
         app.Tap("Bottom/ChengGuFenXi/ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap("Bottom/ChengGuFenXi/CeSuan");
@@ -175,7 +168,7 @@ public class BaZiTests
     [Fact]
     public void HeHunOffersPurchaseThenShowsBothPeople()
     {
-        using var app = Open(Min + "bazihehun", out var log);
+        using var app = Open(Min + "bazihehun");
         const string H = "Bottom/BaZiHeHun/";
         app.Tap(H + "NanFang/place");
         Place(app, H, 0);
@@ -193,7 +186,7 @@ public class BaZiTests
         app.Server.MarkPaid("bz/GetIsBuyBaZiHeHun");
         app.Tap(H + "CeSuan");
         Assert.Equal("HeHunResult", app.Screen);
-        Assert.Contains(log, l => l.StartsWith("POST bz/GetBaZiHeHun nsrlx=1") && l.Contains("&vsrlx=2&") && l.Contains("Njd=-116.4"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiHeHun nsrlx=1") && l.Contains("&vsrlx=2&") && l.Contains("Njd=-116.4"));
         Assert.Equal("乙丑 戊寅 己巳 庚午", app.TextOf("NvFang/bz/bazi"));
         Assert.Equal("丁巳", app.TextOf("NanFang/tt/toutai"));
         Assert.Equal("己巳", app.TextOf("NvFang/tt/toutai"));
@@ -203,7 +196,7 @@ public class BaZiTests
     [Fact]
     public void ShengNanNvRefusesAgeOutsideRangeAndShowsOneAnswer()
     {
-        using var app = Open(Min + "shengnannv", out var log);
+        using var app = Open(Min + "shengnannv");
         const string S = "Bottom/ShengNanNv/", G = S + "ChooseGongNongLi(Clone)/";
         app.Tap(S + "Info/birthday");
         app.Tap(G + "Operation/GainData");
@@ -225,7 +218,7 @@ public class BaZiTests
     [Fact]
     public void HaoMaRefusesEmptyOffersPurchaseThenShowsEntry()
     {
-        using var app = Open(Min + "haomacesuan", out var log);
+        using var app = Open(Min + "haomacesuan");
         const string H = "Bottom/HaoMaCeSuan/";
         app.Tap(H + "CeSuan");
         Assert.Equal("请输入需要测算的号码", app.TextOf("toast/Text"));
@@ -234,7 +227,7 @@ public class BaZiTests
         app.Type(H + "Info/num", "12345678");
         app.Tap(H + "CeSuan");
         Assert.Equal(Unpaid, app.TextOf("HaoMaCeSuan/VipDialog(Clone)/BG/Content"));
-        Assert.Contains(log, l => l == "POST jc/GetHaoMaCeSuanData Uid=1&Number=12345678");
+        Assert.Contains(app.Requests, l => l == "POST jc/GetHaoMaCeSuanData Uid=1&Number=12345678");
         app.Server.MarkPaid("jc/GetHaoMaCeSuanData");
         app.Tap(H + "CeSuan");
         Assert.Equal("HaoMaDetail", app.Screen);

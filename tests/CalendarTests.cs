@@ -78,7 +78,7 @@ public class CalendarTests
     [Fact]
     public void PickersShowTheMonthLengthsOfTheDatabase()
     {
-        using var app = new TestApp().Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 1 }).Start();
+        using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
         string g = "Bottom/MainPage/ChooseGongNongLi(Clone)/GongLiData/", n = "Bottom/MainPage/ChooseGongNongLi(Clone)/NongLiData/";
         Roll(g + "ScrollViewYear", 2023 + 4712 - 1);
@@ -131,7 +131,6 @@ public class CalendarTests
     // Main page, calendars and almanac screens (issue 7), from the program's start; replies for
     // screens that depend on today are built from DateTime.Now.
 
-    static readonly object LoggedIn = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 };
     const string Wnl = "Bottom/MainPage/WanNianLiBan/";
 
     /// <summary>A Gregorian month grid as rl/GetGongRiLiData sends it: six weeks from the Sunday before the 1st.</summary>
@@ -170,8 +169,7 @@ public class CalendarTests
         using var app = new TestApp().Reply("CheckVersion", 0, new { IsCompel = false, Version = "1.0.1", Download = "", Explain = new[] { new { Sort = 1, Content = "修复已知问题" } } }).Start();
         Assert.Contains("YongHuXieYi(Clone)/BG/Agree (tap)", app.Show());
         Assert.Equal("1、修复已知问题", app.TextOf("BigUpdateTip(Clone)/Popup/content/Text(Clone)"));
-        app.Tap(app.PathOf("BigUpdateTip(Clone)/Popup/option/cancel"));
-        app.Tap(app.PathOf("YongHuXieYi(Clone)/BG/Agree"));
+        app.TapShown("BigUpdateTip(Clone)/Popup/option/cancel", "YongHuXieYi(Clone)/BG/Agree");
         Assert.DoesNotContain("YongHuXieYi", app.Show());
         Assert.Equal(1, PlayerPrefs.GetInt("ISAgreeService"));
         Assert.Equal("公历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
@@ -200,11 +198,10 @@ public class CalendarTests
         Assert.Equal(now.Day.ToString(), app.TextOf($"day(Clone)[{now.Day - 1 + (int)new DateTime(now.Year, now.Month, 1).DayOfWeek}]/zhu"));
 
         app.Tap(Wnl + "DataChoose/ChooseMonth");
-        app.Tap(app.PathOf($"ChooseMonth(Clone)/Month/{m - 1}"));
-        app.Tap(app.PathOf("ChooseMonth(Clone)/Operation/GainData"));
+        app.TapShown($"ChooseMonth(Clone)/Month/{m - 1}", "ChooseMonth(Clone)/Operation/GainData");
         Assert.Equal("该月份需购买后查看", app.TextOf("VipDialog(Clone)/BG/Content"));
         Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
-        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/YuanBao"));
+        app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
         app.Do("scroll " + app.PathOf("Content/ScrollViewRiLi(Clone)") + " 1");
@@ -221,23 +218,20 @@ public class CalendarTests
     [Fact]
     public void HomeShowsTodaysAlmanacStarSignAndObeysPanelManager()
     {
-        using var app = new TestApp().Prefs(LoggedIn).Start();
+        using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
         var today = new ChineseDateTime(DateTime.Now);
         Assert.Equal(today.GetEraYear() + "年" + today.ToChineseString("Md"), app.TextOf("HuangLi/NianHaoYueRi"));
         Assert.Equal(DbData.GetDayYiJi(today.GetEraMonth()[1].ToString(), today.GetEraDay()).ys, app.TextOf("HuangLi/Yi/content"));
 
-        app.Tap(app.PathOf("XingZuoYunShi/SetXingZuo"));
-        app.Tap(app.PathOf("XZItem(Clone)[4]"));
-        app.Tap(app.PathOf("XingZuoDialog(Clone)/Operation/Sure"));
+        app.TapShown("XingZuoYunShi/SetXingZuo", "XZItem(Clone)[4]", "XingZuoDialog(Clone)/Operation/Sure");
         Assert.Equal("狮子座", app.TextOf("XingZuoYunShi/XingZuoName"));
-        app.Tap(app.PathOf("Content/XingZuoYunShi"));
+        app.TapShown("Content/XingZuoYunShi");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.EndsWith("Leo.html", UserData.instance.WebViewUrl);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
 
-        app.Tap(app.PathOf("ShouYeMianBan/TitleBar/GuanLi"));
-        app.Tap(app.PathOf("changyong/type/huangli"));
+        app.TapShown("ShouYeMianBan/TitleBar/GuanLi", "changyong/type/huangli");
         app.Tap("Bottom/ShouYeGuanLi/TitleBar/back");
         Assert.Equal("MainPage", app.Screen);
         Assert.DoesNotContain("Content/HuangLi", app.Show());
@@ -247,22 +241,19 @@ public class CalendarTests
     [Fact]
     public void MeShowsUserSignsInChangesSkinAndChecksUpdate()
     {
-        using var app = new TestApp().Prefs(LoggedIn).Reply("UserSign", 0, "5", "签到成功").Start();
+        using var app = new TestApp().LoggedIn().Reply("UserSign", 0, "5", "签到成功").Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("测试用户", app.TextOf("LoginRegist/name"));
-        app.Tap(app.PathOf("WoDeMianBan/TitleBar/sign"));
+        app.TapShown("WoDeMianBan/TitleBar/sign");
         Assert.Equal("本次签到奖励5元宝", app.TextOf("SignDialog(Clone)/num"));
         Assert.Equal("105", app.TextOf("LoginRegist/yuanbao/Text"));
-        app.Tap(app.PathOf("SignDialog(Clone)"));
-        app.Tap(app.PathOf("WoDeMianBan/TitleBar/sign"));
+        app.TapShown("SignDialog(Clone)", "WoDeMianBan/TitleBar/sign");
         Assert.Equal("今日已签到", app.TextOf("Top/toast/Text"));
 
-        app.Tap(app.PathOf("Content/Skin"));
-        app.Tap(app.PathOf("Colors/color(Clone)[16]"));
+        app.TapShown("Content/Skin", "Colors/color(Clone)[16]");
         Assert.Equal("0078d7", PlayerPrefs.GetString("SkinColor"));
         Assert.Equal(CommonUtil.HexToColor("0078d7"), Player.Resolve("Bottom/MainPage/WoDeMianBan/TitleBar").GetComponent<UnityEngine.UI.RawImage>().color);
-        app.Tap(app.PathOf("SkinDialog(Clone)/close"));
-        app.Tap(app.PathOf("Content/GengXin"));
+        app.TapShown("SkinDialog(Clone)/close", "Content/GengXin");
         Assert.Equal("当前为最新版本", app.TextOf("Top/toast/Text"));
     }
 
@@ -271,21 +262,21 @@ public class CalendarTests
     {
         var now = DateTime.Now;
         var tomorrow = now.AddDays(1);
-        using var app = new TestApp().Prefs(LoggedIn).Reply("rl/GetHuangLiInfo", 0, HuangLi(now))
+        using var app = new TestApp().LoggedIn().Reply("rl/GetHuangLiInfo", 0, HuangLi(now))
             .Reply("rl/GetHuangLiInfo", 0, HuangLi(tomorrow), key: $"year={tomorrow.Year},month={tomorrow.Month},day={tomorrow.Day}")
             .Reply("rl/GetHuangLiInfo", 3, "", "该日黄历需购买", $"year={now.AddDays(2).Year},month={now.AddDays(2).Month},day={now.AddDays(2).Day}").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(app.PathOf("Content/HuangLi"));
+        app.TapShown("Content/HuangLi");
         Assert.Equal("LaoHuangLiPage", app.Screen);
         Assert.Equal($"{now.Year}年{now.Month}月", app.TextOf("LaoHuangLiPage/TitleBar/title"));
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
         Assert.Equal(new GongNongLiZhuanHuan(now.Date).GanZhiDayString, app.TextOf("bazi/title/rgz"));
 
         Assert.Equal("该日黄历需购买", app.TextOf("LaoHuangLiPage/VipDialog(Clone)/BG/Content"));
-        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/YuanBao"));
+        app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
-        app.Tap(app.PathOf("Bottom/yishi"));
+        app.TapShown("Bottom/yishi");
         Assert.Equal("今日宜", app.TextOf("CommonDialog/BG/title"));
         app.Tap("Bottom/LaoHuangLiPage/CommonDialog");
 
@@ -311,23 +302,23 @@ public class CalendarTests
                 NLSJ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = false }
             };
         }).ToList();
-        using var app = new TestApp().Prefs(LoggedIn).Reply("jc/GetErShiSiJieQi", 0, terms)
+        using var app = new TestApp().LoggedIn().Reply("jc/GetErShiSiJieQi", 0, terms)
             .Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(app.PathOf("CeSuan/24Jieqi"));
+        app.TapShown("CeSuan/24Jieqi");
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
         var t0 = terms[0].JQSJ;
         Assert.Equal($"{t0.Year}年{t0.Month:00}月{t0.Day:00}日{t0.Hour:00}时{t0.Minute:00}分{t0.Second:00}秒", app.TextOf("gongli/Text"));
         Assert.Equal(24, app.Show().Split('\n').Count(l => l.EndsWith("/nian text=\"" + y + "年\"")));
 
-        app.Tap(app.PathOf("ErSiJieQi/TitleBar/title"));
+        app.TapShown("ErSiJieQi/TitleBar/title");
         app.Type(app.PathOf("InputYear(Clone)/Type/input"), "0");
-        app.Tap(app.PathOf("InputYear(Clone)/Operation/Sure"));
+        app.TapShown("InputYear(Clone)/Operation/Sure");
         Assert.Equal("请输入1-9999年", app.TextOf("Top/toast/Text"));
         app.Type(app.PathOf("InputYear(Clone)/Type/input"), (y - 100).ToString());
-        app.Tap(app.PathOf("InputYear(Clone)/Operation/Sure"));
+        app.TapShown("InputYear(Clone)/Operation/Sure");
         Assert.Equal("该年份需购买后查看", app.TextOf("VipDialog(Clone)/BG/Content"));
-        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/YuanBao"));
+        app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
     }
@@ -335,16 +326,16 @@ public class CalendarTests
     [Fact]
     public void SmallPagesSundialWebPageAboutAndFeedback()
     {
-        using var app = new TestApp().Prefs(LoggedIn).Start();
+        using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(app.PathOf("MinSuCeSuan/Content/rigui"));
+        app.TapShown("MinSuCeSuan/Content/rigui");
         var now = DateTime.Now;
         // The pointer turns for up to 4.6 s (0.2 s per hour of the day); each command runs 1 s of frames.
         for (int i = 0; i < 5; i++) app.Do("tap Bottom/RiGuiPage/TitleBar");
         int angle = Mathf.RoundToInt(Player.Resolve("Bottom/RiGuiPage/ScrollView/Viewport/Content/ZhiZhen").localEulerAngles.z);
         int expected = -(int)((now.Hour * 60 + now.Minute) * 0.25);
         Assert.InRange(((angle - expected) % 360 + 360) % 360, 0, 1);
-        app.Tap(app.PathOf("Content/rigui3"));
+        app.TapShown("Content/rigui3");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.Equal("日晷", app.TextOf("WebviewPage/TitleBar/title"));
         Assert.EndsWith("rigui03.html", UserData.instance.WebViewUrl);
@@ -353,16 +344,16 @@ public class CalendarTests
         app.Tap("Bottom/RiGuiPage/TitleBar/back");
 
         app.Tap("Bottom/MainPage/NavigationBar/wode");
-        app.Tap(app.PathOf("Content/AboutUs"));
+        app.TapShown("Content/AboutUs");
         Assert.Equal("Copyright © " + now.Year, app.TextOf("AboutUs/Copyright"));
         Assert.Equal(Application.version, app.TextOf("AboutUs/Version"));
         app.Tap("Bottom/AboutUs/TitleBar/back");
-        app.Tap(app.PathOf("Content/Promise1"));
+        app.TapShown("Content/Promise1");
         Assert.Equal("用户协议", app.TextOf("WebviewPage/TitleBar/title"));
         app.Do("page uniwebview://close");
         Assert.Equal("MainPage", app.Screen);
 
-        app.Tap(app.PathOf("Content/FanKui"));
+        app.TapShown("Content/FanKui");
         Assert.Equal("已在节气日历中显示，谢谢反馈。", app.TextOf("Item(Clone)/xiaobian/detail"));
         string content = "Bottom/FeedBackPage/ScrollView/Viewport/Content/";
         app.Tap(content + "commit");

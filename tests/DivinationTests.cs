@@ -4,20 +4,16 @@ using Xunit;
 
 public class DivinationTests
 {
-    const string Home = "Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/";
     const string MH = "Bottom/MeiHuaYiShu/ScrollView/Viewport/Content/";
     const string GX = "Bottom/GuaXiangJieGua/FunctionCentent/GuaXiang/Viewport/Content/";
-    readonly List<string> sent = new List<string>();
+    List<string> sent;
 
     /// <summary>Logged in, on the 首页 tab, then the entry tile tapped.</summary>
     TestApp Open(string tile)
     {
-        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
-        app.Server.Log = s => { lock (sent) sent.Add(s); };
-        app.Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(Home + tile);
-        return app;
+        var app = new TestApp().LoggedIn().Start();
+        sent = app.Requests;
+        return app.OpenFromHomeTab(tile);
     }
 
     [Fact]

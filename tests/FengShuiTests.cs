@@ -4,18 +4,14 @@ using Xunit;
 
 public class FengShuiTests
 {
-    const string MinSu = "Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/MinSuCeSuan/Content/";
-
     /// <summary>
     /// Logged in on the 首页 tab, compass at north.
     /// </summary>
     static TestApp Open(string entry)
     {
-        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } }).Start();
+        var app = new TestApp().LoggedIn().Start();
         Input.compass.magneticHeading = 0;
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(MinSu + entry);
-        return app;
+        return app.OpenFromHomeTab("MinSuCeSuan/Content/" + entry);
     }
 
     static Transform Node(string path)

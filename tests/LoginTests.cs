@@ -7,18 +7,11 @@ public class LoginTests
 {
     const string P = "Bottom/LoginRegisterPage/type/", B = "Bottom/BindingPhone/type/", S = "Bottom/PersonalSetting/";
 
-    static List<string> Log(TestApp app)
-    {
-        var sent = new List<string>();
-        app.Server.Log = s => { lock (sent) sent.Add(s); };
-        return sent;
-    }
-
     [Fact]
     public void PhoneLoginRefusesEmptyFieldsThenStoresTheUser()
     {
         using var app = new TestApp().Reply("Login", 0, 7).Prefs(new { ISAgreeService = 1 }).Start();
-        var sent = Log(app);
+        var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("LoginRegisterPage", app.Screen);
         Assert.Equal(4, Window_LoginRegisterPage._thisPage.image_picNum.sprite.texture.width);
@@ -29,7 +22,7 @@ public class LoginTests
         Assert.Equal("图形码不能为空", app.TextOf("toast/Text"));
         app.Type(P + "picture/InputField", "ab12");
         app.Tap(P + "phone/Input/QuHao");
-        app.Tap(app.PathOf("Content/item(Clone)[1]"));
+        app.TapShown("Content/item(Clone)[1]");
         app.Tap(P + "yanzhengma/getYanZheng");
         Assert.Equal("119s后获取", app.TextOf("getYanZheng/Text"));
         Assert.Contains("QuHao=+852", sent.Find(r => r.StartsWith("POST GetSmsCode")));
@@ -69,10 +62,10 @@ public class LoginTests
         string photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wallet-test-photo.png");
         System.IO.File.WriteAllBytes(photo, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAACCAIAAADwyuo0AAAAEElEQVR4nGP4z8AARwzIHABvqgf5gNwAKAAAAABJRU5ErkJggg=="));
         System.Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
-        using var app = new TestApp().Reply("ReviseNickname", 0, "小明", "昵称已修改").Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 2 }).Start();
-        var sent = Log(app);
+        using var app = new TestApp().Reply("ReviseNickname", 0, "小明", "昵称已修改").LoggedIn(2).Start();
+        var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
-        app.Tap(app.PathOf("LoginRegist/head"));
+        app.TapShown("LoginRegist/head");
         Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
         app.Tap(S + "FunctionCentent/NickName");
         app.Type(S + "NickNameDialog/InputField", "小明");

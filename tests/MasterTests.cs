@@ -13,17 +13,17 @@ using Xunit;
 public class MasterTests
 {
     const string Tiles = "Bottom/FindDaShi/ScrollView/Viewport/Content/item(Clone)/1/";
-    readonly List<string> log = new List<string>();
+    List<string> log;
 
     TestApp App(int user = 1)
     {
         var app = new TestApp();
-        app.Server.Log = s => { lock (log) log.Add(s); };
+        log = app.Requests;
         // what a fresh process starts without (pages of an earlier test's start)
         Window_ZiXunChatPage._thisPage = null;
         Window_KeFuChatPage._thisPage = null;
         MasterHelper.Master_QuestionTypes = null;
-        return app.Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = user } }).Start();
+        return app.LoggedIn(user).Start();
     }
 
     int Sent(string prefix)
@@ -51,15 +51,10 @@ public class MasterTests
         Assert.Contains(text, app.Show());
     }
 
-    static void Tap(TestApp app, params string[] tails)
-    {
-        foreach (var t in tails) app.Tap(app.PathOf(t));
-    }
-
     /// <summary>Birth date (today's) and place (the first of each list) in a form on screen S.</summary>
     static void BirthData(TestApp app, string s, string date, string place)
     {
-        Tap(app, date, "ChooseGongNongLi(Clone)/Operation/GainData", place);
+        app.TapShown(date, "ChooseGongNongLi(Clone)/Operation/GainData", place);
         foreach (var item in new[] { "Country/ScrollView/Viewport/Content/Item(Clone)", "Province/ScrollView/Viewport/Content/Item(Clone)[0]", "City/ScrollView/Viewport/Content/Item(Clone)", "Counties/ScrollView/Viewport/Content/Item(Clone)[0]" })
             app.Tap(s + "/" + item);
     }
@@ -68,7 +63,7 @@ public class MasterTests
     public void ImmediateConsultationFromCategoryToChat()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Content/JiShiZiXun");
+        app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
         app.Tap(Tiles + "2(Clone)[1]");
         app.Tap(Tiles + "2(Clone)[0]");
         app.Tap("Bottom/FindDaShi/TypeDialog/bg/Find");
@@ -76,21 +71,21 @@ public class MasterTests
         Assert.Equal(1, Sent("POST ds/GetMasters"));
         Assert.Equal("事业", app.TextOf("DaShiList/TitleBar/title"));
         Assert.Equal("李老师", app.TextOf("Content/item(Clone)[1]/0/1"));
-        Tap(app, "DaShiList/ScrollView/Viewport/Content/item(Clone)[0]");
+        app.TapShown("DaShiList/ScrollView/Viewport/Content/item(Clone)[0]");
         Assert.Equal("张大师", app.TextOf("Top/Name"));
-        Tap(app, "DaShiDetail/XiaDan");
+        app.TapShown("DaShiDetail/XiaDan");
         Assert.Equal("ZX20261213001", app.TextOf("OrderNum/num"));
-        Tap(app, "ZiXunOrderConfirm/PaySure");
+        app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.True(CommonUtil.BackPage());
         app.Server.MarkPaid("ds/BuyImmediatePay");
-        Tap(app, "ZiXunOrderConfirm/PaySure");
+        app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
         app.Type(app.PathOf("name/InputField"), "王明");
-        Tap(app, "gender/Man");
+        app.TapShown("gender/Man");
         BirthData(app, "Bottom/ZiXunTianXiePage", "PersonInfo/birthdate", "PersonInfo/birthplace");
         app.Type("Bottom/ZiXunTianXiePage/InputField", "今年换工作好吗");
-        Tap(app, "ZiXunTianXiePage/ZiXun");
+        app.TapShown("ZiXunTianXiePage/ZiXun");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Equal("姓名：王明", app.TextOf("BG/BaoShu"));
         Assert.Equal("出生地址：中国 北京市 北京市 东城区", app.TextOf("BG/BrithPlace"));
@@ -100,15 +95,15 @@ public class MasterTests
     public void ChatPageTextPictureOtherSideOlderPagesAndEnding()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Order/ZiXun", "Content/ZX20261201002");
+        app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Equal("第21条", app.TextOf("mine(Clone)[20]/0/0"));
         Assert.DoesNotContain("第1条\"", app.Show());
-        Tap(app, "ZiXunChatPage/ScrollView/Viewport/Content/LoadMore(Clone)");
+        app.TapShown("ZiXunChatPage/ScrollView/Viewport/Content/LoadMore(Clone)");
         Assert.Equal("第1条", app.TextOf("mine(Clone)[0]/0/0"));
 
         app.Type(app.PathOf("SendMsg/InputField"), "老师您好");
-        Tap(app, "SendMsg/Send");
+        app.TapShown("SendMsg/Send");
         Assert.Equal("老师您好", app.TextOf("mine(Clone)[21]/0/0"));
         Say(app, 70, "ZX20261201002", "Master", "请稍等");
         WaitFor(app, "text=\"请稍等\"");
@@ -116,11 +111,11 @@ public class MasterTests
         string photo = Path.Combine(app.AppData, "photo.png");
         File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAGCAIAAABrW6giAAAAEElEQVR4nGP4z8AARwyUcgC8uxfpKCcwxAAAAABJRU5ErkJggg=="));
         Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
-        Tap(app, "SendMsg/Picture", "PhotoDialog(Clone)/Camera");
+        app.TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":1,\"1\":\"ZX20261201002\",\"2\":\"iVBOR"));
         Assert.Contains("ZiXunChatPage/ScrollView/Viewport/Content/mine(Clone)[23]/1\n", app.Show());
 
-        Tap(app, "TitleBar/finish", "PopupWindow(Clone)/0/2/0");
+        app.TapShown("TitleBar/finish", "PopupWindow(Clone)/0/2/0");
         Assert.Equal("订单已结束", app.TextOf("toast/Text"));
         Assert.DoesNotContain("SendMsg/Send", app.Show());
         Assert.Contains("Bottom/ZiXunChatPage/PingJiaFanKui (tap)", app.Show());
@@ -130,13 +125,13 @@ public class MasterTests
     public void RatingAFinishedOrderNeedsAComment()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Order/ZiXun", "Founction/yiwancheng", "Content/ZX20261101003");
+        app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Founction/yiwancheng", "Content/ZX20261101003");
         Assert.Equal("婚期宜在明年春", app.TextOf("other(Clone)/2/0"));
-        Tap(app, "ZiXunChatPage/PingJiaFanKui", "ZhiLiang/pingfen/4", "TaiDu/pingfen/3", "SuDu/pingfen/4", "PingJiaFanKui/Commit");
+        app.TapShown("ZiXunChatPage/PingJiaFanKui", "ZhiLiang/pingfen/4", "TaiDu/pingfen/3", "SuDu/pingfen/4", "PingJiaFanKui/Commit");
         Assert.Equal("请输入评论信息！", app.TextOf("toast/Text"));
         Assert.Equal(0, Sent("POST ds/MasterComment"));
         app.Type("Bottom/PingJiaFanKui/Detail", "老师很耐心");
-        Tap(app, "PingJiaFanKui/Commit");
+        app.TapShown("PingJiaFanKui/Commit");
         Assert.Equal(1, Sent("POST ds/MasterComment UId=1&OrderNumber=ZX20261101003&Comment=老师很耐心&ScoreAttitude=3&ScoreReply=4&ScoreQuality=4"));
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Contains("Bottom/ZiXunChatPage/FinishOrder\n", app.Show());
@@ -147,29 +142,29 @@ public class MasterTests
     public void MasterListSortFilterMoreAndDetail()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Content/JiShiZiXun");
+        app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
         app.Tap(Tiles + "2(Clone)[0]");
         app.Tap("Bottom/FindDaShi/TypeDialog/bg/Find");
-        Tap(app, "Content/LoadMore(Clone)");
+        app.TapShown("Content/LoadMore(Clone)");
         Assert.Equal("王老师", app.TextOf("Content/item(Clone)[2]/0/1"));
         app.Type("Bottom/DaShiList/function/Dropdown", "1");
-        Tap(app, "SXItem(Clone)[4]", "Operation/Sure");
+        app.TapShown("SXItem(Clone)[4]", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=1&Page=1&Zodiac=&Sort=1"));
         Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
         Assert.DoesNotContain("张大师", app.Show());
 
-        Tap(app, "Content/item(Clone)");
-        Tap(app, "DaShiDetail/GuanZhu");
+        app.TapShown("Content/item(Clone)");
+        app.TapShown("DaShiDetail/GuanZhu");
         Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
-        Tap(app, "DaShiDetail/GuanZhu");
+        app.TapShown("DaShiDetail/GuanZhu");
         Assert.Equal("关注", app.TextOf("DaShiDetail/GuanZhu/1"));
         Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=7&FollowId=5"));
-        Tap(app, "DaShiDetail/ZanShang", "ZanShangDialog/Sure");
+        app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.True(CommonUtil.BackPage());
-        Tap(app, "PingLun/More");
+        app.TapShown("PingLun/More");
         Assert.Equal("小张", app.TextOf("Item(Clone)[2]/0/1"));
-        Tap(app, "DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
+        app.TapShown("DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
         Assert.Equal("第二页的评价", app.TextOf("Item(Clone)[3]/1"));
         Assert.Equal(1, Sent("POST ds/GetMasterComment MasterId=7&Page=2"));
     }
@@ -178,16 +173,16 @@ public class MasterTests
     public void OrderListTabsPayAndFill()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Order/ZiXun", "Founction/jinxingzhong");
+        app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Founction/jinxingzhong");
         Assert.Equal("进行中", app.TextOf("ZX20261201002/1"));
         Assert.DoesNotContain("ZX20261101003", app.Show());
-        Tap(app, "Founction/yiwancheng");
+        app.TapShown("Founction/yiwancheng");
         Assert.Equal("已完成", app.TextOf("ZX20261101003/1"));
         Assert.DoesNotContain("ZX20261201002", app.Show());
-        Tap(app, "Founction/daizhifu", "Content/ZX20261213009");
+        app.TapShown("Founction/daizhifu", "Content/ZX20261213009");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.True(CommonUtil.BackPage());
-        Tap(app, "Founction/quanbu", "Content/ZX20261213001");
+        app.TapShown("Founction/quanbu", "Content/ZX20261213001");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
         Assert.Equal("张大师", app.TextOf("Info/Name"));
     }
@@ -196,22 +191,22 @@ public class MasterTests
     public void QuestionsToChooseMasterAndPay()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Content/HuDongWenDa");
+        app.TapShown("NavigationBar/zixun", "Content/HuDongWenDa");
         Assert.Contains("text=\"我何时能遇到正缘？\"", app.Show());
-        Tap(app, "ReMen/change");
+        app.TapShown("ReMen/change");
         Assert.Contains("text=\"今年宜搬家吗？\"", app.Show());
         Assert.DoesNotContain("我何时能遇到正缘", app.Show());
-        Tap(app, "Content/HunLian", "Content/0", "WenDaTiWen/Next");
+        app.TapShown("Content/HunLian", "Content/0", "WenDaTiWen/Next");
         Assert.Equal("请简略描述问题！", app.TextOf("toast/Text"));
         app.Type(app.PathOf("Description(Clone)/1"), "我和他合适吗");
-        Tap(app, "WenDaTiWen/Next", "Content/LoadMore(Clone)");
+        app.TapShown("WenDaTiWen/Next", "Content/LoadMore(Clone)");
         Assert.Equal("王老师", app.TextOf("item(Clone)[2]/0/2"));
         void Pay()
         {
-            Tap(app, "Content/robot(Clone)", "Content/item(Clone)[1]/0", "ChooseDaShi/CooseSure", "gender/Woman");
+            app.TapShown("Content/robot(Clone)", "Content/item(Clone)[1]/0", "ChooseDaShi/CooseSure", "gender/Woman");
             for (int i = 1; i <= 3; i++) app.Type("Bottom/ChooseDaShi/InfoDialog/number/" + i, (i * 7).ToString());
             BirthData(app, "Bottom/ChooseDaShi", "InfoDialog/birthdate", "InfoDialog/birthdplace");
-            Tap(app, "InfoDialog/SurePay");
+            app.TapShown("InfoDialog/SurePay");
         }
         Pay();
         Assert.Equal("WebviewPage", app.Screen);
@@ -227,14 +222,14 @@ public class MasterTests
     public void CustomerServiceChatAndNotices()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "ZiXunMianBan/TitleBar/kefu");
+        app.TapShown("NavigationBar/zixun", "ZiXunMianBan/TitleBar/kefu");
         Assert.Equal("您好，有什么可以帮您？", app.TextOf("other(Clone)/1/0"));
         app.Type(app.PathOf("SendMsg/InputField"), "如何充值");
-        Tap(app, "SendMsg/Send");
+        app.TapShown("SendMsg/Send");
         Assert.Equal("如何充值", app.TextOf("mine(Clone)/0/0"));
         Say(app, 99, "1_1", "KeFu", "请在钱包页充值");
         WaitFor(app, "text=\"请在钱包页充值\"");
-        Tap(app, "KeFuChatPage/TongZhi");
+        app.TapShown("KeFuChatPage/TongZhi");
         Assert.Equal("欢迎使用万年历", app.TextOf("ScrollViewTongZhi/Viewport/Content/Item(Clone)/0"));
     }
 
@@ -242,23 +237,23 @@ public class MasterTests
     public void BountyPostWithCategoryPersonTierAndPrivacy()
     {
         using var app = App();
-        Tap(app, "NavigationBar/zixun", "Content/XuanShang");
+        app.TapShown("NavigationBar/zixun", "Content/XuanShang");
         Assert.Equal(1, Sent("POST xs/GetTieZiList UId=1"));
-        Tap(app, "XuanShangPage/FaTieTiWen", "Content/PostQuestion");
+        app.TapShown("XuanShangPage/FaTieTiWen", "Content/PostQuestion");
         Assert.Equal("请选择您需要咨询的类别", app.TextOf("toast/Text"));
-        Tap(app, "Content/AskType", "AskTypeDialog/ScrollView/Viewport/Content/item(Clone)[1]");
+        app.TapShown("Content/AskType", "AskTypeDialog/ScrollView/Viewport/Content/item(Clone)[1]");
         Assert.Equal("1.已选择：<color=black>事业</color>", app.TextOf("AskType/Text"));
         app.Type(app.PathOf("Content/AskInfo"), "明年能升职吗");
-        Tap(app, "TitleBar/Add", "gender/Woman");
+        app.TapShown("TitleBar/Add", "gender/Woman");
         app.Type(app.PathOf("PersonInfo/name/InputField"), "李华");
-        Tap(app, "WarmAlert/Save");
+        app.TapShown("WarmAlert/Save");
         Assert.Equal("添加成功", app.TextOf("toast/Text"));
         Assert.Equal(1, Sent("POST xs/AddCeShiDuiXiang UID=1&XM=%E6%9D%8E%E5%8D%8E&XB=2&"));
-        Tap(app, "InfoList/5", "option/delete");
+        app.TapShown("InfoList/5", "option/delete");
         Assert.Equal(1, Sent("POST xs/DeleteCeShiDuiXiang UID=1&ID=5"));
-        Tap(app, "InfoList/5", "option/choose", "SetPrivacy/Toggle");
+        app.TapShown("InfoList/5", "option/choose", "SetPrivacy/Toggle");
         Assert.Equal("请选择需要悬赏的金额", app.TextOf("toast/Text"));
-        Tap(app, "Content/SetMoney", "Center/item(Clone)[2]", "SetPrivacy/Toggle", "Content/PostQuestion");
+        app.TapShown("Content/SetMoney", "Center/item(Clone)[2]", "SetPrivacy/Toggle", "Content/PostQuestion");
         Assert.Equal("3.悬赏  50元", app.TextOf("SetMoney/Text"));
         Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=5&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=1&JBLBID=2&"));
     }
@@ -267,9 +262,9 @@ public class MasterTests
     public void FavouritesOpenTheMaster()
     {
         using var app = App();
-        Tap(app, "NavigationBar/wode", "Content/ShouCang");
+        app.TapShown("NavigationBar/wode", "Content/ShouCang");
         Assert.Equal("35关注", app.TextOf("item(Clone)/0/10/1"));
-        Tap(app, "ShouCangPage/ScrollView/Viewport/Content/item(Clone)");
+        app.TapShown("ShouCangPage/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal("DaShiDetail", app.Screen);
         Assert.Equal("从业八年，擅长八字命理", app.TextOf("Center/JianJie"));
     }
@@ -278,11 +273,11 @@ public class MasterTests
     public void ApplyToBeAMasterThenUnderReview()
     {
         using var app = App();
-        Tap(app, "NavigationBar/wode", "Content/DaShiRuZhu", "DaShiRuZhuPage/Apply");
+        app.TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "DaShiRuZhuPage/Apply");
         Assert.Equal(1, Sent("POST ds/MasterApply UId=1"));
         Assert.Equal("申请已提交，请等待审核", app.TextOf("toast/Text"));
         Assert.Equal("MainPage", app.Screen);
-        Tap(app, "Content/DaShiRuZhu");
+        app.TapShown("Content/DaShiRuZhu");
         Assert.Equal("DaShiShenHePage", app.Screen);
     }
 
@@ -290,19 +285,19 @@ public class MasterTests
     public void MasterDeskOrdersTakingAndChat()
     {
         using var app = App(70);
-        Tap(app, "NavigationBar/wode", "Content/DaShiRuZhu", "Content/LoadMore(Clone)");
+        app.TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "Content/LoadMore(Clone)");
         Assert.Equal("已结单", app.TextOf("ZX20261020004/1"));
-        Tap(app, "Founction/yiwancheng");
+        app.TapShown("Founction/yiwancheng");
         Assert.Equal("未结单", app.TextOf("ZX20261101003/1"));
         Assert.DoesNotContain("ZX20261201002", app.Show());
-        Tap(app, "TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
+        app.TapShown("TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=False&UId=70"));
         Assert.False(UserData.instance.IsOrderTakingJs);
-        Tap(app, "Founction/jinxingzhong", "Content/ZX20261201002");
+        app.TapShown("Founction/jinxingzhong", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Equal("测试用户", app.TextOf("PersonInfo/Name"));
         app.Type(app.PathOf("SendMsg/InputField"), "请把八字发我");
-        Tap(app, "SendMsg/Send");
+        app.TapShown("SendMsg/Send");
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":70,\"1\":\"ZX20261201002\",\"2\":\"请把八字发我\""));
     }
 
@@ -310,15 +305,15 @@ public class MasterTests
     public void ServicePricesAddEditDelete()
     {
         using var app = App(70);
-        Tap(app, "NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/FuWuDingJia");
-        Tap(app, "daixuan/Viewport/Content/3", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "Type/SetPrice2");
+        app.TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/FuWuDingJia");
+        app.TapShown("daixuan/Viewport/Content/3", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "Type/SetPrice2");
         app.Type(app.PathOf("ZiDingYi/InputPrice"), "30");
-        Tap(app, "SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
+        app.TapShown("SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
         Assert.Equal(1, Sent("POST ds/MasterAddPrice MasterId=7&QTypeId=3&ZxPrice=168&HdPrice=30"));
         Assert.Equal("￥30", app.TextOf("yixuan/Viewport/Content/3/5"));
-        Tap(app, "yixuan/Viewport/Content/1", "Popup/revise", "ReviseFuwu/Operation/Sure", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
+        app.TapShown("yixuan/Viewport/Content/1", "Popup/revise", "ReviseFuwu/Operation/Sure", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
         Assert.Equal("￥168", app.TextOf("yixuan/Viewport/Content/1/4"));
-        Tap(app, "yixuan/Viewport/Content/2", "Popup/delete", "ReviseFuwu/Operation/Sure");
+        app.TapShown("yixuan/Viewport/Content/2", "Popup/delete", "ReviseFuwu/Operation/Sure");
         Assert.Equal("删除成功", app.TextOf("toast/Text"));
         Assert.Equal("婚恋", app.TextOf("daixuan/Viewport/Content/2/1"));
     }

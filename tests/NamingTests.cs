@@ -8,7 +8,7 @@ public class NamingTests
 
     static TestApp Open(string surname, string zishu, string dingzi = null)
     {
-        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } }).Start();
+        var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/qiming");
         app.Type(Form + "xingshi", surname);
         app.Tap(Form + "shengri");

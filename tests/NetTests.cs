@@ -10,6 +10,16 @@ using Xunit;
 
 public class NetTests
 {
+    /// <summary>Frames, with short waits for the other side, until the condition holds (50 rounds at most).</summary>
+    static void RunUntil(Func<bool> condition)
+    {
+        for (int i = 0; i < 50 && !condition(); i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            Player.RunUntilIdle();
+        }
+    }
+
     [Fact]
     public void StartShowsTheRepliedMonthAndTheUpdatePopup()
     {
@@ -30,7 +40,7 @@ public class NetTests
         Assert.Contains("/ci text=\"R1\"", show);
         Assert.Contains("/ci text=\"R" + DateTime.DaysInMonth(now.Year, now.Month) + "\"", show);
         Assert.Contains("BigUpdateTip(Clone)/Popup/content/Text(Clone) text=\"1、修复日历\"", show);
-        app.Tap(app.PathOf("BigUpdateTip(Clone)/Popup/option/cancel"));
+        app.TapShown("BigUpdateTip(Clone)/Popup/option/cancel");
         Assert.DoesNotContain("BigUpdateTip", app.Show());
     }
 
@@ -89,9 +99,9 @@ public class NetTests
     [Fact]
     public void PurchaseCheckAnsweredUnpaidKeepsThePageAndOnlyZeroOpensIt()
     {
-        using var app = new TestApp().Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 1 }).Reply("jc/GetHaoMaCeSuanData", 0, "88").Start();
+        using var app = new TestApp().LoggedIn().Reply("jc/GetHaoMaCeSuanData", 0, "88").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(app.PathOf("MinSuCeSuan/Content/haomacesuan"));
+        app.TapShown("MinSuCeSuan/Content/haomacesuan");
         Assert.Equal("HaoMaCeSuan", app.Screen);
         // the number box's text (the engine's InputField writes its Text child)
         Player.Resolve("Bottom/HaoMaCeSuan/Info/num").Find("Text").GetComponent<Text>().text = "13800000000";
@@ -107,7 +117,7 @@ public class NetTests
     [Fact]
     public void ChatMessagesRelayedBetweenAnotherConnectionAndTheKeFuPage()
     {
-        using var app = new TestApp().Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 1 }).Start();
+        using var app = new TestApp().LoggedIn().Start();
         using var other = new TcpClient("127.0.0.1", app.Server.ChatPort);
         var reader = new StreamReader(other.GetStream(), Encoding.UTF8);
         var writer = new StreamWriter(other.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
@@ -119,11 +129,7 @@ public class NetTests
         Assert.Equal("KeFuChatPage", app.Screen);
         writer.WriteLine("{\"OpCode\":1,\"SubCode\":1,\"Parameters\":{\"0\":9,\"1\":\"1_1\",\"2\":\"客服您好\",\"4\":\"KeFu\",\"5\":0}}");
         Assert.Contains("客服您好", reader.ReadLine());
-        for (int i = 0; i < 50 && !app.Show().Contains("客服您好"); i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            Player.RunUntilIdle();
-        }
+        RunUntil(() => app.Show().Contains("客服您好"));
         Assert.Contains("ScrollViewKeFu/Viewport/Content/other(Clone)", app.Show().Split('\n').First(l => l.Contains("客服您好")));
 
         app.Type("Bottom/KeFuChatPage/FunContent/Auto/SendMsg/InputField", "在线吗");
@@ -145,11 +151,7 @@ public class NetTests
         bool done = false;
         DataListenerServer.Create("BDFrameLife").AddListenerMany("OnAssetBundleOever", o => done = true);
         AssestBundleLoader.instance.OnInit("main");
-        for (int i = 0; i < 50 && !done; i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            Player.RunUntilIdle();
-        }
+        RunUntil(() => done);
         string local = Path.Combine(app.AppData, "AssetBundles", "main", "android", "Art");
         Assert.True(done);
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(local, "ui.unity3d")));

@@ -10,15 +10,14 @@ public class PrayerTowerTests
 {
     const string Altar = "Bottom/QiFuTaiMainPage/";
     const string God = Altar + "QifutaiItem(Clone)/Viewport/Content/7/";
-    readonly List<string> sent = new List<string>();
+    List<string> sent;
 
     TestApp Open(TestApp app, int userId = 1)
     {
-        app.Server.Log = s => { lock (sent) sent.Add(s); };
+        sent = app.Requests;
         if (userId == 0) app.Reply("GetUserInfo", 1, "", "用户不存在", "UId=0");
-        app.Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = userId } }).Start();
-        app.Tap(app.PathOf("NavigationBar/shouye"));
-        app.Tap(app.PathOf("QiFuTai/ToQiFu"));
+        app.LoggedIn(userId).Start();
+        app.TapShown("NavigationBar/shouye", "QiFuTai/ToQiFu");
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         return app;
     }
@@ -39,9 +38,9 @@ public class PrayerTowerTests
         using var app = Open(new TestApp());
         app.Tap(God + "6");
         Assert.Contains("牡丹 免费", app.Show());
-        app.Tap(app.PathOf("Hua(Clone)/0/0/1(Clone)[0]"));
+        app.TapShown("Hua(Clone)/0/0/1(Clone)[0]");
         Assert.Equal("供奉", app.TextOf("ShangGong(Clone)/0/2/0"));
-        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        app.TapShown("ShangGong(Clone)/0/2");
         Assert.True(Sent("qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=101&IsExChange=False"));
         Assert.Contains("101", Sprite(God + "6"));
         app.Tap(God + "6");
@@ -63,9 +62,9 @@ public class PrayerTowerTests
     {
         using var app = Open(new TestApp());
         app.Tap(God + "6");
-        app.Tap(app.PathOf("Hua(Clone)/0/0/1(Clone)[1]"));
+        app.TapShown("Hua(Clone)/0/0/1(Clone)[1]");
         Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
-        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        app.TapShown("ShangGong(Clone)/0/2");
         Assert.True(Sent("qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=102&IsExChange=True"));
         Assert.Equal("YuanBaoChongZhi", app.Screen);
     }
@@ -107,7 +106,7 @@ public class PrayerTowerTests
         Assert.Contains(Dao + "1\n", app.Show());
         const string Fo = "FoJiao/Viewport/Content/Item(Clone)[0]";
         Assert.Equal("大日如来", app.TextOf(Fo + "/3"));
-        app.Tap(app.PathOf(Fo));
+        app.TapShown(Fo);
         app.Tap("Bottom/ShenMingPage/JianJieDialog/BG/GongFeng");
         Assert.True(Sent("qft/PleaseGod UId=1&TributeCode=4030"));
         Assert.Equal("QiFuTaiMainPage", app.Screen);
@@ -124,8 +123,7 @@ public class PrayerTowerTests
         app.Tap("Bottom/ShenMingPage/JianJieDialog/BG/GongFeng");
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         app.Tap(Items + "1/6");
-        app.Tap(app.PathOf("Hua(Clone)/0/0/1(Clone)[0]"));
-        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        app.TapShown("Hua(Clone)/0/0/1(Clone)[0]", "ShangGong(Clone)/0/2");
         Assert.Contains("101", Sprite(Items + "1/6"));
         Assert.False(sent.Exists(s => s.Contains("qft/PleaseGod") || s.Contains("qft/UpTribute")));
         string saved = UnityEngine.PlayerPrefs.GetString(BlessTowerHelper.GetPleaseGodsKey);
@@ -170,7 +168,7 @@ public class PrayerTowerTests
         const string Pending = "XianQiu/Viewport/Content/Item(Clone)";
         Assert.Equal("生意兴隆", app.TextOf(Pending + "/1/0"));
         Assert.Equal("考试顺利", app.TextOf("ShiXian/Viewport/Content/Item(Clone)/1/0"));
-        app.Tap(app.PathOf(Pending + "/2/0"));
+        app.TapShown(Pending + "/2/0");
         Assert.True(Sent("qft/Votive PrayId=21"));
         string show = app.Show();
         Assert.DoesNotContain(Pending, show);
@@ -207,7 +205,7 @@ public class PrayerTowerTests
         app.Tap("Bottom/DianDengPage/ChooseDengYou/type3");
         app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
         Assert.Equal("莲花灯 1年 50元", app.TextOf("PayDialog(Clone)/0/1"));
-        app.Tap(app.PathOf("PayDialog(Clone)/0/3/0"));
+        app.TapShown("PayDialog(Clone)/0/3/0");
         Assert.True(Sent("qft/BuyLamp LampId=3&Equipment=1&UId=1"));
         Assert.Equal("支付", app.TextOf("WebviewPage/TitleBar/title"));
         app.Tap("Bottom/WebviewPage/TitleBar/back");
@@ -243,7 +241,7 @@ public class PrayerTowerTests
         Assert.Equal("10/1个", app.TextOf(Lotus + "/4"));
         app.Tap(Lotus);
         Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
-        app.Tap(app.PathOf("ShangGong(Clone)/0/2"));
+        app.TapShown("ShangGong(Clone)/0/2");
         Assert.True(Sent("qft/ExchangeShop UId=1&TributeCode=102"));
         Assert.Equal("莲花(1)", app.TextOf(Lotus + "/3"));
         app.Tap("Bottom/QiFuShopPage/FunctionChoose/Xiang");

@@ -11,8 +11,7 @@ public class StartTests
         Assert.StartsWith("Bottom/MainPage", show);
         Assert.Contains("YongHuXieYi(Clone)/BG/Agree (tap)", show);
 
-        app.Tap(app.PathOf("WanNianLiBan/TitleBar/Setting"));
-        app.Tap(app.PathOf("SettingDialog/function/fankui"));
+        app.TapShown("WanNianLiBan/TitleBar/Setting", "SettingDialog/function/fankui");
         Assert.NotEqual("MainPage", app.Screen);
         Assert.DoesNotContain("Bottom/MainPage", app.Show().Split('\n')[0]);
 

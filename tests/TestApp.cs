@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -15,6 +16,8 @@ public sealed class TestApp : IDisposable
     public readonly StandInServer Server = new StandInServer();
     public readonly string Data;
     public readonly string AppData;
+    /// <summary>The request lines the server got ("POST name form", "GET name", "CHAT op/sub ...").</summary>
+    public readonly List<string> Requests = new List<string>();
 
     public static string Root
     {
@@ -36,7 +39,7 @@ public sealed class TestApp : IDisposable
         AppData = Path.Combine(tmp, "appdata");
         Copy(Path.Combine(Root, "stubs", "Server", "data"), Data);
         Directory.CreateDirectory(AppData);
-        Server.Log = s => { };
+        Server.Log = s => { lock (Requests) Requests.Add(s); };
         for (int k = 0; ; k++)
         {
             // The chat relay takes the next port too, which another socket may hold: try again.
@@ -76,6 +79,14 @@ public sealed class TestApp : IDisposable
     }
 
     /// <summary>
+    /// PlayerPrefs of a user who accepted the agreement and is logged in.
+    /// </summary>
+    public TestApp LoggedIn(int userId = 1)
+    {
+        return Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = userId });
+    }
+
+    /// <summary>
     /// The player's start, with the app's per-process state as a fresh process has it.
     /// </summary>
     public TestApp Start()
@@ -100,6 +111,24 @@ public sealed class TestApp : IDisposable
         string r = Player.Command("tap " + path);
         Assert.StartsWith("tapped", r);
         return r;
+    }
+
+    /// <summary>
+    /// Taps, in turn, the first shown path ending with each tail.
+    /// </summary>
+    public void TapShown(params string[] tails)
+    {
+        foreach (var tail in tails) Tap(PathOf(tail));
+    }
+
+    /// <summary>
+    /// On the 首页 tab, taps the entry at this path under the home panel's content.
+    /// </summary>
+    public TestApp OpenFromHomeTab(string entry)
+    {
+        Tap("Bottom/MainPage/NavigationBar/shouye");
+        Tap("Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/" + entry);
+        return this;
     }
 
     public string Type(string path, string text)

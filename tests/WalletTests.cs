@@ -8,24 +8,10 @@ public class WalletTests
 {
     const string Me = "Bottom/MainPage/WoDeMianBan/ScrollView/Viewport/Content/";
 
-    static TestApp LoggedIn(Func<TestApp, TestApp> replies = null)
-    {
-        var app = new TestApp();
-        if (replies != null) replies(app);
-        return app.Prefs(new { ISAgreeService = 1, IsLogin = 1, UserId = 1 }).Start();
-    }
-
-    static List<string> Log(TestApp app)
-    {
-        var sent = new List<string>();
-        app.Server.Log = s => { lock (sent) sent.Add(s); };
-        return sent;
-    }
-
     [Fact]
     public void YuanBaoRechargeStopsAtThePayPageAndHistoryShows()
     {
-        using var app = LoggedIn();
+        using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "LoginRegist/yuanbao");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/ChongZhi");
@@ -36,7 +22,7 @@ public class WalletTests
         app.Tap("Bottom/YuanBaoChongZhi/OrderWay/type(Clone)[1]");
         app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("您本次使用余额支付30元", app.TextOf("PopupWindow(Clone)/BG/Content"));
-        app.Tap(app.PathOf("PopupWindow(Clone)/BG/Function/Sure"));
+        app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.Equal(100, UserData.instance.Yuanbao);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
@@ -48,14 +34,14 @@ public class WalletTests
     [Fact]
     public void VipPlansOfferedByALockedReadingStopAtThePayPage()
     {
-        using var app = LoggedIn();
-        var sent = Log(app);
+        using var app = new TestApp().LoggedIn().Start();
+        var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap(app.PathOf("MinSuCeSuan/Content/haomacesuan"));
+        app.TapShown("MinSuCeSuan/Content/haomacesuan");
         app.Tap("Bottom/HaoMaCeSuan/CeSuan");
         app.Type("Bottom/HaoMaCeSuan/Info/num", "13800000000");
         app.Tap("Bottom/HaoMaCeSuan/CeSuan");
-        app.Tap(app.PathOf("VipDialog(Clone)/BG/Function/HuiYuan"));
+        app.TapShown("VipDialog(Clone)/BG/Function/HuiYuan");
         Assert.Equal("HuiYuanOrder", app.Screen);
         Assert.Equal("年度会员128元", app.TextOf("type(Clone)[1]/Text"));
         app.Tap("Bottom/HuiYuanOrder/SurePay");
@@ -72,11 +58,11 @@ public class WalletTests
     public void BalancePagesShowHistoryPagesExpiryRecordsAndTopUp()
     {
         string expired = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
-        using var app = LoggedIn(a => a.Reply("GetMyNoBalanceInfo", 0, new[] { new { Title = "活动红包", CreateTime = "2025-01-01 00:00:00", ExpireTime = expired, AllMoney = 20, RemainMoney = 20 } }));
+        using var app = new TestApp().Reply("GetMyNoBalanceInfo", 0, new[] { new { Title = "活动红包", CreateTime = "2025-01-01 00:00:00", ExpireTime = expired, AllMoney = 20, RemainMoney = 20 } }).LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "LoginRegist/yongjin");
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/MingXi");
-        app.Tap(app.PathOf("Content/LoadMore(Clone)"));
+        app.TapShown("Content/LoadMore(Clone)");
         Assert.Equal("团队奖励", app.TextOf("Content/Item(Clone)[2]/0"));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
         app.Tap("Bottom/YueMingXiPage/TitleBar/back");
@@ -98,8 +84,8 @@ public class WalletTests
     [Fact]
     public void WithdrawRefusesOutOfRangeAmountsThenTakesAndRefreshes()
     {
-        using var app = LoggedIn();
-        var sent = Log(app);
+        using var app = new TestApp().LoggedIn().Start();
+        var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "LoginRegist/yongjin");
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/KeTiXian");
@@ -112,12 +98,12 @@ public class WalletTests
         Assert.Equal("您的余额不足，不可提现", app.TextOf("toast/Text"));
         app.Type(T + "yueFragment/money", "150");
         app.Tap(T + "yueFragment/sure");
-        app.Tap(app.PathOf("PopupWindow(Clone)/BG/Function/Sure"));
+        app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Equal("<color=#E85757>110.5</color>", app.TextOf("yue/Text"));
         Assert.Equal("tg/GetSpreadInfo UId=1", sent[sent.FindIndex(r => r.Contains("T=0")) + 1].Substring(5));
         app.Tap(T + "teamtixian");
         app.Tap(T + "teamFragment/sure");
-        app.Tap(app.PathOf("PopupWindow(Clone)/BG/Function/Sure"));
+        app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Contains("POST tg/CommissionTake UId=1&Money=40000&T=2", sent);
         Assert.Equal("20000", app.TextOf("teamFragment/money/Text"));
     }
@@ -126,7 +112,7 @@ public class WalletTests
     public void PromotionCentreCopiesListsUpgradesAndShares()
     {
         var info = new Dictionary<string, object> { ["Grade"] = 1, ["CanMoney"] = 260.5, ["FrozenMoney"] = 0, ["TotalTackMoney"] = 0, ["TeamSpend"] = 0, ["TeamReward"] = 0, ["CanNotMoney"] = 0, ["AllMoney"] = 260.5, ["LimitMoney"] = 0, ["ExpireTime"] = DateTime.Now.AddDays(100.5).ToString("yyyy-MM-dd HH:mm:ss"), ["IsFirstGrade"] = true, ["FrozenTeamMoney"] = 0, ["InviteCode"] = "AB12CD", ["MyRegisterCount"] = 1001, ["MySpreadCount"] = 3, ["AllSpreadCount"] = 5, ["AllMembersCount"] = 9, ["TodayProfit"] = 6.5, ["YesterdayProfit"] = 12 };
-        using var app = LoggedIn(a => a.Reply("tg/GetSpreadInfo", 0, info));
+        using var app = new TestApp().Reply("tg/GetSpreadInfo", 0, info).LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "TuiGuang");
         const string G = "Bottom/TuiGuangPage/ScrollView/Viewport/Content/";
@@ -134,7 +120,7 @@ public class WalletTests
         app.Tap(G + "UserInfo/copy");
         Assert.Equal("AB12CD", CommonUtil.GetTextFromClipboard());
         app.Tap(G + "FenSi");
-        app.Tap(app.PathOf("Content/LoadMore(Clone)"));
+        app.TapShown("Content/LoadMore(Clone)");
         app.Tap("Bottom/WoDeYongHu/FunctionChoose/FenXiangKe");
         Assert.Equal("李四", app.TextOf("zcyh/Viewport/Content/Item(Clone)[1]/1"));
         Assert.Equal("王五", app.TextOf("fxk/Viewport/Content/Item(Clone)/1"));
@@ -159,7 +145,7 @@ public class WalletTests
     [Fact]
     public void PaiHangBangOpensByNameAndGoesBack()
     {
-        using var app = LoggedIn();
+        using var app = new TestApp().LoggedIn().Start();
         CommonUtil.NextPage("PaiHangBang");
         Assert.Equal("PaiHangBang", app.Screen);
         app.Tap("Bottom/PaiHangBang/TitleBar/back");

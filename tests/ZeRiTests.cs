@@ -8,16 +8,10 @@ public class ZeRiTests
 {
     const string Z = "Bottom/ZeRiChaXun/";
     const string D = Z + "DateDialog/BG/";
-    readonly List<string> sent = new List<string>();
-
-    TestApp Open(string tile)
+    /// <summary>Logged in, on the 首页 tab, then the 测算 tile tapped.</summary>
+    internal static TestApp Open(string tile)
     {
-        var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
-        app.Server.Log = s => { lock (sent) sent.Add(s); };
-        app.Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap("Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/Function/CeSuan/" + tile);
-        return app;
+        return new TestApp().LoggedIn().Start().OpenFromHomeTab("Function/CeSuan/" + tile);
     }
 
     /// <summary>The finger turns the date picker's year, month and day wheels (they open on today) to a date, then confirms.</summary>
@@ -96,12 +90,8 @@ public class ZhouGongTests
     [Fact]
     public void DreamsHotListCategoryKeywordSearchPagesAndEntryBrowse()
     {
-        var sent = new List<string>();
-        using var app = new TestApp().Prefs(new { Int = new { ISAgreeService = 1, IsLogin = 1, UserId = 1 } });
-        app.Server.Log = s => { lock (sent) sent.Add(s); };
-        app.Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.Tap("Bottom/MainPage/ShouYeMianBan/ScrollView/Viewport/Content/Function/CeSuan/jiemeng");
+        using var app = ZeRiTests.Open("jiemeng");
+        var sent = app.Requests;
         app.Tap("Bottom/ZhouGongJieMeng/Type/1");
         Assert.Contains("POST jc/GetSonClassify Class=动物类&Page=1", sent);
         Assert.Equal("梦见猫", app.TextOf("ZhouGongList/ScrollView/Viewport/Content/Item(Clone)[0]/0"));
