@@ -68,10 +68,10 @@ public class Window_FengShuiDingXiang : AWindow
 	#endregion
 
 	/// <summary>
-	/// The last heading drawn; it starts at 0, so the first redraw happens only when the heading is
-	/// more than 3.
+	/// The last heading drawn; it starts at -4, more than 3 from every heading, so the first
+	/// heading read is drawn.
 	/// </summary>
-	float tempdushu;
+	float tempdushu = -4;
     int dushu;
     int jsdushu;
     public Window_FengShuiDingXiang(string path) : base(path)

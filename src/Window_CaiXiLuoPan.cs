@@ -160,7 +160,8 @@ public class Window_CaiXiLuoPan : AWindow
         }
     }
     int dushu;
-    float tempdushu;
+    // Starts more than 3 from every heading, so the first heading read is drawn.
+    float tempdushu = -4;
     int jsdushu;
     int shuzhu_x;
     int shuzhu_y;

@@ -80,12 +80,9 @@ public class Window_ChengGuFenXi : AWindow
 			// picker's exact wording.
 			if (chooseGongNongLi.SelectedRiLi == "农历")
 			{
-				// A lunar pick is converted to a solar DateTime, and the converted year, month and
-				// day are stored instead of the lunar values the user chose.
-				DateTime lunarDate = new GongNongLiZhuanHuan((int.Parse(chooseGongNongLi.nSelectedYear)), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue).Date;
-				CHU_SHENG_NIAN = lunarDate.Year;
-				CHU_SHENG_YUE  = lunarDate.Month;
-				CHU_SHENG_RI   = lunarDate.Day;
+				CHU_SHENG_NIAN = int.Parse(chooseGongNongLi.nSelectedYear);
+				CHU_SHENG_YUE  = chooseGongNongLi.nSelectedMonth2;
+				CHU_SHENG_RI   = chooseGongNongLi.nSelectedDay2;
 				// The hour string carries one trailing unit character, which is dropped before
 				// parsing; for example "8时" becomes 8.
 				CHU_SHENG_SHI  = int.Parse(chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1));
@@ -94,8 +91,6 @@ public class Window_ChengGuFenXi : AWindow
 				SHENG_RI_LEI_XING = 2;
 				SHI_FOU_RUN_YUE   = chooseGongNongLi.isRunYue;
 				text_ChuShengRiQi.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
-				// The label still shows the lunar text chosen by the user, although the stored
-				// fields hold the converted solar date.
 				text_ChuShengRiQi.GetComponent<Text>().text = string.Format("{0}年{1}月{2}{3}时{4}分",
 					chooseGongNongLi.nSelectedYear,
 					chooseGongNongLi.nSelectedMonth,

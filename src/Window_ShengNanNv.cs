@@ -122,13 +122,13 @@ public class Window_ShengNanNv : AWindow
                CommonUtil.Toast("请选择末次经期");
                return;
            }
-           // The lunar y-m-d strings are parsed as Gregorian dates. A lunar day such as 30 in a
-           // month that has no 30th in the Gregorian calendar would make Parse throw.
-           DateTime birthdayDate = DateTime.Parse(gongli);
-           DateTime mojingqi = DateTime.Parse(nongli);
-           int[] df= CommonUtil.CalculationDate(birthdayDate,mojingqi,CommonUtil.diffResultFormat.yy);
+           // The lunar y-m-d strings are read as yyyymmdd numbers, which compare in date order and
+           // whose difference divided by 10000 is the count of full years.
+           string[] b = gongli.Split('-'), m = nongli.Split('-');
+           int birthdayDate = int.Parse(b[0]) * 10000 + int.Parse(b[1]) * 100 + int.Parse(b[2]);
+           int mojingqi = int.Parse(m[0]) * 10000 + int.Parse(m[1]) * 100 + int.Parse(m[2]);
            // Age counts the birth year as 1, so 20 full years gives 21.
-           int age = df[0] + 1; //年龄
+           int age = (mojingqi - birthdayDate) / 10000 + 1; //年龄
            // The last period must come after the birth date, and age must be within 18 to 45
            // inclusive. Other failures show the same age message.
            if (birthdayDate < mojingqi && age>=18&& age<=45)

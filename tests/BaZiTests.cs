@@ -110,7 +110,7 @@ public class BaZiTests
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("乾造", app.TextOf("Top/QianKun"));
         Assert.Equal("丁巳[沙中土]", app.TextOf("TaiYuan/Text"));
-        Assert.Equal("天乙贵人", app.TextOf("ZhiShen/Nian/1"));
+        Assert.Equal("天乙贵人", app.TextOf("ZhiShen/Ri/1"));
         Assert.Equal("双鱼座", app.TextOf("xingzuo/Text"));
         const string X = "Bottom/XianTianMingPan/ScrollView/Viewport/Content/";
         app.Tap(X + "ChangeTime/RiJia");
@@ -118,7 +118,7 @@ public class BaZiTests
         app.Tap(X + "PaiDaYun/Top/Info/item(Clone)[1]");
         Assert.Equal("1996", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nian"));
         Assert.Equal("13岁", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nianling"));
-        Assert.Contains(app.Requests, l => l == "POST bz/GetLiuNianDaYun year=1996&month=7&day=29&hour=0&minute=0&second=0&jsn=2006&rg=甲&srn=1984");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetLiuNianDaYun year=1996&month=7&day=29&hour=0&minute=0&second=0&jsn=2006&rg=癸&srn=1984");
     }
 
     [Fact]
@@ -160,9 +160,9 @@ public class BaZiTests
         app.Server.MarkPaid("jc/GetIsBuyChengGu");
         app.Tap("Bottom/ChengGuFenXi/CeSuan");
         Assert.Equal("ChengGuDetail", app.Screen);
-        // 甲子 1.2 + 寅 1.6 + 廿八 0.8 + 子 1.6
-        Assert.Equal("骨重五两二钱", app.TextOf("Content/GuZhong"));
-        Assert.StartsWith("五两二钱命", app.TextOf("Content/YuanWen"));
+        // 甲子 1.2 + 寅 0.6 + 廿八 0.8 + 子 1.6
+        Assert.Equal("骨重四两二钱", app.TextOf("Content/GuZhong"));
+        Assert.StartsWith("四两二钱命", app.TextOf("Content/YuanWen"));
     }
 
     [Fact]

@@ -48,6 +48,7 @@ public class FengShuiTests
     {
         using var app = Open("bazhaifengshui");
         Assert.Equal("八宅风水罗盘定向", app.TextOf("FengShuiDingXiang/TitleBar/title"));
+        Assert.Equal("坐午向子", app.TextOf("FengShuiDingXiang/Direction2"));
         Input.compass.magneticHeading = 95;
         Player.RunUntilIdle();
         Assert.Equal("坐酉向卯", app.TextOf("FengShuiDingXiang/Direction2"));

@@ -140,21 +140,11 @@ public class NetTests
     }
 
     [Fact]
-    public void AssetBundleLoaderDownloadsTheChangedBundleAndConfig()
+    public void StartDownloadsTheAssetBundlesAndConfig()
     {
-        using var app = new TestApp();
-        string art = Path.Combine(app.Data, "AssetBundles", "main", "android", "Art");
-        Directory.CreateDirectory(art);
-        File.WriteAllText(Path.Combine(art, "Config.json"), "{\"ui\":{\"Name\":\"ui.unity3d\",\"UIID\":\"v2\"}}");
-        File.WriteAllBytes(Path.Combine(art, "ui.unity3d"), new byte[] { 1, 2, 3 });
-        app.Start();
-        bool done = false;
-        DataListenerServer.Create("BDFrameLife").AddListenerMany("OnAssetBundleOever", o => done = true);
-        AssestBundleLoader.instance.OnInit("main");
-        RunUntil(() => done);
-        string local = Path.Combine(app.AppData, "AssetBundles", "main", "android", "Art");
-        Assert.True(done);
-        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(local, "ui.unity3d")));
-        Assert.Contains("v2", File.ReadAllText(Path.Combine(local, "Config.json")));
+        using var app = new TestApp().Start();
+        string art = Path.Combine("AssetBundles", "main", "android", "Art");
+        foreach (var f in new[] { "Config.json", "ui.unity3d", "font.unity3d" })
+            Assert.Equal(File.ReadAllBytes(Path.Combine(app.Data, art, f)), File.ReadAllBytes(Path.Combine(app.AppData, art, f)));
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using BDFramework.GameStart;
 using BDFramework.Mgr;
+using BDFramework.ResourceMgr;
 using BDFramework.ScreenView;
 using BDFramework.UI;
 using UnityEngine;
@@ -10,7 +11,7 @@ using UnityEngine;
 namespace BDFramework
 {
     /// <summary>
-    /// 框架启动器：登记窗口与屏幕，启动 IGameStart，进入默认屏幕，每帧驱动 Update
+    /// 框架启动器：登记窗口与屏幕，启动 IGameStart，进入默认屏幕并开始资源包更新，每帧驱动 Update
     /// </summary>
     public static class BDLauncher
     {
@@ -61,6 +62,7 @@ namespace BDFramework
             }
             EngineLoop.OnFrame += Frame;
             foreach (var m in mgrs) m.Start();
+            AssestBundleLoader.instance.OnInit(BResources.ResLoderPath);
         }
 
         static void Frame()

@@ -4887,12 +4887,12 @@ INSERT INTO LC_T_JC_ChengGuNian VALUES
 ('癸亥',0.6);
 CREATE TABLE LC_T_JC_ChengGuYue (YZ TEXT, ZL REAL);
 INSERT INTO LC_T_JC_ChengGuYue VALUES
-('寅',1.6),
-('卯',0.9),
-('辰',1.5),
+('寅',0.6),
+('卯',0.7),
+('辰',1.8),
 ('巳',0.9),
-('午',1.5),
-('未',1.8),
+('午',0.5),
+('未',1.6),
 ('申',0.9),
 ('酉',1.5),
 ('戌',1.8),
