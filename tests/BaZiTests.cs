@@ -204,15 +204,19 @@ public class BaZiTests
         app.Tap(G + "Operation/GainData");
         app.Tap(S + "CeSuan");
         Assert.Equal("年龄不在18-45范围内", app.TextOf("toast/Text"));
-        app.Tap(S + "Info/birthday");
-        Assert.StartsWith("scrolled", app.Do("scroll " + G + "GongLiData/ScrollViewYear -30"));
-        app.Tap(G + "Operation/GainData");
-        Assert.StartsWith((DateTime.Now.Year - 30) + "年", app.TextOf("Info/birthday"));
+        // born 2007-03-15 (lunar 正月廿六), last period 2024-03-15 (lunar 二月初六, 卯 month): age 18, the table's 卯 cell is 男
+        var now = DateTime.Now;
+        foreach (var (field, year) in new[] { ("birthday", 2007), ("mociyuejing", 2024) })
+        {
+            app.Tap(S + "Info/" + field);
+            foreach (var (wheel, n) in new[] { ("Year", year - now.Year), ("Month", 3 - now.Month), ("Day", 15 - now.Day) })
+                Assert.StartsWith("scrolled", app.Do("scroll " + G + "GongLiData/ScrollView" + wheel + " " + n));
+            app.Tap(G + "Operation/GainData");
+            Assert.StartsWith(year + "年3月15日", app.TextOf("Info/" + field));
+        }
         app.Tap(S + "CeSuan");
         Assert.Equal("NanNvTable", app.Screen);
-        var shown = app.Show().Split('\n').Where(l => l.EndsWith("/ShengNan") || l.EndsWith("/ShengNv")).ToList();
-        Assert.Single(shown);
-        Assert.EndsWith(UserData.instance.NanNvFlag == "男" ? "/ShengNan" : "/ShengNv", shown[0]);
+        Assert.Equal(new[] { "ShengNan" }, app.Show().Split('\n').Where(l => l.EndsWith("/ShengNan") || l.EndsWith("/ShengNv")).Select(l => l.Split('/').Last()));
     }
 
     [Fact]
@@ -227,6 +231,7 @@ public class BaZiTests
         app.Type(H + "Info/num", "12345678");
         app.Tap(H + "CeSuan");
         Assert.Equal(Unpaid, app.TextOf("HaoMaCeSuan/VipDialog(Clone)/BG/Content"));
+        Assert.Equal("HaoMaCeSuan", app.Screen);
         Assert.Contains(app.Requests, l => l == "POST jc/GetHaoMaCeSuanData Uid=1&Number=12345678");
         app.Server.MarkPaid("jc/GetHaoMaCeSuanData");
         app.Tap(H + "CeSuan");

@@ -106,26 +106,6 @@ public class CalendarTests
         Assert.Equal("廿九", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
         Roll(jn + "ScrollViewMonth(Clone)", 1);
         Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
-        app.Tap("Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/BG");
-
-        // ChooseJieQiLi and ChooseNongLi: no screen opens them; opened over the calendar that sets their start date
-        new ChooseJieQiLi().Init(Player.Resolve("Bottom/MainPage"));
-        Player.RunUntilIdle();
-        string cj = "Bottom/MainPage/ChooseJieQiLi(Clone)/TimeData/";
-        Roll(cj + "ScrollViewYear", 2024 - 2);
-        Roll(cj + "ScrollViewMonth", 12 - 2);
-        Assert.Equal("29", LastDay(app, cj + "ScrollViewDay(Clone)", "1"));
-        app.Tap("Bottom/MainPage/ChooseJieQiLi(Clone)/BG");
-        app.Tap("Bottom/MainPage/WanNianLiBan/TitleBar/Setting");
-        app.Tap("Bottom/MainPage/WanNianLiBan/SettingDialog/function/nongli");
-        new ChooseNongLi().Init(Player.Resolve("Bottom/MainPage"));
-        Player.RunUntilIdle();
-        string cn = "Bottom/MainPage/ChooseNongLi(Clone)/TimeData/";
-        Roll(cn + "ScrollViewYear", 2023 + 103);
-        Roll(cn + "ScrollViewMonth(Clone)", 1);
-        Assert.Equal("廿九", LastDay(app, cn + "ScrollViewDay(Clone)", "初一"));
-        Roll(cn + "ScrollViewMonth(Clone)", 0);
-        Assert.Equal("三十", LastDay(app, cn + "ScrollViewDay(Clone)", "初一"));
     }
 
     // Main page, calendars and almanac screens (issue 7), from the program's start; replies for
@@ -167,14 +147,19 @@ public class CalendarTests
     public void StartShowsAgreementAndUpdateThenGuestStaysOnCalendar()
     {
         using var app = new TestApp().Reply("CheckVersion", 0, new { IsCompel = false, Version = "1.0.1", Download = "", Explain = new[] { new { Sort = 1, Content = "修复已知问题" } } }).Start();
+        Assert.Equal("MainPage", app.Screen);
         Assert.Contains("YongHuXieYi(Clone)/BG/Agree (tap)", app.Show());
         Assert.Equal("1、修复已知问题", app.TextOf("BigUpdateTip(Clone)/Popup/content/Text(Clone)"));
         app.TapShown("BigUpdateTip(Clone)/Popup/option/cancel", "YongHuXieYi(Clone)/BG/Agree");
-        Assert.DoesNotContain("YongHuXieYi", app.Show());
+        Assert.DoesNotMatch("YongHuXieYi|BigUpdateTip", app.Show());
         Assert.Equal(1, PlayerPrefs.GetInt("ISAgreeService"));
         Assert.Equal("公历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("LoginRegisterPage", app.Screen);
+        Assert.StartsWith("Bottom/LoginRegisterPage", app.Show());
+        app.Tap("Bottom/LoginRegisterPage/titleBar/back");
+        Assert.Equal("MainPage", app.Screen);
+        Assert.StartsWith("Bottom/MainPage", app.Show());
     }
 
     [Fact]

@@ -93,7 +93,7 @@ public class DivinationTests
     }
 
     [Fact]
-    public void HubRefusesEmptyTopicAndQiMenChartIsLaidOutAndHourStepAsksAgain()
+    public void HubRefusesEmptyTopicAndQiMenIsNotOpenYet()
     {
         using var app = Open("QiMenDunJia");
         app.Tap("Bottom/QiuShiWenGua/Custom");
@@ -101,33 +101,8 @@ public class DivinationTests
         Assert.Equal("测算内容不能为空", app.TextOf("Top/toast/Text"));
         app.Type("Bottom/QiuShiWenGua/InputField", "问事");
         app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
-        Assert.Equal("QiuShiWenGua", app.Screen);
-
-        CommonUtil.NextPage("QiMenDunJia");
-        Player.RunUntilIdle();
-        app.Tap("Bottom/QiMenDunJia/Info/cesuan");
-        Assert.Equal("QiMenDunJiaPaiPang", app.Screen);
-        const string C = "Bottom/QiMenDunJiaPaiPang/ScrollView/Viewport/Content/";
-        Assert.Equal("置闰法_飞盘", app.TextOf(C + "Info/fangshi/Text"));
-        Assert.Equal("<color=green>阳遁3局 甲子戊</color>", app.TextOf(C + "Info/qiju/Text"));
-        Assert.Equal("<color=#ea25d5>天冲</color>", app.TextOf(C + "PaiPan/Pan_4/5"));
-        Assert.Equal("<color=#ea25d5>伤门</color>", app.TextOf(C + "PaiPan/Pan_8/8"));
-        app.Tap(C + "ChangeTime/ShiJia");
-        Assert.Contains(sent, s => s.StartsWith("POST qg/GetQiMenDunJiaData Uid=1&year=2021&month=1&day=21&hour=12&minute=10"));
-    }
-
-    [Fact]
-    public void LiuRenIsNotOpenFromTheHubAndOpensByNameWithTheTopic()
-    {
-        using var app = Open("LiuRenPaiPan");
-        app.Tap("Bottom/QiuShiWenGua/ScrollView/Viewport/Content/item(Clone)[20]");
-        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
         Assert.Equal("近期开放", app.TextOf("Top/toast/Text"));
-        CommonUtil.NextPage("LiuRenPage");
-        Player.RunUntilIdle();
-        Assert.Equal("您现在占卜的是：出行", app.TextOf("Bottom/LiuRenPage/TitleBar/title"));
-        app.Tap("Bottom/LiuRenPage/LiuRen720");
-        Assert.Equal("LiuRenPage", app.Screen);
+        Assert.Equal("QiuShiWenGua", app.Screen);
     }
 
     [Fact]

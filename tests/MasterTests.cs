@@ -227,8 +227,10 @@ public class MasterTests
         app.Type(app.PathOf("SendMsg/InputField"), "如何充值");
         app.TapShown("SendMsg/Send");
         Assert.Equal("如何充值", app.TextOf("mine(Clone)/0/0"));
+        Assert.Equal(1, Sent("CHAT 1/1 {\"0\":1,\"1\":\"1_1\",\"2\":\"如何充值\""));
         Say(app, 99, "1_1", "KeFu", "请在钱包页充值");
         WaitFor(app, "text=\"请在钱包页充值\"");
+        Assert.Contains("ScrollViewKeFu/Viewport/Content/other(Clone)", app.Show().Split('\n').First(l => l.Contains("请在钱包页充值")));
         app.TapShown("KeFuChatPage/TongZhi");
         Assert.Equal("欢迎使用万年历", app.TextOf("ScrollViewTongZhi/Viewport/Content/Item(Clone)/0"));
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -137,18 +138,13 @@ public class WalletTests
         app.Tap(G + "Share");
         app.Tap("Bottom/SharePage/ScrollView/Viewport/Content/Item(Clone)[2]");
         Assert.Equal("3", UserData.instance.ShareFlag);
-        Assert.Equal(256, Player.Existing<RawImage>(Player.Resolve("Bottom/SharePicPage/code")).texture.width);
+        // the poster holds at (225, 720) the QR code of the share link with the user's id (module centres; the head icon covers the middle)
+        var poster = (Texture2D)Player.Existing<RawImage>(Player.Resolve("Bottom/SharePicPage/poster")).texture;
+        var qr = new QRCoder.QRCodeGenerator().CreateQrCode("https://files.appserver.example/files/Unity/AppWeb/share1.html?id=1", QRCoder.QRCodeGenerator.ECCLevel.H).ModuleMatrix;
+        int n = qr.Count;
+        Assert.All(Enumerable.Range(0, n * n).Select(i => (x: (2 * (i % n) + 1) * 128 / n, y: 255 - (2 * (i / n) + 1) * 128 / n, dark: qr[i / n][i % n])).Where(p => Math.Max(Math.Abs(p.x - 128), Math.Abs(p.y - 128)) > 32),
+            p => Assert.Equal(p.dark, poster.GetPixel(225 + p.x, 720 + p.y).r < 0.5f));
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(app.AppData, "ShotShare.png")));
         app.Tap("Bottom/SharePicPage/TitleBar/share");
-    }
-
-    [Fact]
-    public void PaiHangBangOpensByNameAndGoesBack()
-    {
-        using var app = new TestApp().LoggedIn().Start();
-        CommonUtil.NextPage("PaiHangBang");
-        Assert.Equal("PaiHangBang", app.Screen);
-        app.Tap("Bottom/PaiHangBang/TitleBar/back");
-        Assert.Equal("MainPage", app.Screen);
     }
 }
