@@ -76,9 +76,6 @@ public class ChooseGongNongLi
         gongNongLi.transform.Find("Type/gongli").GetComponent<RawImage>().color = skinColor;
         gongNongLi.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
         ShowTitle(gTitle);
-        // The picker opens on the Gregorian tab; the lunar wheels stay hidden (and so do not
-        // settle) until the lunar tab has set glzh.
-        gongNongLi.transform.Find("NongLiData").gameObject.SetActive(false);
         #region 切换时代
         if (GetChaoDaiAction != null)
         {

@@ -414,11 +414,9 @@ public class CommonUtil
     /// </summary>
     public static void Screenshot(string name, string path)
     {
-        // There is no screen to read, so a blank screen-size picture is written.
-        string dir = Path.Combine(Application.persistentDataPath, path.Trim('/'));
-        Directory.CreateDirectory(dir);
-        string file = Path.Combine(dir, name + ".png");
-        SaveTexture(new Texture2D(Screen.width, Screen.height).EncodeToPNG(), file);
+        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, path.Trim('/')));
+        string file = Path.Combine(path.Trim('/'), name + ".png");
+        ScreenCapture.CaptureScreenshot(file);
         Debug.Log("截屏: " + file);
     }
 

@@ -73,7 +73,7 @@ public class LoginTests
         Assert.Equal("小明", UserData.instance.NickName);
         app.Tap(S + "FunctionCentent/TouXiang");
         System.Environment.SetEnvironmentVariable("PHOTO_FILE", null);
-        Assert.Contains(sent, r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=iVBOR"));
+        Assert.Contains(sent, r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=/9j/"));
         app.Tap(S + "FunctionCentent/QQNum");
         app.Tap(S + "BindQQDialog/Unbind");
         Assert.Contains("POST RelieveBindQQWx UId=2&RelieveType=2", sent);

@@ -112,7 +112,7 @@ public class MasterTests
         File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAGCAIAAABrW6giAAAAEElEQVR4nGP4z8AARwyUcgC8uxfpKCcwxAAAAABJRU5ErkJggg=="));
         Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
         app.TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
-        Assert.Equal(1, Sent("CHAT 1/1 {\"0\":1,\"1\":\"ZX20261201002\",\"2\":\"iVBOR"));
+        Assert.Equal(1, Sent("CHAT 1/1 {\"OpCode\":1,\"SubCode\":1,\"Parameters\":{\"0\":1,\"1\":\"ZX20261201002\",\"2\":\"/9j/"));
         Assert.Contains("ZiXunChatPage/ScrollView/Viewport/Content/mine(Clone)[23]/1\n", app.Show());
 
         app.TapShown("TitleBar/finish", "PopupWindow(Clone)/0/2/0");

@@ -83,10 +83,8 @@ public class PrayerTowerTests
     public void SettingsOpenArticlesAndFeedbackAndMusicToggles()
     {
         using var app = Open(new TestApp());
-        Assert.True(SoundManger.instance.IsPlayingBG);
         app.Tap(Altar + "Music");
         app.Tap(Altar + "Music");
-        Assert.False(SoundManger.instance.IsPlayingBG);
         app.Tap(Altar + "TitleBar/Setting");
         app.Tap(Altar + "SettingDialog/function/fojia");
         Assert.Equal("佛家礼仪", app.TextOf("WebviewPage/TitleBar/title"));

@@ -74,12 +74,6 @@ namespace DG.Tweening
             foreach (var t in s_Tweens.ToArray()) if (!t.m_Killed && Equals(t.m_Target, targetOrId)) { t.Kill(complete); n++; }
             return n;
         }
-        public static int KillAll(bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in s_Tweens.ToArray()) if (!t.m_Killed) { t.Kill(complete); n++; }
-            return n;
-        }
 
         internal static Tweener Add(object target, float duration, Func<Action<float>> startup)
         {

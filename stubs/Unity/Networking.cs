@@ -25,7 +25,6 @@ namespace UnityEngine.Networking
             public byte[] Data = new byte[0];
             public string Error;
             public bool NetworkError;
-            public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         }
 
         static readonly HttpClient s_Client = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
@@ -59,7 +58,6 @@ namespace UnityEngine.Networking
                     {
                         r.Code = (long)resp.StatusCode;
                         r.Data = await resp.Content.ReadAsByteArrayAsync();
-                        foreach (var h in resp.Headers.Concat(resp.Content.Headers)) r.Headers[h.Key] = string.Join(",", h.Value);
                         if (r.Code >= 400) r.Error = "HTTP/1.1 " + r.Code + " " + resp.ReasonPhrase;
                     }
                 }
@@ -114,11 +112,6 @@ namespace UnityEngine.Networking
         public static Texture2D GetContent(UnityWebRequest www) { return (www.downloadHandler as DownloadHandlerTexture)?.texture; }
     }
 
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerTexture() }; }
-    }
-
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         public UnityWebRequest webRequest { get; internal set; }
@@ -148,7 +141,6 @@ namespace UnityEngine.Networking
         public string error { get { return m_Result?.Error; } }
         public long responseCode { get { return m_Result == null ? 0 : m_Result.Code; } }
         public float downloadProgress { get { return isDone ? 1f : m_Task == null ? -1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public ulong downloadedBytes { get { return (ulong)(m_Result?.Data.Length ?? 0); } }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
@@ -167,9 +159,6 @@ namespace UnityEngine.Networking
             r.m_Headers["Content-Type"] = contentType;
             return r;
         }
-
-        public void SetRequestHeader(string name, string value) { m_Headers[name] = value; }
-        public string GetResponseHeader(string name) { return m_Result != null && m_Result.Headers.TryGetValue(name, out var v) ? v : null; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -190,7 +179,6 @@ namespace UnityEngine.Networking
             m_Op.Finish();
         }
 
-        public void Abort() { }
         public void Dispose() { }
     }
 }
@@ -244,8 +232,6 @@ namespace UnityEngine
                 return m_Texture;
             }
         }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
         Task<Http.Result> IRequest.Task { get { return m_Task; } }
         void IRequest.Complete(Http.Result r) { m_Result = r; isDone = true; }

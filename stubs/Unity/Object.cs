@@ -41,7 +41,6 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the frame (or t seconds of frame time later).</summary>
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) EngineLoop.QueueDestroy(obj, Time.time + t); }
-        public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
 
         internal static void DestroyNow(Object obj)
         {
@@ -193,7 +192,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, routine, null); }
         public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, null, routine); }
-        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, null, null); }
 
         internal override void OnCloned() { m_Started = false; }
     }

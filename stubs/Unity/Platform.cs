@@ -46,7 +46,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static string version { get { return "1.0.0"; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; } = -1;
@@ -72,13 +71,11 @@ namespace UnityEngine
     {
         public static int width { get { return 1080; } }
         public static int height { get { return 1920; } }
-        public static float dpi { get { return 440f; } }
     }
 
     public static class SystemInfo
     {
         public static string deviceModel { get { return "Stand-in Android phone"; } }
-        public static string deviceUniqueIdentifier { get { return "standin-device-0001"; } }
     }
 
     public class Compass
@@ -137,9 +134,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Remove(key); S.String[key] = value ?? ""; Save(); }
         public static void SetInt(string key, int value) { Remove(key); S.Int[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Remove(key); S.Float[key] = value; Save(); }
-        public static bool HasKey(string key) { return S.String.ContainsKey(key) || S.Int.ContainsKey(key) || S.Float.ContainsKey(key); }
-        public static void DeleteKey(string key) { Remove(key); Save(); }
-        public static void DeleteAll() { s_Store = new Store(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S, new JsonSerializerOptions { WriteIndented = true })); }
         static void Remove(string key) { S.String.Remove(key); S.Int.Remove(key); S.Float.Remove(key); }
     }

@@ -223,7 +223,6 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
 
         public IEnumerator GetEnumerator() { return m_Children.ToList().GetEnumerator(); }
 
@@ -292,7 +291,8 @@ namespace UnityEngine
         }
         static string[] s_Shapes;
         /// <summary>Non-Unity: what the code takes as given in a prefab but never names (PrefabShapes.txt,
-        /// "asset-path node-path count|Component"): the node gets that many children, or that component.</summary>
+        /// "asset-path node-path count|Component|"start text"|inactive"): the node gets that many children, that component,
+        /// that start text in its Text, or starts inactive.</summary>
         static GameObject Shape(GameObject go, string path)
         {
             if (s_Shapes == null)
@@ -304,6 +304,8 @@ namespace UnityEngine
                 if (f.Length != 3 || f[0] != path) continue;
                 var t = go.transform.Find(f[1]);
                 if (int.TryParse(f[2], out int count)) t.GetChild(count - 1);
+                else if (f[2].StartsWith("\"")) t.GetComponent<UI.Text>().text = f[2].Trim('"');
+                else if (f[2] == "inactive") t.gameObject.SetActive(false);
                 else t.gameObject.AddComponent(typeof(Resources).Assembly.GetType("UnityEngine.UI." + f[2]) ?? typeof(Resources).Assembly.GetType("UnityEngine." + f[2]));
             }
             return go;

@@ -20,11 +20,6 @@ namespace SuperScrollView
         public int ItemIndex { get; set; } = -1;
         public int ItemId { get; set; } = -1;
         public bool IsInitHandlerCalled { get; set; }
-        public object UserObjectData { get; set; }
-        public int UserIntData1 { get; set; }
-        public int UserIntData2 { get; set; }
-        public string UserStringData1 { get; set; }
-        public string UserStringData2 { get; set; }
         public string ItemPrefabName { get; set; }
         public LoopListView2 ParentListView { get; set; }
         public RectTransform CachedRectTransform { get { return transform as RectTransform; } }
@@ -116,12 +111,6 @@ namespace SuperScrollView
             mSnapPending = true;
         }
 
-        public void RefreshAllShownItem() { Refresh(); }
-        public void SetListItemCount(int itemCount, bool resetPos = true)
-        {
-            mItemTotalCount = itemCount;
-            MovePanelToItemIndex(resetPos ? 0 : mFirst, 0);
-        }
 
         void Refresh() { Refresh(false); }
 

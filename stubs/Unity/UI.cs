@@ -73,7 +73,8 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 
-    /// <summary>Setting isOn fires onValueChanged when it changes; a group keeps one on.</summary>
+    /// <summary>Setting isOn fires onValueChanged when it changes; a group keeps one on. Non-Unity: in a placeholder, a
+    /// toggle with no group set belongs to the ToggleGroup its parent holds, as the prefab wires it.</summary>
     public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
@@ -88,7 +89,7 @@ namespace UnityEngine.UI
 
         public ToggleGroup group
         {
-            get { return m_Group; }
+            get { return m_Group ?? (gameObject.IsPlaceholder && transform.parent != null ? transform.parent.gameObject.GetComponents<ToggleGroup>().FirstOrDefault() : null); }
             set { m_Group = value; if (m_IsOn && value != null) value.NotifyToggleOn(this); }
         }
 
@@ -98,9 +99,10 @@ namespace UnityEngine.UI
         void Set(bool value, bool notify)
         {
             if (m_IsOn == value) return;
-            if (!value && m_Group && !m_Group.allowSwitchOff && !m_Group.Members().Any(t => t != this && t.m_IsOn)) return;
+            var g = group;
+            if (!value && g && !g.allowSwitchOff && !g.Members().Any(t => t != this && t.m_IsOn)) return;
             m_IsOn = value;
-            if (value && m_Group) m_Group.NotifyToggleOn(this, notify);
+            if (value && g) g.NotifyToggleOn(this, notify);
             if (notify) onValueChanged.Invoke(value);
         }
     }
@@ -123,8 +125,6 @@ namespace UnityEngine.UI
                 }
         }
         public IEnumerable<Toggle> ActiveToggles() { return Members().Where(t => t.isOn); }
-        public bool AnyTogglesOn() { return ActiveToggles().Any(); }
-        public void SetAllTogglesOff() { bool keep = allowSwitchOff; allowSwitchOff = true; foreach (var t in Members()) t.isOn = false; allowSwitchOff = keep; }
     }
 
     public class InputField : Selectable
@@ -209,8 +209,6 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged = new DropdownEvent();
         public List<OptionData> options { get; set; } = new List<OptionData>();
         public int value { get { return m_Value; } set { if (m_Value == value) return; m_Value = value; onValueChanged.Invoke(value); } }
-        public void AddOptions(List<string> opts) { options.AddRange(opts.Select(o => new OptionData(o))); }
-        public void ClearOptions() { options.Clear(); m_Value = 0; }
         internal override void OnCloned() { base.OnCloned(); options = new List<OptionData>(options); }
     }
 
