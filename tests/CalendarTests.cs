@@ -246,7 +246,7 @@ public class CalendarTests
         Assert.Equal("测试用户", app.TextOf("LoginRegist/name"));
         app.TapShown("WoDeMianBan/TitleBar/sign");
         Assert.Equal("本次签到奖励5元宝", app.TextOf("SignDialog(Clone)/num"));
-        Assert.Equal("105", app.TextOf("LoginRegist/yuanbao/Text"));
+        Assert.Equal("5", app.TextOf("LoginRegist/yuanbao/Text"));
         app.TapShown("SignDialog(Clone)", "WoDeMianBan/TitleBar/sign");
         Assert.Equal("今日已签到", app.TextOf("Top/toast/Text"));
 
@@ -339,7 +339,7 @@ public class CalendarTests
         Assert.Equal("WebviewPage", app.Screen);
         Assert.Equal("日晷", app.TextOf("WebviewPage/TitleBar/title"));
         Assert.EndsWith("rigui03.html", UserData.instance.WebViewUrl);
-        Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         Assert.Equal("RiGuiPage", app.Screen);
         app.Tap("Bottom/RiGuiPage/TitleBar/back");
 
@@ -350,7 +350,7 @@ public class CalendarTests
         app.Tap("Bottom/AboutUs/TitleBar/back");
         app.TapShown("Content/Promise1");
         Assert.Equal("用户协议", app.TextOf("WebviewPage/TitleBar/title"));
-        app.Do("page uniwebview://close");
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         Assert.Equal("MainPage", app.Screen);
 
         app.TapShown("Content/FanKui");

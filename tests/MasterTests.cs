@@ -15,15 +15,32 @@ public class MasterTests
     const string Tiles = "Bottom/FindDaShi/ScrollView/Viewport/Content/item(Clone)/1/";
     List<string> log;
 
-    TestApp App(int user = 1)
+    TestApp App(int user = 1, bool paidOrders = false)
     {
         var app = new TestApp();
         log = app.Requests;
+        if (paidOrders) app.Reply("ds/GetOrders", 0, PaidOrders());
         // what a fresh process starts without (pages of an earlier test's start)
         Window_ZiXunChatPage._thisPage = null;
         Window_KeFuChatPage._thisPage = null;
         MasterHelper.Master_QuestionTypes = null;
         return app.LoggedIn(user).Start();
+    }
+
+    /// <summary>The user's own orders, the paid ones too (the sample holds none), dated from today: to fill in, going on, ended.</summary>
+    static object PaidOrders()
+    {
+        string Day(int d) => DateTime.Now.AddDays(d).ToString("yyyy-MM-ddTHH:mm:ss");
+        return new
+        {
+            UnpaidOrders = new[] { new { Score = 4.6, OrderType = 2, OrderNumber = "ZX20261213009", CreateTime = Day(0), QTypeId = 2, QTypeName = "婚恋", MasterId = 7, MasterUserId = 70, MasterUserName = "张大师", MasterIcon = "", Price = 88, UserId = 1 } },
+            Master_Orders = new object[]
+            {
+                new { Score = 4.6, Question = "", IsDataIntact = false, OrderNumber = "ZX20261213001", CreateTime = Day(0), MasterName = "张大师", MasterIcon = "", Price = 66, QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 1 },
+                new { Score = 4.6, Question = "今年换工作好吗", IsDataIntact = true, OrderNumber = "ZX20261201002", CreateTime = Day(-12), MasterName = "张大师", MasterIcon = "", Price = 66, Qname = "王明", Qsex = "男", Qbirthdate = "【公历】1990年5月1日 8时", Qaddress = "中国 北京市 北京市 东城区", QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 1, NickName = "测试用户" },
+                new { Score = 4.6, Question = "婚期", IsDataIntact = true, OrderNumber = "ZX20261101003", CreateTime = Day(-42), MasterName = "张大师", MasterIcon = "", Price = 88, QTypeName = "婚恋", OrderType = 2, IsEnd = true, IsComment = false, MasterUserId = 70, UserId = 1 }
+            }
+        };
     }
 
     int Sent(string prefix)
@@ -94,7 +111,7 @@ public class MasterTests
     [Fact]
     public void ChatPageTextPictureOtherSideOlderPagesAndEnding()
     {
-        using var app = App();
+        using var app = App(paidOrders: true);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Equal("第21条", app.TextOf("mine(Clone)[20]/0/0"));
@@ -124,7 +141,7 @@ public class MasterTests
     [Fact]
     public void RatingAFinishedOrderNeedsAComment()
     {
-        using var app = App();
+        using var app = App(paidOrders: true);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Founction/yiwancheng", "Content/ZX20261101003");
         Assert.Equal("婚期宜在明年春", app.TextOf("other(Clone)/2/0"));
         app.TapShown("ZiXunChatPage/PingJiaFanKui", "ZhiLiang/pingfen/4", "TaiDu/pingfen/3", "SuDu/pingfen/4", "PingJiaFanKui/Commit");
@@ -172,7 +189,7 @@ public class MasterTests
     [Fact]
     public void OrderListTabsPayAndFill()
     {
-        using var app = App();
+        using var app = App(paidOrders: true);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Founction/jinxingzhong");
         Assert.Equal("进行中", app.TextOf("ZX20261201002/1"));
         Assert.DoesNotContain("ZX20261101003", app.Show());

@@ -191,12 +191,17 @@ public class PrayerTowerTests
     [Fact]
     public void LampsListPricesBuyUnpaidAndLight()
     {
-        using var app = Open(new TestApp());
+        // The sample holds no lit lamp: lamp 9001 on deity 7's left, bought until 30 days from now; 9002 expired.
+        var end = DateTime.Now.AddDays(30);
+        string lit = "{\"LampCode\":9001,\"ExpireTime\":\"" + end.ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":1}";
+        string lamps = lit + ",{\"LampCode\":9002,\"ExpireTime\":\"" + end.AddDays(-60).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":2}";
+        using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamps + "]").Reply("qft/TributeLamp", 0, "{\"LampBuyRecord\":" + lit + ",\"OldLampCode\":0,\"OldPleaseGodId\":0}")
+            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"AllDay\":5,\"SustainDay\":2,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"Sincerity\":30,\"Desk\":1001,\"Screen\":7000,\"UserId\":1,\"IsPray\":true,\"LeftLamp\":9001,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamps + "]}"));
         app.Tap(God + "13");
         const string Lamps = "Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)";
         Assert.Equal("长明灯", app.TextOf(Lamps + "[0]/5"));
         Assert.Equal("剩余约1天", app.TextOf(Lamps + "[0]/6/0"));
-        int days = (new DateTime(2030, 1, 1) - DateTime.Now).Days + 1;
+        int days = (end - DateTime.Now).Days + 1;
         Assert.Equal("剩余约" + days + "天", app.TextOf(Lamps + "[1]/6/0"));
         app.Tap(Lamps + "[1]");
         Assert.True(Sent("qft/GetLampPrice TributeCode=9001"));
@@ -241,10 +246,11 @@ public class PrayerTowerTests
         Assert.Equal("10/1个", app.TextOf(Lotus + "/4"));
         app.Tap(Lotus);
         Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
+        app.Server.MarkPaid("qft/ExchangeShop");
         app.TapShown("ShangGong(Clone)/0/2");
         Assert.True(Sent("qft/ExchangeShop UId=1&TributeCode=102"));
         Assert.Equal("莲花(1)", app.TextOf(Lotus + "/3"));
         app.Tap("Bottom/QiFuShopPage/FunctionChoose/Xiang");
-        Assert.Equal("德香(2)", app.TextOf("Xiang(Clone)/0/0/3002/3"));
+        Assert.Equal("德香(0)", app.TextOf("Xiang(Clone)/0/0/3002/3"));
     }
 }

@@ -15,7 +15,7 @@ public class WalletTests
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "LoginRegist/yuanbao");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/ChongZhi");
-        Assert.Equal("您当前的元宝数量：100", app.TextOf("YuanBaoChongZhi/Top"));
+        Assert.Equal("您当前的元宝数量：0", app.TextOf("YuanBaoChongZhi/Top"));
         Assert.Equal("￥30元", app.TextOf("type(Clone)[1]/Text3"));
         app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("请选择充值金额", app.TextOf("toast/Text"));
@@ -24,8 +24,9 @@ public class WalletTests
         Assert.Equal("您本次使用余额支付30元", app.TextOf("PopupWindow(Clone)/BG/Content"));
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.Equal(100, UserData.instance.Yuanbao);
-        app.Tap("Bottom/WebviewPage/TitleBar/back");
+        Assert.Equal(0, UserData.instance.Yuanbao);
+        Assert.StartsWith("refused", app.Do("page uniwebview://close"));
+        Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
         app.Tap("Bottom/YuanBaoChongZhi/TitleBar/back");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/MingXi");
         Assert.Equal("<color=#E3443E>-30</color>", app.TextOf("Item(Clone)[1]/num"));

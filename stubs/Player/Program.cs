@@ -46,8 +46,8 @@ public static class Player
             string result;
             if (line == "show") return Show();
             if (line.StartsWith("tap ")) result = Tap(line.Substring(4).Trim());
-            // "page URL": the shown web page sends a message, e.g. "page uniwebview://close".
-            else if (line.StartsWith("page ")) result = UniWebView.SimulateMessage(line.Substring(5).Trim()) ? "sent " + line.Substring(5).Trim() : "no web view";
+            // "page URL": the shown web page sends a uniwebview:// link it holds, e.g. "page uniwebview://Cancel" on the pay page.
+            else if (line.StartsWith("page ")) result = UniWebView.SimulateMessage(line.Substring(5).Trim());
             else if (line.StartsWith("type "))
             {
                 var rest = line.Substring(5).Trim();

@@ -13,8 +13,8 @@ using System.Threading.Tasks;
 
 /// <summary>
 /// HTTP on 127.0.0.1: POST /name answers DIR/api/name.json (or the most specific
-/// DIR/api/name/k=v,k2=v2.json whose pairs all match the form), no reply stored: 404;
-/// GET answers the file under DIR. Purchase checks answer unpaid whatever DIR holds.
+/// DIR/api/name/k=v,k2=v2.json whose pairs all match the form), {Name} in a reply filled with the value sent,
+/// no reply stored: 404; GET answers the file under DIR. Purchase checks, payments and spending 元宝 never succeed whatever DIR holds.
 /// Chat on 127.0.0.1:chatPort: one JSON object per line, see HandleChat.
 /// </summary>
 public class StandInServer
@@ -112,7 +112,7 @@ public class StandInServer
             {
                 Log($"GET {name}");
                 type = "text/html; charset=utf-8";
-                body = Encoding.UTF8.GetBytes("<html><body>支付未完成（测试服务器不收款）</body></html>");
+                body = Encoding.UTF8.GetBytes("<html><body>支付未完成（测试服务器不收款）<a href=\"uniwebview://Cancel\">取消</a></body></html>");
             }
             else
             {
@@ -148,6 +148,15 @@ public class StandInServer
 
     string Answer(string name, string form, string authority)
     {
+        var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        foreach (var pair in form.Split('&'))
+        {
+            int i = pair.IndexOf('=');
+            if (i > 0)
+            {
+                values[pair.Substring(0, i)] = WebUtility.UrlDecode(pair.Substring(i + 1));
+            }
+        }
         bool isPaid;
         lock (paid)
         {
@@ -156,6 +165,7 @@ public class StandInServer
         bool check = Has(name, "IsBuy") || Same(name, "jc/GetHaoMaCeSuanData") || Same(name, "qm/GetQiMing");
         bool pay = PayNames.Any(n => Same(name, n));
         bool buy = Has(name, "GouMai") || Has(name, "UserBuy");
+        bool spend = Same(name, "qft/ExchangeShop") || Same(name, "qft/UpTribute") && values.TryGetValue("IsExChange", out var exchange) && Same(exchange, "True");
         if (!isPaid && check)
         {
             return Result(1, "该功能需要购买后使用", "该功能需要购买后使用");
@@ -169,18 +179,52 @@ public class StandInServer
         {
             return Result(2, "", "余额不足，购买未完成");
         }
-        string file = Stored(name, form);
+        if (!isPaid && spend)
+        {
+            return Result(3, "", "元宝不足");
+        }
+        string file = Stored(name, values);
         if (file == null)
         {
-            return isPaid && (check || pay || buy) ? Result(0, "0", "购买成功") : null;
+            return isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null;
         }
         var reply = JsonNode.Parse(File.ReadAllText(file)).AsObject();
         var returnData = reply["ReturnData"];
-        if (returnData != null && returnData.GetValueKind() != JsonValueKind.String)
+        if (returnData != null)
         {
-            reply["ReturnData"] = returnData.ToJsonString(Json);
+            reply["ReturnData"] = Fill(returnData.GetValueKind() == JsonValueKind.String ? (string)returnData : returnData.ToJsonString(Json), values);
         }
         return reply.ToJsonString(Json);
+    }
+
+    /// <summary>
+    /// The reply text with each {Name} of a sent parameter replaced by the value sent: JSON-escaped
+    /// where it stands inside a string of the reply's JSON, as sent elsewhere (a number, or a plain-text reply).
+    /// </summary>
+    static string Fill(string text, Dictionary<string, string> values)
+    {
+        var filled = new StringBuilder();
+        bool inString = false;
+        for (int i = 0; i < text.Length; i++)
+        {
+            int end = text[i] == '{' ? text.IndexOf('}', i) : -1;
+            if (end > i && values.TryGetValue(text.Substring(i + 1, end - i - 1), out var value))
+            {
+                filled.Append(inString ? JsonEncodedText.Encode(value, JavaScriptEncoder.UnsafeRelaxedJsonEscaping).ToString() : value);
+                i = end;
+                continue;
+            }
+            if (text[i] == '"')
+            {
+                inString = !inString;
+            }
+            else if (text[i] == '\\' && inString)
+            {
+                filled.Append(text[i++]);
+            }
+            filled.Append(text[i]);
+        }
+        return filled.ToString();
     }
 
     static bool Has(string name, string part) => name.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
@@ -190,28 +234,19 @@ public class StandInServer
     static string Result(int code, string returnData, string message) =>
         new JsonObject { ["ReturnCode"] = code, ["ReturnData"] = returnData, ["ReturnMessage"] = message }.ToJsonString(Json);
 
-    /// <summary>The stored reply file for a request: the per-parameter file with most matching pairs, else DIR/api/name.json.</summary>
-    string Stored(string name, string form)
+    /// <summary>The stored reply file for a request: the per-parameter file with most matching pairs (ties: first by file name), else DIR/api/name.json.</summary>
+    string Stored(string name, Dictionary<string, string> values)
     {
         string basePath = Inside(Path.Combine("api", name));
         if (basePath == null)
         {
             return null;
         }
-        var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        foreach (var pair in form.Split('&'))
-        {
-            int i = pair.IndexOf('=');
-            if (i > 0)
-            {
-                values[pair.Substring(0, i)] = pair.Substring(i + 1);
-            }
-        }
         string best = null;
         int bestCount = -1;
         if (Directory.Exists(basePath))
         {
-            foreach (var file in Directory.GetFiles(basePath, "*.json"))
+            foreach (var file in Directory.GetFiles(basePath, "*.json").OrderBy(f => f, StringComparer.Ordinal))
             {
                 var pairs = Path.GetFileNameWithoutExtension(file).Split(',').Select(p => p.Split('=')).ToList();
                 if (pairs.Count > bestCount && pairs.All(p => p.Length == 2 && values.TryGetValue(p[0], out var v) && v == p[1]))

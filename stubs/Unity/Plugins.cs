@@ -1,6 +1,9 @@
 // Stand-in for the app's smaller plug-ins (UniWebView, social sign-in, native pay bridges, vp_Timer, AndroidStatusBar), written for this project.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>A message a page sends as "uniwebview://path?k=v&amp;..."; content is args["content"].</summary>
@@ -29,10 +32,13 @@ public class UniWebViewMessage
     }
 }
 
-/// <summary>Web view stand-in: loads nothing and shows nothing; pages "send" messages through SimulateMessage.</summary>
+/// <summary>Web view stand-in: loads the page at its url (through the SERVER_URL redirect) and shows nothing;
+/// the page "sends" through SimulateMessage only the uniwebview:// links it holds.</summary>
 public class UniWebView : MonoBehaviour
 {
     internal static readonly List<UniWebView> s_Views = new List<UniWebView>();
+    static readonly HttpClient s_Http = new HttpClient();
+    string page = "";
     public delegate void MessageReceivedDelegate(UniWebView webView, UniWebViewMessage message);
     public event MessageReceivedDelegate OnMessageReceived;
 
@@ -43,18 +49,27 @@ public class UniWebView : MonoBehaviour
     void Awake() { s_Views.Add(this); }
     void OnDestroy() { s_Views.Remove(this); }
 
-    public void Load(string url) { this.url = url; Debug.Log("UniWebView.Load " + EngineLoop.RewriteUrl(url)); }
+    public void Load(string url)
+    {
+        this.url = url;
+        string at = EngineLoop.RewriteUrl(url);
+        Debug.Log("UniWebView.Load " + at);
+        try { page = s_Http.GetStringAsync(at).Result; }
+        catch (Exception e) { Debug.Log("UniWebView: page not loaded: " + e.InnerException?.Message); }
+    }
     public void Show() { isShowing = true; }
     public void Hide() { isShowing = false; }
 
-    /// <summary>Non-Unity: posts a page message (e.g. "uniwebview://close") to the most recently created live web view; false when there is none.</summary>
-    public static bool SimulateMessage(string url)
+    /// <summary>Non-Unity: the most recently created live web view's page sends a message (e.g. "uniwebview://Cancel"),
+    /// when it holds that link; returns the line saying what happened.</summary>
+    public static string SimulateMessage(string url)
     {
         s_Views.RemoveAll(v => !v);
-        if (s_Views.Count == 0) return false;
+        if (s_Views.Count == 0) return "no web view";
         var view = s_Views[s_Views.Count - 1];
+        if (!Regex.Matches(view.page, "uniwebview://[^\"'<>\\s]*").Any(m => m.Value == url)) return "refused: the page at " + view.url + " holds no link " + url;
         view.OnMessageReceived?.Invoke(view, new UniWebViewMessage(url));
-        return true;
+        return "sent " + url;
     }
 }
 
