@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using SuperScrollView;
 using UnityEngine;
 using Xunit;
@@ -133,36 +132,6 @@ public class CalendarTests
 
     const string Wnl = "Bottom/MainPage/WanNianLiBan/";
 
-    /// <summary>A Gregorian month grid as rl/GetGongRiLiData sends it: six weeks from the Sunday before the 1st.</summary>
-    static object Month(int y, int m)
-    {
-        var first = new DateTime(y, m, 1);
-        var cells = Enumerable.Range(0, 42).Select(i => first.AddDays(i - (int)first.DayOfWeek)).Select(d =>
-        {
-            var z = new GongNongLiZhuanHuan(d);
-            return new
-            {
-                SFBY = d.Month == m, GLRQ = new { d.Year, d.Month, d.Day }, XQ = (int)d.DayOfWeek, JR = "",
-                NLRQ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = z.IsChineseLeapMonth }
-            };
-        });
-        return new { ThisY = y, ThisM = m, Data = cells };
-    }
-
-    /// <summary>rl/GetHuangLiInfo for a day, with the pillars from GongNongLiZhuanHuan.</summary>
-    static object HuangLi(DateTime d)
-    {
-        var z = new GongNongLiZhuanHuan(d.Date);
-        return new
-        {
-            SXN = z.AnimalString, XQ = (int)d.DayOfWeek, SJSF = "", JQJR = "", ZRF = "无", CBF = "无", MSF = "无", QSEWH = "", JQTS = "",
-            BZSJ = new { NGZ = z.GanZhiYearString, YGZ = z.GanZhiMonthString, RGZ = z.GanZhiDayString, SGZ = z.GanZhiHourString },
-            GLSJ = new { d.Year, d.Month, d.Day },
-            NLSJ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = false },
-            QTJS = Enumerable.Range(0, 12).ToDictionary(h => h.ToString(), h => new GongNongLiZhuanHuan(d.Date.AddHours(2 * h)).GanZhiHourString)
-        };
-    }
-
     [Fact]
     public void StartShowsAgreementAndUpdateThenGuestStaysOnCalendar()
     {
@@ -183,16 +152,8 @@ public class CalendarTests
         var now = DateTime.Now;
         var next = now.AddMonths(1);
         int m = now.Month > 1 ? now.Month - 1 : 12;
-        var detail = JsonNode.Parse(File.ReadAllText(Path.Combine(TestApp.Root, "stubs/Server/data/api/rl/GetRiLiInfoByRiQi.json")))["ReturnData"];
-        detail["GLSJ"]["GLRQ"] = new JsonObject { ["Year"] = next.Year, ["Month"] = next.Month, ["Day"] = 1 };
-        var app = new TestApp().Prefs(new { ISAgreeService = 1 });
-        // Every month that comes into view has its own grid (a grid holding today asks for today's detail).
-        for (int i = 0; i < 6; i++)
-        {
-            var d = now.AddMonths(i);
-            app.Reply("rl/GetGongRiLiData", 0, Month(d.Year, d.Month), key: $"year={d.Year},month={d.Month}");
-        }
-        using var _ = app.Reply("rl/GetRiLiInfoByRiQi", 0, detail.ToJsonString(), key: $"year={next.Year},month={next.Month},day=1")
+        // Months and days come from the server's computed calendar; this one month answers "buy".
+        using var app = new TestApp().Prefs(new { ISAgreeService = 1 })
             .Reply("rl/GetGongRiLiData", 3, "", "该月份需购买后查看", $"year={now.Year},month={m}").Start();
         Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
         Assert.Equal(now.Day.ToString(), app.TextOf($"day(Clone)[{now.Day - 1 + (int)new DateTime(now.Year, now.Month, 1).DayOfWeek}]/zhu"));
@@ -262,8 +223,7 @@ public class CalendarTests
     {
         var now = DateTime.Now;
         var tomorrow = now.AddDays(1);
-        using var app = new TestApp().LoggedIn().Reply("rl/GetHuangLiInfo", 0, HuangLi(now))
-            .Reply("rl/GetHuangLiInfo", 0, HuangLi(tomorrow), key: $"year={tomorrow.Year},month={tomorrow.Month},day={tomorrow.Day}")
+        using var app = new TestApp().LoggedIn()
             .Reply("rl/GetHuangLiInfo", 3, "", "该日黄历需购买", $"year={now.AddDays(2).Year},month={now.AddDays(2).Month},day={now.AddDays(2).Day}").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
         app.TapShown("Content/HuangLi");
@@ -290,24 +250,11 @@ public class CalendarTests
     public void SolarTermsShowTheYearAndOfferPurchaseUnpaid()
     {
         int y = DateTime.Now.Year;
-        string[] names = "小寒 大寒 立春 雨水 惊蛰 春分 清明 谷雨 立夏 小满 芒种 夏至 小暑 大暑 立秋 处暑 白露 秋分 寒露 霜降 立冬 小雪 大雪 冬至".Split(' ');
-        var terms = names.Select((n, i) =>
-        {
-            var t = GongNongLiZhuanHuan.JieQiTime(y, (285 + 15 * i) % 360);
-            var z = new GongNongLiZhuanHuan(t);
-            return new
-            {
-                SSN = y, JQMC = n, XQ = (int)t.DayOfWeek, JQSJ = new { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second },
-                BZSJ = new { NGZ = z.GanZhiYearString, YGZ = z.GanZhiMonthString, RGZ = z.GanZhiDayString, SGZ = z.GanZhiHourString },
-                NLSJ = new { NLN = z.ChineseYear.ToString(), NLY = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), NLR = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = false }
-            };
-        }).ToList();
-        using var app = new TestApp().LoggedIn().Reply("jc/GetErShiSiJieQi", 0, terms)
-            .Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start();
+        using var app = new TestApp().LoggedIn().Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
         app.TapShown("CeSuan/24Jieqi");
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
-        var t0 = terms[0].JQSJ;
+        var t0 = GongNongLiZhuanHuan.JieQiTime(y, 285); // 小寒
         Assert.Equal($"{t0.Year}年{t0.Month:00}月{t0.Day:00}日{t0.Hour:00}时{t0.Minute:00}分{t0.Second:00}秒", app.TextOf("gongli/Text"));
         Assert.Equal(24, app.Show().Split('\n').Count(l => l.EndsWith("/nian text=\"" + y + "年\"")));
 
@@ -321,6 +268,11 @@ public class CalendarTests
         app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
+
+        app.TapShown("ErSiJieQi/TitleBar/title");
+        app.Type(app.PathOf("InputYear(Clone)/Type/input"), (y + 1).ToString());
+        app.TapShown("InputYear(Clone)/Operation/Sure");
+        Assert.Equal($"二十四节气 {y + 1}年", app.TextOf("ErSiJieQi/TitleBar/title"));
     }
 
     [Fact]

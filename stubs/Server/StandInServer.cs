@@ -105,7 +105,7 @@ public class StandInServer
             {
                 string form = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
                 Log($"POST {name} {(form.Length > 300 ? form.Substring(0, 300) + "..." : form)}");
-                string reply = Answer(name, form, request.Url.Authority);
+                string reply = Answer(name, form, request.Url.Authority) ?? WanNianLi.Answer(name, form);
                 body = reply == null ? null : Encoding.UTF8.GetBytes(reply);
             }
             else if (name == "pay")
@@ -123,6 +123,7 @@ public class StandInServer
                     body = File.ReadAllBytes(file);
                     type = "application/octet-stream";
                 }
+                body ??= WanNianLi.Wnl(name);
             }
             response.StatusCode = body == null ? 404 : 200;
             response.ContentType = type;

@@ -4,9 +4,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using static WanNianLi;
 
 /// <summary>
-/// 生成本地数据库脚本 src/StreamingAssets/wnl.sql 与 stubs/Server/data 下的 NongLiData/JieQiLiData 年度 .wnl 文件。
+/// 生成本地数据库脚本 src/StreamingAssets/wnl.sql（年度 .wnl 由服务器替身 stubs/Server/WanNianLi.cs 按年算出）。
 /// 按规则可算的（农历月、闰月、节气月天数、建除十二神、黄黑道、冲煞、二十八宿等）在这里一次算出；说明文字简短，自撰。
 /// 在仓库根目录运行：dotnet run --project tools/DbScript [仓库根目录]
 /// </summary>
@@ -31,7 +32,6 @@ static class Program
         Directory.CreateDirectory(Path.GetDirectoryName(sqlPath));
         File.WriteAllText(sqlPath, Sql.ToString(), new UTF8Encoding(false));
         Console.WriteLine(sqlPath + " " + new FileInfo(sqlPath).Length + " bytes");
-        for (int y = 2024; y <= 2035; y++) Wnl(root, y);
         return 0;
     }
 
@@ -58,7 +58,6 @@ static class Program
     }
 
     static object[] R(params object[] v) { return v; }
-    static int Mod(int a, int n) { return ((a % n) + n) % n; }
     static int Zhi(char c) { return DZ.IndexOf(c); }
     static string GZ(int i) { return GongNongLiZhuanHuan.GanZhi(i); }
 
@@ -67,13 +66,6 @@ static class Program
     #region 历法表
 
     static readonly ChineseLunisolarCalendar Cal = GongNongLiZhuanHuan.Calendar;
-
-    /// <summary>节 m（1=寅月立春 … 12=丑月小寒）的日期，m=12 在次年年初</summary>
-    static DateTime JieDate(int y, int m)
-    {
-        if (m == 13) { y++; m = 1; }
-        return GongNongLiZhuanHuan.JieQiTime(m == 12 ? y + 1 : y, (315 + 30 * (m - 1)) % 360).Date;
-    }
 
     static void Calendar()
     {
@@ -216,27 +208,11 @@ static class Program
 
     #region 黄历
 
-    // 十二神（黄黑道），序号 0,1,4,5,7,10 为黄道
+    // 十二神（黄黑道），黄道与起青龙见 WanNianLi.HuangDao、HhdIndex
     static readonly string[] HhdShen = { "青龙", "明堂", "天刑", "朱雀", "金匮", "天德", "白虎", "玉堂", "天牢", "玄武", "司命", "勾陈" };
-    static bool HuangDao(int i) { return i == 0 || i == 1 || i == 4 || i == 5 || i == 7 || i == 10; }
-    /// <summary>以 b 支起青龙（月支管日，日支管时）：寅申起子，卯酉起寅，辰戌起辰，巳亥起午，子午起申，丑未起戌</summary>
-    static int HhdIndex(int b, int target) { return Mod(target - Mod(b - 2, 6) * 2, 12); }
 
     static readonly string[] JianChu = { "建", "除", "满", "平", "定", "执", "破", "危", "成", "收", "开", "闭" };
     static readonly string[] JianChuJiXiong = { "吉", "吉", "吉", "平", "吉", "平", "凶", "平", "吉", "平", "吉", "凶" };
-    static readonly string[] JianChuYi =
-    {
-        "出行,上官赴任,临政亲民,祈福,上表章", "祭祀,沐浴,扫舍,求医疗病,针刺,剃头,整手足甲,捕捉", "祭祀,祈福,开市,立券交易,纳财,裁衣,酝酿",
-        "平治道涂,修饰垣墙,补垣,苫盖,祭祀", "嫁娶,结婚,纳采,立券交易,纳畜,牧养,会亲友,进人口", "捕捉,畋猎,取鱼,纳财,补垣塞穴,伐木",
-        "求医疗病,破屋坏垣", "祭祀,祈福,安床,经络,安碓", "嫁娶,结婚,纳采,开市,入学,移徙,入宅,修造,动土,竖柱,上梁,鼓铸,上册受封,袭爵受封",
-        "纳财,纳畜,进人口,捕捉,栽种,修仓库,求嗣", "开市,立券交易,出货财,开仓库,入学,嫁娶,结婚,出行,修置产室,开渠,穿井,上官赴任", "筑堤,补垣塞穴,安葬,启攒,破土"
-    };
-    static readonly string[] JianChuJi =
-    {
-        "动土,破土,开仓库,安葬,启攒", "嫁娶,结婚,出行,移徙", "栽种,上官赴任,安葬,动土", "开渠,穿井,栽种,嫁娶", "出行,求医疗病,取鱼",
-        "移徙,入宅,开市,出货财,开仓库", "嫁娶,结婚,开市,出行,移徙,入宅,动土,竖柱,上梁", "出行,取鱼,畋猎", "开渠,穿井",
-        "出行,安葬,启攒,针刺", "安葬,破土,伐木", "开市,出行,求医疗病,开渠"
-    };
 
     static void Almanac()
     {
@@ -359,15 +335,13 @@ static class Program
 
     static void YiJi()
     {
-        // 宜忌按建除十二神定，黑道日只留前三项所宜
+        // 宜忌按建除十二神定（WanNianLi.DayYiJi，服务器替身的日详情同用）
         var rows = new List<object[]>();
         for (int m = 0; m < 12; m++)
             for (int g = 0; g < 60; g++)
             {
-                int d = g % 12, j = Mod(d - m, 12);
-                string ys = JianChuYi[j];
-                if (!HuangDao(HhdIndex(m, d))) ys = string.Join(",", ys.Split(',').Take(3));
-                rows.Add(R(DZ[m].ToString(), GZ(g), ys, JianChuJi[j]));
+                var yj = DayYiJi(m, g % 12);
+                rows.Add(R(DZ[m].ToString(), GZ(g), yj.ys, yj.js));
             }
         Table("LC_T_RL_YiJiNeiRong", "YDZ TEXT, RGZ TEXT, YS TEXT, JS TEXT", rows);
 
@@ -425,56 +399,6 @@ static class Program
             string sj = jx == "吉" ? "数理顺畅，主平稳发展、渐有所成" : jx == "半吉" ? "数理吉凶参半，得失互见" : "数理欠佳，主多波折，宜守不宜进";
             return R(n, n + "数：" + sj, jx, xg[n % 3], "数字" + n + "属" + jx + "数。" + (jx == "凶" ? "遇事多加谨慎，稳中求进。" : "保持勤勉，可得顺利。"));
         }));
-    }
-
-    #endregion
-
-    #region 年度 .wnl 文件
-
-    static string Day(DateTime t) { return "{\"Year\":" + t.Year + ",\"Month\":" + t.Month + ",\"Day\":" + t.Day + "}"; }
-    static string Dt(DateTime t) { return "\"" + t.ToString("yyyy-MM-ddTHH:mm:ss", Inv) + "\""; }
-
-    /// <summary>写一年的 NongLiData/JieQiLiData：List&lt;NongLiInitData&gt; / List&lt;JieQiLiInitData&gt;，每项为覆盖该公历年的一个农历月/节气月</summary>
-    static void Wnl(string root, int year)
-    {
-        var nl = new List<string>();
-        var jq = new List<string>();
-        // 农历月
-        DateTime t = GongNongLiZhuanHuan.LunarToSolar(Cal.GetYear(new DateTime(year, 1, 1)), 1, 1, false);
-        while (t.Year <= year)
-        {
-            int y = Cal.GetYear(t), pos = Cal.GetMonth(t), n = Cal.GetDaysInMonth(y, pos);
-            DateTime end = t.AddDays(n - 1);
-            if (end.Year >= year)
-            {
-                var days = new List<string>();
-                for (DateTime d = t; d <= end; d = d.AddDays(1))
-                {
-                    var z = new GongNongLiZhuanHuan(d);
-                    days.Add("{\"GLRQ\":" + Day(d) + ",\"NLRQ\":{\"NLN\":\"" + z.ChineseYear + "\",\"NLY\":\"" + GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1] +
-                             "\",\"NLR\":\"" + GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1] + "\",\"RYZT\":" + (z.IsChineseLeapMonth ? "true" : "false") + "}}");
-                }
-                nl.Add("{\"KSSJ\":" + Dt(t) + ",\"JSSJ\":" + Dt(end) + ",\"BYRLSJ\":[" + string.Join(",", days) + "]}");
-            }
-            t = end.AddDays(1);
-        }
-        // 节气月（寅月起于立春）
-        for (int y = year - 1; y <= year; y++)
-            for (int m = 1; m <= 12; m++)
-            {
-                DateTime s = JieDate(y, m), e = JieDate(y, m + 1).AddDays(-1);
-                if (e.Year < year || s.Year > year) continue;
-                var days = new List<string>();
-                for (DateTime d = s; d <= e; d = d.AddDays(1))
-                    days.Add("{\"GLRQ\":" + Day(d) + ",\"JQLSJ\":{\"JQN\":\"" + y + "\",\"JQY\":\"" + m + "\",\"JQR\":\"" + ((d - s).Days + 1) + "\"}}");
-                jq.Add("{\"KSSJ\":" + Dt(s) + ",\"JSSJ\":" + Dt(e) + ",\"BYRLSJ\":[" + string.Join(",", days) + "]}");
-            }
-        foreach (var f in new[] { ("NongLiData", nl), ("JieQiLiData", jq) })
-        {
-            string dir = Path.Combine(root, "stubs", "Server", "data", f.Item1);
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, year + ".wnl"), "[" + string.Join(",", f.Item2) + "]", new UTF8Encoding(false));
-        }
     }
 
     #endregion
