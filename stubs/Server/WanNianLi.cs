@@ -168,8 +168,20 @@ public static class WanNianLi
         return "摩羯水瓶双鱼白羊金牛双子巨蟹狮子处女天秤天蝎射手".Substring(i % 12 * 2, 2) + "座";
     }
 
+    /// <summary>The festival of a day, by the names the app knows (Window_LaoHuangLiPage's icons): Gregorian or lunar date; "" for none.</summary>
+    static string JieRi(DateTime d)
+    {
+        var z = new GongNongLiZhuanHuan(d);
+        int ld = z.IsChineseLeapMonth ? 0 : z.ChineseMonth * 100 + z.ChineseDay;
+        if (ld / 100 == 12 && new GongNongLiZhuanHuan(d.AddDays(1)).ChineseMonth == 1) return "除夕";
+        int i = Array.IndexOf(new[] { 101, 115, 202, 505, 707, 715, 815, 909, 1208, 1223 }, ld);
+        if (i >= 0) return new[] { "春节", "元宵节", "二月二", "端午节", "七夕", "中元节", "中秋节", "重阳节", "腊八节", "小年" }[i];
+        i = Array.IndexOf(new[] { 101, 501, 1001 }, d.Month * 100 + d.Day);
+        return i >= 0 ? new[] { "元旦", "劳动节", "国庆节" }[i] : "";
+    }
+
     /// <summary>A month grid cell of the Gregorian and lunar calendars.</summary>
-    static object Cell(DateTime d, bool sfby) => new { SFBY = sfby, GLRQ = Day(d), NLRQ = NongLiRiQi(new GongNongLiZhuanHuan(d)), XQ = (int)d.DayOfWeek, JR = "" };
+    static object Cell(DateTime d, bool sfby) => new { SFBY = sfby, GLRQ = Day(d), NLRQ = NongLiRiQi(new GongNongLiZhuanHuan(d)), XQ = (int)d.DayOfWeek, JR = JieRi(d) };
 
     /// <summary>rl/GetGongRiLiData: the weeks of Gregorian month m.</summary>
     static object GongLi(int y, int m)
@@ -233,7 +245,7 @@ public static class WanNianLi
         var z = new GongNongLiZhuanHuan(d.Date);
         return new
         {
-            SXN = GongNongLiZhuanHuan.ShengXiao[DZ.IndexOf(gz.NGZ[1])].ToString(), XQ = (int)d.DayOfWeek, SJSF = SanJiuSanFu(d, terms), JQJR = term.t.Date == d ? JieQiMing[term.i] : "",
+            SXN = GongNongLiZhuanHuan.ShengXiao[DZ.IndexOf(gz.NGZ[1])].ToString(), XQ = (int)d.DayOfWeek, SJSF = SanJiuSanFu(d, terms), JQJR = JieRi(d) != "" ? JieRi(d) : term.t.Date == d ? JieQiMing[term.i] : "",
             ZRF = "无", CBF = "无", MSF = "无", QSEWH = Hou(d, term), JQTS = JieQiMing[term.i] + "第" + ((d - term.t.Date).Days + 1) + "天",
             BZSJ = new { gz.NGZ, gz.YGZ, gz.RGZ, SGZ = z.GanZhiHourString },
             GLSJ = Day(d),
