@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 /// <summary>
@@ -202,31 +203,9 @@ public class StandInServer
     /// The reply text with each {Name} of a sent parameter replaced by the value sent: JSON-escaped
     /// where it stands inside a string of the reply's JSON, as sent elsewhere (a number, or a plain-text reply).
     /// </summary>
-    static string Fill(string text, Dictionary<string, string> values)
-    {
-        var filled = new StringBuilder();
-        bool inString = false;
-        for (int i = 0; i < text.Length; i++)
-        {
-            int end = text[i] == '{' ? text.IndexOf('}', i) : -1;
-            if (end > i && values.TryGetValue(text.Substring(i + 1, end - i - 1), out var value))
-            {
-                filled.Append(inString ? JsonEncodedText.Encode(value, JavaScriptEncoder.UnsafeRelaxedJsonEscaping).ToString() : value);
-                i = end;
-                continue;
-            }
-            if (text[i] == '"')
-            {
-                inString = !inString;
-            }
-            else if (text[i] == '\\' && inString)
-            {
-                filled.Append(text[i++]);
-            }
-            filled.Append(text[i]);
-        }
-        return filled.ToString();
-    }
+    static string Fill(string text, Dictionary<string, string> values) =>
+        Regex.Replace(text, @"""(?:[^""\\]|\\.)*""|\{\w+\}", s => Regex.Replace(s.Value, @"\{(\w+)\}", m =>
+            !values.TryGetValue(m.Groups[1].Value, out var v) ? m.Value : s.Value[0] == '"' ? JsonEncodedText.Encode(v, JavaScriptEncoder.UnsafeRelaxedJsonEscaping).ToString() : v));
 
     static bool Has(string name, string part) => name.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
 
