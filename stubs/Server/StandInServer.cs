@@ -106,7 +106,16 @@ public class StandInServer
             {
                 string form = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
                 Log($"POST {name} {(form.Length > 300 ? form.Substring(0, 300) + "..." : form)}");
-                string reply = Answer(name, form, request.Url.Authority) ?? WanNianLi.Answer(name, form);
+                var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (var pair in form.Split('&'))
+                {
+                    int i = pair.IndexOf('=');
+                    if (i > 0)
+                    {
+                        values[pair.Substring(0, i)] = WebUtility.UrlDecode(pair.Substring(i + 1));
+                    }
+                }
+                string reply = Answer(name, values, request.Url.Authority) ?? WanNianLi.Answer(name, values);
                 body = reply == null ? null : Encoding.UTF8.GetBytes(reply);
             }
             else if (name == "pay")
@@ -148,17 +157,8 @@ public class StandInServer
         return full.StartsWith(data + Path.DirectorySeparatorChar, StringComparison.Ordinal) ? full : null;
     }
 
-    string Answer(string name, string form, string authority)
+    string Answer(string name, Dictionary<string, string> values, string authority)
     {
-        var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        foreach (var pair in form.Split('&'))
-        {
-            int i = pair.IndexOf('=');
-            if (i > 0)
-            {
-                values[pair.Substring(0, i)] = WebUtility.UrlDecode(pair.Substring(i + 1));
-            }
-        }
         bool isPaid;
         lock (paid)
         {

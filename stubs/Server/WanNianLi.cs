@@ -24,10 +24,9 @@ public static class WanNianLi
 
     record BaZi(string NGZ, string YGZ, string RGZ);
 
-    /// <summary>The reply for a calendar API name and its form, or null (another name, or a date it does not hold).</summary>
-    public static string Answer(string name, string form)
+    /// <summary>The reply for a calendar API name and its form's values, or null (another name, or a date it does not hold).</summary>
+    public static string Answer(string name, IDictionary<string, string> q)
     {
-        var q = form.Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1], StringComparer.OrdinalIgnoreCase);
         int N(string key) => int.Parse(q[key]);
         Func<object> reply = name switch
         {
