@@ -106,7 +106,7 @@ public class Window_YueMingXiPage : AWindow
             transform_NoData.gameObject.SetActive(true);
         foreach (var item in list)
         {
-            Transform _tranf = GameObject.Instantiate(transform_item);
+            Transform _tranf = Instantiate(transform_item);
             _tranf.GetChild(0).GetComponent<Text>().text = item.Remarks;
             _tranf.GetChild(1).GetComponent<Text>().text = item.CreateTime.ToString("yyyy-MM-dd HH:mm:ss");
             _tranf.GetChild(3).GetComponent<Text>().text = $"<color=#{(item.IsAdd ? "3EE34A" : "E3443E")}>{(item.IsAdd ? "+" : "-")}{item.Commission}</color>";
@@ -117,12 +117,12 @@ public class Window_YueMingXiPage : AWindow
         // gets one.
         if (Pageindex < allPage)
         {
-            Transform _tranf = GameObject.Instantiate(transform_LoadMore);
+            Transform _tranf = Instantiate(transform_LoadMore);
             _tranf.GetComponent<UIMessageButton>().AddClickEvent(() =>
             {
                 // The row removes itself before requesting, so one click asks for exactly one next
                 // page.
-                GameObject.Destroy(_tranf.gameObject);
+                Destroy(_tranf.gameObject);
                 Pageindex++;
                 HttpHelper.instance.RequestPost("GetMyBalanceInfo", $"UId={UserData.instance.UserId}&Page={Pageindex}");
             });

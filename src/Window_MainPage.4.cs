@@ -163,7 +163,7 @@ public partial class Window_MainPage : AWindow
                 if (WanNianLi_Title.text == "公历日历")
                 {
                     int choose = 0;
-                    var chooseMonth = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
+                    var chooseMonth = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
                     chooseMonth.transform.SetParent(Transform, false);
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
 
@@ -206,12 +206,12 @@ public partial class Window_MainPage : AWindow
 
                     chooseMonth.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        GameObject.Destroy(chooseMonth);
+                        Destroy(chooseMonth);
                     });
 
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        GameObject.Destroy(chooseMonth);
+                        Destroy(chooseMonth);
 
                         text_ChooseMonth.text = choose.ToString();
 
@@ -227,7 +227,7 @@ public partial class Window_MainPage : AWindow
                 if (WanNianLi_Title.text == "农历日历")
                 {
                     int choose = 0;
-                    var chooseMonth = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
+                    var chooseMonth = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
                     chooseMonth.transform.SetParent(Transform, false);
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
 
@@ -240,13 +240,13 @@ public partial class Window_MainPage : AWindow
 
                     // One month cell is copied as a template before the prefab's cells are
                     // destroyed, since the lunar list is rebuilt to 12 or 13 entries.
-                    var one = GameObject.Instantiate(monthTF.GetChild(0));
+                    var one = Instantiate(monthTF.GetChild(0));
 
                     int itemCount = monthTF.childCount;
 
                     for (int i = 0; i < itemCount; i++)
                     {
-                        GameObject.Destroy(monthTF.GetChild(i).gameObject);
+                        Destroy(monthTF.GetChild(i).gameObject);
                     }
                     
 
@@ -277,7 +277,7 @@ public partial class Window_MainPage : AWindow
                     }
                     for (int i = 1; i <= count; i++)
                     {
-                        var item = GameObject.Instantiate(one);
+                        var item = Instantiate(one);
                         item.transform.SetParent(monthTF, false);
 
                         Text yuename = item.transform.Find("Text").GetComponent<Text>();
@@ -342,18 +342,18 @@ public partial class Window_MainPage : AWindow
 
                     // The template copy is only used for cloning and is removed once the cells
                     // exist.
-                    GameObject.Destroy(one.gameObject);
+                    Destroy(one.gameObject);
 
 
 
                     chooseMonth.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        GameObject.Destroy(chooseMonth);
+                        Destroy(chooseMonth);
                     });
 
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        GameObject.Destroy(chooseMonth);
+                        Destroy(chooseMonth);
 
                         nian = text_ChooseYear.text;
                         chooseNian = string.Empty;
@@ -403,7 +403,7 @@ public partial class Window_MainPage : AWindow
                 if (WanNianLi_Title.text == "节气日历")
                 {
                     int choose = 0;
-                    var chooseMonth = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
+                    var chooseMonth = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseMonth"));
                     chooseMonth.transform.SetParent(Transform, false);
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
 
@@ -445,12 +445,12 @@ public partial class Window_MainPage : AWindow
 
                     chooseMonth.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        GameObject.Destroy(chooseMonth);
+                        Destroy(chooseMonth);
                     });
 
                     chooseMonth.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                     {
-                        GameObject.Destroy(chooseMonth);
+                        Destroy(chooseMonth);
 
                         // If no month was ever highlighted, choose is still 0 and this index is
                         // -1.
@@ -470,7 +470,7 @@ public partial class Window_MainPage : AWindow
                 var jiaJiaRi = DbData.GetJieJiaRiRiQi(int.Parse(text_ChooseYear.text));
                 // Until a holiday is tapped, time is DateTime's default, year 1 January.
                 DateTime time = new DateTime();
-                var chooseHoliday = GameObject.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseHoliday"));
+                var chooseHoliday = Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseHoliday"));
                 chooseHoliday.transform.SetParent(Transform, false);
                 chooseHoliday.transform.Find("Title").GetComponent<RawImage>().color = skinColor;
                 chooseHoliday.transform.Find("Operation/GainData").GetComponent<Text>().color = skinColor;
@@ -499,12 +499,12 @@ public partial class Window_MainPage : AWindow
 
                 chooseHoliday.transform.Find("Operation/Cancel").GetComponent<UIMessageButton>().AddClickEvent(() =>
                 {
-                    GameObject.Destroy(chooseHoliday);
+                    Destroy(chooseHoliday);
                 });
 
                 chooseHoliday.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
                 {
-                    GameObject.Destroy(chooseHoliday);
+                    Destroy(chooseHoliday);
 
                     text_ChooseMonth.text = time.Month.ToString();
 
@@ -546,11 +546,11 @@ public partial class Window_MainPage : AWindow
 
         // The old list view at child 0 is dropped and a fresh copy is put at sibling 0 in its
         // place.
-        GameObject.Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
+        Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
         btn_ChooseHoliday.gameObject.SetActive(false);
         WanNianLi_Title.text = "农历日历";
      
-        mScrollViewRiLi = GameObject.Instantiate(ScrollViewRiLi);
+        mScrollViewRiLi = Instantiate(ScrollViewRiLi);
         mScrollViewRiLi.gameObject.SetActive(true);
         mScrollViewRiLi.transform.SetParent(ScrollViewContent.transform, false);
         mScrollViewRiLi.transform.SetSiblingIndex(0);
@@ -632,11 +632,11 @@ public partial class Window_MainPage : AWindow
     {
         jqlInitList = JsonMapper.ToObject<List<JieQiLiInitData>>(riliStr);
 
-        GameObject.Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
+        Destroy(ScrollViewContent.transform.GetChild(0).gameObject);
         btn_ChooseHoliday.gameObject.SetActive(false);
         WanNianLi_Title.text = "节气日历";
 
-        mScrollViewRiLi = GameObject.Instantiate(ScrollViewRiLi);
+        mScrollViewRiLi = Instantiate(ScrollViewRiLi);
         mScrollViewRiLi.gameObject.SetActive(true);
         mScrollViewRiLi.transform.SetParent(ScrollViewContent.transform, false);
         mScrollViewRiLi.transform.SetSiblingIndex(0);

@@ -112,7 +112,7 @@ public class Window_YuErChongZhi : AWindow
         foreach (var item in keyValuePairsDic)
         {
             // Each clone captures its own item, so the tap sets that button's amount.
-            Transform transform = GameObject.Instantiate(transform_type);
+            Transform transform = Instantiate(transform_type);
             transform.GetChild(0).GetComponent<Text>().text = $"￥{item.Value}元";
             transform.GetComponent<UIMessageButton>().AddClickEvent(() =>
             {

@@ -60,7 +60,7 @@ public class Window_YueBuKeTiMingXi : AWindow
         decimal _num = UserData.instance.userMyMoney.CanNotMoney - UserData.instance.userMyMoney.LimitMoney;     // 不可提现金额 = 不可提现金额 - 不可提现限制
         if (_num > 0)
         {
-            Transform _tranf = GameObject.Instantiate(transform_item);
+            Transform _tranf = Instantiate(transform_item);
             _tranf.GetChild(0).GetComponent<Text>().text = "不可提现余额";
             _tranf.GetChild(2).GetComponent<Text>().text = $"{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")} 至 永久";
             _tranf.GetChild(1).GetComponent<Text>().text = _num.ToString();
@@ -70,7 +70,7 @@ public class Window_YueBuKeTiMingXi : AWindow
         var _dateTime = DateTime.Now;
         foreach (var item in list)
         {
-            Transform _tranf = GameObject.Instantiate(transform_item);
+            Transform _tranf = Instantiate(transform_item);
             // An untouched or fully used entry shows the bare title; a partly used one appends the
             // spent amount, e.g. 50 of 30 left shows 20.
             if (item.AllMoney == item.RemainMoney || item.RemainMoney == 0)

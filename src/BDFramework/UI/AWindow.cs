@@ -74,5 +74,18 @@ namespace BDFramework.UI
         public virtual void Update()
         {
         }
+
+        /// <summary>
+        /// 窗口代码直接调用的 Instantiate / Destroy（同 UnityEngine.Object）
+        /// </summary>
+        protected static T Instantiate<T>(T original) where T : Object
+        {
+            return Object.Instantiate(original);
+        }
+
+        protected static void Destroy(Object obj)
+        {
+            Object.Destroy(obj);
+        }
     }
 }
