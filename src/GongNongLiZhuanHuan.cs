@@ -90,12 +90,10 @@ public class GongNongLiZhuanHuan
         return Mod((int)(dt.Date - new DateTime(2000, 1, 1)).TotalDays + 54, 60);
     }
 
-    /// <summary>时柱：时支按两小时一辰（23 点起子时），时干由日干起（甲己日起甲子）；23 点后的子时用次日日干</summary>
+    /// <summary>时柱（NativeData.GanZhiDayString：日干起时）；23 点后的子时用次日日干</summary>
     public static string HourGanZhi(int dayIndex, int hour)
     {
-        int zhi = (hour + 1) / 2 % 12;
-        int dayGan = (hour >= 23 ? dayIndex + 1 : dayIndex) % 10;
-        return TianGan[(dayGan % 5 * 2 + zhi) % 10].ToString() + DiZhi[zhi];
+        return NativeData.GanZhiDayString(TianGan[(hour >= 23 ? dayIndex + 1 : dayIndex) % 10].ToString(), hour);
     }
 
     #region 天文：太阳视黄经与节气（VSOP87 截断项，Meeus《天文算法》）
