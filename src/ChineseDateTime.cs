@@ -28,7 +28,7 @@ public class ChineseDateTime
     public string GetEraHour() { return zh.GanZhiHourString; }
 
     /// <summary>
-    /// 农历日期文字：格式中 y 为农历年数字，M 为月名（如“正月”“闰二月”），d 为日名（如“初一”），
+    /// 农历日期文字：格式中 M 为月名（如“正月”“闰二月”），d 为日名（如“初一”），
     /// 其它字符原样保留。例："Md" → “正月初一”，"d" → “初一”。
     /// </summary>
     public string ToChineseString(string format)
@@ -36,8 +36,7 @@ public class ChineseDateTime
         string s = string.Empty;
         foreach (char c in format)
         {
-            if (c == 'y') s += zh.ChineseYear;
-            else if (c == 'M') s += (zh.IsChineseLeapMonth ? "闰" : "") + GongNongLiZhuanHuan.YueMing[zh.ChineseMonth - 1] + "月";
+            if (c == 'M') s += (zh.IsChineseLeapMonth ? "闰" : "") + GongNongLiZhuanHuan.YueMing[zh.ChineseMonth - 1] + "月";
             else if (c == 'd') s += GongNongLiZhuanHuan.RiMing[zh.ChineseDay - 1];
             else s += c;
         }

@@ -421,11 +421,10 @@ public class CommonUtil
     }
 
     /// <summary>
-    /// 分享图片：file 可为 persistentDataPath 下的文件名
+    /// 分享图片文件
     /// </summary>
-    public static void Share(string file)
+    public static void Share(string path)
     {
-        string path = Path.IsPathRooted(file) ? file : Path.Combine(Application.persistentDataPath, file);
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaObject share = new AndroidJavaObject("com.example.licai.ShareTools");

@@ -11,17 +11,9 @@ public delegate void OnMessageClick(object o);
 /// </summary>
 public class UIMessageButton : Button
 {
-    // Each listener added here runs only while the generation it was added in is current, so
-    // RemoveClickEvents drops exactly these and leaves other onClick listeners alone.
-    private int generation;
-
     public void AddClickEvent(Action action)
     {
-        int g = generation;
-        onClick.AddListener(() =>
-        {
-            if (g == generation) action();
-        });
+        onClick.AddListener(() => action());
     }
 
     /// <summary>
@@ -29,15 +21,11 @@ public class UIMessageButton : Button
     /// </summary>
     public void AddClickEvent(OnMessageClick handler, object arg = null)
     {
-        int g = generation;
-        onClick.AddListener(() =>
-        {
-            if (g == generation) handler(arg);
-        });
+        onClick.AddListener(() => handler(arg));
     }
 
     public void RemoveClickEvents()
     {
-        generation++;
+        onClick.RemoveAllListeners();
     }
 }

@@ -17,16 +17,14 @@ public static class DataListenerServer
 }
 
 /// <summary>
-/// 数据监听服务：每个名字一份数据和一组监听
+/// 数据监听服务：每个名字一组监听，SetData 把数据交给它们（数据不留存，没有代码读回）
 /// </summary>
 public class DataListenerService
 {
-    readonly Dictionary<string, object> data = new Dictionary<string, object>();
     readonly Dictionary<string, List<Action<object>>> listeners = new Dictionary<string, List<Action<object>>>();
 
     public void AddData(string name)
     {
-        if (!data.ContainsKey(name)) data[name] = null;
     }
 
     /// <summary>
@@ -40,20 +38,8 @@ public class DataListenerService
         list.Add(action);
     }
 
-    public void RemoveListener(string name)
-    {
-        listeners.Remove(name);
-    }
-
-    public T GetData<T>(string name)
-    {
-        object v;
-        return data.TryGetValue(name, out v) && v is T ? (T)v : default(T);
-    }
-
     public void SetData(string name, object value, bool isTrigger = true)
     {
-        data[name] = value;
         if (isTrigger) TriggerEvent(name, value);
     }
 
