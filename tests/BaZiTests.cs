@@ -30,17 +30,6 @@ public class BaZiTests
             app.Tap(app.Show().Split('\n').First(l => l.StartsWith(page + level + Item)).Split(' ')[0]);
     }
 
-    static void PaiPanForm(TestApp app)
-    {
-        app.Type(PP + "name", "张三");
-        app.Tap(PP + "gender/man");
-        app.Tap(PP + "brithday");
-        app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
-        app.Tap(PP + "address");
-        Place(app, "Bottom/BaZiPaiPan/", 1);
-        app.Tap(PP + "cesuan");
-    }
-
     [Fact]
     public void PaiPanEraLookupSetsYearAndSaveOffersPurchase()
     {
@@ -106,7 +95,13 @@ public class BaZiTests
             Directory.CreateDirectory(Path.Combine(a.Data, "api", "bz", "GetBaZiPaiPan"));
             File.WriteAllText(Path.Combine(a.Data, "api", "bz", "GetBaZiPaiPan", day + ".json"), json);
         });
-        PaiPanForm(app);
+        app.Type(PP + "name", "张三");
+        app.Tap(PP + "gender/man");
+        app.Tap(PP + "brithday");
+        app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Tap(PP + "address");
+        Place(app, "Bottom/BaZiPaiPan/", 1);
+        app.Tap(PP + "cesuan");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("乾造", app.TextOf("Top/QianKun"));
         Assert.Equal("丁巳[沙中土]", app.TextOf("TaiYuan/Text"));

@@ -14,11 +14,6 @@ public class FengShuiTests
         return app.OpenFromHomeTab("MinSuCeSuan/Content/" + entry);
     }
 
-    static Transform Node(string path)
-    {
-        return Player.Resolve(path);
-    }
-
     [Fact]
     public void CompassShowsTodaysGodsTurnsWithTheHeadingAndTabsSwitchGod()
     {
@@ -29,18 +24,18 @@ public class FengShuiTests
         Assert.Equal("甲乙丙丁戊己庚辛壬癸"[stem] + "" + "子丑寅卯辰巳午未申酉戌亥"[day % 12] + "日", app.TextOf("CaiXiLuoPan/Date"));
         // 财神: 甲乙 东北, 丙丁 西南, 戊己 正北, 庚辛 正东, 壬癸 正南
         var cai = new[] { new Vector3(212, 223, 0), new Vector3(-213, -218, 0), new Vector3(0, 303, 0), new Vector3(303, 0, 0), new Vector3(0, -303, 0) }[stem / 2];
-        Assert.Equal(cai, Node("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").localPosition);
+        Assert.Equal(cai, Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").localPosition);
 
         Input.compass.magneticHeading = 120;
         Player.RunUntilIdle();
         Assert.Equal("东南 120°", app.TextOf("CaiXiLuoPan/Direction"));
         Assert.Equal("坐戌向辰", app.TextOf("CaiXiLuoPan/Direction2"));
-        Assert.Equal(120f, Node("Bottom/CaiXiLuoPan/LuoPan").localEulerAngles.z);
+        Assert.Equal(120f, Player.Resolve("Bottom/CaiXiLuoPan/LuoPan").localEulerAngles.z);
 
         app.Tap("Bottom/CaiXiLuoPan/JiShen/2");
         Assert.StartsWith("喜神", app.TextOf("CaiXiLuoPan/explan"));
-        Assert.True(Node("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[2]").gameObject.activeSelf);
-        Assert.False(Node("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").gameObject.activeSelf);
+        Assert.True(Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[2]").gameObject.activeSelf);
+        Assert.False(Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").gameObject.activeSelf);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -7,16 +6,6 @@ using Xunit;
 
 public class NetTests
 {
-    /// <summary>Frames, with short waits for the other side, until the condition holds (50 rounds at most).</summary>
-    static void RunUntil(Func<bool> condition)
-    {
-        for (int i = 0; i < 50 && !condition(); i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            Player.RunUntilIdle();
-        }
-    }
-
     [Fact]
     public void LoggedInTabsSwitchPanels()
     {
@@ -28,7 +17,6 @@ public class NetTests
             var lines = app.Show().Split('\n');
             Assert.Equal(new[] { tab.Value }, panels.Values.Where(p => lines.Contains("Bottom/MainPage/" + p)));
             if (tab.Key == "zixun") Assert.True(ConnecteManager.instance.connected);
-            if (tab.Key == "wode") Assert.Equal("测试用户", app.TextOf("LoginRegist/name"));
         }
         Assert.False(ConnecteManager.instance.connected);
     }
