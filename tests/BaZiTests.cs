@@ -21,15 +21,6 @@ public class BaZiTests
         return app.Start().OpenFromHomeTab(entry);
     }
 
-    /// <summary>ChoosePlace: 中国, the province at index p, its first city and first county.</summary>
-    static void Place(TestApp app, string page, int p)
-    {
-        app.Tap(page + "Country/" + Item);
-        app.Tap(page + "Province/" + Item + "[" + p + "]");
-        foreach (var level in new[] { "City/", "Counties/" })
-            app.Tap(app.Show().Split('\n').First(l => l.StartsWith(page + level + Item)).Split(' ')[0]);
-    }
-
     [Fact]
     public void PaiPanEraLookupSetsYearAndSaveOffersPurchase()
     {
@@ -45,7 +36,7 @@ public class BaZiTests
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
         Assert.StartsWith("619年", app.TextOf("paipaninfo/brithday"));
         app.Tap(PP + "address");
-        Place(app, "Bottom/BaZiPaiPan/", 1);
+        app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         Assert.Equal("中国上海市上海市黄浦区", app.TextOf("paipaninfo/address"));
         app.Tap(PP + "cesuan");
         Assert.Equal(Unpaid, app.TextOf("BaZiPaiPan/VipDialog(Clone)/BG/Content"));
@@ -100,7 +91,7 @@ public class BaZiTests
         app.Tap(PP + "brithday");
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap(PP + "address");
-        Place(app, "Bottom/BaZiPaiPan/", 1);
+        app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         app.Tap(PP + "cesuan");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("乾造", app.TextOf("Top/QianKun"));
@@ -166,11 +157,11 @@ public class BaZiTests
         using var app = Open(Min + "bazihehun");
         const string H = "Bottom/BaZiHeHun/";
         app.Tap(H + "NanFang/place");
-        Place(app, H, 0);
+        app.ChoosePlace(H, 0);
         app.Tap(H + "NanFang/brithday");
         app.Tap(H + "ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap(H + "NvFang/place");
-        Place(app, H, 2);
+        app.ChoosePlace(H, 2);
         app.Tap(H + "NvFang/brithday");
         app.Tap(H + "ChooseGongNongLi(Clone)/Type/nongli");
         app.Tap(H + "ChooseGongNongLi(Clone)/Operation/GainData");
@@ -200,13 +191,10 @@ public class BaZiTests
         app.Tap(S + "CeSuan");
         Assert.Equal("年龄不在18-45范围内", app.TextOf("toast/Text"));
         // born 2007-03-15 (lunar 正月廿六), last period 2024-03-15 (lunar 二月初六, 卯 month): age 18, the table's 卯 cell is 男
-        var now = DateTime.Now;
         foreach (var (field, year) in new[] { ("birthday", 2007), ("mociyuejing", 2024) })
         {
             app.Tap(S + "Info/" + field);
-            foreach (var (wheel, n) in new[] { ("Year", year - now.Year), ("Month", 3 - now.Month), ("Day", 15 - now.Day) })
-                Assert.StartsWith("scrolled", app.Do("scroll " + G + "GongLiData/ScrollView" + wheel + " " + n));
-            app.Tap(G + "Operation/GainData");
+            app.PickDate(G, year, 3, 15);
             Assert.StartsWith(year + "年3月15日", app.TextOf("Info/" + field));
         }
         app.Tap(S + "CeSuan");

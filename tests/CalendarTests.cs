@@ -149,7 +149,7 @@ public class CalendarTests
         app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
-        app.Do("scroll " + app.PathOf("Content/ScrollViewRiLi(Clone)") + " 1");
+        app.Scroll(app.PathOf("Content/ScrollViewRiLi(Clone)"), 1);
         Assert.Equal(next.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
         Assert.Equal($"公历{next.Month}月1日", app.TextOf("GongLiDetail/date"));
 
@@ -208,9 +208,7 @@ public class CalendarTests
         var now = DateTime.Now;
         var tomorrow = now.AddDays(1);
         using var app = new TestApp().LoggedIn()
-            .Reply("rl/GetHuangLiInfo", 3, "", "该日黄历需购买", $"year={now.AddDays(2).Year},month={now.AddDays(2).Month},day={now.AddDays(2).Day}").Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.TapShown("Content/HuangLi");
+            .Reply("rl/GetHuangLiInfo", 3, "", "该日黄历需购买", $"year={now.AddDays(2).Year},month={now.AddDays(2).Month},day={now.AddDays(2).Day}").Start().OpenFromHomeTab("HuangLi");
         Assert.Equal("LaoHuangLiPage", app.Screen);
         Assert.Equal($"{now.Year}年{now.Month}月", app.TextOf("LaoHuangLiPage/TitleBar/title"));
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
@@ -224,7 +222,7 @@ public class CalendarTests
         Assert.Equal("今日宜", app.TextOf("CommonDialog/BG/title"));
         app.Tap("Bottom/LaoHuangLiPage/CommonDialog");
 
-        app.Do("scroll " + app.PathOf("Content/ScrollViewHuangLi") + " 1");
+        app.Scroll(app.PathOf("Content/ScrollViewHuangLi"), 1);
         Assert.Equal(tomorrow.Day.ToString(), app.TextOf("Top/yangli"));
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/today");
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
@@ -234,9 +232,7 @@ public class CalendarTests
     public void SolarTermsShowTheYearAndOfferPurchaseUnpaid()
     {
         int y = DateTime.Now.Year;
-        using var app = new TestApp().LoggedIn().Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.TapShown("CeSuan/24Jieqi");
+        using var app = new TestApp().LoggedIn().Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start().OpenFromHomeTab("Function/CeSuan/24Jieqi");
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
         var t0 = GongNongLiZhuanHuan.JieQiTime(y, 285); // 小寒
         Assert.Equal($"{t0.Year}年{t0.Month:00}月{t0.Day:00}日{t0.Hour:00}时{t0.Minute:00}分{t0.Second:00}秒", app.TextOf("gongli/Text"));
@@ -262,9 +258,7 @@ public class CalendarTests
     [Fact]
     public void SmallPagesSundialWebPageAboutAndFeedback()
     {
-        using var app = new TestApp().LoggedIn().Start();
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.TapShown("MinSuCeSuan/Content/rigui");
+        using var app = new TestApp().LoggedIn().Start().OpenFromHomeTab("MinSuCeSuan/Content/rigui");
         var now = DateTime.Now;
         // The pointer turns for up to 4.6 s (0.2 s per hour of the day); each command runs 1 s of frames.
         for (int i = 0; i < 5; i++) app.Do("tap Bottom/RiGuiPage/TitleBar");

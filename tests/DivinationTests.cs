@@ -80,8 +80,7 @@ public class DivinationTests
         app.Tap("Bottom/ZhanBuJiLu/TitleBar/back");
         app.Tap("Bottom/GuaXiangJieGua/TitleBar/back");
         app.Tap(MH + "4/guashu");
-        var lv = Player.Resolve("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/TimeData/ScrollViewBian").GetComponent<SuperScrollView.LoopListView2>();
-        lv.MovePanelToItemIndex(5, 0); Player.RunUntilIdle();
+        app.Scroll("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/TimeData/ScrollViewBian", 5);
         app.Tap("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/Operation/GainData");
         Assert.Equal("坎6", app.TextOf(MH + "4/guashu/xiagua"));
         app.Tap(MH + "4/qiguatime");

@@ -58,10 +58,7 @@ public class LoginTests
     [Fact]
     public void PersonalSettingRenamesSendsThePhotoChangesThePhoneAndLogsOut()
     {
-        string photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wallet-test-photo.png");
-        System.IO.File.WriteAllBytes(photo, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAACCAIAAADwyuo0AAAAEElEQVR4nGP4z8AARwzIHABvqgf5gNwAKAAAAABJRU5ErkJggg=="));
-        System.Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
-        using var app = new TestApp().Reply("ReviseNickname", 0, "小明", "昵称已修改").LoggedIn(2).Start();
+        using var app = new TestApp().Reply("ReviseNickname", 0, "小明", "昵称已修改").LoggedIn(2).Photo().Start();
         var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.TapShown("LoginRegist/head");
@@ -71,7 +68,6 @@ public class LoginTests
         app.Tap(S + "NickNameDialog/Sure");
         Assert.Equal("小明", UserData.instance.NickName);
         app.Tap(S + "FunctionCentent/TouXiang");
-        System.Environment.SetEnvironmentVariable("PHOTO_FILE", null);
         Assert.Contains(sent, r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=/9j/"));
         app.Tap(S + "FunctionCentent/QQNum");
         app.Tap(S + "BindQQDialog/Unbind");

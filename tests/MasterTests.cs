@@ -20,10 +20,6 @@ public class MasterTests
         var app = new TestApp();
         log = app.Requests;
         if (paidOrders) app.Reply("ds/GetOrders", 0, PaidOrders());
-        // what a fresh process starts without (pages of an earlier test's start)
-        Window_ZiXunChatPage._thisPage = null;
-        Window_KeFuChatPage._thisPage = null;
-        MasterHelper.Master_QuestionTypes = null;
         return app.LoggedIn(user).Start();
     }
 
@@ -72,8 +68,7 @@ public class MasterTests
     static void BirthData(TestApp app, string s, string date, string place)
     {
         app.TapShown(date, "ChooseGongNongLi(Clone)/Operation/GainData", place);
-        foreach (var item in new[] { "Country/ScrollView/Viewport/Content/Item(Clone)", "Province/ScrollView/Viewport/Content/Item(Clone)[0]", "City/ScrollView/Viewport/Content/Item(Clone)", "Counties/ScrollView/Viewport/Content/Item(Clone)[0]" })
-            app.Tap(s + "/" + item);
+        app.ChoosePlace(s + "/", 0);
     }
 
     [Fact]
@@ -125,10 +120,7 @@ public class MasterTests
         Say(app, 70, "ZX20261201002", "Master", "请稍等");
         WaitFor(app, "text=\"请稍等\"");
 
-        string photo = Path.Combine(app.AppData, "photo.png");
-        File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAGCAIAAABrW6giAAAAEElEQVR4nGP4z8AARwyUcgC8uxfpKCcwxAAAAABJRU5ErkJggg=="));
-        Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
-        app.TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
+        app.Photo().TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
         Assert.Equal(1, Sent("CHAT 1/1 {\"OpCode\":1,\"SubCode\":1,\"Parameters\":{\"0\":1,\"1\":\"ZX20261201002\",\"2\":\"/9j/"));
         Assert.Contains("ZiXunChatPage/ScrollView/Viewport/Content/mine(Clone)[23]/1\n", app.Show());
 

@@ -19,12 +19,6 @@ public class NamingTests
         return app;
     }
 
-    /// <summary>The whole text at the first shown path ending with this tail (texts here hold quotes).</summary>
-    static string Text(TestApp app, string tail)
-    {
-        return Player.Existing<UnityEngine.UI.Text>(Player.Resolve(app.PathOf(tail))).text;
-    }
-
     /// <summary>Seconds of frames, so that the toasts already shown have gone.</summary>
     static void Wait(int seconds)
     {
@@ -36,11 +30,11 @@ public class NamingTests
     {
         using var app = Open("欧", "shuang");
         Assert.Equal("MainPage", app.Screen);
-        Assert.Equal("\"欧\"字尚未加入字典，或不是姓氏，请选择其他姓氏！", Text(app, "toast/Text"));
+        Assert.Equal("\"欧\"字尚未加入字典，或不是姓氏，请选择其他姓氏！", app.TextOf("toast/Text"));
         app.Type(Form + "xingshi", "李");
         app.Type(Form + "dingzi", "鑫");
         app.Tap(Form + "toqiming");
-        Assert.Equal("\"鑫\"字尚未加入字典，或不适用起名，请选择其他字！", Text(app, "toast/Text"));
+        Assert.Equal("\"鑫\"字尚未加入字典，或不适用起名，请选择其他字！", app.TextOf("toast/Text"));
         app.Type(Form + "dingzi", "嘉");
         app.Tap(Form + "toqiming");
         Assert.Equal("QiMingList", app.Screen);
@@ -54,23 +48,23 @@ public class NamingTests
     {
         using var app = Open("王", "shuang");
         Assert.Equal("QiMingList", app.Screen);
-        Assert.StartsWith("第1页/共", Text(app, "QiMingList/PageCount"));
+        Assert.StartsWith("第1页/共", app.TextOf("QiMingList/PageCount"));
         Assert.Equal(10, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
-        string name = Text(app, List + "Item(Clone)[1]/name").Split(' ')[0];
+        string name = app.TextOf(List + "Item(Clone)[1]/name").Split(' ')[0];
         app.Tap(List + "Item(Clone)[1]");
-        Assert.Equal(name, Text(app, "QiMingDetail(Clone)/ScrollView/Viewport/Content/Info/name"));
-        Assert.Equal("性别：男", Text(app, "Content/Info/xingbie"));
-        Assert.Contains("名字笔画数为", Text(app, "Content/BiHua"));
+        Assert.Equal(name, app.TextOf("QiMingDetail(Clone)/ScrollView/Viewport/Content/Info/name"));
+        Assert.Equal("性别：男", app.TextOf("Content/Info/xingbie"));
+        Assert.Contains("名字笔画数为", app.TextOf("Content/BiHua"));
         app.Tap("Bottom/QiMingList/QiMingDetail(Clone)/TitleBar/back");
         app.Tap("Bottom/QiMingList/FuncButton/JiXuChaKan");
-        Assert.Equal("该功能需要购买后使用", Text(app, "QiMingList/Pay/Content"));
-        Assert.StartsWith("第1页/", Text(app, "QiMingList/PageCount"));
+        Assert.Equal("该功能需要购买后使用", app.TextOf("QiMingList/Pay/Content"));
+        Assert.StartsWith("第1页/", app.TextOf("QiMingList/PageCount"));
         app.Tap("Bottom/QiMingList/Pay/Sure");
         Assert.Equal("WebviewPage", app.Screen);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Server.MarkPaid("qm/GetQiMing");
         app.Tap("Bottom/QiMingList/FuncButton/JiXuChaKan");
-        Assert.StartsWith("第2页/", Text(app, "QiMingList/PageCount"));
+        Assert.StartsWith("第2页/", app.TextOf("QiMingList/PageCount"));
         Assert.DoesNotContain("Bottom/QiMingList/Pay/Sure", app.Show());
         // The candidates are shuffled, so how many pass the filter within its wait varies: page 2 adds some.
         Assert.True(app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")) > 10);
@@ -81,21 +75,21 @@ public class NamingTests
     {
         using var app = Open("张", "dan");
         Wait(3);
-        string name = Text(app, List + "Item(Clone)[1]/name").Split(' ')[0];
+        string name = app.TextOf(List + "Item(Clone)[1]/name").Split(' ')[0];
         app.Tap(List + "Item(Clone)[1]/beiyong");
-        Assert.Equal($"成功将\"{name}\"添加到备选单中。", Text(app, "toast/Text"));
+        Assert.Equal($"成功将\"{name}\"添加到备选单中。", app.TextOf("toast/Text"));
         Wait(2);
         app.Tap(List + "Item(Clone)[1]/beiyong");
-        Assert.Equal($"\"{name}\"您已经添加过。", Text(app, "toast/Text"));
+        Assert.Equal($"\"{name}\"您已经添加过。", app.TextOf("toast/Text"));
         app.Tap("Bottom/QiMingList/TitleBar/back");
         app.Tap("Bottom/MainPage/QiMingBan/TitleBar/beixuan");
         const string bx = "Bottom/MainPage/QiMingBeiXuan(Clone)/ScrollView/Viewport/Content/Item(Clone)";
-        Assert.StartsWith(name + " ", Text(app, bx + "/name"));
+        Assert.StartsWith(name + " ", app.TextOf(bx + "/name"));
         app.Tap(bx);
-        Assert.Equal(name, Text(app, "MainPage/QiMingDetail(Clone)/ScrollView/Viewport/Content/Info/name"));
+        Assert.Equal(name, app.TextOf("MainPage/QiMingDetail(Clone)/ScrollView/Viewport/Content/Info/name"));
         app.Tap("Bottom/MainPage/QiMingDetail(Clone)/TitleBar/back");
         app.Tap(bx + "/beiyong");
-        Assert.Equal("删除成功", Text(app, "toast/Text"));
+        Assert.Equal("删除成功", app.TextOf("toast/Text"));
         Assert.DoesNotContain(bx, app.Show());
         Assert.Empty(DbData.GetBeiXuanDanList());
     }
@@ -107,7 +101,7 @@ public class NamingTests
         for (int i = 0; i < 30; i++) Assert.Equal(1, DbData.AddBeiXuanDan("陈", "字" + i, "", 1, 1, "", "", "", "", "", ""));
         Wait(3);
         app.Tap(List + "Item(Clone)[1]/beiyong");
-        Assert.Equal("您最多往备选单中添加30个名字，您可以前往备选单删除一些之后继续添加。", Text(app, "toast/Text"));
+        Assert.Equal("您最多往备选单中添加30个名字，您可以前往备选单删除一些之后继续添加。", app.TextOf("toast/Text"));
         Assert.Equal(30, DbData.GetBeiXuanDanList().Count);
     }
 }

@@ -16,8 +16,7 @@ public class PrayerTowerTests
     {
         sent = app.Requests;
         if (userId == 0) app.Reply("GetUserInfo", 1, "", "用户不存在", "UId=0");
-        app.LoggedIn(userId).Start();
-        app.TapShown("NavigationBar/shouye", "QiFuTai/ToQiFu");
+        app.LoggedIn(userId).Start().OpenFromHomeTab("QiFuTai/ToQiFu");
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         return app;
     }

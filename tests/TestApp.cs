@@ -87,11 +87,25 @@ public sealed class TestApp : IDisposable
     }
 
     /// <summary>
+    /// The picture the camera/album stand-in hands back (PHOTO_FILE): a small PNG in APP_DATA.
+    /// </summary>
+    public TestApp Photo()
+    {
+        string photo = Path.Combine(AppData, "photo.png");
+        File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAGCAIAAABrW6giAAAAEElEQVR4nGP4z8AARwyUcgC8uxfpKCcwxAAAAABJRU5ErkJggg=="));
+        Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
+        return this;
+    }
+
+    /// <summary>
     /// The player's start, with the app's per-process state as a fresh process has it.
     /// </summary>
     public TestApp Start()
     {
         typeof(UserData).GetField("i", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Window_ZiXunChatPage._thisPage = null;
+        Window_KeFuChatPage._thisPage = null;
+        MasterHelper.Master_QuestionTypes = null;
         Player.Start();
         return this;
     }
@@ -138,6 +152,36 @@ public sealed class TestApp : IDisposable
         return r;
     }
 
+    public string Scroll(string path, int n)
+    {
+        string r = Player.Command("scroll " + path + " " + n);
+        Assert.StartsWith("scrolled", r);
+        return r;
+    }
+
+    /// <summary>
+    /// On the date picker at this path (its 公历 wheels open on today), turns year, month and day to a date and confirms.
+    /// </summary>
+    public void PickDate(string picker, int y, int m, int d)
+    {
+        var now = DateTime.Now;
+        foreach (var (wheel, n) in new[] { ("Year", y - now.Year), ("Month", m - now.Month), ("Day", d - now.Day) })
+            Scroll(picker + "GongLiData/ScrollView" + wheel, n);
+        Tap(picker + "Operation/GainData");
+    }
+
+    /// <summary>
+    /// On the place picker under this page: 中国, the province at this index, its first city and first county.
+    /// </summary>
+    public void ChoosePlace(string page, int province)
+    {
+        const string Item = "ScrollView/Viewport/Content/Item(Clone)";
+        Tap(page + "Country/" + Item);
+        Tap(page + "Province/" + Item + "[" + province + "]");
+        foreach (var level in new[] { "City/", "Counties/" })
+            Tap(Show().Split('\n').First(l => l.StartsWith(page + level + Item)).Split(' ')[0]);
+    }
+
     /// <summary>
     /// The first path that show prints ending with this tail (e.g. "NavigationBar/wode").
     /// </summary>
@@ -149,14 +193,13 @@ public sealed class TestApp : IDisposable
     }
 
     /// <summary>
-    /// The text shown at the first path ending with this tail.
+    /// The whole text shown at the first path ending with this tail (quotes in it too).
     /// </summary>
     public string TextOf(string tail)
     {
         var line = Show().Split('\n').FirstOrDefault(l => l.Split(' ')[0].EndsWith(tail) && l.Contains(" text=\""));
         Assert.True(line != null, "no text at: " + tail);
-        int a = line.IndexOf(" text=\"") + 7;
-        return line.Substring(a, line.IndexOf('"', a) - a);
+        return Player.Existing<UnityEngine.UI.Text>(Player.Resolve(line.Split(' ')[0])).text;
     }
 
     public string Screen

@@ -36,10 +36,8 @@ public class WalletTests
     [Fact]
     public void VipPlansOfferedByALockedReadingStopAtThePayPage()
     {
-        using var app = new TestApp().LoggedIn().Start();
+        using var app = new TestApp().LoggedIn().Start().OpenFromHomeTab("MinSuCeSuan/Content/haomacesuan");
         var sent = app.Requests;
-        app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        app.TapShown("MinSuCeSuan/Content/haomacesuan");
         app.Tap("Bottom/HaoMaCeSuan/CeSuan");
         app.Type("Bottom/HaoMaCeSuan/Info/num", "13800000000");
         app.Tap("Bottom/HaoMaCeSuan/CeSuan");

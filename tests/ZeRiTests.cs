@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using SuperScrollView;
 using Xunit;
 
 public class ZeRiTests
@@ -14,18 +12,10 @@ public class ZeRiTests
         return new TestApp().LoggedIn().Start().OpenFromHomeTab("Function/CeSuan/" + tile);
     }
 
-    /// <summary>The finger turns the date picker's year, month and day wheels (they open on today) to a date, then confirms.</summary>
     static void PickDate(TestApp app, string field, int y, int m, int d)
     {
         app.Tap(D + field + "/date");
-        var now = DateTime.Now;
-        foreach (var (wheel, steps) in new[] { ("Year", y - now.Year), ("Month", m - now.Month), ("Day", d - now.Day) })
-        {
-            var lv = Player.Resolve(Z + "ChooseGongNongLi(Clone)/GongLiData/ScrollView" + wheel).GetComponent<LoopListView2>();
-            lv.MovePanelToItemIndex(lv.CurSnapNearestItemIndex - 1 + steps, 0);
-        }
-        Player.RunUntilIdle();
-        app.Tap(Z + "ChooseGongNongLi(Clone)/Operation/GainData");
+        app.PickDate(Z + "ChooseGongNongLi(Clone)/", y, m, d);
     }
 
     static List<string> Days(TestApp app)
