@@ -89,7 +89,7 @@ public class MasterTests
         Assert.Equal("ZX20261213001", app.TextOf("OrderNum/num"));
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Server.MarkPaid("ds/BuyImmediatePay");
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
@@ -170,7 +170,7 @@ public class MasterTests
         Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=7&FollowId=5"));
         app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.TapShown("PingLun/More");
         Assert.Equal("小张", app.TextOf("Item(Clone)[2]/0/1"));
         app.TapShown("DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
@@ -190,7 +190,7 @@ public class MasterTests
         Assert.DoesNotContain("ZX20261201002", app.Show());
         app.TapShown("Founction/daizhifu", "Content/ZX20261213009");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.TapShown("Founction/quanbu", "Content/ZX20261213001");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
         Assert.Equal("张大师", app.TextOf("Info/Name"));
@@ -220,7 +220,7 @@ public class MasterTests
         Pay();
         Assert.Equal("WebviewPage", app.Screen);
         lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=我和他合适吗&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Server.MarkPaid("ds/BuyInteract");
         Pay();
         Assert.Equal("ZiXunOrderList", app.Screen);

@@ -87,7 +87,7 @@ public class PrayerTowerTests
         app.Tap(Altar + "TitleBar/Setting");
         app.Tap(Altar + "SettingDialog/function/fojia");
         Assert.Equal("佛家礼仪", app.TextOf("WebviewPage/TitleBar/title"));
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Tap(Altar + "TitleBar/Setting");
         app.Tap(Altar + "SettingDialog/function/fankui");
         Assert.Equal("FeedBackPage", app.Screen);

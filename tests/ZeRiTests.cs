@@ -86,13 +86,12 @@ public class ZhouGongTests
         Assert.Contains("POST jc/GetSonClassify Class=动物类&Page=1", sent);
         Assert.Equal("梦见猫", app.TextOf("ZhouGongList/ScrollView/Viewport/Content/Item(Clone)[0]/0"));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/ZhouGongList/TitleBar/back");
         Assert.Equal("梦见掉牙", app.TextOf("ReMen/item(Clone)[2]/0"));
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("请输入解梦关键词", app.TextOf("Top/toast/Text"));
         Assert.Equal("ZhouGongJieMeng", app.Screen);
-        // the keyword field's shown text (the placeholder prefab has no InputField there to type into)
-        Player.Resolve("Bottom/ZhouGongJieMeng/MengJing/Text").GetComponent<UnityEngine.UI.Text>().text = "蛇";
+        app.Type("Bottom/ZhouGongJieMeng/MengJing", "蛇");
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("ZhouGongList", app.Screen);
         Assert.Contains("POST jc/SearchJieMeng Keyword=蛇&Page=1", sent);
