@@ -1,18 +1,13 @@
-using System.Collections.Generic;
 using Xunit;
 
 public class DivinationTests
 {
     const string MH = "Bottom/MeiHuaYiShu/ScrollView/Viewport/Content/";
     const string GX = "Bottom/GuaXiangJieGua/FunctionCentent/GuaXiang/Viewport/Content/";
-    List<string> sent;
-
     /// <summary>Logged in, on the 首页 tab, then the entry tile tapped.</summary>
-    TestApp Open(string tile)
+    static TestApp Open(string tile)
     {
-        var app = new TestApp().LoggedIn().Start();
-        sent = app.Requests;
-        return app.OpenFromHomeTab(tile);
+        return new TestApp().LoggedIn().Start().OpenFromHomeTab(tile);
     }
 
     [Fact]
@@ -40,7 +35,7 @@ public class DivinationTests
         Assert.Equal("白虎", app.TextOf("Center/liushen0"));
         Assert.NotEqual("", app.TextOf("Center/guaming1"));
         app.Tap(GX + "Buttons/saveGua");
-        Assert.Contains(sent, s => s.StartsWith("POST qg/SaveLiuYaoZhanBuData") && s.Contains("SQSX=气运"));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveLiuYaoZhanBuData") && s.Contains("SQSX=气运"));
         Assert.Equal("ZhanBuJiLu", app.Screen);
     }
 
@@ -62,7 +57,7 @@ public class DivinationTests
         Assert.Equal("1924年02月15日00点00分", app.TextOf(MH + "2/qiguatime"));
         app.Tap(MH + "2/Sure");
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
-        Assert.Contains(sent, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");
+        Assert.Contains(app.Requests, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");
 
         // 1: by time; the reply's 丙 year, 冬 month, 初五 day, 申 hour give 离 over 震, line 4 moving
         app.Server.MarkPaid("qg/GetIsBuyDivination");
@@ -70,11 +65,11 @@ public class DivinationTests
         app.Tap("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap(MH + "1/Sure");
         Assert.Equal("GuaXiangJieGua", app.Screen);
-        Assert.Contains(sent, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year="));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year="));
         Assert.Equal("火雷噬嗑", app.TextOf(GX + "Center/guaming1"));
         Assert.Equal("山雷颐", app.TextOf(GX + "Center/guaming2"));
         app.Tap(GX + "Buttons/saveGua");
-        Assert.Contains(sent, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火雷噬嗑"));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火雷噬嗑"));
 
         // 4: upper 乾 (first row), lower 坎 (wheel turned five rows); with no rule chosen the top line moves
         app.Tap("Bottom/ZhanBuJiLu/TitleBar/back");

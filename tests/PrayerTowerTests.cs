@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine.UI;
 using Xunit;
 
@@ -10,20 +9,12 @@ public class PrayerTowerTests
 {
     const string Altar = "Bottom/QiFuTaiMainPage/";
     const string God = Altar + "QifutaiItem(Clone)/Viewport/Content/7/";
-    List<string> sent;
-
-    TestApp Open(TestApp app, int userId = 1)
+    static TestApp Open(TestApp app, int userId = 1)
     {
-        sent = app.Requests;
         if (userId == 0) app.Reply("GetUserInfo", 1, "", "用户不存在", "UId=0");
         app.LoggedIn(userId).Start().OpenFromHomeTab("QiFuTai/ToQiFu");
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         return app;
-    }
-
-    bool Sent(string line)
-    {
-        lock (sent) return sent.Contains("POST " + line);
     }
 
     static string Sprite(string path)
@@ -40,19 +31,19 @@ public class PrayerTowerTests
         app.TapShown("Hua(Clone)/0/0/1(Clone)[0]");
         Assert.Equal("供奉", app.TextOf("ShangGong(Clone)/0/2/0"));
         app.TapShown("ShangGong(Clone)/0/2");
-        Assert.True(Sent("qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=101&IsExChange=False"));
+        Assert.Contains("POST qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=101&IsExChange=False", app.Requests);
         Assert.Contains("101", Sprite(God + "6"));
         app.Tap(God + "6");
         Assert.Equal("已供奉，请勿重复更换!", app.TextOf("toast/Text"));
 
         app.Tap(God + "15");
-        Assert.True(Sent("qft/Kowtow UId=1&PleaseGodId=7"));
+        Assert.Contains("POST qft/Kowtow UId=1&PleaseGodId=7", app.Requests);
         Assert.Contains(Altar + "BaiShen(Clone)", app.Show());
 
         app.Tap(God + "4");
         Assert.Equal("武财神赵元帅", app.TextOf("SongShenDialog/BG/Name/Text"));
         app.Tap(Altar + "SongShenDialog/BG/SongShen");
-        Assert.True(Sent("qft/FarewellGod PleaseGodId=7&UId=1"));
+        Assert.Contains("POST qft/FarewellGod PleaseGodId=7&UId=1", app.Requests);
         Assert.DoesNotContain("Content/7", app.Show());
     }
 
@@ -64,7 +55,7 @@ public class PrayerTowerTests
         app.TapShown("Hua(Clone)/0/0/1(Clone)[1]");
         Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
         app.TapShown("ShangGong(Clone)/0/2");
-        Assert.True(Sent("qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=102&IsExChange=True"));
+        Assert.Contains("POST qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=102&IsExChange=True", app.Requests);
         Assert.Equal("YuanBaoChongZhi", app.Screen);
     }
 
@@ -105,7 +96,7 @@ public class PrayerTowerTests
         Assert.Equal("大日如来", app.TextOf(Fo + "/3"));
         app.TapShown(Fo);
         app.Tap("Bottom/ShenMingPage/JianJieDialog/BG/GongFeng");
-        Assert.True(Sent("qft/PleaseGod UId=1&TributeCode=4030"));
+        Assert.Contains("POST qft/PleaseGod UId=1&TributeCode=4030", app.Requests);
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         Assert.Contains("4030", Sprite(Altar + "QifutaiItem(Clone)/Viewport/Content/8/4"));
     }
@@ -122,7 +113,7 @@ public class PrayerTowerTests
         app.Tap(Items + "1/6");
         app.TapShown("Hua(Clone)/0/0/1(Clone)[0]", "ShangGong(Clone)/0/2");
         Assert.Contains("101", Sprite(Items + "1/6"));
-        Assert.False(sent.Exists(s => s.Contains("qft/PleaseGod") || s.Contains("qft/UpTribute")));
+        Assert.False(app.Requests.Exists(s => s.Contains("qft/PleaseGod") || s.Contains("qft/UpTribute")));
         string saved = UnityEngine.PlayerPrefs.GetString(BlessTowerHelper.GetPleaseGodsKey);
         Assert.Contains("\"GodCode\":4004", saved);
         Assert.Contains("\"Key\":101", saved);
@@ -147,11 +138,11 @@ public class PrayerTowerTests
         app.Type(Page + "Content", "");
         app.Tap(Page + "TitleBar/next");
         Assert.Equal("请输入愿望", app.TextOf("toast/Text"));
-        Assert.False(sent.Exists(s => s.Contains("qft/Pray")));
+        Assert.False(app.Requests.Exists(s => s.Contains("qft/Pray")));
         app.Type(Page + "Content", "家人平安");
         app.Tap(Page + "TitleBar/next");
         app.Tap(Page + "XuYuanDialog/Sure");
-        Assert.True(Sent("qft/Pray UId=1&PleaseGodId=7&Desire=家人平安&EdgeMaster=李四&IsFirst=True"));
+        Assert.Contains("POST qft/Pray UId=1&PleaseGodId=7&Desire=家人平安&EdgeMaster=李四&IsFirst=True", app.Requests);
         Assert.Equal("QiFuXuYuanPage", app.Screen);
         Assert.Contains(Row + "9 (tap)", app.Show());
     }
@@ -161,12 +152,12 @@ public class PrayerTowerTests
     {
         using var app = Open(new TestApp());
         app.Tap(God + "1/1");
-        Assert.True(Sent("qft/GetPrayRecords PleaseGodId=7"));
+        Assert.Contains("POST qft/GetPrayRecords PleaseGodId=7", app.Requests);
         const string Pending = "XianQiu/Viewport/Content/Item(Clone)";
         Assert.Equal("生意兴隆", app.TextOf(Pending + "/1/0"));
         Assert.Equal("考试顺利", app.TextOf("ShiXian/Viewport/Content/Item(Clone)/1/0"));
         app.TapShown(Pending + "/2/0");
-        Assert.True(Sent("qft/Votive PrayId=21"));
+        Assert.Contains("POST qft/Votive PrayId=21", app.Requests);
         string show = app.Show();
         Assert.DoesNotContain(Pending, show);
         Assert.Contains("ShiXian/Viewport/Content/Item(Clone)[1]/1/0 text=\"生意兴隆\"", show);
@@ -178,7 +169,7 @@ public class PrayerTowerTests
         using var app = Open(new TestApp());
         app.Tap(Altar + "HengLiang/QiFu");
         app.Tap("Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)");
-        Assert.True(Sent("qft/GetTributeRecord UId=1&PleaseGodId=7"));
+        Assert.Contains("POST qft/GetTributeRecord UId=1&PleaseGodId=7", app.Requests);
         Assert.Equal("30", app.TextOf("Info/chengxin/Text"));
         Assert.Equal("5", app.TextOf("Info/leiji/Text"));
         Assert.Equal("2", app.TextOf("Info/lianxu/Text"));
@@ -201,19 +192,19 @@ public class PrayerTowerTests
         int days = (end - DateTime.Now).Days + 1;
         Assert.Equal("剩余约" + days + "天", app.TextOf(Lamps + "[1]/6/0"));
         app.Tap(Lamps + "[1]");
-        Assert.True(Sent("qft/GetLampPrice TributeCode=9001"));
+        Assert.Contains("POST qft/GetLampPrice TributeCode=9001", app.Requests);
         Assert.Equal("莲花灯", app.TextOf("DianDengPage/TitleBar/title"));
         Assert.Equal("隐藏贡灯", app.TextOf("XianShiYinCang/0"));
         app.Tap("Bottom/DianDengPage/ChooseDengYou/type3");
         app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
         Assert.Equal("莲花灯 1年 50元", app.TextOf("PayDialog(Clone)/0/1"));
         app.TapShown("PayDialog(Clone)/0/3/0");
-        Assert.True(Sent("qft/BuyLamp LampId=3&Equipment=1&UId=1"));
+        Assert.Contains("POST qft/BuyLamp LampId=3&Equipment=1&UId=1", app.Requests);
         Assert.Equal("支付", app.TextOf("WebviewPage/TitleBar/title"));
         app.Tap("Bottom/WebviewPage/TitleBar/back");
-        Assert.True(Sent("qft/GetLamps UId=1"));
+        Assert.Contains("POST qft/GetLamps UId=1", app.Requests);
         app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
-        Assert.True(Sent("qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9001&PleaseGodId=7"));
+        Assert.Contains("POST qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9001&PleaseGodId=7", app.Requests);
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         Assert.Contains(God + "13/YingHuoChong(Clone)", app.Show());
     }
@@ -226,7 +217,7 @@ public class PrayerTowerTests
         app.Tap(God + "13");
         app.Tap("Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)[0]");
         app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
-        Assert.True(Sent("qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9002&PleaseGodId=7"));
+        Assert.Contains("POST qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9002&PleaseGodId=7", app.Requests);
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         Assert.DoesNotContain(God + "14/YingHuoChong(Clone)", app.Show());
         Assert.Equal(0, BlessTowerHelper.blessTowerLampBuys.Find(n => n.LampCode == 9002).PleaseGodId);
@@ -237,7 +228,7 @@ public class PrayerTowerTests
     {
         using var app = Open(new TestApp());
         app.Tap(Altar + "HengLiang/Shop");
-        Assert.True(Sent("qft/GetShoppingMall UId=1&ShopType=0"));
+        Assert.Contains("POST qft/GetShoppingMall UId=1&ShopType=0", app.Requests);
         const string Lotus = "Bottom/QiFuShopPage/FunctionContent/Hua(Clone)/0/0/102";
         Assert.Equal("莲花(0)", app.TextOf(Lotus + "/3"));
         Assert.Equal("10/1个", app.TextOf(Lotus + "/4"));
@@ -245,7 +236,7 @@ public class PrayerTowerTests
         Assert.Equal("兑换10元宝", app.TextOf("ShangGong(Clone)/0/2/0"));
         app.Server.MarkPaid("qft/ExchangeShop");
         app.TapShown("ShangGong(Clone)/0/2");
-        Assert.True(Sent("qft/ExchangeShop UId=1&TributeCode=102"));
+        Assert.Contains("POST qft/ExchangeShop UId=1&TributeCode=102", app.Requests);
         Assert.Equal("莲花(1)", app.TextOf(Lotus + "/3"));
         app.Tap("Bottom/QiFuShopPage/FunctionChoose/Xiang");
         Assert.Equal("德香(0)", app.TextOf("Xiang(Clone)/0/0/3002/3"));
