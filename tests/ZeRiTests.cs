@@ -24,14 +24,14 @@ public class ZeRiTests
     }
 
     [Fact]
-    public void ZeRiChecksPurchaseThenListsMarriageDaysWithCouplesCards()
+    public void ZeRiChecksPurchaseAndDateOrderThenListsMarriageDaysAndAvoidDays()
     {
         using var app = Open("jirichaxun");
         app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[0]/Types/type(Clone)[0]");
         Assert.Equal("男婚女嫁、迎亲成礼", app.TextOf(D + "JainJie"));
         app.Tap(D + "UseBaZi");
-        PickDate(app, "Start", 2026, 12, 1);
-        PickDate(app, "End", 2026, 12, 28);
+        PickDate(app, "Start", 2026, 12, 28);
+        PickDate(app, "End", 2026, 12, 1);
         PickDate(app, "ManDate", 1990, 5, 15);
         PickDate(app, "WomanDate", 1990, 8, 20);
         app.Tap(D + "Sure");
@@ -39,38 +39,32 @@ public class ZeRiTests
 
         app.Server.MarkPaid("jc/GetIsBuyZeRiChaXun");
         app.Tap(D + "Sure");
-        Assert.Equal("ZeRiListPage", app.Screen);
-        const string L = "Bottom/ZeRiListPage/ScrollView/Viewport/Content/";
-        Assert.EndsWith("东四命", app.TextOf(L + "PersionInfo(Clone)[0]/mg"));
-        Assert.EndsWith("西四命", app.TextOf(L + "PersionInfo(Clone)[1]/mg"));
-        Assert.EndsWith("庚午  甲申  丁巳  庚子", app.TextOf(L + "PersionInfo(Clone)[1]/bz"));
-        Assert.Equal(Yi, string.Join(",", Days(app)));
-        Assert.Equal("宜：结婚大典", app.TextOf(L + "DateInfo(Clone)[2]/YiJi"));
-        Assert.EndsWith("毕月乌", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
-        Assert.Equal("<color=#E20C0C>十恶大败日</color> ", app.TextOf(L + "DateInfo(Clone)[6]/FanYiJi"));
-    }
-
-    const string Yi = "丙午年十月廿九,丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六";
-
-    [Fact]
-    public void ZeRiAvoidListsOtherDaysAndAStartAfterTheEndIsRefused()
-    {
-        using var app = Open("jirichaxun");
-        app.Server.MarkPaid("jc/GetIsBuyZeRiChaXun");
-        app.Tap(Z + "ChaJi");
-        app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[0]/Types/type(Clone)[0]");
-        PickDate(app, "Start", 2026, 12, 28);
-        PickDate(app, "End", 2026, 12, 1);
-        app.Tap(D + "Sure");
         Assert.Equal("开始时间大于结束时间", app.TextOf("Top/toast/Text"));
         Assert.Equal("ZeRiChaXun", app.Screen);
         PickDate(app, "Start", 2026, 12, 1);
         PickDate(app, "End", 2026, 12, 28);
         app.Tap(D + "Sure");
         Assert.Equal("ZeRiListPage", app.Screen);
+        const string L = "Bottom/ZeRiListPage/ScrollView/Viewport/Content/";
+        Assert.EndsWith("东四命", app.TextOf(L + "PersionInfo(Clone)[0]/mg"));
+        Assert.EndsWith("西四命", app.TextOf(L + "PersionInfo(Clone)[1]/mg"));
+        Assert.EndsWith("庚午  甲申  丁巳  庚子", app.TextOf(L + "PersionInfo(Clone)[1]/bz"));
+        var yi = Days(app);
+        Assert.Equal("丙午年十月廿九,丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六", string.Join(",", yi));
+        Assert.Equal("宜：结婚大典", app.TextOf(L + "DateInfo(Clone)[2]/YiJi"));
+        Assert.EndsWith("毕月乌", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
+        Assert.Equal("<color=#E20C0C>十恶大败日</color> ", app.TextOf(L + "DateInfo(Clone)[6]/FanYiJi"));
+
+        app.Tap("Bottom/ZeRiListPage/TitleBar/back");
+        app.Tap(Z + "ChaJi");
+        app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[0]/Types/type(Clone)[0]");
+        PickDate(app, "Start", 2026, 12, 1);
+        PickDate(app, "End", 2026, 12, 28);
+        app.Tap(D + "Sure");
+        Assert.Equal("ZeRiListPage", app.Screen);
         var ji = Days(app);
         Assert.NotEmpty(ji);
-        Assert.Empty(ji.Intersect(Yi.Split(',')));
+        Assert.Empty(ji.Intersect(yi));
         Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
     }
 }
