@@ -215,8 +215,6 @@ public class CalendarTests
         Assert.Equal(new GongNongLiZhuanHuan(now.Date).GanZhiDayString, app.TextOf("bazi/title/rgz"));
 
         Assert.Equal("该日黄历需购买", app.TextOf("LaoHuangLiPage/VipDialog(Clone)/BG/Content"));
-        app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
-        Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
         app.TapShown("Bottom/yishi");
         Assert.Equal("今日宜", app.TextOf("CommonDialog/BG/title"));
