@@ -20,10 +20,6 @@ public class MasterTests
         var app = new TestApp();
         log = app.Requests;
         if (paidOrders) app.Reply("ds/GetOrders", 0, PaidOrders());
-        // what a fresh process starts without (pages of an earlier test's start)
-        Window_ZiXunChatPage._thisPage = null;
-        Window_KeFuChatPage._thisPage = null;
-        MasterHelper.Master_QuestionTypes = null;
         return app.LoggedIn(user).Start();
     }
 
@@ -72,8 +68,7 @@ public class MasterTests
     static void BirthData(TestApp app, string s, string date, string place)
     {
         app.TapShown(date, "ChooseGongNongLi(Clone)/Operation/GainData", place);
-        foreach (var item in new[] { "Country/ScrollView/Viewport/Content/Item(Clone)", "Province/ScrollView/Viewport/Content/Item(Clone)[0]", "City/ScrollView/Viewport/Content/Item(Clone)", "Counties/ScrollView/Viewport/Content/Item(Clone)[0]" })
-            app.Tap(s + "/" + item);
+        app.ChoosePlace(s + "/", 0);
     }
 
     [Fact]
@@ -94,7 +89,7 @@ public class MasterTests
         Assert.Equal("ZX20261213001", app.TextOf("OrderNum/num"));
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Server.MarkPaid("ds/BuyImmediatePay");
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
@@ -125,10 +120,7 @@ public class MasterTests
         Say(app, 70, "ZX20261201002", "Master", "请稍等");
         WaitFor(app, "text=\"请稍等\"");
 
-        string photo = Path.Combine(app.AppData, "photo.png");
-        File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAGCAIAAABrW6giAAAAEElEQVR4nGP4z8AARwyUcgC8uxfpKCcwxAAAAABJRU5ErkJggg=="));
-        Environment.SetEnvironmentVariable("PHOTO_FILE", photo);
-        app.TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
+        app.Photo().TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
         Assert.Equal(1, Sent("CHAT 1/1 {\"OpCode\":1,\"SubCode\":1,\"Parameters\":{\"0\":1,\"1\":\"ZX20261201002\",\"2\":\"/9j/"));
         Assert.Contains("ZiXunChatPage/ScrollView/Viewport/Content/mine(Clone)[23]/1\n", app.Show());
 
@@ -178,7 +170,7 @@ public class MasterTests
         Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=7&FollowId=5"));
         app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.TapShown("PingLun/More");
         Assert.Equal("小张", app.TextOf("Item(Clone)[2]/0/1"));
         app.TapShown("DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
@@ -198,7 +190,7 @@ public class MasterTests
         Assert.DoesNotContain("ZX20261201002", app.Show());
         app.TapShown("Founction/daizhifu", "Content/ZX20261213009");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.TapShown("Founction/quanbu", "Content/ZX20261213001");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
         Assert.Equal("张大师", app.TextOf("Info/Name"));
@@ -228,7 +220,7 @@ public class MasterTests
         Pay();
         Assert.Equal("WebviewPage", app.Screen);
         lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=我和他合适吗&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
-        Assert.True(CommonUtil.BackPage());
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Server.MarkPaid("ds/BuyInteract");
         Pay();
         Assert.Equal("ZiXunOrderList", app.Screen);
