@@ -10,50 +10,31 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease
-    {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc,
-        InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce, Flash
-    }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum Ease { Linear, InElastic }
+    public enum RotateMode { Fast, FastBeyond360 }
+    public enum LoopType { Restart }
 
     /// <summary>Runs on frame time: linear for every Ease; takes its end value and calls OnComplete once
     /// its duration has passed; a looping tween runs once.</summary>
     public abstract class Tween
     {
         internal object m_Target;
-        internal float m_Duration, m_Delay, m_Elapsed;
-        internal TweenCallback m_OnComplete, m_OnUpdate, m_OnKill;
-        internal bool m_Killed, m_Started;
+        internal float m_Duration, m_Elapsed;
+        internal TweenCallback m_OnComplete, m_OnUpdate;
+        internal bool m_Killed;
         internal Func<Action<float>> m_Startup;
         Action<float> m_Apply;
-
-        public bool IsActive() { return !m_Killed; }
-        public float Duration() { return m_Duration; }
-        public void Kill(bool complete = false)
-        {
-            if (m_Killed) return;
-            if (complete) { Begin(); m_Apply(1f); m_OnComplete?.Invoke(); }
-            m_Killed = true;
-            m_OnKill?.Invoke();
-        }
-        public void Complete() { Kill(true); }
-
-        void Begin() { if (!m_Started) { m_Started = true; m_Apply = m_Startup(); } }
 
         internal void Step(float dt)
         {
             if (m_Target is UnityEngine.Object o && !o) { m_Killed = true; return; }
             m_Elapsed += dt;
-            if (m_Elapsed < m_Delay - 1e-5f) return;
-            Begin();
-            float p = m_Duration <= 0 ? 1f : Mathf.Clamp01((m_Elapsed - m_Delay) / m_Duration);
+            if (m_Apply == null) m_Apply = m_Startup();
+            float p = m_Duration <= 0 ? 1f : Mathf.Clamp01(m_Elapsed / m_Duration);
             if (p > 1f - 1e-5f) p = 1f;
             m_Apply(p);
             m_OnUpdate?.Invoke();
-            if (p >= 1f && !m_Killed) { m_Killed = true; m_OnComplete?.Invoke(); m_OnKill?.Invoke(); }
+            if (p >= 1f && !m_Killed) { m_Killed = true; m_OnComplete?.Invoke(); }
         }
     }
 
@@ -61,18 +42,11 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        static readonly List<Tween> s_Tweens = new List<Tween>();
+        internal static readonly List<Tween> s_Tweens = new List<Tween>();
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             return Add(null, duration, () => { float s = getter(); return p => setter(s + (endValue - s) * p); });
-        }
-
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in s_Tweens.ToArray()) if (!t.m_Killed && Equals(t.m_Target, targetOrId)) { t.Kill(complete); n++; }
-            return n;
         }
 
         internal static Tweener Add(object target, float duration, Func<Action<float>> startup)
@@ -98,11 +72,8 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.m_Delay = delay; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.m_OnComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.m_OnUpdate = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.m_OnKill = action; return t; }
     }
 
     public static class ShortcutExtensions
@@ -128,7 +99,8 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         { return DOTween.Add(target, duration, () => { var s = target.localScale; return p => target.localScale = L(s, endValue, p); }); }
         public static Tweener DOScale(this Transform target, float endValue, float duration) { return DOScale(target, new Vector3(endValue, endValue, endValue), duration); }
-        public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
+        /// <summary>Kills the target's tweens (without completing them).</summary>
+        public static void DOKill(this Component target) { foreach (var t in DOTween.s_Tweens) if (Equals(t.m_Target, target)) t.m_Killed = true; }
     }
 
     public static class ShortcutExtensions46

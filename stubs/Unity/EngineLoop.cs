@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -14,8 +13,6 @@ namespace UnityEngine
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -29,15 +26,11 @@ namespace UnityEngine
     {
         internal bool m_Done;
         public bool isDone { get { return m_Done; } }
-        public virtual float progress { get { return m_Done ? 1f : 0f; } }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { m_Done = true; completed?.Invoke(this); }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Routine;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;
         internal double m_WaitUntil;
@@ -56,15 +49,15 @@ namespace UnityEngine
         internal static readonly List<Networking.IRequest> s_Requests = new List<Networking.IRequest>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
-        /// <summary>Called each frame after coroutines, tweens, timers and Update, before end-of-frame destroys.</summary>
+        /// <summary>Called each frame after tweens, timers, delayed calls and Update, before coroutines and end-of-frame destroys.</summary>
         public static event Action OnFrame;
 
         /// <summary>Web requests sent and not yet handed back to the code.</summary>
         public static int PendingRequests { get { return s_Requests.Count; } }
 
         /// <summary>One frame: advance Time; hand back finished web requests (waiting up to one frame of
-        /// wall-clock time for those in flight); run coroutines, DOTween tweens, vp_Timer timers, delayed
-        /// calls, Start/Update of active MonoBehaviours, OnFrame; then end-of-frame Destroy.</summary>
+        /// wall-clock time for those in flight); run DOTween tweens, vp_Timer timers, delayed calls,
+        /// Start/Update of active MonoBehaviours, OnFrame, coroutines; then end-of-frame Destroy.</summary>
         public static void Frame()
         {
             Time.Advance();
@@ -75,8 +68,7 @@ namespace UnityEngine
             RunBehaviours();
             Safe(() => OnFrame?.Invoke());
             // As in Unity, coroutines (a finished web request's included) resume after the Updates.
-            RunCoroutines(false);
-            RunCoroutines(true);
+            RunCoroutines();
             foreach (var d in s_Destroy.ToArray())
                 if (d.Value <= Time.time + 1e-4f) { s_Destroy.Remove(d); Object.DestroyNow(d.Key); }
         }
@@ -86,7 +78,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in s_Roots.ToArray()) Safe(() => Object.DestroyNow(go));
-            foreach (var o in Resources.s_Cache.Values) Safe(() => Object.DestroyNow(o is Component c ? c.gameObject : o));
+            foreach (var o in Resources.s_Cache.Values) Safe(() => Object.DestroyNow(o));
             s_Roots.Clear(); s_Behaviours.Clear(); UI.Toggle.s_All.Clear(); s_Coroutines.Clear(); s_Destroy.Clear(); s_Posted.Clear(); s_Requests.Clear();
             OnFrame = null;
             DG.Tweening.DOTween.Clear();
@@ -161,27 +153,26 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            var c = new Coroutine { m_Owner = owner, m_Routine = routine };
+            var c = new Coroutine { m_Owner = owner };
             c.m_Stack.Push(routine);
             s_Coroutines.Add(c);
             Step(c);
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Coroutine which, IEnumerator routine)
+        internal static void StopCoroutine(MonoBehaviour owner, Coroutine c)
         {
-            foreach (var c in s_Coroutines.ToArray())
-                if (c.m_Owner == owner && (which == null && routine == null || c == which || c.m_Routine == routine))
-                { c.m_Done = true; s_Coroutines.Remove(c); }
+            if (c.m_Owner != owner || !s_Coroutines.Remove(c)) return;
+            c.m_Done = true;
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (var c in s_Coroutines.ToArray())
             {
                 if (c.m_Done) { s_Coroutines.Remove(c); continue; }
                 if (!c.m_Owner || !c.m_Owner.gameObject.activeInHierarchy) { c.m_Done = true; s_Coroutines.Remove(c); continue; }
-                if ((c.m_Wait is WaitForEndOfFrame) != endOfFrame || c.m_LastFrame == Time.frameCount || !Ready(c)) continue;
+                if (c.m_LastFrame == Time.frameCount || !Ready(c)) continue;
                 Step(c);
                 if (c.m_Done) s_Coroutines.Remove(c);
             }

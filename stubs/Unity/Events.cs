@@ -1,28 +1,21 @@
 // Stand-in for the Unity engine's UnityEngine.Events (UnityAction, UnityEvent), written for this project.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     /// <summary>Only runtime listeners; Instantiate gives a clone fresh, empty events.</summary>
     public abstract class UnityEventBase
     {
-        internal abstract int Count { get; }
         public abstract void RemoveAllListeners();
-        /// <summary>Non-Unity: number of runtime listeners (the player uses it to tell what can be tapped).</summary>
-        public int ListenerCount { get { return Count; } }
     }
 
     public class UnityEvent : UnityEventBase
     {
         readonly List<UnityAction> m_Calls = new List<UnityAction>();
-        internal override int Count { get { return m_Calls.Count; } }
         public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
         public override void RemoveAllListeners() { m_Calls.Clear(); }
         public void Invoke() { foreach (var c in m_Calls.ToArray()) c(); }
     }
@@ -30,9 +23,7 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-        internal override int Count { get { return m_Calls.Count; } }
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
         public override void RemoveAllListeners() { m_Calls.Clear(); }
         public void Invoke(T0 arg0) { foreach (var c in m_Calls.ToArray()) c(arg0); }
     }

@@ -32,11 +32,8 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays); }
-        public static Object Instantiate(Object original) { return Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
         /// <summary>Takes effect at the end of the frame (or t seconds of frame time later).</summary>
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -76,7 +73,7 @@ namespace UnityEngine
         // ---- cloning ----
         static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 
-        static Object Clone(Object original, Transform parent, bool stays)
+        static Object Clone(Object original, Transform parent)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.m_GameObject;
@@ -91,8 +88,8 @@ namespace UnityEngine
             var comps = new List<Component>();
             foreach (var kv in map) if (kv.Value is Component c && !(c is Transform)) { FixFields(c, map); comps.Add(c); }
             root.name = src.name + "(Clone)";
-            if (parent == null || stays) root.transform.m_LocalPosition = src.transform.position;
-            root.transform.SetParent(parent, stays);
+            if (parent == null) root.transform.m_LocalPosition = src.transform.position;
+            root.transform.SetParent(parent, false);
             foreach (var c in comps) c.OnCloned();
             foreach (var c in comps) if (c is MonoBehaviour mb) EngineLoop.RegisterBehaviour(mb);
             return original is GameObject ? root : map[original];
@@ -168,10 +165,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 
         /// <summary>Called on each component of a fresh clone after its references were remapped.</summary>
         internal virtual void OnCloned() { }
@@ -190,8 +185,7 @@ namespace UnityEngine
         internal bool m_Started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
-        public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, routine, null); }
-        public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, null, routine); }
+        public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutine(this, routine); }
 
         internal override void OnCloned() { m_Started = false; }
     }

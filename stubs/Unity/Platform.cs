@@ -11,9 +11,7 @@ namespace UnityEngine
     {
         static double s_Time;
         public static float time { get { return (float)s_Time; } }
-        public static float realtimeSinceStartup { get { return (float)s_Time; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
         public static int frameCount { get; private set; }
         internal static void Advance()
         {
@@ -29,18 +27,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -61,7 +53,6 @@ namespace UnityEngine
             }
         }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
         /// <summary>Only logs; the player decides when to stop.</summary>
         public static void Quit() { Debug.Log("Application.Quit"); }
@@ -83,7 +74,6 @@ namespace UnityEngine
         public bool enabled { get; set; }
         /// <summary>A settable stand-in heading in degrees (default 0).</summary>
         public float magneticHeading { get; set; }
-        public float trueHeading { get { return magneticHeading; } }
     }
 
     public static class Input
@@ -129,8 +119,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return S.String.TryGetValue(key, out var v) ? v : defaultValue; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return S.Int.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return S.Float.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static float GetFloat(string key) { return S.Float.TryGetValue(key, out var v) ? v : 0f; }
         public static void SetString(string key, string value) { Remove(key); S.String[key] = value ?? ""; Save(); }
         public static void SetInt(string key, int value) { Remove(key); S.Int[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Remove(key); S.Float[key] = value; Save(); }
@@ -141,7 +130,7 @@ namespace UnityEngine
     /// <summary>Plain stand-ins for the Java classes the app calls: clipboard in memory; camera and album
     /// hand back $PHOTO_FILE through PlayerPrefs "PhotoUrl" (as the app's Android side did); WeChat and
     /// Alipay pay never report paid; QQ login refuses (no "QQ_Info"). Unknown calls do nothing.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         internal static string s_Clipboard = "";
         readonly string m_ClassName;
@@ -152,13 +141,7 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { return As<T>(Run(methodName, args)); }
         public void CallStatic(string methodName, params object[] args) { Run(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Run(methodName, args)); }
-        public T GetStatic<T>(string fieldName)
-        {
-            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_ClassName + "." + fieldName);
-            return default(T);
-        }
-        public T Get<T>(string fieldName) { return default(T); }
-        public void Dispose() { }
+        public T GetStatic<T>(string fieldName) { return (T)(object)new AndroidJavaObject(m_ClassName + "." + fieldName); }
 
         static T As<T>(object v) { return v is T t ? t : default(T); }
 

@@ -43,8 +43,6 @@ public class UniWebView : MonoBehaviour
     public event MessageReceivedDelegate OnMessageReceived;
 
     public string url { get; private set; }
-    public bool isShowing { get; private set; }
-    public Rect Frame { get; set; }
 
     void Awake() { s_Views.Add(this); }
     void OnDestroy() { s_Views.Remove(this); }
@@ -57,8 +55,8 @@ public class UniWebView : MonoBehaviour
         try { page = s_Http.GetStringAsync(at).Result; }
         catch (Exception e) { Debug.Log("UniWebView: page not loaded: " + e.InnerException?.Message); }
     }
-    public void Show() { isShowing = true; }
-    public void Hide() { isShowing = false; }
+    public void Show() { }
+    public void Hide() { }
 
     /// <summary>Non-Unity: the most recently created live web view's page sends a message (e.g. "uniwebview://Cancel"),
     /// when it holds that link; returns the line saying what happened.</summary>
@@ -73,7 +71,7 @@ public class UniWebView : MonoBehaviour
     }
 }
 
-public enum Platform { Wechat, WechatMoments, QQ, Qzone, Sina, Alipay }
+public enum Platform { Wechat }
 
 /// <summary>Social sign-in stand-in: authorisation is always refused (callback with a failure code, next frame).</summary>
 public static class Social
@@ -150,7 +148,7 @@ public class vp_Timer
 /// <summary>Android status bar stand-in: keeps the values set.</summary>
 public static class AndroidStatusBar
 {
-    public enum States { Unknown, Visible, VisibleOverContent, TranslucentOverContent, Hidden }
+    public enum States { Visible }
     public static bool dimmed { get; set; }
     public static States statusBarState { get; set; } = States.Visible;
 }

@@ -13,12 +13,7 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal Transform m_Transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, true) { }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool placeholder, bool inScene, bool makeTransform = true)
         {
@@ -46,9 +41,6 @@ namespace UnityEngine
         }
         public void SetActive(bool value) { m_ActiveSelf = value; }
 
-        /// <summary>Non-Unity: true for placeholder assets (Resources.Load, CreatePlaceholder), their clones and their nodes.</summary>
-        public bool IsPlaceholder { get { return m_Placeholder; } }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
@@ -74,23 +66,18 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            var found = GetComponentsInChildren<T>(includeInactive);
-            if (found.Length > 0) return found[0];
+            var found = new List<T>();
+            Collect(this, found);
+            if (found.Count > 0) return found[0];
             return m_Placeholder ? GetComponent<T>() : default(T);
         }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        static void Collect<T>(GameObject go, List<T> res)
         {
-            var res = new List<T>();
-            Collect(this, includeInactive, res);
-            return res.ToArray();
-        }
-        static void Collect<T>(GameObject go, bool inactive, List<T> res)
-        {
-            if (!inactive && !go.m_ActiveSelf) return;
+            if (!go.m_ActiveSelf) return;
             foreach (var c in go.m_Components) if (c is T t && !c.m_Destroyed) res.Add(t);
-            foreach (var ch in go.m_Transform.m_Children) Collect(ch.m_GameObject, inactive, res);
+            foreach (var ch in go.m_Transform.m_Children) Collect(ch.m_GameObject, res);
         }
 
         /// <summary>Finds an active object by name or by path "A/B/C" (by a path, as in Unity, below an active root an inactive one too). Non-Unity: when nothing is found,
@@ -136,9 +123,6 @@ namespace UnityEngine
         {
             return new GameObject(name, true, true);
         }
-
-        /// <summary>Non-Unity: the scene's root objects, in order.</summary>
-        public static IReadOnlyList<GameObject> RootObjects { get { return EngineLoop.s_Roots.Where(g => !g.m_Destroyed).ToList(); } }
     }
 
     public class Transform : Component, IEnumerable
@@ -263,9 +247,7 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+        public Rect rect { get { return new Rect(-0.5f * sizeDelta.x, -0.5f * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
     }
 
     /// <summary>Assets are not shipped: Load returns placeholders named after the asset.</summary>
@@ -273,21 +255,17 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(GameObject)); }
-        public static Object Load(string path, Type type)
+        public static T Load<T>(string path) where T : Object
         {
-            if (path == null) return null;
-            string key = type.FullName + ":" + path;
-            if (s_Cache.TryGetValue(key, out var hit) && hit) return hit;
+            string key = typeof(T).FullName + ":" + path;
+            if (s_Cache.TryGetValue(key, out var hit) && hit) return (T)hit;
             string n = path.Substring(path.LastIndexOf('/') + 1);
             Object o = null;
-            if (type == typeof(GameObject) || type == typeof(Object)) o = Shape(new GameObject(n, true, false), path);
-            else if (typeof(Component).IsAssignableFrom(type)) o = new GameObject(n, true, false).GetComponent(type);
-            else if (type == typeof(Sprite)) { var tex = new Texture2D(4, 4) { name = n }; o = Sprite.Create(tex, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f)); o.name = n; }
-            else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(4, 4) { name = n };
+            if (typeof(T) == typeof(GameObject)) o = Shape(new GameObject(n, true, false), path);
+            else if (typeof(T) == typeof(Sprite)) o = Sprite.Create(new Texture2D(4, 4) { name = n }, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+            else if (typeof(T) == typeof(Texture2D)) o = new Texture2D(4, 4) { name = n };
             if (o != null) s_Cache[key] = o;
-            return o;
+            return o as T;
         }
         static string[] s_Shapes;
         /// <summary>Non-Unity: what the code takes as given in a prefab but never names (PrefabShapes.txt,
@@ -306,11 +284,10 @@ namespace UnityEngine
                 if (int.TryParse(f[2], out int count)) t.GetChild(count - 1);
                 else if (f[2].StartsWith("\"")) t.GetComponent<UI.Text>().text = f[2].Trim('"');
                 else if (f[2] == "inactive") t.gameObject.SetActive(false);
-                else t.gameObject.AddComponent(typeof(Resources).Assembly.GetType("UnityEngine.UI." + f[2]) ?? typeof(Resources).Assembly.GetType("UnityEngine." + f[2]));
+                else t.gameObject.AddComponent(typeof(Resources).Assembly.GetType("UnityEngine.UI." + f[2]));
             }
             return go;
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_Done = true }; }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 }

@@ -6,26 +6,22 @@ using UnityEngine.UI;
 
 namespace SuperScrollView
 {
-    public enum ItemCornerEnum { LeftBottom = 0, LeftTop, RightTop, RightBottom }
+    public enum ItemCornerEnum { LeftBottom, LeftTop }
 
     public class LoopListViewInitParam
     {
-        public float mDistanceForRecycle0 = 300, mDistanceForNew0 = 200, mDistanceForRecycle1 = 300, mDistanceForNew1 = 200;
-        public float mSmoothDumpRate = 0.3f, mSnapFinishThreshold = 0.01f, mSnapVecThreshold = 145, mItemDefaultWithPaddingSize = 20;
+        public float mSnapVecThreshold = 145;
         public static LoopListViewInitParam CopyDefaultInitParam() { return new LoopListViewInitParam(); }
     }
 
     public class LoopListViewItem2 : MonoBehaviour
     {
         public int ItemIndex { get; set; } = -1;
-        public int ItemId { get; set; } = -1;
         public bool IsInitHandlerCalled { get; set; }
         public string ItemPrefabName { get; set; }
-        public LoopListView2 ParentListView { get; set; }
-        public RectTransform CachedRectTransform { get { return transform as RectTransform; } }
     }
 
-    /// <summary>Shows ViewportItemCount items from the current index by calling the code's
+    /// <summary>Shows ViewportItemCount (5) items from the current index by calling the code's
     /// onGetItemByIndex; items shown before go back to a pool per template (inactive) and are handed
     /// out again by NewListViewItem. The snap item is the first shown item, or the second one in an
     /// unlimited list (count &lt; 0, the wheel pickers, whose value sits in the second row); after each
@@ -34,10 +30,9 @@ namespace SuperScrollView
     {
         public Action<LoopListView2, LoopListViewItem2> mOnSnapItemFinished;
         public Action<LoopListView2, LoopListViewItem2> mOnSnapNearestChanged;
-        public Action mOnBeginDragAction, mOnDragingAction, mOnEndDragAction;
+        public Action mOnEndDragAction;
 
-        /// <summary>Non-Unity: number of items the stand-in's viewport shows (default 5).</summary>
-        public int ViewportItemCount = 5;
+        const int ViewportItemCount = 5;
 
         Func<LoopListView2, int, LoopListViewItem2> mOnGetItemByIndex;
         int mItemTotalCount, mFirst, mLastNearest = int.MinValue;
@@ -46,16 +41,7 @@ namespace SuperScrollView
         Dictionary<string, List<LoopListViewItem2>> mPool = new Dictionary<string, List<LoopListViewItem2>>();
 
         public ScrollRect ScrollRect { get { return GetComponent<ScrollRect>(); } }
-        public RectTransform ContainerTrans
-        {
-            get
-            {
-                var sr = ScrollRect;
-                if (sr != null && sr.content != null) return sr.content;
-                return (transform.Find("Viewport/Content") ?? transform) as RectTransform;
-            }
-        }
-        public int ItemTotalCount { get { return mItemTotalCount; } }
+        Transform ContainerTrans { get { return transform.Find("Viewport/Content") ?? transform; } }
         public int ShownItemCount { get { return mItemList.Count; } }
         int SnapRow { get { return mItemTotalCount < 0 ? 1 : 0; } }
 
@@ -85,7 +71,6 @@ namespace SuperScrollView
                 item.ItemPrefabName = itemPrefabName;
                 item.IsInitHandlerCalled = false;
             }
-            item.ParentListView = this;
             if (itemName != null) item.gameObject.name = itemName;
             item.gameObject.SetActive(true);
             return item;
@@ -107,12 +92,9 @@ namespace SuperScrollView
         {
             if (mItemTotalCount >= 0) itemIndex = Math.Max(0, Math.Min(itemIndex, mItemTotalCount - 1));
             mFirst = itemIndex;
-            Refresh();
+            Refresh(false);
             mSnapPending = true;
         }
-
-
-        void Refresh() { Refresh(false); }
 
         /// <summary>keep: items still in the window stay as they are (a snap scrolls, it does not rebuild).</summary>
         void Refresh(bool keep)
