@@ -49,21 +49,20 @@ namespace UnityEngine
         internal static readonly List<Networking.IRequest> s_Requests = new List<Networking.IRequest>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
-        /// <summary>Called each frame after tweens, timers, delayed calls and Update, before coroutines and end-of-frame destroys.</summary>
+        /// <summary>Called each frame after tweens, delayed calls and Update, before coroutines and end-of-frame destroys.</summary>
         public static event Action OnFrame;
 
         /// <summary>Web requests sent and not yet handed back to the code.</summary>
         public static int PendingRequests { get { return s_Requests.Count; } }
 
         /// <summary>One frame: advance Time; hand back finished web requests (waiting up to one frame of
-        /// wall-clock time for those in flight); run DOTween tweens, vp_Timer timers, delayed calls,
+        /// wall-clock time for those in flight); run DOTween tweens, delayed calls (vp_Timer, Social),
         /// Start/Update of active MonoBehaviours, OnFrame, coroutines; then end-of-frame Destroy.</summary>
         public static void Frame()
         {
             Time.Advance();
             Networking.Http.Apply(s_Requests, Time.deltaTime);
             DG.Tweening.DOTween.Step(Time.deltaTime);
-            vp_Timer.Step();
             RunPosted();
             RunBehaviours();
             Safe(() => OnFrame?.Invoke());
@@ -82,7 +81,6 @@ namespace UnityEngine
             s_Roots.Clear(); s_Behaviours.Clear(); UI.Toggle.s_All.Clear(); s_Coroutines.Clear(); s_Destroy.Clear(); s_Posted.Clear(); s_Requests.Clear();
             OnFrame = null;
             DG.Tweening.DOTween.Clear();
-            vp_Timer.Clear();
             Resources.s_Cache.Clear();
             Time.Reset();
             PlayerPrefs.ClearCache();

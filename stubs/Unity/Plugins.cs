@@ -2,33 +2,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using UnityEngine;
+using UnityEngine.Networking;
 
-/// <summary>A message a page sends as "uniwebview://path?k=v&amp;..."; content is args["content"].</summary>
+/// <summary>A message a page sends as "uniwebview://path?content=...".</summary>
 public class UniWebViewMessage
 {
-    public string rawMessage, scheme, path, content;
-    public Dictionary<string, string> args = new Dictionary<string, string>();
+    public string path, content;
 
     public UniWebViewMessage(string rawMessage)
     {
-        this.rawMessage = rawMessage ?? "";
-        string rest = this.rawMessage;
-        int s = rest.IndexOf("://", StringComparison.Ordinal);
-        if (s >= 0) { scheme = rest.Substring(0, s); rest = rest.Substring(s + 3); }
+        string rest = rawMessage.Substring(rawMessage.IndexOf("://", StringComparison.Ordinal) + 3);
         int q = rest.IndexOf('?');
         path = Uri.UnescapeDataString(q < 0 ? rest : rest.Substring(0, q)).TrimEnd('/');
-        if (q >= 0)
-            foreach (var pair in rest.Substring(q + 1).Split('&'))
-            {
-                if (pair.Length == 0) continue;
-                int e = pair.IndexOf('=');
-                string k = Uri.UnescapeDataString(e < 0 ? pair : pair.Substring(0, e));
-                args[k] = e < 0 ? "" : Uri.UnescapeDataString(pair.Substring(e + 1).Replace('+', ' '));
-            }
-        args.TryGetValue("content", out content);
+        if (q >= 0) content = HttpUtility.ParseQueryString(rest.Substring(q + 1))["content"];
     }
 }
 
@@ -37,7 +27,6 @@ public class UniWebViewMessage
 public class UniWebView : MonoBehaviour
 {
     internal static readonly List<UniWebView> s_Views = new List<UniWebView>();
-    static readonly HttpClient s_Http = new HttpClient();
     string page = "";
     public delegate void MessageReceivedDelegate(UniWebView webView, UniWebViewMessage message);
     public event MessageReceivedDelegate OnMessageReceived;
@@ -50,10 +39,10 @@ public class UniWebView : MonoBehaviour
     public void Load(string url)
     {
         this.url = url;
-        string at = EngineLoop.RewriteUrl(url);
-        Debug.Log("UniWebView.Load " + at);
-        try { page = s_Http.GetStringAsync(at).Result; }
-        catch (Exception e) { Debug.Log("UniWebView: page not loaded: " + e.InnerException?.Message); }
+        Debug.Log("UniWebView.Load " + EngineLoop.RewriteUrl(url));
+        var r = Http.Send(url, null, null).Result;
+        if (r.Error != null) Debug.Log("UniWebView: page not loaded: " + r.Error);
+        else page = Encoding.UTF8.GetString(r.Data);
     }
     public void Show() { }
     public void Hide() { }
@@ -112,37 +101,9 @@ public static class AliPay
 public class vp_Timer
 {
     public delegate void Callback();
+    public class Handle { }
 
-    public class Handle
-    {
-        internal bool m_Active;
-        public bool Active { get { return m_Active; } }
-        public void Cancel() { m_Active = false; }
-    }
-
-    sealed class Entry { public double Due; public Callback Call; public Handle Handle; }
-    static readonly List<Entry> s_Timers = new List<Entry>();
-
-    public static void In(float delay, Callback callback, Handle timerHandle = null)
-    {
-        var h = timerHandle ?? new Handle();
-        h.m_Active = true;
-        s_Timers.Add(new Entry { Due = Time.time + delay, Call = callback, Handle = h });
-    }
-
-    internal static void Step()
-    {
-        foreach (var e in s_Timers.ToArray())
-        {
-            if (!e.Handle.m_Active) { s_Timers.Remove(e); continue; }
-            if (e.Due > Time.time + 1e-4) continue;
-            s_Timers.Remove(e);
-            e.Handle.m_Active = false;
-            EngineLoop.Safe(() => e.Call?.Invoke());
-        }
-    }
-
-    internal static void Clear() { s_Timers.Clear(); }
+    public static void In(float delay, Callback callback, Handle timerHandle = null) { EngineLoop.Post(Time.time + delay, () => callback()); }
 }
 
 /// <summary>Android status bar stand-in: keeps the values set.</summary>
