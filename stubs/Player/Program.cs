@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: loads the main scene (a placeholder UIRoot), starts the framework, runs frames, and is the screen and the finger on standard input.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using BDFramework;
 using UnityEngine;
@@ -111,19 +112,13 @@ public static class Player
     public static string Show()
     {
         var sb = new StringBuilder();
-        foreach (var w in ActiveWindows()) Print(w, Layer(w) + "/" + Name(w), sb);
+        foreach (var w in ActiveWindows()) Print(w, w.parent.name + "/" + Name(w), sb);
         return sb.ToString();
-    }
-
-    static string Layer(Transform w)
-    {
-        return w.parent.name;
     }
 
     static string Name(Transform t)
     {
         var p = t.parent;
-        if (p == null) return t.name;
         int same = 0;
         for (int i = 0; i < p.childCount; i++) if (p.GetChild(i).name == t.name) same++;
         return same > 1 ? t.name + "[" + t.GetSiblingIndex() + "]" : t.name;
@@ -155,9 +150,7 @@ public static class Player
     {
         var parts = path.Split('/');
         var t = GameObject.Find("UIRoot").transform;
-        int start = 0;
-        if (parts.Length > 0 && parts[0] == "UIRoot") start = 1;
-        for (int k = start; k < parts.Length && t != null; k++)
+        for (int k = 0; k < parts.Length && t != null; k++)
         {
             string part = parts[k];
             int idx = -1;
@@ -182,8 +175,7 @@ public static class Player
     /// </summary>
     public static T Existing<T>(Transform t) where T : Component
     {
-        foreach (var c in t.GetComponents<Component>()) if (c is T) return (T)c;
-        return null;
+        return t.GetComponents<T>().FirstOrDefault();
     }
 
     public static string Tap(string path)
@@ -194,7 +186,7 @@ public static class Player
         var toggle = Existing<Toggle>(t);
         if (toggle != null)
         {
-            if (!toggle.isOn || toggle.group == null || toggle.group.allowSwitchOff) toggle.isOn = !toggle.isOn;
+            toggle.isOn = !toggle.isOn;
             return "tapped " + path;
         }
         var button = Existing<Button>(t);
@@ -221,15 +213,14 @@ public static class Player
         var t = Resolve(path);
         if (t == null) return "no such node: " + path;
         var input = Existing<InputField>(t);
+        if (input != null) { input.text = text; input.onEndEdit.Invoke(text); return "typed " + path; }
         var dropdown = Existing<Dropdown>(t);
-        if (input == null && dropdown != null) { dropdown.value = int.Parse(text); return "typed " + path; }
-        Transform label = null;
-        for (int i = 0; input == null && i < t.childCount; i++) if (t.GetChild(i).name == "Text" && Existing<Text>(t.GetChild(i)) != null) label = t.GetChild(i);
+        if (dropdown != null) { dropdown.value = int.Parse(text); return "typed " + path; }
         // A placeholder input field that the code reads only through its Text child: the typed text shows there.
-        if (label != null) { Existing<Text>(label).text = text; return "typed " + path; }
-        if (input == null) return "not an input field: " + path;
-        input.text = text;
-        input.onEndEdit.Invoke(text);
+        Text label = null;
+        for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).name == "Text") label = Existing<Text>(t.GetChild(i)) ?? label;
+        if (label == null) return "not an input field: " + path;
+        label.text = text;
         return "typed " + path;
     }
 }
