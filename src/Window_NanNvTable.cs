@@ -39,8 +39,6 @@ public class Window_NanNvTable : AWindow
         });
         // Only the exact string "男" selects ShengNan; any other value, including null or empty,
         // shows ShengNv.
-        // Both images start hidden, as in the prefab; only the answer's one is shown.
-        ShengNan.gameObject.SetActive(false); ShengNv.gameObject.SetActive(false);
         if (UserData.instance.NanNvFlag == "男")
         {
             ShengNan.gameObject.SetActive(true);
