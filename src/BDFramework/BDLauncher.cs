@@ -28,12 +28,16 @@ namespace BDFramework
         static readonly List<IMgr> mgrs = new List<IMgr>();
         static readonly List<IGameStart> starts = new List<IGameStart>();
 
+        class Runner : MonoBehaviour
+        {
+            void Update() { Frame(); }
+        }
+
         /// <summary>
         /// 启动：与引擎播放器加载主场景后调用一次
         /// </summary>
         public static void Launch()
         {
-            EngineLoop.OnFrame -= Frame;
             OnUpdate = null;
             mgrs.Clear();
             starts.Clear();
@@ -60,7 +64,7 @@ namespace BDFramework
                 starts.Add(gs);
                 gs.Start();
             }
-            EngineLoop.OnFrame += Frame;
+            new GameObject("BDLauncher").AddComponent<Runner>();
             foreach (var m in mgrs) m.Start();
             AssestBundleLoader.instance.OnInit(BResources.ResLoderPath);
         }

@@ -49,15 +49,12 @@ namespace UnityEngine
         internal static readonly List<Networking.IRequest> s_Requests = new List<Networking.IRequest>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
-        /// <summary>Called each frame after tweens, delayed calls and Update, before coroutines and end-of-frame destroys.</summary>
-        public static event Action OnFrame;
-
         /// <summary>Web requests sent and not yet handed back to the code.</summary>
         public static int PendingRequests { get { return s_Requests.Count; } }
 
         /// <summary>One frame: advance Time; hand back finished web requests (waiting up to one frame of
         /// wall-clock time for those in flight); run DOTween tweens, delayed calls (vp_Timer, Social),
-        /// Start/Update of active MonoBehaviours, OnFrame, coroutines; then end-of-frame Destroy.</summary>
+        /// Start/Update of active MonoBehaviours, coroutines; then end-of-frame Destroy.</summary>
         public static void Frame()
         {
             Time.Advance();
@@ -65,7 +62,6 @@ namespace UnityEngine
             DG.Tweening.DOTween.Step(Time.deltaTime);
             RunPosted();
             RunBehaviours();
-            Safe(() => OnFrame?.Invoke());
             // As in Unity, coroutines (a finished web request's included) resume after the Updates.
             RunCoroutines();
             foreach (var d in s_Destroy.ToArray())
@@ -79,7 +75,6 @@ namespace UnityEngine
             foreach (var go in s_Roots.ToArray()) Safe(() => Object.DestroyNow(go));
             foreach (var o in Resources.s_Cache.Values) Safe(() => Object.DestroyNow(o));
             s_Roots.Clear(); s_Behaviours.Clear(); UI.Toggle.s_All.Clear(); s_Coroutines.Clear(); s_Destroy.Clear(); s_Posted.Clear(); s_Requests.Clear();
-            OnFrame = null;
             DG.Tweening.DOTween.Clear();
             Resources.s_Cache.Clear();
             Time.Reset();
