@@ -28,20 +28,24 @@ public class BaZiTests
         app.Type(PP + "name", "张三");
         app.Tap(PP + "brithday");
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Type/find");
-        Assert.Equal("清", app.TextOf("ChooseChaoDai(Clone)/" + Item + "[1]/Label"));
+        Assert.Equal("民国", app.TextOf("ChooseChaoDai(Clone)/" + Item + "[1]/Label"));
+        app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/" + Item + "[1]");
         app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/Operation/Sure");
-        Assert.Equal("公元619年", app.TextOf(Item + "[1]/GongLiNian"));
-        Assert.Equal("唐-高祖", app.TextOf(Item + "[1]/JieShao"));
-        app.Tap("Bottom/BaZiPaiPan/ChaoDaiDialog(Clone)/" + Item + "[1]");
+        Assert.Equal("三十八年 公元1949年", app.TextOf(Item + "[37]/NianShu") + " " + app.TextOf(Item + "[37]/GongLiNian"));
+        app.Tap("Bottom/BaZiPaiPan/ChaoDaiDialog(Clone)/BG");
+        app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/" + Item + "[0]");
+        app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/Operation/Sure");
+        Assert.Equal("康熙元年 公元1662年 清-圣祖", app.TextOf(Item + "[47]/NianHao") + app.TextOf(Item + "[47]/NianShu") + " " + app.TextOf(Item + "[47]/GongLiNian") + " " + app.TextOf(Item + "[47]/JieShao"));
+        app.Tap("Bottom/BaZiPaiPan/ChaoDaiDialog(Clone)/" + Item + "[48]");
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
-        Assert.StartsWith("619年", app.TextOf("paipaninfo/brithday"));
+        Assert.StartsWith("1663年", app.TextOf("paipaninfo/brithday"));
         app.Tap(PP + "address");
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         Assert.Equal("中国上海市上海市黄浦区", app.TextOf("paipaninfo/address"));
         app.Tap(PP + "cesuan");
         Assert.Equal(Unpaid, app.TextOf("BaZiPaiPan/VipDialog(Clone)/BG/Content"));
         Assert.Equal("BaZiPaiPan", app.Screen);
-        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=619");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1663");
     }
 
     [Fact]

@@ -169,8 +169,13 @@ public class CalendarTests
         Assert.Equal(today.GetEraYear() + "年" + today.ToChineseString("Md"), app.TextOf("HuangLi/NianHaoYueRi"));
         Assert.Equal(DbData.GetDayYiJi(today.GetEraMonth()[1].ToString(), today.GetEraDay()).ys, app.TextOf("HuangLi/Yi/content"));
 
+        // Lit stars of 财富, 事业, 爱情, 健康, 综合: 金牛座 (sign 2) by default, then 狮子座 (sign 5).
+        string Stars() => string.Concat(new[] { "CaiFu", "ShiYe", "AiQing", "JianKang", "ZongHe" }.Select(row => Player.Resolve(app.PathOf("XingZuoYunShi/" + row)))
+            .Select(t => Enumerable.Range(0, t.childCount).Count(i => t.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name.EndsWith("xingxing_liang"))));
+        Assert.Equal("34244", Stars());
         app.TapShown("XingZuoYunShi/SetXingZuo", "XZItem(Clone)[4]", "XingZuoDialog(Clone)/Operation/Sure");
         Assert.Equal("狮子座", app.TextOf("XingZuoYunShi/XingZuoName"));
+        Assert.Equal("45344", Stars());
         app.TapShown("Content/XingZuoYunShi");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.EndsWith("Leo.html", UserData.instance.WebViewUrl);

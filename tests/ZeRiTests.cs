@@ -71,6 +71,14 @@ public class ZeRiTests
 
 public class ZhouGongTests
 {
+    const string C = "Bottom/ZhouGongList/ScrollView/Viewport/Content/";
+
+    /// <summary>The entry names the list shows, comma-separated.</summary>
+    static string Entries(TestApp app)
+    {
+        return string.Join(",", app.Show().Split('\n').Where(l => l.StartsWith(C + "Item(Clone)") && l.Contains(" text=")).Select(l => l.Split('"')[1]));
+    }
+
     [Fact]
     public void DreamsHotListCategoryKeywordSearchPagesAndEntryBrowse()
     {
@@ -78,27 +86,37 @@ public class ZhouGongTests
         var sent = app.Requests;
         app.Tap("Bottom/ZhouGongJieMeng/Type/1");
         Assert.Contains("POST jc/GetSonClassify Class=动物类&Page=1", sent);
-        Assert.Equal("梦见猫", app.TextOf("ZhouGongList/ScrollView/Viewport/Content/Item(Clone)[0]/0"));
+        Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇,梦见水蛇,梦见猫,梦见狗,梦见水牛,梦见鱼", Entries(app));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
+        app.Tap("Bottom/ZhouGongList/TitleBar/back");
+        app.Tap("Bottom/ZhouGongJieMeng/Type/6");
+        Assert.Equal("梦见下雨,梦见洪水,梦见流水,梦见海水,梦见下雪", Entries(app));
         app.Tap("Bottom/ZhouGongList/TitleBar/back");
         Assert.Equal("梦见掉牙", app.TextOf("ReMen/item(Clone)[2]/0"));
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("请输入解梦关键词", app.TextOf("Top/toast/Text"));
         Assert.Equal("ZhouGongJieMeng", app.Screen);
-        app.Type("Bottom/ZhouGongJieMeng/MengJing", "蛇");
+        app.Type("Bottom/ZhouGongJieMeng/MengJing", "龙");
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("ZhouGongList", app.Screen);
-        Assert.Contains("POST jc/SearchJieMeng Keyword=蛇&Page=1", sent);
-        const string C = "Bottom/ZhouGongList/ScrollView/Viewport/Content/";
-        app.Tap(C + "LoadMore(Clone)");
-        Assert.Contains("POST jc/SearchJieMeng Keyword=蛇&Page=2", sent);
-        var items = app.Show().Split('\n').Where(l => l.StartsWith(C + "Item(Clone)") && l.Contains(" text=")).Select(l => l.Split('"')[1]);
-        Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇", string.Join(",", items));
+        Assert.DoesNotContain(C + "Item(Clone)", app.Show());
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
-        string last = app.Show().Split('\n').First(l => l.EndsWith("text=\"梦见白蛇\"")).Split(' ')[0];
-        app.Tap(last.Substring(0, last.LastIndexOf('/')));
-        Assert.Contains("POST jc/Browse ID=22", sent);
+        app.Tap("Bottom/ZhouGongList/TitleBar/back");
+        app.Type("Bottom/ZhouGongJieMeng/MengJing", "水");
+        app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
+        Assert.Equal("梦见水手,梦见水蛇,梦见水牛,梦见水仙花,梦见水草,梦见水杯,梦见落水,梦见喝水,梦见洪水,梦见流水", Entries(app));
+        app.Tap(C + "LoadMore(Clone)");
+        Assert.Contains("POST jc/SearchJieMeng Keyword=水&Page=2", sent);
+        Assert.EndsWith("梦见流水,梦见海水,梦见水鬼,梦见水井", Entries(app));
+        Assert.DoesNotContain("LoadMore(Clone)", app.Show());
+        app.Tap("Bottom/ZhouGongList/TitleBar/back");
+        app.Type("Bottom/ZhouGongJieMeng/MengJing", "蛇");
+        app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
+        Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇,梦见水蛇", Entries(app));
+        Assert.DoesNotContain("LoadMore(Clone)", app.Show());
+        app.Tap(C + "Item(Clone)[2]");
+        Assert.Contains("POST jc/Browse ID=6", sent);
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.Equal("https://files.example/jiemeng/22.html", UserData.instance.WebViewUrl);
+        Assert.Equal("https://files.example/jiemeng/6.html", UserData.instance.WebViewUrl);
     }
 }

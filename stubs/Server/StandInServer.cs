@@ -18,7 +18,7 @@ using System.Threading.Tasks;
 /// no reply stored: 404; GET answers the file under DIR. Purchase checks, payments and spending 元宝 never succeed whatever DIR holds.
 /// Chat on 127.0.0.1:chatPort: one JSON object per line, see HandleChat.
 /// </summary>
-public class StandInServer
+public partial class StandInServer
 {
     static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
     static readonly string[] PayNames = { "BuyYuanBao", "BuyVip", "RechargeMoney", "tg/SpreadGradeRenew", "qm/BuyQiMing", "ds/BuyInteract", "ds/BuyImmediatePay", "ds/PayOrders", "ds/Reward", "qft/BuyLamp" };
@@ -115,7 +115,7 @@ public class StandInServer
                         values[pair.Substring(0, i)] = WebUtility.UrlDecode(pair.Substring(i + 1));
                     }
                 }
-                string reply = Answer(name, values, request.Url.Authority) ?? WanNianLi.Answer(name, values);
+                string reply = Answer(name, values, request.Url.Authority) ?? WanNianLi.Answer(name, values) ?? JieMeng(name, values);
                 body = reply == null ? null : Encoding.UTF8.GetBytes(reply);
             }
             else if (name == "pay")
