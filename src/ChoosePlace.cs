@@ -31,6 +31,10 @@ public class ChoosePlace
     /// </summary>
     public string chooseCounties;
     /// <summary>
+    /// 选择省份、市区、区县的编码
+    /// </summary>
+    public string chooseProvinceBm, chooseCityBm, chooseCountiesBm;
+    /// <summary>
     /// 选择经度
     /// </summary>
     public string chooseLng;
@@ -163,6 +167,7 @@ public class ChoosePlace
         AddressInfoBean countryObj = (AddressInfoBean)obj;
 
         chooseProvince = countryObj.mc;
+        chooseProvinceBm = countryObj.bm;
         chooseLng = countryObj.jd;
         chooseLat = countryObj.wd;
         List<AddressInfoBean> cityList = DbData.GetPlace(countryObj.bm);
@@ -213,6 +218,7 @@ public class ChoosePlace
         AddressInfoBean countryObj = (AddressInfoBean)obj;
 
         chooseCity = countryObj.mc;
+        chooseCityBm = countryObj.bm;
         chooseLng = countryObj.jd;
         chooseLat = countryObj.wd;
         // Fields of a deeper level are not cleared when a shallower pick finishes, so
@@ -266,6 +272,7 @@ public class ChoosePlace
         AddressInfoBean countryObj = (AddressInfoBean)obj;
 
         chooseCounties = countryObj.mc;
+        chooseCountiesBm = countryObj.bm;
         chooseLng = countryObj.jd;
         chooseLat = countryObj.wd;
 

@@ -36,8 +36,12 @@ public class Window_FaTieTiWen : AWindow
     public Toggle info_Man;
     [TransformPath("ScrollView/Viewport/Content/PersonInfo/gender/Woman")]
     public Toggle info_Woman;
+    [TransformPath("ScrollView/Viewport/Content/PersonInfo/birthdate")]
+    public UIMessageButton btn_birthdate;
     [TransformPath("ScrollView/Viewport/Content/PersonInfo/birthdate/Time")]
     public Text text_birthdate;
+    [TransformPath("ScrollView/Viewport/Content/PersonInfo/birthplace")]
+    public UIMessageButton btn_birthplace;
     [TransformPath("ScrollView/Viewport/Content/PersonInfo/birthplace/Place")]
     public Text text_birthplace;
     [TransformPath("ScrollView/Viewport/Content/PersonInfo/WarmAlert/Save")]
@@ -142,6 +146,38 @@ public class Window_FaTieTiWen : AWindow
         btn_AskType.AddClickEvent(() =>
         {
             GetZiXunLeiBieList();
+        });
+        btn_birthdate.AddClickEvent(() =>
+        {
+            var riLi = new ChooseGongNongLi();
+            riLi.GainDataAction = () =>
+            {
+                // The label shows the picked calendar as the other birth forms do; the request
+                // takes that calendar's numbers (the lunar hour without its branch) and its flag.
+                if (riLi.SelectedRiLi == "农历")
+                {
+                    text_birthdate.text = string.Format("【{0}】{1}", riLi.SelectedRiLi, riLi.nSelectedData);
+                    csrq = string.Format("{0}-{1}-{2} {3}:{4}", riLi.nSelectedYear2, riLi.nSelectedMonth2, riLi.nSelectedDay2, riLi.nSelectedHour.Substring(0, riLi.nSelectedHour.Length - 1), riLi.nSelectedMinute.PadLeft(2, '0'));
+                    sfnl = "1";
+                }
+                else
+                {
+                    text_birthdate.text = string.Format("【{0}】{1}", riLi.SelectedRiLi, riLi.gSelectedData);
+                    csrq = string.Format("{0}-{1}-{2} {3}:{4}", riLi.gSelectedYear, riLi.gSelectedMonth, riLi.gSelectedDay, riLi.gSelectedHour, riLi.gSelectedMinute.PadLeft(2, '0'));
+                    sfnl = "0";
+                }
+            };
+            riLi.Init(Transform);
+        });
+        btn_birthplace.AddClickEvent(() =>
+        {
+            var dizhi = new ChoosePlace();
+            dizhi.GainDataAction = () =>
+            {
+                text_birthplace.text = string.Format("{0} {1} {2} {3}", dizhi.chooseCountry, dizhi.chooseProvince, dizhi.chooseCity, dizhi.chooseCounties);
+                place = dizhi;
+            };
+            dizhi.Init(Transform);
         });
         btn_Save.AddClickEvent(SaveClick);
         btn_SetMoney.AddClickEvent(() =>
@@ -298,8 +334,23 @@ public class Window_FaTieTiWen : AWindow
     /// Defaults to 2, the value the woman toggle sets, until a toggle is switched on.
     /// </summary>
     private int gender = 2;
+    /// <summary>
+    /// Birth date ("2020-8-8 20:08"), its calendar flag and birthplace, empty until picked.
+    /// </summary>
+    private string csrq, sfnl;
+    private ChoosePlace place;
     private void AddCeShiDuiXiang()
     {
+        if (string.IsNullOrEmpty(csrq))
+        {
+            CommonUtil.Toast("请选择您的出生时间！");
+            return;
+        }
+        if (place == null)
+        {
+            CommonUtil.Toast("请选择您的出生地址！");
+            return;
+        }
         // An empty name is replaced, and the field is updated so the form shows the value that was
         // sent.
         if (string.IsNullOrEmpty(input_name.text))
@@ -311,16 +362,13 @@ public class Window_FaTieTiWen : AWindow
         // escaped.
         var xm = Uri.EscapeDataString(input_name.text);
         var xb = gender.ToString();
-        // The birth date, calendar flag and birthplace below are fixed, so every saved person gets
-        // the same values whatever the form shows.
-        var csrq = "2020-9-9 10:10";
-        var sfnl = "1";
-        var csdd1bm = "210000";
-        var csdd2bm = "211000";
-        var csdd3bm = "211021";
-        var csdd1mc = "辽宁省";
-        var csdd2mc = "辽阳市";
-        var csdd3mc = "辽阳县";
+        // The birth date, calendar flag and birthplace are the ones last picked on the form.
+        var csdd1bm = place.chooseProvinceBm;
+        var csdd2bm = place.chooseCityBm;
+        var csdd3bm = place.chooseCountiesBm;
+        var csdd1mc = place.chooseProvince;
+        var csdd2mc = place.chooseCity;
+        var csdd3mc = place.chooseCounties;
         HttpHelper.instance.RequestPost(NetMessage.AddCeShiDuiXiang, String.Format("UID={0}&XM={1}&XB={2}&CSRQ={3}&SFNL={4}&CSDD1BM={5}&CSDD2BM={6}&CSDD3BM={7}&CSDD1MC={8}&CSDD2MC={9}&CSDD3MC={10}", uid, xm, xb, csrq, sfnl, csdd1bm, csdd2bm, csdd3bm, csdd1mc, csdd2mc, csdd3mc), null);
     }
 
