@@ -363,13 +363,7 @@ public class Window_FaTieTiWen : AWindow
         var xm = Uri.EscapeDataString(input_name.text);
         var xb = gender.ToString();
         // The birth date, calendar flag and birthplace are the ones last picked on the form.
-        var csdd1bm = place.chooseProvinceBm;
-        var csdd2bm = place.chooseCityBm;
-        var csdd3bm = place.chooseCountiesBm;
-        var csdd1mc = place.chooseProvince;
-        var csdd2mc = place.chooseCity;
-        var csdd3mc = place.chooseCounties;
-        HttpHelper.instance.RequestPost(NetMessage.AddCeShiDuiXiang, String.Format("UID={0}&XM={1}&XB={2}&CSRQ={3}&SFNL={4}&CSDD1BM={5}&CSDD2BM={6}&CSDD3BM={7}&CSDD1MC={8}&CSDD2MC={9}&CSDD3MC={10}", uid, xm, xb, csrq, sfnl, csdd1bm, csdd2bm, csdd3bm, csdd1mc, csdd2mc, csdd3mc), null);
+        HttpHelper.instance.RequestPost(NetMessage.AddCeShiDuiXiang, String.Format("UID={0}&XM={1}&XB={2}&CSRQ={3}&SFNL={4}&CSDD1BM={5}&CSDD2BM={6}&CSDD3BM={7}&CSDD1MC={8}&CSDD2MC={9}&CSDD3MC={10}", uid, xm, xb, csrq, sfnl, place.chooseProvinceBm, place.chooseCityBm, place.chooseCountiesBm, place.chooseProvince, place.chooseCity, place.chooseCounties), null);
     }
 
     /// <summary>
