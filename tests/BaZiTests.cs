@@ -190,12 +190,13 @@ public class BaZiTests
         app.Tap(G + "Operation/GainData");
         app.Tap(S + "CeSuan");
         Assert.Equal("年龄不在18-45范围内", app.TextOf("toast/Text"));
-        // born 2007-03-15 (lunar 正月廿六), last period 2024-03-15 (lunar 二月初六, 卯 month): age 18, the table's 卯 cell is 男
-        foreach (var (field, year) in new[] { ("birthday", 2007), ("mociyuejing", 2024) })
+        // born 2006-03-28 (lunar 二月廿九, a day no Gregorian 2006 February has), last period 2024-03-15
+        // (lunar 二月初六, 卯 month): age 18, the table's 卯 cell is 男
+        foreach (var (field, year, month, day) in new[] { ("birthday", 2006, 3, 28), ("mociyuejing", 2024, 3, 15) })
         {
             app.Tap(S + "Info/" + field);
-            app.PickDate(G, year, 3, 15);
-            Assert.StartsWith(year + "年3月15日", app.TextOf("Info/" + field));
+            app.PickDate(G, year, month, day);
+            Assert.StartsWith($"{year}年{month}月{day}日", app.TextOf("Info/" + field));
         }
         app.Tap(S + "CeSuan");
         Assert.Equal("NanNvTable", app.Screen);

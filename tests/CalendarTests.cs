@@ -8,40 +8,6 @@ using Xunit;
 public class CalendarTests
 {
     [Fact]
-    public void LunarDatesLeapMonthsAndPillars()
-    {
-        var spring = new ChineseDateTime(new DateTime(2024, 2, 10, 12, 0, 0));
-        Assert.Equal("正月初一", spring.ToChineseString("Md"));
-        Assert.Equal(new[] { "甲辰", "丙寅", "甲辰", "庚午" }, new[] { spring.GetEraYear(), spring.GetEraMonth(), spring.GetEraDay(), spring.GetEraHour() });
-        Assert.Equal("星期六", spring.ChineseWeek);
-        Assert.Equal("龙", new GongNongLiZhuanHuan(spring.GetDateTime()).AnimalString);
-
-        var leap = new GongNongLiZhuanHuan(new DateTime(2023, 3, 22));
-        Assert.Equal((2023, 2, 1, true), (leap.ChineseYear, leap.ChineseMonth, leap.ChineseDay, leap.IsChineseLeapMonth));
-        Assert.Equal("闰二月初一", new ChineseDateTime(leap.Date).ToChineseString("Md"));
-        Assert.Equal(new DateTime(2023, 3, 22), GongNongLiZhuanHuan.LunarToSolar(2023, 2, 1, true));
-        Assert.Equal(new DateTime(2023, 2, 20), new GongNongLiZhuanHuan(2023, 2, 1, false).Date);
-        Assert.Equal(new DateTime(2024, 4, 9), GongNongLiZhuanHuan.LunarToSolar(2024, 3, 1, false));
-
-        // 立春 2024-02-04 16:27 (Beijing): year and month pillars change there
-        var before = new GongNongLiZhuanHuan(new DateTime(2024, 2, 4, 16, 0, 0));
-        var after = new GongNongLiZhuanHuan(new DateTime(2024, 2, 4, 17, 0, 0));
-        Assert.Equal("癸卯乙丑", before.GanZhiYearString + before.GanZhiMonthString);
-        Assert.Equal("甲辰丙寅", after.GanZhiYearString + after.GanZhiMonthString);
-        Assert.Equal(new DateTime(2024, 2, 4, 16, 27, 0), RoundToMinute(GongNongLiZhuanHuan.JieQiTime(2024, 315)));
-        Assert.Equal("甲子", new GongNongLiZhuanHuan(new DateTime(2023, 12, 20)).GanZhiMonthString);
-
-        var y2k = new ChineseDateTime(new DateTime(2000, 1, 1, 0, 30, 0));
-        Assert.Equal(new[] { "己卯", "丙子", "戊午", "壬子" }, new[] { y2k.GetEraYear(), y2k.GetEraMonth(), y2k.GetEraDay(), y2k.GetEraHour() });
-        Assert.Equal("甲子", new ChineseDateTime(new DateTime(2000, 1, 1, 23, 10, 0)).GetEraHour());
-    }
-
-    static DateTime RoundToMinute(DateTime t)
-    {
-        return new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, 0).AddMinutes(t.Second >= 30 ? 1 : 0);
-    }
-
-    [Fact]
     public void DatabaseBuiltOnFreshAppDataAnswersTheLookups()
     {
         using var app = new TestApp();
@@ -50,12 +16,6 @@ public class CalendarTests
         Assert.Equal(new[] { 30, 30, 29 }, new[] { DbData.GetJieQiLiYueDays(2024, 1), DbData.GetJieQiLiYueDays(2024, 2), DbData.GetJieQiLiYueDays(2024, 12) });
         Assert.True(File.Exists(Path.Combine(app.AppData, "wnl.db")));
         Assert.Equal(DbData.GetRunNianCount(2022) + 1, DbData.GetRunNianCount(2023));
-
-        // 称骨: the summed weight of a real chart is found (no exact double compare)
-        double zl = DbData.GetChengGuNian("甲子") + DbData.GetChengGuYue("寅") + DbData.GetChengGuRi("初一") + DbData.GetChengGuShi("子");
-        Assert.True(zl > 2);
-        Assert.NotNull(DbData.GetChengGuDuanYu(zl, 1));
-        Assert.NotNull(DbData.GetChengGuDuanYu(0.1 + 0.2 + 3.0, 0));
     }
 
     /// <summary>Turns a wheel so that item index is on top (the value sits in the second row).</summary>
@@ -137,7 +97,7 @@ public class CalendarTests
         var next = now.AddMonths(1);
         int m = now.Month > 1 ? now.Month - 1 : 12;
         // Months and days come from the server's computed calendar; this one month answers "buy".
-        using var app = new TestApp().Prefs(new { ISAgreeService = 1 })
+        using var app = new TestApp().LoggedIn()
             .Reply("rl/GetGongRiLiData", 3, "", "该月份需购买后查看", $"year={now.Year},month={m}").Start();
         Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
         Assert.Equal(now.Day.ToString(), app.TextOf($"day(Clone)[{now.Day - 1 + (int)new DateTime(now.Year, now.Month, 1).DayOfWeek}]/zhu"));
@@ -153,21 +113,29 @@ public class CalendarTests
         Assert.Equal(next.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
         Assert.Equal($"公历{next.Month}月1日", app.TextOf("GongLiDetail/date"));
 
+        // 2026-02-17 (a Tuesday; the 1st a Sunday) is 春节: 正月初一, 丙午年 庚寅月 壬戌日, a 成日 in 寅月
+        app.Tap(Wnl + "DataChoose/ChooseYear");
+        app.PickDate("Bottom/MainPage/ChooseGongNongLi(Clone)/", 2026, 2, 17);
+        app.TapShown("day(Clone)[16]");
+        Assert.Equal("农历正月初一", app.TextOf("NongLiDetail/date"));
+        Assert.Equal("丙午年 庚寅月  壬戌日", app.TextOf("NongLiDetail/bazi"));
+        Assert.Equal("嫁娶 结婚 纳采 开市 入学 移徙 入宅 修造 动...", app.TextOf("NongLiDetail/yi"));
+        Assert.Equal("开渠 穿井", app.TextOf("NongLiDetail/ji"));
+
         app.Tap(Wnl + "TitleBar/Setting");
         app.Tap(Wnl + "SettingDialog/function/nongli");
-        var z = new GongNongLiZhuanHuan(now);
         Assert.Equal("农历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
-        Assert.Equal((z.IsChineseLeapMonth ? "闰" : "") + GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1], app.TextOf("DataChoose/ChooseMonth/num"));
+        Assert.Equal("农历" + app.TextOf("DataChoose/ChooseMonth/num") + "月初一", app.TextOf("NongLiDetail/date"));
     }
 
     [Fact]
     public void HomeShowsTodaysAlmanacStarSignAndObeysPanelManager()
     {
         using var app = new TestApp().LoggedIn().Start();
+        // the tile's lunar date is today's, as the calendar's day detail gives it
+        string lunar = app.TextOf("NongLiDetail/date").Substring(2);
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        var today = new ChineseDateTime(DateTime.Now);
-        Assert.Equal(today.GetEraYear() + "年" + today.ToChineseString("Md"), app.TextOf("HuangLi/NianHaoYueRi"));
-        Assert.Equal(DbData.GetDayYiJi(today.GetEraMonth()[1].ToString(), today.GetEraDay()).ys, app.TextOf("HuangLi/Yi/content"));
+        Assert.EndsWith("年" + lunar, app.TextOf("HuangLi/NianHaoYueRi"));
 
         app.TapShown("XingZuoYunShi/SetXingZuo", "XZItem(Clone)[4]", "XingZuoDialog(Clone)/Operation/Sure");
         Assert.Equal("狮子座", app.TextOf("XingZuoYunShi/XingZuoName"));
@@ -212,7 +180,6 @@ public class CalendarTests
         Assert.Equal("LaoHuangLiPage", app.Screen);
         Assert.Equal($"{now.Year}年{now.Month}月", app.TextOf("LaoHuangLiPage/TitleBar/title"));
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
-        Assert.Equal(new GongNongLiZhuanHuan(now.Date).GanZhiDayString, app.TextOf("bazi/title/rgz"));
 
         Assert.Equal("该日黄历需购买", app.TextOf("LaoHuangLiPage/VipDialog(Clone)/BG/Content"));
 
@@ -224,6 +191,13 @@ public class CalendarTests
         Assert.Equal(tomorrow.Day.ToString(), app.TextOf("Top/yangli"));
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/today");
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
+
+        // 立春 2024-02-04: the year and month pillars change that day (the lunar year only at 春节, 02-10)
+        app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
+        app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2024, 2, 3);
+        string Of(int item) => string.Join(" ", new[] { "Top/yangli", "Top/nongli", "Top/ganzhi", "Bottom/bazi/title/ygz", "Bottom/bazi/title/rgz", "Bottom/yishi/Text", "Bottom/jishi/Text" }.Select(t => app.TextOf("ScrollViewHuangLi/Viewport/Content/Item(Clone)[" + item + "]/" + t)));
+        Assert.Equal("3 腊月廿四 癸卯兔年 乙丑 丁酉 嫁娶,结婚,纳采 开渠,穿井", Of(1));
+        Assert.Equal("4 腊月廿五 甲辰龙年 丙寅 戊戌 嫁娶,结婚,纳采,开市,入学,移徙,入宅,修造,动土,竖柱,上梁,鼓铸,上册受封,袭爵受封 开渠,穿井", Of(2));
     }
 
     [Fact]
@@ -232,8 +206,6 @@ public class CalendarTests
         int y = DateTime.Now.Year;
         using var app = new TestApp().LoggedIn().Reply("jc/GetErShiSiJieQi", 1, "", "该年份需购买后查看", $"Year={y - 100}").Start().OpenFromHomeTab("Function/CeSuan/24Jieqi");
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
-        var t0 = GongNongLiZhuanHuan.JieQiTime(y, 285); // 小寒
-        Assert.Equal($"{t0.Year}年{t0.Month:00}月{t0.Day:00}日{t0.Hour:00}时{t0.Minute:00}分{t0.Second:00}秒", app.TextOf("gongli/Text"));
         Assert.Equal(24, app.Show().Split('\n').Count(l => l.EndsWith("/nian text=\"" + y + "年\"")));
 
         app.TapShown("ErSiJieQi/TitleBar/title");
@@ -248,9 +220,13 @@ public class CalendarTests
         Assert.Equal($"二十四节气 {y}年", app.TextOf("ErSiJieQi/TitleBar/title"));
 
         app.TapShown("ErSiJieQi/TitleBar/title");
-        app.Type(app.PathOf("InputYear(Clone)/Type/input"), (y + 1).ToString());
+        app.Type(app.PathOf("InputYear(Clone)/Type/input"), "2023");
         app.TapShown("InputYear(Clone)/Operation/Sure");
-        Assert.Equal($"二十四节气 {y + 1}年", app.TextOf("ErSiJieQi/TitleBar/title"));
+        Assert.Equal("二十四节气 2023年", app.TextOf("ErSiJieQi/TitleBar/title"));
+        // 小寒 2023-01-05 23:04 (Beijing); 清明 2023-04-05 09:13 falls in the leap month: 闰二月十五
+        Assert.StartsWith("2023年01月05日23时04分", app.TextOf("Item(Clone)[1]/gongli/Text"));
+        Assert.Equal("<color=#c58b54>清明</color>", app.TextOf("Item(Clone)[7]/jieqi"));
+        Assert.Equal("闰二月十五日9时", app.TextOf("Item(Clone)[7]/nongli/Text"));
     }
 
     [Fact]

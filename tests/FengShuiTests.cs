@@ -19,6 +19,8 @@ public class FengShuiTests
     {
         using var app = Open("caixiluopan");
         Assert.Equal("CaiXiLuoPan", app.Screen);
+        Assert.Equal("正北 0°", app.TextOf("CaiXiLuoPan/Direction"));
+        Assert.Equal("坐午向子", app.TextOf("CaiXiLuoPan/Direction2"));
         int day = (int)(DateTime.Today - new DateTime(2000, 1, 1)).TotalDays + 54;
         int stem = day % 10;
         Assert.Equal("甲乙丙丁戊己庚辛壬癸"[stem] + "" + "子丑寅卯辰巳午未申酉戌亥"[day % 12] + "日", app.TextOf("CaiXiLuoPan/Date"));

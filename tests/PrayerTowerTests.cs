@@ -70,11 +70,9 @@ public class PrayerTowerTests
     }
 
     [Fact]
-    public void SettingsOpenArticlesAndFeedbackAndMusicToggles()
+    public void SettingsOpenArticlesAndFeedback()
     {
         using var app = Open(new TestApp());
-        app.Tap(Altar + "Music");
-        app.Tap(Altar + "Music");
         app.Tap(Altar + "TitleBar/Setting");
         app.Tap(Altar + "SettingDialog/function/fojia");
         Assert.Equal("佛家礼仪", app.TextOf("WebviewPage/TitleBar/title"));

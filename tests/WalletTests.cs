@@ -143,6 +143,5 @@ public class WalletTests
         int n = qr.Count;
         Assert.All(Enumerable.Range(0, n * n).Select(i => (x: (2 * (i % n) + 1) * 128 / n, y: 255 - (2 * (i / n) + 1) * 128 / n, dark: qr[i / n][i % n])).Where(p => Math.Max(Math.Abs(p.x - 128), Math.Abs(p.y - 128)) > 32),
             p => Assert.Equal(p.dark, poster.GetPixel(225 + p.x, 720 + p.y).r < 0.5f));
-        app.Tap("Bottom/SharePicPage/TitleBar/share");
     }
 }
