@@ -231,11 +231,11 @@ static class Program
         Table("LC_T_HL_HuangHeiDao", "YDZ TEXT, RDZ TEXT, XS TEXT, JS TEXT", hhd);
         Table("LC_T_HL_ShiErShen", "YDZ TEXT, RDZ TEXT, ZW TEXT, NR TEXT, JS TEXT, XQ TEXT", ses);
 
-        // 二十八宿：以 2020-04-23（星期四）值斗宿推得；日支与星期合起来（84 日一周）即可定宿
+        // 二十八宿：以 2020-04-16（星期四）值斗宿推得；日支与星期合起来（84 日一周）即可定宿
         string xiu = "角木蛟亢金龙氐土貉房日兔心月狐尾火虎箕水豹斗木獬牛金牛女土蝠虚日鼠危月燕室火猪壁水獝奎木狼娄金狗胃土雉昴日鸡毕月乌觜火猴参水猿井木犴鬼金羊柳土獐星日马张月鹿翼火蛇轸水蚓";
         string[] si = { "东方青龙", "北方玄武", "西方白虎", "南方朱雀" };
         var xx = new List<object[]>();
-        DateTime anchor = new DateTime(2020, 4, 23);
+        DateTime anchor = new DateTime(2020, 4, 16);
         for (int i = 0; i < 84; i++)
         {
             DateTime t = anchor.AddDays(i);
@@ -251,12 +251,12 @@ static class Program
         Table("LC_T_HL_RiChong", "RDZ TEXT, RC TEXT, CX TEXT, JS TEXT", Enumerable.Range(0, 12).Select(d =>
             R(DZ[d].ToString(), "冲" + SX[(d + 6) % 12], "煞" + sha[d % 4], DZ[d] + "日与" + DZ[(d + 6) % 12] + "相冲，属" + SX[(d + 6) % 12] + "者当日宜避让；煞在" + sha[d % 4] + "方，忌向该方动作。")));
 
-        // 胎神：日干（甲己门、乙庚碓磨、丙辛厨灶、丁壬仓库、戊癸房床）加日支（子午碓、丑未厕、寅申炉、卯酉门、辰戌栖、巳亥床）
+        // 胎神：日干（甲己门、乙庚碓磨、丙辛厨灶、丁壬仓库、戊癸房床）加日支（子午碓、丑未厕、寅申炉、卯酉门、辰戌栖、巳亥床），重者合称（占大门、占房床、占碓磨）
         string[] tg = { "门", "碓磨", "厨灶", "仓库", "房床" }, tz = { "碓", "厕", "炉", "门", "栖", "床" };
         Table("LC_T_HL_TaiShen", "RGZ TEXT, TS TEXT, JS TEXT", Enumerable.Range(0, 60).Select(i =>
         {
-            string p = tg[i % 10 % 5] + tz[i % 12 % 6];
-            if (tg[i % 10 % 5].Length == 1) p = "占" + p;
+            string a = tg[i % 10 % 5], b = tz[i % 12 % 6];
+            string p = a.Contains(b) ? "占" + (a == b ? "大" : "") + a : (a.Length == 1 ? "占" : "") + a + b;
             return R(GZ(i), p, "胎神当日在" + p + "一带，孕妇家中此处忌搬动、敲打、修补。");
         }));
 
