@@ -202,9 +202,7 @@ public class Window_FeedBackPage : AWindow
 	/// </summary>
 	public void AddYongHuFanKui(System.Object _Message = null)
 	{
-		// The values are joined into the form string without encoding, so characters such as '&'
-		// or '=' in the content change how the body splits.
-		HttpHelper.instance.RequestPost("AddUserFanKui", "PhoneNum=" + input_phone.text + "&Content=" + input_detail.text, null);
+		HttpHelper.instance.RequestPost("AddUserFanKui", "PhoneNum=" + input_phone.text + "&Content=" + Uri.EscapeDataString(input_detail.text), null);
 	}
 
 	/// <summary>

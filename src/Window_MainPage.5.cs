@@ -464,8 +464,8 @@ public partial class Window_MainPage : AWindow
                 }
 
 
-                // The chosen month text maps to its index in YUE_NAME plus 1.
-                if (nlData.ThisY == int.Parse(year) && nlData.ThisM == YUE_NAME.IndexOf(text_ChooseMonth.text) + 1)
+                // The chosen month text, without its 闰, maps to its index in YUE_NAME plus 1; its 闰 to the leap flag.
+                if (nlData.ThisY == int.Parse(year) && nlData.ThisM == YUE_NAME.IndexOf(text_ChooseMonth.text.TrimStart('闰')) + 1 && nlData.IsRun == text_ChooseMonth.text.StartsWith("闰"))
                 {
                     this.Transform.DORotate(new Vector3(0, 0, 0), .1f).OnComplete(() =>
                     {

@@ -274,9 +274,7 @@ public class Window_PersonalSetting : AWindow
     //修改昵称
     private void GetReviseNickname(string NickName)
     {
-        // NickName is inserted into the form body without encoding, so characters such as & or =
-        // would change the fields the server receives.
-        MonoSingleton<HttpHelper>.instance.RequestPost("ReviseNickname", string.Format("UId={0}&NickName={1}", UserData.instance.UserId, NickName));
+        MonoSingleton<HttpHelper>.instance.RequestPost("ReviseNickname", string.Format("UId={0}&NickName={1}", UserData.instance.UserId, System.Uri.EscapeDataString(NickName)));
     }
     public void HandleReviseNickname(ApiResult data)
     {
@@ -347,9 +345,7 @@ public class Window_PersonalSetting : AWindow
 
     private void ReviseHeadIcon(string HeadIconBase64)
     {
-        // The base64 text is sent unencoded, so any '+' or '/' characters reach the server as raw
-        // form data.
-        MonoSingleton<HttpHelper>.instance.RequestPost("ReviseHeadIcon", string.Format("UId={0}&HeadIcon={1}", UserData.instance.UserId, HeadIconBase64));
+        MonoSingleton<HttpHelper>.instance.RequestPost("ReviseHeadIcon", string.Format("UId={0}&HeadIcon={1}", UserData.instance.UserId, System.Uri.EscapeDataString(HeadIconBase64)));
     }
     public void HandleReviseHeadIcon(ApiResult data)
     {

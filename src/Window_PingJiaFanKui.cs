@@ -107,9 +107,7 @@ public class Window_PingJiaFanKui : AWindow
                 CommonUtil.Toast("请输入评论信息！");
                 return;
             }
-            // The comment text is put into the request unencoded, so an & or = in it would split
-            // the form fields.
-            MonoSingleton<HttpHelper>.instance.RequestPost("ds/MasterComment", $"UId={UserData.instance.UserId}&OrderNumber={MasterHelper.NowChatRoom.OrderNumber}&Comment={input_detail.text}&ScoreAttitude={TaiDuNum}&ScoreReply={SuDuNum}&ScoreQuality={ZhiLiangNum}");
+            MonoSingleton<HttpHelper>.instance.RequestPost("ds/MasterComment", $"UId={UserData.instance.UserId}&OrderNumber={MasterHelper.NowChatRoom.OrderNumber}&Comment={System.Uri.EscapeDataString(input_detail.text)}&ScoreAttitude={TaiDuNum}&ScoreReply={SuDuNum}&ScoreQuality={ZhiLiangNum}");
         });
     }
 

@@ -187,9 +187,7 @@ public class Window_ZiXunTianXiePage : AWindow
                     MasterHelper.NowChatRoom.Qrandom = string.Empty;
                     MasterHelper.NowChatRoom.Qsex = sex;
                     MasterHelper.NowChatRoom.Question = txt_question.text;
-                    // Values go into the form body unescaped, so an ampersand or equals sign in
-                    // the name or question changes the fields the server receives.
-                    HttpHelper.instance.RequestPost("ds/ImmediateWrite", string.Format("UId={0}&Onum={1}&Qname={2}&Qsex={3}&Qbirthdate={4}&Qaddress={5}&Question={6}", UserData.instance.UserId, MasterHelper.NowChatRoom.OrderNumber, txt_PersonInfo_name.text, sex, birthdate, birthplace, txt_question.text));
+                    HttpHelper.instance.RequestPost("ds/ImmediateWrite", string.Format("UId={0}&Onum={1}&Qname={2}&Qsex={3}&Qbirthdate={4}&Qaddress={5}&Question={6}", UserData.instance.UserId, MasterHelper.NowChatRoom.OrderNumber, Uri.EscapeDataString(txt_PersonInfo_name.text), sex, birthdate, birthplace, Uri.EscapeDataString(txt_question.text)));
                 }
             }
            

@@ -104,6 +104,17 @@ public class CalendarTests
         Assert.Equal("廿九", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
         Roll(jn + "ScrollViewMonth(Clone)", 1);
         Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
+
+        // 2033 闰冬 picked on the lunar wheels (they open on today and go round)
+        app.Tap(Wnl + "TitleBar/Setting");
+        app.Tap(Wnl + "SettingDialog/function/nongli");
+        app.Tap(Wnl + "DataChoose/ChooseYear");
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/nongli");
+        app.Scroll(n + "ScrollViewYear", 2033 - int.Parse(app.TextOf(n + "ScrollViewYear/Viewport/Content/Item(Clone)[2]/TextName")));
+        app.Scroll(n + "ScrollViewMonth(Clone)", 11 - Array.IndexOf("正 二 三 四 五 六 七 八 九 十 冬 闰冬 腊".Split(' '), app.TextOf(n + "ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName")));
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Operation/GainData");
+        Assert.Equal("农历闰冬月初一", app.TextOf("NongLiDetail/date"));
+        Assert.Equal("2033年", app.TextOf("NongLiDetail/year"));
     }
 
     // Main page, calendars and almanac screens (issue 7), from the program's start; replies for
@@ -224,6 +235,13 @@ public class CalendarTests
         Assert.Equal(tomorrow.Day.ToString(), app.TextOf("Top/yangli"));
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/today");
         Assert.Equal(now.Day.ToString(), app.TextOf("Top/yangli"));
+
+        app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
+        app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2027, 2, 6);
+        Assert.Equal("氐土貉", app.TextOf("erbaxiu/Text"));
+        app.Scroll(app.PathOf("Content/ScrollViewHuangLi"), 7);
+        Assert.Equal("癸亥", app.TextOf("bazi/title/rgz"));
+        Assert.Equal("占房床", app.TextOf("taishen/Text"));
     }
 
     [Fact]
@@ -288,9 +306,10 @@ public class CalendarTests
         Assert.Equal("手机号或反馈内容不能为空", app.TextOf("Top/toast/Text"));
         app.Type(content + "phone", "13800000000");
         app.Type(content + "detail", "希望增加黄历提醒");
-        app.Type(content + "detail", "希望增加黄历提醒");
+        app.Type(content + "detail", "希望增加黄历&节气提醒");
         // The first toast has hidden itself by now (2 s); the next one must still show.
         app.Tap(content + "commit");
         Assert.Equal("反馈成功，感谢您的建议", app.TextOf("Top/toast/Text"));
+        Assert.Equal("希望增加黄历&节气提醒", System.Web.HttpUtility.ParseQueryString(app.Requests.Find(r => r.StartsWith("POST AddUserFanKui ")).Substring(19))["Content"]);
     }
 }

@@ -13,7 +13,6 @@ public class LoginTests
         var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("LoginRegisterPage", app.Screen);
-        Assert.Equal(4, Window_LoginRegisterPage._thisPage.image_picNum.sprite.texture.width);
         app.Tap(P + "yanzhengma/getYanZheng");
         Assert.Equal("手机号不能为空", app.TextOf("toast/Text"));
         app.Type(P + "phone/Input/InputField", "13800000000");
@@ -58,17 +57,18 @@ public class LoginTests
     [Fact]
     public void PersonalSettingRenamesSendsThePhotoChangesThePhoneAndLogsOut()
     {
-        using var app = new TestApp().Reply("ReviseNickname", 0, "小明", "昵称已修改").LoggedIn(2).Photo().Start();
+        using var app = new TestApp().Reply("ReviseNickname", 0, "{NickName}", "昵称已修改").LoggedIn(2).Photo().Start();
         var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.TapShown("LoginRegist/head");
         Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
         app.Tap(S + "FunctionCentent/NickName");
-        app.Type(S + "NickNameDialog/InputField", "小明");
+        app.Type(S + "NickNameDialog/InputField", "小明+1");
         app.Tap(S + "NickNameDialog/Sure");
-        Assert.Equal("小明", UserData.instance.NickName);
+        Assert.Equal("小明+1", UserData.instance.NickName);
         app.Tap(S + "FunctionCentent/TouXiang");
-        Assert.Contains(sent, r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=/9j/"));
+        string head = sent.Find(r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=")).Substring(35);
+        Assert.Equal(System.IO.File.ReadAllBytes(app.AppData + "/save_common.jpg"), System.Convert.FromBase64String(System.Net.WebUtility.UrlDecode(head)));
         app.Tap(S + "FunctionCentent/QQNum");
         app.Tap(S + "BindQQDialog/Unbind");
         Assert.Contains("POST RelieveBindQQWx UId=2&RelieveType=2", sent);

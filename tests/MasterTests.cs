@@ -141,7 +141,7 @@ public class MasterTests
         Assert.Equal(0, Sent("POST ds/MasterComment"));
         app.Type("Bottom/PingJiaFanKui/Detail", "老师很耐心");
         app.TapShown("PingJiaFanKui/Commit");
-        Assert.Equal(1, Sent("POST ds/MasterComment UId=1&OrderNumber=ZX20261101003&Comment=老师很耐心&ScoreAttitude=3&ScoreReply=4&ScoreQuality=4"));
+        Assert.Equal(1, Sent("POST ds/MasterComment UId=1&OrderNumber=ZX20261101003&Comment=%E8%80%81%E5%B8%88%E5%BE%88%E8%80%90%E5%BF%83&ScoreAttitude=3&ScoreReply=4&ScoreQuality=4"));
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Contains("Bottom/ZiXunChatPage/FinishOrder\n", app.Show());
         Assert.DoesNotContain("ZiXunChatPage/PingJiaFanKui", app.Show());

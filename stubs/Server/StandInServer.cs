@@ -32,8 +32,8 @@ public class StandInServer
 
     public int Port { get; private set; }
     public int ChatPort { get; private set; }
-    /// <summary>Where each request is printed (stdout by default).</summary>
-    public Action<string> Log = Console.WriteLine;
+    /// <summary>Where each request is printed (stdout by default, cut at 300 characters).</summary>
+    public Action<string> Log = s => Console.WriteLine(s.Length > 300 ? s.Substring(0, 300) + "..." : s);
 
     /// <summary>chatPort 0 means port + 1.</summary>
     public void Start(int port, string dataDir, int chatPort = 0)
@@ -105,7 +105,7 @@ public class StandInServer
             if (request.HttpMethod == "POST")
             {
                 string form = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
-                Log($"POST {name} {(form.Length > 300 ? form.Substring(0, 300) + "..." : form)}");
+                Log($"POST {name} {form}");
                 var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (var pair in form.Split('&'))
                 {
