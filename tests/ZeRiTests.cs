@@ -52,7 +52,7 @@ public class ZeRiTests
         var yi = Days(app);
         Assert.Equal("丙午年十月廿九,丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六", string.Join(",", yi));
         Assert.Equal("宜：结婚大典", app.TextOf(L + "DateInfo(Clone)[2]/YiJi"));
-        Assert.EndsWith("毕月乌", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
+        Assert.EndsWith("张月鹿", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
         Assert.Equal("<color=#E20C0C>十恶大败日</color> ", app.TextOf(L + "DateInfo(Clone)[6]/FanYiJi"));
 
         app.Tap("Bottom/ZeRiListPage/TitleBar/back");
