@@ -59,52 +59,60 @@ public class BaZiTests
     [Fact]
     public void FanTuiListsDatesAndChosenDateOffersPurchase()
     {
-        using var app = Open("BaZiPaiPan");
-        const string F = "Bottom/BaZiPaiPan/Founction/fantuiinfo/";
+        using var app = Open("BaZiPaiPan", a => a.Reply("jc/GetNianHaoByChaoDai", 0, new[] { new { CD = "民国", NH = "民国", NC = new[] { new { GLN = 1930, NC = "十九年" } } } }, key: "CD=民国"));
+        const string F = "Bottom/BaZiPaiPan/Founction/fantuiinfo/", G = "Bottom/BaZiPaiPan/ChooseGanZhi(Clone)/TimeData/ScrollView";
         app.Tap("Bottom/BaZiPaiPan/FanTui");
         app.Type(F + "name", "李四");
         app.Tap(F + "fantui");
+        // from 甲子 to 庚午 year, 辛巳 month, 壬午 day, 丙午 hour
+        foreach (var (wheel, n) in new[] { ("Year", 36), ("Month(Clone)", 3), ("Day", 49), ("Hour(Clone)", 6) })
+            app.Scroll(G + wheel, n);
         app.Tap("Bottom/BaZiPaiPan/ChooseGanZhi(Clone)/Operation/GainData");
-        Assert.Equal("甲子年丙寅月甲子日甲子时", app.TextOf("fantuiinfo/fantui"));
+        Assert.Equal("庚午年辛巳月壬午日丙午时", app.TextOf("fantuiinfo/fantui"));
         app.Tap(F + "cesuan");
         Assert.Equal("BaZiFanTui", app.Screen);
-        Assert.Contains(app.Requests, l => l == "POST bz/GetShengRiByBaZi NGZ=甲子&YGZ=丙寅&RGZ=甲子&SGZ=甲子");
-        Assert.Equal("1924年02月15日00点00分", app.TextOf("item(Clone)/time"));
-        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetShengRiByBaZi NGZ=庚午&YGZ=辛巳&RGZ=壬午&SGZ=丙午");
+        Assert.Equal("1930年06月01日11点00分", app.TextOf("item(Clone)[0]/time"));
+        Assert.Equal("民国十九年", app.TextOf("item(Clone)[0]/chaodai"));
+        Assert.Equal("1990年05月17日11点00分", app.TextOf("item(Clone)[1]/time"));
+        Assert.DoesNotContain("item(Clone)[2]", app.Show());
+        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[0]");
         Assert.Equal(Unpaid, app.TextOf("BaZiFanTui/VipDialog(Clone)/BG/Content"));
-        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1924");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1930");
     }
 
     [Fact]
     public void ChartShowsPillarsAndRecomputesAndLoadsLuckYears()
     {
-        using var app = Open("BaZiPaiPan", a =>
-        {
-            a.Server.MarkPaid("bz/GetIsBuyPuTongPan");
-            string day = "day=" + DateTime.Now.AddDays(1).Day;
-            string json = File.ReadAllText(Path.Combine(a.Data, "api", "bz", "GetBaZiPaiPan.json")).Replace("\"XZ\":\"双鱼座\"", "\"XZ\":\"次日\"");
-            Directory.CreateDirectory(Path.Combine(a.Data, "api", "bz", "GetBaZiPaiPan"));
-            File.WriteAllText(Path.Combine(a.Data, "api", "bz", "GetBaZiPaiPan", day + ".json"), json);
-        });
+        using var app = Open("BaZiPaiPan", a => a.Server.MarkPaid("bz/GetIsBuyPuTongPan"));
+        const string G = "Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/";
         app.Type(PP + "name", "张三");
         app.Tap(PP + "gender/man");
         app.Tap(PP + "brithday");
-        app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
+        // 1990-06-15 07:xx in Shanghai (121.47°E): true solar time 6 minutes later, still 辰
+        app.Scroll(G + "GongLiData/ScrollViewHour", 7 - DateTime.Now.Hour);
+        app.PickDate(G, 1990, 6, 15);
         app.Tap(PP + "address");
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         app.Tap(PP + "cesuan");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("乾造", app.TextOf("Top/QianKun"));
-        Assert.Equal("丁巳[沙中土]", app.TextOf("TaiYuan/Text"));
-        Assert.Equal("天乙贵人", app.TextOf("ZhiShen/Ri/1"));
-        Assert.Equal("双鱼座", app.TextOf("xingzuo/Text"));
+        Assert.Equal("<color=red>庚午</color>年<color=red>五</color>月<color=red>廿三</color>日<color=red>辰</color>时", app.TextOf("nongli/Text"));
+        Assert.Equal("钗钏金", app.TextOf("Bottom/ShiShen/Ri"));
+        Assert.Equal("癸酉[剑锋金]", app.TextOf("TaiYuan/Text"));
+        Assert.Equal("癸未[杨柳木]", app.TextOf("MingGong/Text"));
+        Assert.Equal("天乙贵人", app.TextOf("ZhiShen/Nian/1"));
+        Assert.Equal("公历小暑：", app.TextOf("PersonInfo/jieqi2"));
         const string X = "Bottom/XianTianMingPan/ScrollView/Viewport/Content/";
         app.Tap(X + "ChangeTime/RiJia");
-        Assert.Equal("次日", app.TextOf("xingzuo/Text"));
+        Assert.Equal("桑柘木", app.TextOf("Bottom/ShiShen/Ri"));
+        // a yang year and a man: forward from 壬午, the second 大运 甲申 from 1990 + 7 (21 days to 小暑) + 10
+        Assert.Equal("大运顺排：", app.TextOf("PersonInfo/nipai"));
         app.Tap(X + "PaiDaYun/Top/Info/item(Clone)[1]");
-        Assert.Equal("1996", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nian"));
-        Assert.Equal("13岁", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nianling"));
-        Assert.Contains(app.Requests, l => l == "POST bz/GetLiuNianDaYun year=1996&month=7&day=29&hour=0&minute=0&second=0&jsn=2006&rg=癸&srn=1984");
+        Assert.Equal("2007", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nian"));
+        Assert.Equal("18岁", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nianling"));
+        Assert.Equal("<color=#ef0808>丁</color><color=#40bbc9>亥</color>", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/ganzhi"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetLiuNianDaYun year=2007&") && l.EndsWith("&jsn=2017&rg=壬&srn=1990"));
     }
 
     [Fact]
@@ -132,23 +140,34 @@ public class BaZiTests
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("坤造", app.TextOf("Top/QianKun"));
         Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=王芳"));
+        // 1990-06-15 08:05 in Beijing (116.4°E): true solar time 07:50:36, 庚午 壬午 辛亥 壬辰
+        Assert.Equal("王芳", app.TextOf("name/Text"));
+        Assert.Equal("<color=red>1990</color>年<color=red>06</color>月<color=red>15</color>日 <color=red>07</color>时<color=red>50</color>分<color=red>36</color>秒", app.TextOf("taiyangshi/Text"));
+        Assert.Equal("<color=#f5c234>辛</color><color=#40bbc9>亥</color>", app.TextOf("QianKun/Ri"));
+        Assert.Equal("<color=#40bbc9>壬</color><color=#c58b54>辰</color>", app.TextOf("QianKun/Shi"));
     }
 
     [Fact]
     public void ChengGuOffersPurchaseThenShowsWeightAndVerse()
     {
         using var app = Open(Min + "chenggucesuan");
+        const string G = "Bottom/ChengGuFenXi/ChooseGongNongLi(Clone)/";
         app.Tap("Bottom/ChengGuFenXi/Info/brithday");
-        app.Tap("Bottom/ChengGuFenXi/ChooseGongNongLi(Clone)/Operation/GainData");
+        // 1990-06-15 on the 公历 wheels, then 农历 (五月廿三) at 8 o'clock
+        app.PickDate(G, 1990, 6, 15, false);
+        app.Tap(G + "Type/nongli");
+        app.Scroll(G + "NongLiData/ScrollViewHour", 8 - DateTime.Now.Hour);
+        app.Tap(G + "Operation/GainData");
         app.Tap("Bottom/ChengGuFenXi/CeSuan");
         Assert.Equal(Unpaid, app.TextOf("ChengGuFenXi/VipDialog(Clone)/BG/Content"));
         Assert.Equal("ChengGuFenXi", app.Screen);
         app.Server.MarkPaid("jc/GetIsBuyChengGu");
         app.Tap("Bottom/ChengGuFenXi/CeSuan");
         Assert.Equal("ChengGuDetail", app.Screen);
-        // 甲子 1.2 + 寅 0.6 + 廿八 0.8 + 子 1.6
-        Assert.Equal("骨重四两二钱", app.TextOf("Content/GuZhong"));
-        Assert.StartsWith("四两二钱命", app.TextOf("Content/YuanWen"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST jc/GetIsBuyChengGu Uid=1&year=1990&month=5&day=23&hour=8&minute=") && l.EndsWith("&second=0&srlx=2&isrun=False"));
+        // 庚午 0.9 + 午 0.5 + 廿三 0.8 + 辰 0.9
+        Assert.Equal("骨重三两一钱", app.TextOf("Content/GuZhong"));
+        Assert.StartsWith("三两一钱命", app.TextOf("Content/YuanWen"));
     }
 
     [Fact]
@@ -158,24 +177,30 @@ public class BaZiTests
         const string H = "Bottom/BaZiHeHun/";
         app.Tap(H + "NanFang/place");
         app.ChoosePlace(H, 0);
+        const string G = H + "ChooseGongNongLi(Clone)/";
+        // he 1990-06-15 8 o'clock in Beijing; she 1992-04-03 (农历三月初一) 10 o'clock in Guangzhou
         app.Tap(H + "NanFang/brithday");
-        app.Tap(H + "ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Scroll(G + "GongLiData/ScrollViewHour", 8 - DateTime.Now.Hour);
+        app.PickDate(G, 1990, 6, 15);
         app.Tap(H + "NvFang/place");
         app.ChoosePlace(H, 2);
         app.Tap(H + "NvFang/brithday");
-        app.Tap(H + "ChooseGongNongLi(Clone)/Type/nongli");
-        app.Tap(H + "ChooseGongNongLi(Clone)/Operation/GainData");
+        app.PickDate(G, 1992, 4, 3, false);
+        app.Tap(G + "Type/nongli");
+        app.Scroll(G + "NongLiData/ScrollViewHour", 10 - DateTime.Now.Hour);
+        app.Tap(G + "Operation/GainData");
         Assert.Equal("中国广东省广州市越秀区", app.TextOf("NvFang/place"));
-        Assert.Equal(DateTime.Now.ToString("yyyy年MM月dd日"), app.TextOf("NvFang/brithday"));
         app.Tap(H + "CeSuan");
         Assert.Equal(Unpaid, app.TextOf("BaZiHeHun/VipDialog(Clone)/BG/Content"));
         app.Server.MarkPaid("bz/GetIsBuyBaZiHeHun");
         app.Tap(H + "CeSuan");
         Assert.Equal("HeHunResult", app.Screen);
-        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiHeHun nsrlx=1") && l.Contains("&vsrlx=2&") && l.Contains("Njd=-116.4"));
-        Assert.Equal("乙丑 戊寅 己巳 庚午", app.TextOf("NvFang/bz/bazi"));
-        Assert.Equal("丁巳", app.TextOf("NanFang/tt/toutai"));
-        Assert.Equal("己巳", app.TextOf("NvFang/tt/toutai"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiHeHun nsrlx=1") && l.Contains("&vsrlx=2&visrun=False&Vn=1992&Vy=4&Vr=3&Vs=10&") && l.Contains("Njd=-116.4"));
+        Assert.Equal("壬申 癸卯 己酉 己巳", app.TextOf("NvFang/bz/bazi"));
+        Assert.Equal("癸酉", app.TextOf("NanFang/tt/toutai"));
+        Assert.Equal("甲午", app.TextOf("NvFang/tt/toutai"));
+        // 1990 for a man: (100 - 90) % 9 = 1, 坎; 1992 for a woman: (92 - 4) % 9 = 7, 兑
+        Assert.EndsWith("男方命宫为坎宫属于东四命，最佳坐向为坐北。女方命宫为兑宫属于西四命，最佳坐向为坐西。", app.TextOf("Detail/detail1"));
         Assert.Equal("70", app.TextOf("Detail/ZongHeDeFen"));
     }
 
@@ -220,7 +245,8 @@ public class BaZiTests
         app.Tap(H + "CeSuan");
         Assert.Equal("HaoMaDetail", app.Screen);
         Assert.Equal("12345678", app.TextOf("FindNum/Text"));
-        Assert.Equal("23数：数理顺畅，主平稳发展、渐有所成<color=red>【吉】</color>", app.TextOf("Content/GuZhong"));
-        Assert.Equal("数字23属吉数。保持勤勉，可得顺利。", app.TextOf("Content/JieShi"));
+        // 5678 % 80
+        Assert.StartsWith("78数：数理欠佳，主多波折，宜守不宜进", app.TextOf("Content/GuZhong"));
+        Assert.Equal("数字78属凶数。遇事多加谨慎，稳中求进。", app.TextOf("Content/JieShi"));
     }
 }

@@ -28,6 +28,8 @@ public class DivinationTests
         Assert.Equal("LiuYaoPage", app.Screen);
 
         app.Server.MarkPaid("qg/GetIsBuyDivination");
+        // the casting time is now: the test's own pillars (a 辛酉 day) instead of today's
+        app.Reply("qg/GetLiuYaoZhanBuData", 0, new { MLBZ = new { NGZ = "丙午", YGZ = "庚子", RGZ = "辛酉", SGZ = "丙申" } });
         app.Tap("Bottom/LiuYaoPage/JieGua(Clone)");
         Assert.Equal("GuaXiangJieGua", app.Screen);
         Assert.Equal("气运", app.TextOf("Top/zhanshi"));
@@ -51,6 +53,7 @@ public class DivinationTests
         app.Tap("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/Operation/GainData");
         app.Tap(MH + "2/type/sizhu");
         app.Tap(MH + "2/qiguatime");
+        app.Reply("jc/GetNianHaoByChaoDai", 0, new[] { new { CD = "民国", NH = "民国", NC = new[] { new { GLN = 1924, NC = "十三年" } } } }, key: "CD=民国");
         app.Tap("Bottom/MeiHuaYiShu/ChooseGanZhi(Clone)/Operation/GainData");
         Assert.Equal("民国十三年", app.TextOf("BaZiFanTuiDialog(Clone)/ScrollView/Viewport/Content/item(Clone)/chaodai"));
         app.Tap("Bottom/MeiHuaYiShu/BaZiFanTuiDialog(Clone)/ScrollView/Viewport/Content/item(Clone)");
@@ -59,17 +62,18 @@ public class DivinationTests
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
         Assert.Contains(app.Requests, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");
 
-        // 1: by time; the reply's 丙 year, 冬 month, 初五 day, 申 hour give 离 over 震, line 4 moving
+        // 1: by time; 1990-06-15 8 o'clock is 庚 (7) year, 五 month, 廿三 day, 辰 (5) hour: 35 % 8 = 3 离 over 40 % 8 = 0 坤, line 40 % 6 = 4 moving
         app.Server.MarkPaid("qg/GetIsBuyDivination");
         app.Tap(MH + "1/qiguatime");
-        app.Tap("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Scroll("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/GongLiData/ScrollViewHour", 8 - System.DateTime.Now.Hour);
+        app.PickDate("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/", 1990, 6, 15);
         app.Tap(MH + "1/Sure");
         Assert.Equal("GuaXiangJieGua", app.Screen);
-        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year="));
-        Assert.Equal("火雷噬嗑", app.TextOf(GX + "Center/guaming1"));
-        Assert.Equal("山雷颐", app.TextOf(GX + "Center/guaming2"));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year=1990&month=6&day=15&hour=8&"));
+        Assert.Equal("火地晋", app.TextOf(GX + "Center/guaming1"));
+        Assert.Equal("山地剥", app.TextOf(GX + "Center/guaming2"));
         app.Tap(GX + "Buttons/saveGua");
-        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火雷噬嗑"));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火地晋"));
 
         // 4: upper 乾 (first row), lower 坎 (wheel turned five rows); with no rule chosen the top line moves
         app.Tap("Bottom/ZhanBuJiLu/TitleBar/back");

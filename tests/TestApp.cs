@@ -160,14 +160,14 @@ public sealed class TestApp : IDisposable
     }
 
     /// <summary>
-    /// On the date picker at this path (its 公历 wheels open on today), turns year, month and day to a date and confirms.
+    /// On the date picker at this path (its 公历 wheels open on today), turns year, month and day to a date and confirms (unless not to).
     /// </summary>
-    public void PickDate(string picker, int y, int m, int d)
+    public void PickDate(string picker, int y, int m, int d, bool confirm = true)
     {
         var now = DateTime.Now;
         foreach (var (wheel, n) in new[] { ("Year", y - now.Year), ("Month", m - now.Month), ("Day", d - now.Day) })
             Scroll(picker + "GongLiData/ScrollView" + wheel, n);
-        Tap(picker + "Operation/GainData");
+        if (confirm) Tap(picker + "Operation/GainData");
     }
 
     /// <summary>

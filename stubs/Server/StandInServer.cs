@@ -185,10 +185,10 @@ public class StandInServer
         {
             return Result(3, "", "元宝不足");
         }
-        string file = Stored(name, values);
-        if (file == null)
+        string file = Stored(name, values), computed = PaiPan.Answer(name, values, data, file);
+        if (file == null || computed != null)
         {
-            return isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null;
+            return computed ?? (isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null);
         }
         var reply = JsonNode.Parse(File.ReadAllText(file)).AsObject();
         var returnData = reply["ReturnData"];

@@ -15,7 +15,7 @@ public static class WanNianLi
 {
     const string DZ = GongNongLiZhuanHuan.DiZhi;
     static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-    static readonly string[] JieQiMing = "小寒 大寒 立春 雨水 惊蛰 春分 清明 谷雨 立夏 小满 芒种 夏至 小暑 大暑 立秋 处暑 白露 秋分 寒露 霜降 立冬 小雪 大雪 冬至".Split(' ');
+    internal static readonly string[] JieQiMing = "小寒 大寒 立春 雨水 惊蛰 春分 清明 谷雨 立夏 小满 芒种 夏至 小暑 大暑 立秋 处暑 白露 秋分 寒露 霜降 立冬 小雪 大雪 冬至".Split(' ');
     /// <summary>七十二候，每个节气三候，自小寒起</summary>
     static readonly string[] HouMing = ("雁北乡 鹊始巢 雉始雊 鸡始乳 征鸟厉疾 水泽腹坚 东风解冻 蛰虫始振 鱼陟负冰 獭祭鱼 鸿雁来 草木萌动 桃始华 仓庚鸣 鹰化为鸠 玄鸟至 雷乃发声 始电 " +
         "桐始华 田鼠化为鴽 虹始见 萍始生 鸣鸠拂其羽 戴胜降于桑 蝼蝈鸣 蚯蚓出 王瓜生 苦菜秀 靡草死 麦秋至 螳螂生 鵙始鸣 反舌无声 鹿角解 蜩始鸣 半夏生 " +
@@ -115,7 +115,7 @@ public static class WanNianLi
 
     static object Day(DateTime d) => new { d.Year, d.Month, d.Day };
 
-    static object Time(DateTime t) => new { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second };
+    internal static object Time(DateTime t) => new { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second };
 
     static IEnumerable<DateTime> Days(DateTime from, DateTime to) => Enumerable.Range(0, (to - from).Days + 1).Select(i => from.AddDays(i));
 
@@ -127,7 +127,7 @@ public static class WanNianLi
     static object JieQiLiRiQi(int y, int m, int day) => new { JQN = y.ToString(), JQY = m.ToString(), JQR = day.ToString() };
 
     /// <summary>The 24 terms of year y, 小寒 to 冬至 (i indexes JieQiMing), with their Beijing times.</summary>
-    static IEnumerable<(int i, DateTime t)> Terms(int y) => Enumerable.Range(0, 24).Select(i => (i, GongNongLiZhuanHuan.JieQiTime(y, (285 + 15 * i) % 360)));
+    internal static IEnumerable<(int i, DateTime t)> Terms(int y) => Enumerable.Range(0, 24).Select(i => (i, GongNongLiZhuanHuan.JieQiTime(y, (285 + 15 * i) % 360)));
 
     static List<(int i, DateTime t)> TermsAround(int y) => Enumerable.Range(y - 1, 3).SelectMany(Terms).ToList();
 
@@ -161,7 +161,7 @@ public static class WanNianLi
     }
 
     /// <summary>星座：每月在该日起换下一个星座</summary>
-    static string XingZuo(DateTime d)
+    internal static string XingZuo(DateTime d)
     {
         int i = d.Month - (d.Day < new[] { 20, 19, 21, 20, 21, 22, 23, 23, 23, 24, 23, 22 }[d.Month - 1] ? 1 : 0);
         return "摩羯水瓶双鱼白羊金牛双子巨蟹狮子处女天秤天蝎射手".Substring(i % 12 * 2, 2) + "座";
