@@ -235,7 +235,7 @@ public static class PaiPan
     {
         string dir = Path.Combine(data, "api", "jc", "GetNianHaoByChaoDai");
         return !Directory.Exists(dir) ? new List<string>() : Directory.GetFiles(dir, "CD=*.json").OrderBy(f => f, StringComparer.Ordinal)
-            .SelectMany(f => Data(JsonNode.Parse(File.ReadAllText(f))).AsArray())
+            .SelectMany(f => Data(JsonNode.Parse(File.ReadAllText(f))) as JsonArray ?? new JsonArray())
             .SelectMany(e => e["NC"].AsArray().Where(n => (int)n["GLN"] == y).Select(n => (string)e["NH"] + (string)n["NC"])).ToList();
     }
 
