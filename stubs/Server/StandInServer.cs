@@ -18,7 +18,7 @@ using System.Threading.Tasks;
 /// no reply stored: 404; GET answers the file under DIR. Purchase checks, payments and spending 元宝 never succeed whatever DIR holds.
 /// Chat on 127.0.0.1:chatPort: one JSON object per line, see HandleChat.
 /// </summary>
-public class StandInServer
+public partial class StandInServer
 {
     static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
     static readonly string[] PayNames = { "BuyYuanBao", "BuyVip", "RechargeMoney", "tg/SpreadGradeRenew", "qm/BuyQiMing", "ds/BuyInteract", "ds/BuyImmediatePay", "ds/PayOrders", "ds/Reward", "qft/BuyLamp" };
@@ -133,7 +133,7 @@ public class StandInServer
                     body = File.ReadAllBytes(file);
                     type = "application/octet-stream";
                 }
-                body ??= WanNianLi.Wnl(name);
+                body ??= Picture(name) ?? WanNianLi.Wnl(name);
             }
             response.StatusCode = body == null ? 404 : 200;
             response.ContentType = type;
@@ -190,13 +190,21 @@ public class StandInServer
         {
             return isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null;
         }
+        var reply = Load(file, values);
+        Keep(name, values, reply, authority);
+        return reply.ToJsonString(Json);
+    }
+
+    /// <summary>A stored reply, its ReturnData as a string with the values sent filled in.</summary>
+    static JsonObject Load(string file, Dictionary<string, string> values)
+    {
         var reply = JsonNode.Parse(File.ReadAllText(file)).AsObject();
         var returnData = reply["ReturnData"];
         if (returnData != null)
         {
             reply["ReturnData"] = Fill(returnData.GetValueKind() == JsonValueKind.String ? (string)returnData : returnData.ToJsonString(Json), values);
         }
-        return reply.ToJsonString(Json);
+        return reply;
     }
 
     /// <summary>

@@ -1,0 +1,186 @@
+// Stand-in for the company's web API: what a user sends, kept in memory while the server runs, written for this project.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+/// <summary>
+/// What a user sends is kept while the server runs (a restart starts again from DIR): each read in Reads
+/// answers its stored reply as the writes since have changed it, kept apart by the parameters listed (the
+/// user's id where the read sends it); a write's reply answers changed where it holds what the change sets
+/// (a new id, a balance). Replies that the client reads as refused change nothing.
+/// </summary>
+public partial class StandInServer
+{
+    static readonly Dictionary<string, string[]> Reads = new Dictionary<string, string[]>
+    {
+        ["GetUserInfo"] = new[] { "UId" }, ["GetMyMoney"] = new[] { "UId" }, ["GetUserFanKuiList"] = new[] { "Page" },
+        ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId", "UId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
+        ["qft/GetPleaseGods"] = new[] { "UId" }, ["qft/GetTributeRecord"] = new[] { "UId", "PleaseGodId" }, ["qft/GetPrayRecords"] = new[] { "PleaseGodId" },
+    };
+    /// <summary>The kept ReturnData of each read ("name?value&amp;value"), and the head pictures sent ("HeadIcon/UId.jpg": base64).</summary>
+    readonly Dictionary<string, JsonNode> kept = new Dictionary<string, JsonNode>();
+
+    void Keep(string name, Dictionary<string, string> values, JsonObject reply, string authority)
+    {
+        int code = (int)reply["ReturnCode"];
+        if (code != 0 && !(code == 2 && name == "tg/CommissionTake"))
+        {
+            return;
+        }
+        string V(string key) => values.TryGetValue(key, out var v) ? v : "";
+        string uid = V("UId"), today = DateTime.Now.ToString("yyyy-MM-dd");
+        lock (kept)
+        {
+            if (Reads.TryGetValue(name, out var by))
+            {
+                reply["ReturnData"] = Kept(name, by.Select(V).ToArray())?.ToJsonString(Json) ?? reply["ReturnData"].DeepClone();
+                return;
+            }
+            // The prayer tower's replies are JSON records, the others plain values.
+            bool tower = name.StartsWith("qft/");
+            var data = tower && ((string)reply["ReturnData"])?.StartsWith("{") == true ? JsonNode.Parse((string)reply["ReturnData"]) : null;
+            var god = tower ? Kept("qft/GetPleaseGods", uid)?["BlessTower_Pleases"].AsArray().FirstOrDefault(g => g["Id"].ToJsonString() == V("PleaseGodId")) : null;
+            switch (name)
+            {
+                case "ReviseNickname":
+                    Kept("GetUserInfo", uid)?["NickName"] = V("NickName");
+                    break;
+                case "ReviseHeadIcon":
+                    kept[$"HeadIcon/{uid}.jpg"] = V("HeadIcon");
+                    Kept("GetUserInfo", uid)?["HeadIcon"] = $"http://{authority}/HeadIcon/{uid}.jpg";
+                    break;
+                case "RelieveBindQQWx":
+                    // RelieveType 2 unbinds QQ, 1 WeChat.
+                    Kept("GetUserInfo", uid)?[V("RelieveType") == "2" ? "IsBindQQ" : "IsBindWx"] = false;
+                    break;
+                case "ds/MasterApply":
+                    // 1: under review.
+                    Kept("GetUserInfo", uid)?["IsMaster"] = 1;
+                    break;
+                case "tg/CommissionTake":
+                    // T=2 takes the team reward, 20000 for each 500000 of team spend (as the page counts it): that spend is used up.
+                    var money = Kept("GetMyMoney", uid);
+                    string balance = V("T") == "2" ? "TeamSpend" : "CanMoney";
+                    money[balance] = (decimal)money[balance] - decimal.Parse(V("Money")) * (V("T") == "2" ? 25 : 1);
+                    reply["ReturnData"] = money[balance].ToJsonString();
+                    break;
+                case "AddUserFanKui":
+                    Kept("GetUserFanKuiList", "1")?["FKSJ"].AsArray().Insert(0, new JsonObject { ["GSD"] = "", ["FKNR"] = V("Content"), ["FKSJ"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ["HFNR"] = "", ["HFSJ"] = "" });
+                    break;
+                case "ds/FollowMaster":
+                    // FollowId 0 follows (the reply holds the new FollowId), any other unfollows.
+                    var detail = Kept("ds/GetMasterDetail", V("MId"), uid);
+                    var follows = Kept("ds/GetMasterFollow", uid).AsArray();
+                    detail["FollowId"] = V("FollowId") == "0" ? int.Parse((string)reply["ReturnData"]) : 0;
+                    follows.Where(m => m["MasterId"].ToJsonString() == V("MId")).ToList().ForEach(m => follows.Remove(m));
+                    if (V("FollowId") == "0")
+                    {
+                        follows.Add(detail.DeepClone());
+                    }
+                    break;
+                case "xs/AddCeShiDuiXiang":
+                    var persons = Kept("xs/GetCeShiDuiXiangList", V("UID")).AsArray();
+                    var person = new JsonObject { ["ID"] = Next(persons, "ID", int.Parse((string)reply["ReturnData"])), ["ZT"] = null };
+                    foreach (var p in values)
+                    {
+                        person[p.Key] = p.Key is "UID" or "XB" or "SFNL" ? int.Parse(p.Value) : p.Value;
+                    }
+                    persons.Add(person);
+                    reply["ReturnData"] = person["ID"].ToJsonString();
+                    break;
+                case "xs/DeleteCeShiDuiXiang":
+                    var list = Kept("xs/GetCeShiDuiXiangList", V("UID")).AsArray();
+                    list.Remove(list.FirstOrDefault(p => p["ID"].ToJsonString() == V("ID")));
+                    break;
+                case "qft/PleaseGod":
+                    data["Id"] = Next(All("qft/GetPleaseGods", "BlessTower_Pleases"), "Id", (int)data["Id"]);
+                    data["PleaseGodTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    Kept("qft/GetPleaseGods", uid)["BlessTower_Pleases"].AsArray().Add(data.DeepClone());
+                    break;
+                case "qft/FarewellGod":
+                    Kept("qft/GetPleaseGods", uid)?["BlessTower_Pleases"].AsArray().Remove(god);
+                    break;
+                case "qft/UpTribute":
+                    // The offering joins today's record of that deity; AllDay counts the days with offerings, SustainDay those in a row up to today.
+                    var days = Kept("qft/GetTributeRecord", uid, V("PleaseGodId")).AsArray();
+                    var day = days.FirstOrDefault(d => (string)d["BlessTowerData"] == today);
+                    if (day == null)
+                    {
+                        days.Add(day = new JsonObject { ["Id"] = int.Parse(V("PleaseGodId")), ["UserId"] = int.Parse(uid), ["BlessTowerData"] = today, ["TributeList"] = new JsonObject() });
+                    }
+                    string tribute = V("TributeCode");
+                    var goods = JsonNode.Parse((string)Load(Stored("qft/GetShoppingMall", new Dictionary<string, string>()), values)["ReturnData"]).AsArray();
+                    day["TributeList"][V("TributeType")] = new JsonObject { ["Key"] = int.Parse(tribute), ["Value"] = (string)goods.FirstOrDefault(g => g["Code"].ToJsonString() == tribute)?["Name"] };
+                    int run = 0;
+                    while (days.Any(d => (string)d["BlessTowerData"] == DateTime.Now.AddDays(-run).ToString("yyyy-MM-dd")))
+                    {
+                        run++;
+                    }
+                    foreach (var record in new[] { god, data }.Where(r => r != null && (r == god || r["AllDay"] != null)))
+                    {
+                        record["AllDay"] = days.Count;
+                        record["SustainDay"] = run;
+                    }
+                    god?["TributeList"] = day["TributeList"].DeepClone();
+                    break;
+                case "qft/Kowtow":
+                    god?["Sincerity"] = ((int?)god["Sincerity"] ?? 0) + (int)data["Sincerity"];
+                    god?["IsKowtow"] = true;
+                    break;
+                case "qft/Pray":
+                    data["Id"] = Next(All("qft/GetPrayRecords", "NowPray").Concat(All("qft/GetPrayRecords", "AchievePray")), "Id", (int)data["Id"]);
+                    data["PrayDate"] = today;
+                    Kept("qft/GetPrayRecords", V("PleaseGodId"))["NowPray"].AsArray().Add(data.DeepClone());
+                    god?["IsPray"] = true;
+                    break;
+                case "qft/Votive":
+                    foreach (var wishes in kept.Where(k => k.Key.StartsWith("qft/GetPrayRecords?") && k.Value != null).Select(k => k.Value))
+                    {
+                        var wish = wishes["NowPray"].AsArray().FirstOrDefault(w => w["Id"].ToJsonString() == V("PrayId"));
+                        if (wish != null)
+                        {
+                            wishes["NowPray"].AsArray().Remove(wish);
+                            wishes["AchievePray"].AsArray().Add(wish);
+                        }
+                    }
+                    break;
+            }
+            if (data != null)
+            {
+                reply["ReturnData"] = data.ToJsonString(Json);
+            }
+        }
+    }
+
+    /// <summary>The kept ReturnData of a read for these values of its Reads parameters: at first use its stored reply, null when that is missing or refused.</summary>
+    JsonNode Kept(string read, params string[] by)
+    {
+        string key = read + "?" + string.Join("&", by);
+        if (!kept.TryGetValue(key, out var node))
+        {
+            var values = Reads[read].Zip(by).ToDictionary(p => p.First, p => p.Second, StringComparer.OrdinalIgnoreCase);
+            string file = Stored(read, values);
+            var reply = file == null ? null : Load(file, values);
+            kept[key] = node = reply != null && (int)reply["ReturnCode"] == 0 ? JsonNode.Parse((string)reply["ReturnData"]) : null;
+        }
+        return node;
+    }
+
+    /// <summary>The items of a list in every kept reply of a read (all users).</summary>
+    IEnumerable<JsonNode> All(string read, string list) =>
+        kept.Where(k => k.Key.StartsWith(read + "?") && k.Value?[list] != null).SelectMany(k => k.Value[list].AsArray()).ToList();
+
+    /// <summary>The id a stored reply gives a new record, or the next free one when that is taken.</summary>
+    static int Next(IEnumerable<JsonNode> records, string id, int given) =>
+        Math.Max(given, records.Select(r => (int)r[id]).DefaultIfEmpty(0).Max() + 1);
+
+    /// <summary>A head picture sent with ReviseHeadIcon (GET HeadIcon/UId.jpg), else null.</summary>
+    byte[] Picture(string path)
+    {
+        lock (kept)
+        {
+            return kept.TryGetValue(path, out var picture) ? Convert.FromBase64String((string)picture) : null;
+        }
+    }
+}
