@@ -292,5 +292,6 @@ public class CalendarTests
         // The first toast has hidden itself by now (2 s); the next one must still show.
         app.Tap(content + "commit");
         Assert.Equal("反馈成功，感谢您的建议", app.TextOf("Top/toast/Text"));
+        Assert.Equal("希望增加黄历提醒", app.TextOf("Item(Clone)[1]/detail"));
     }
 }

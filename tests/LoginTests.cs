@@ -72,6 +72,11 @@ public class LoginTests
         app.Tap(S + "FunctionCentent/QQNum");
         app.Tap(S + "BindQQDialog/Unbind");
         Assert.Contains("POST RelieveBindQQWx UId=2&RelieveType=2", sent);
+        app.Tap(S + "TitleBar/back");
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Equal("小明", app.TextOf("LoginRegist/name"));
+        app.TapShown("LoginRegist/head");
+        Assert.Equal("未绑定", app.TextOf("QQNum/bindqq"));
         app.Tap(S + "FunctionCentent/PhoneNum");
         app.Tap(S + "BindPhoneDialog/Change");
         app.Type(B + "phone/Input/InputField", "13700000000");

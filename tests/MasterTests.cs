@@ -260,24 +260,31 @@ public class MasterTests
         app.TapShown("WarmAlert/Save");
         Assert.Equal("添加成功", app.TextOf("toast/Text"));
         Assert.Equal(1, Sent("POST xs/AddCeShiDuiXiang UID=1&XM=%E6%9D%8E%E5%8D%8E&XB=2&"));
+        Assert.StartsWith("李华  女", app.TextOf("InfoList/6/info"));
         app.TapShown("InfoList/5", "option/delete");
         Assert.Equal(1, Sent("POST xs/DeleteCeShiDuiXiang UID=1&ID=5"));
-        app.TapShown("InfoList/5", "option/choose", "SetPrivacy/Toggle");
+        Assert.DoesNotContain("InfoList/5", app.Show());
+        app.TapShown("InfoList/6", "option/choose", "SetPrivacy/Toggle");
         Assert.Equal("请选择需要悬赏的金额", app.TextOf("toast/Text"));
         app.TapShown("Content/SetMoney", "Center/item(Clone)[2]", "SetPrivacy/Toggle", "Content/PostQuestion");
         Assert.Equal("3.悬赏  50元", app.TextOf("SetMoney/Text"));
-        Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=5&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=1&JBLBID=2&"));
+        Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=6&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=1&JBLBID=2&"));
     }
 
     [Fact]
-    public void FavouritesOpenTheMaster()
+    public void FollowedMasterIsInFavouritesUntilUnfollowed()
     {
         using var app = App();
+        app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
+        app.Tap(Tiles + "2(Clone)[0]");
+        app.TapShown("TypeDialog/bg/Find", "Content/item(Clone)[0]", "DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "DaShiList/TitleBar/back", "FindDaShi/TitleBar/back");
         app.TapShown("NavigationBar/wode", "Content/ShouCang");
         Assert.Equal("35关注", app.TextOf("item(Clone)/0/10/1"));
         app.TapShown("ShouCangPage/ScrollView/Viewport/Content/item(Clone)");
-        Assert.Equal("DaShiDetail", app.Screen);
         Assert.Equal("从业八年，擅长八字命理", app.TextOf("Center/JianJie"));
+        Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
+        app.TapShown("DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "ShouCangPage/TitleBar/back", "Content/ShouCang");
+        Assert.DoesNotContain("item(Clone)", app.Show());
     }
 
     [Fact]

@@ -171,8 +171,7 @@ public class PrayerTowerTests
         app.Tap("Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)");
         Assert.Contains("POST qft/GetTributeRecord UId=1&PleaseGodId=7", app.Requests);
         Assert.Equal("30", app.TextOf("Info/chengxin/Text"));
-        Assert.Equal("5", app.TextOf("Info/leiji/Text"));
-        Assert.Equal("2", app.TextOf("Info/lianxu/Text"));
+        Assert.Equal("1", app.TextOf("Info/leiji/Text"));
         Assert.Equal("恭请了：牡丹，山核桃", app.TextOf("Content/Item(Clone)/2"));
     }
 
@@ -210,9 +209,44 @@ public class PrayerTowerTests
     }
 
     [Fact]
-    public void ExpiredLampIsTakenOffItsSlot()
+    public void SecondDeityKeepsItsOwnOfferingsDaysAndWishes()
     {
         using var app = Open(new TestApp());
+        app.Tap(Altar + "HengLiang/GongShen");
+        app.TapShown("FoJiao/Viewport/Content/Item(Clone)[0]");
+        app.Tap("Bottom/ShenMingPage/JianJieDialog/BG/GongFeng");
+        const string Second = Altar + "QifutaiItem(Clone)/Viewport/Content/8/";
+        app.Tap(Second + "6");
+        app.TapShown("Hua(Clone)/0/0/1(Clone)[0]", "ShangGong(Clone)/0/2");
+        app.Tap(Second + "15");
+        app.Tap(Altar + "HengLiang/QiFu");
+        const string Rows = "Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)";
+        app.Tap(Rows + "[1]/8");
+        app.Type("Bottom/XuYuanTianXiePage/Name", "李四");
+        app.Type("Bottom/XuYuanTianXiePage/Content", "家人平安");
+        app.TapShown("TitleBar/next", "XuYuanDialog/Sure", "QiFuXuYuanPage/TitleBar/back", "QiFuTaiMainPage/TitleBar/back");
+        app.OpenFromHomeTab("QiFuTai/ToQiFu");
+        Assert.Contains("101", Sprite(Second + "6"));
+        app.Tap(Second + "1/1");
+        Assert.Equal("家人平安", app.TextOf("XianQiu/Viewport/Content/Item(Clone)/1/0"));
+        Assert.DoesNotContain("生意兴隆", app.Show());
+        app.TapShown("XuYuanChaKanPage/TitleBar/back", "HengLiang/QiFu");
+        app.Tap(Rows + "[1]");
+        Assert.Equal("5", app.TextOf("Info/chengxin/Text"));
+        Assert.Equal("1", app.TextOf("Info/lianxu/Text"));
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), app.TextOf("Content/Item(Clone)/1"));
+        Assert.Equal("恭请了：牡丹", app.TextOf("Content/Item(Clone)/2"));
+        app.TapShown("QiFuLiChengPage/TitleBar/back");
+        app.Tap(Rows + "[0]");
+        Assert.Equal("2026-12-12", app.TextOf("Content/Item(Clone)/1"));
+    }
+
+    [Fact]
+    public void ExpiredLampIsTakenOffItsSlot()
+    {
+        string lamp = "{\"LampCode\":9002,\"ExpireTime\":\"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":2}";
+        using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamp + "]")
+            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamp + "]}"));
         Assert.Contains(God + "14/YingHuoChong(Clone)", app.Show());
         app.Tap(God + "13");
         app.Tap("Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)[0]");

@@ -96,16 +96,21 @@ public class WalletTests
         app.Type(T + "yueFragment/money", "261");
         app.Tap(T + "yueFragment/sure");
         Assert.Equal("您的余额不足，不可提现", app.TextOf("toast/Text"));
-        app.Type(T + "yueFragment/money", "150");
+        app.Type(T + "yueFragment/money", "120");
         app.Tap(T + "yueFragment/sure");
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
-        Assert.Equal("<color=#E85757>110.5</color>", app.TextOf("yue/Text"));
+        Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
         Assert.Equal("tg/GetSpreadInfo UId=1", sent[sent.FindIndex(r => r.Contains("T=0")) + 1].Substring(5));
         app.Tap(T + "teamtixian");
         app.Tap(T + "teamFragment/sure");
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Contains("POST tg/CommissionTake UId=1&Money=40000&T=2", sent);
-        Assert.Equal("20000", app.TextOf("teamFragment/money/Text"));
+        Assert.Equal("当前没有团队奖励", app.TextOf("teamFragment/money/Text"));
+        app.Tap(T + "TitleBar/back");
+        app.Tap("Bottom/WoDeYuePage/TitleBar/back");
+        app.Tap(Me + "LoginRegist/yongjin");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/KeTiXian");
+        Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public partial class StandInServer
         {
             if (Reads.TryGetValue(name, out var by))
             {
-                reply["ReturnData"] = Kept(name, by.Select(V).ToArray())?.ToJsonString(Json) ?? reply["ReturnData"].DeepClone();
+                reply["ReturnData"] = Kept(name, by.Select(V).ToArray())?.ToJsonString(Json) ?? (string)reply["ReturnData"];
                 return;
             }
             // The prayer tower's replies are JSON records, the others plain values.
@@ -80,7 +80,7 @@ public partial class StandInServer
                     }
                     break;
                 case "xs/AddCeShiDuiXiang":
-                    var persons = Kept("xs/GetCeShiDuiXiangList", V("UID")).AsArray();
+                    var persons = Kept("xs/GetCeShiDuiXiangList", uid).AsArray();
                     var person = new JsonObject { ["ID"] = Next(persons, "ID", int.Parse((string)reply["ReturnData"])), ["ZT"] = null };
                     foreach (var p in values)
                     {
@@ -90,7 +90,7 @@ public partial class StandInServer
                     reply["ReturnData"] = person["ID"].ToJsonString();
                     break;
                 case "xs/DeleteCeShiDuiXiang":
-                    var list = Kept("xs/GetCeShiDuiXiangList", V("UID")).AsArray();
+                    var list = Kept("xs/GetCeShiDuiXiangList", uid).AsArray();
                     list.Remove(list.FirstOrDefault(p => p["ID"].ToJsonString() == V("ID")));
                     break;
                 case "qft/PleaseGod":
