@@ -291,5 +291,6 @@ public class CalendarTests
         app.Tap(content + "commit");
         Assert.Equal("反馈成功，感谢您的建议", app.TextOf("Top/toast/Text"));
         Assert.Equal("希望增加黄历&节气提醒", System.Web.HttpUtility.ParseQueryString(app.Requests.Find(r => r.StartsWith("POST AddUserFanKui ")).Substring(19))["Content"]);
+        Assert.Equal("希望增加黄历&节气提醒", app.TextOf("Item(Clone)[1]/detail"));
     }
 }

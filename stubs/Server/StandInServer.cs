@@ -133,7 +133,7 @@ public partial class StandInServer
                     body = File.ReadAllBytes(file);
                     type = "application/octet-stream";
                 }
-                body ??= WanNianLi.Wnl(name);
+                body ??= Picture(name) ?? WanNianLi.Wnl(name);
             }
             response.StatusCode = body == null ? 404 : 200;
             response.ContentType = type;
@@ -190,13 +190,21 @@ public partial class StandInServer
         {
             return computed ?? (isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null);
         }
+        var reply = Load(file, values);
+        Keep(name, values, reply, authority);
+        return reply.ToJsonString(Json);
+    }
+
+    /// <summary>A stored reply, its ReturnData as a string with the values sent filled in.</summary>
+    static JsonObject Load(string file, Dictionary<string, string> values)
+    {
         var reply = JsonNode.Parse(File.ReadAllText(file)).AsObject();
         var returnData = reply["ReturnData"];
         if (returnData != null)
         {
             reply["ReturnData"] = Fill(returnData.GetValueKind() == JsonValueKind.String ? (string)returnData : returnData.ToJsonString(Json), values);
         }
-        return reply.ToJsonString(Json);
+        return reply;
     }
 
     /// <summary>
