@@ -74,9 +74,9 @@ public static class Player
     }
 
     /// <summary>
-    /// Frames until no web request is pending, then one second more of frame time.
+    /// Frames until no web request is pending, then these seconds more of frame time.
     /// </summary>
-    public static void RunUntilIdle()
+    public static void RunUntilIdle(float seconds = 1)
     {
         for (int i = 0; i < 10000 && EngineLoop.PendingRequests > 0; i++)
         {
@@ -84,7 +84,7 @@ public static class Player
             if (EngineLoop.PendingRequests > 0) System.Threading.Thread.Sleep(2);
         }
         int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-        for (int i = 0; i < fps; i++) EngineLoop.Frame();
+        for (int i = 0; i < fps * seconds; i++) EngineLoop.Frame();
     }
 
     /// <summary>
@@ -197,14 +197,14 @@ public static class Player
     }
 
     /// <summary>
-    /// Drags the wheel or list at PATH by N items (negative: back); it settles there as after a finger's drag.
+    /// Drags the wheel or list at PATH by N items (negative: back) as a finger does, 0.3 s an item, and lets go.
     /// </summary>
     public static string Scroll(string path, int n)
     {
         var t = Resolve(path);
         var list = t == null ? null : Existing<SuperScrollView.LoopListView2>(t);
         if (list == null) return "not a list: " + path;
-        list.SetSnapTargetItemIndex(list.CurSnapNearestItemIndex + n);
+        foreach (var step in list.Drag(n)) RunUntilIdle(0.15f);
         return "scrolled " + path;
     }
 

@@ -24,8 +24,8 @@ namespace SuperScrollView
     /// <summary>Shows ViewportItemCount (5) items from the current index by calling the code's
     /// onGetItemByIndex; items shown before go back to a pool per template (inactive) and are handed
     /// out again by NewListViewItem. The snap item is the first shown item, or the second one in an
-    /// unlimited list (count &lt; 0, the wheel pickers, whose value sits in the second row); after each
-    /// init/move the next Update calls mOnSnapNearestChanged (when it changed) and mOnSnapItemFinished.</summary>
+    /// unlimited list (count &lt; 0, the wheel pickers, whose value sits in the second row); an Update
+    /// calls mOnSnapNearestChanged when it changed, and after each init/move/drag mOnSnapItemFinished.</summary>
     public class LoopListView2 : MonoBehaviour
     {
         public Action<LoopListView2, LoopListViewItem2> mOnSnapItemFinished;
@@ -35,7 +35,7 @@ namespace SuperScrollView
         const int ViewportItemCount = 5;
 
         Func<LoopListView2, int, LoopListViewItem2> mOnGetItemByIndex;
-        int mItemTotalCount, mFirst, mLastNearest = int.MinValue;
+        int mItemTotalCount, mFirst, mDragIn, mLastNearest = int.MinValue;
         bool mSnapPending;
         List<LoopListViewItem2> mItemList = new List<LoopListViewItem2>();
         Dictionary<string, List<LoopListViewItem2>> mPool = new Dictionary<string, List<LoopListViewItem2>>();
@@ -103,14 +103,14 @@ namespace SuperScrollView
             foreach (var it in mItemList)
             {
                 if (!it) continue;
-                if (keep && it.ItemIndex >= mFirst && it.ItemIndex < mFirst + ViewportItemCount) { kept[it.ItemIndex] = it; continue; }
+                if (keep && it.ItemIndex >= mFirst + Math.Min(mDragIn, 0) && it.ItemIndex < mFirst + ViewportItemCount + Math.Max(mDragIn, 0)) { kept[it.ItemIndex] = it; continue; }
                 it.gameObject.SetActive(false);
                 if (!mPool.TryGetValue(it.ItemPrefabName ?? "", out var pool)) mPool[it.ItemPrefabName ?? ""] = pool = new List<LoopListViewItem2>();
                 pool.Add(it);
             }
             mItemList.Clear();
             if (mOnGetItemByIndex == null) return;
-            for (int i = mFirst; i < mFirst + ViewportItemCount; i++)
+            for (int i = mFirst + Math.Min(mDragIn, 0); i < mFirst + ViewportItemCount + Math.Max(mDragIn, 0); i++)
             {
                 if (mItemTotalCount >= 0 && i >= mItemTotalCount) break;
                 var item = kept.TryGetValue(i, out var k) ? k : mOnGetItemByIndex(this, i);
@@ -143,6 +143,26 @@ namespace SuperScrollView
         }
         public void ClearSnapData() { mSnapPending = false; }
 
+        /// <summary>A finger's drag by n items (negative: back), in steps the caller runs frames between:
+        /// the next item is built as it comes into view, it becomes the nearest item a step later; on
+        /// release mOnEndDragAction runs and the list snaps.</summary>
+        public IEnumerable<int> Drag(int n)
+        {
+            int step = Math.Sign(n);
+            for (int k = 0; k < Math.Abs(n) && (mItemTotalCount < 0 || mFirst + step >= 0 && mFirst + step < mItemTotalCount); k++)
+            {
+                mDragIn = step;
+                Refresh(true);
+                yield return k;
+                mDragIn = 0;
+                mFirst += step;
+                Refresh(true);
+                yield return k;
+            }
+            mOnEndDragAction?.Invoke();
+            mSnapPending = true;
+        }
+
         /// <summary>The snap item sits at x = 0; others 100 units per item away.</summary>
         public Vector3 GetItemCornerPosInViewPort(LoopListViewItem2 item, ItemCornerEnum corner = ItemCornerEnum.LeftBottom)
         {
@@ -152,13 +172,12 @@ namespace SuperScrollView
 
         void Update()
         {
-            if (!mSnapPending) return;
-            mSnapPending = false;
             int idx = CurSnapNearestItemIndex;
             var item = GetShownItemByItemIndex(idx);
-            if (item == null) return;
-            if (idx != mLastNearest) { mLastNearest = idx; mOnSnapNearestChanged?.Invoke(this, item); }
-            mOnSnapItemFinished?.Invoke(this, item);
+            if (item != null && idx != mLastNearest) { mLastNearest = idx; mOnSnapNearestChanged?.Invoke(this, item); }
+            if (!mSnapPending) return;
+            mSnapPending = false;
+            if (item != null) mOnSnapItemFinished?.Invoke(this, item);
         }
 
         internal override void OnCloned()
