@@ -267,6 +267,7 @@ public class MasterTests
         app.TapShown("Content/SetMoney", "Center/item(Clone)[2]", "SetPrivacy/Toggle", "Content/PostQuestion");
         Assert.Equal("3.悬赏  50元", app.TextOf("SetMoney/Text"));
         Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=5&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=1&JBLBID=2&"));
+        Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
     }
 
     [Fact]

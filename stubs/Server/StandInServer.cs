@@ -166,7 +166,7 @@ public class StandInServer
         }
         bool check = Has(name, "IsBuy") || Same(name, "jc/GetHaoMaCeSuanData") || Same(name, "qm/GetQiMing");
         bool pay = PayNames.Any(n => Same(name, n));
-        bool buy = Has(name, "GouMai") || Has(name, "UserBuy");
+        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi");
         bool spend = Same(name, "qft/ExchangeShop") || Same(name, "qft/UpTribute") && values.TryGetValue("IsExChange", out var exchange) && Same(exchange, "True");
         if (!isPaid && check)
         {
