@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SuperScrollView;
 using UnityEngine;
 using Xunit;
 
@@ -58,18 +58,25 @@ public class CalendarTests
         Assert.NotNull(DbData.GetChengGuDuanYu(0.1 + 0.2 + 3.0, 0));
     }
 
-    /// <summary>Turns a wheel so that item index is on top (the value sits in the second row).</summary>
-    static void Roll(string wheel, int index)
+    /// <summary>The rows a wheel shows, top down; its value sits in the second.</summary>
+    static List<string> Rows(TestApp app, string wheel)
     {
-        Player.Resolve(wheel).GetComponent<LoopListView2>().MovePanelToItemIndex(index, 0);
-        Player.RunUntilIdle();
+        return app.Show().Split('\n').Where(l => l.StartsWith(wheel + "/Viewport/Content/") && l.Contains("/TextName text=")).Select(l => l.Split('"')[1]).ToList();
     }
 
-    /// <summary>The wheel's month length: the label shown before the first day when its end is in view.</summary>
+    /// <summary>Scrolls a wheel from the number it shows (digits or 零..九) to value.</summary>
+    static void Turn(TestApp app, string wheel, int value)
+    {
+        const string Digits = "零一二三四五六七八九";
+        var shown = Rows(app, wheel)[1].TakeWhile(c => char.IsDigit(c) || Digits.Contains(c)).Select(c => char.IsDigit(c) ? c - '0' : Digits.IndexOf(c));
+        app.Scroll(wheel, value - int.Parse(string.Concat(shown)));
+    }
+
+    /// <summary>The wheel's month length: the row above its first day, scrolled back into view.</summary>
     static string LastDay(TestApp app, string wheel, string first)
     {
-        Roll(wheel, 27);
-        var rows = app.Show().Split('\n').Where(l => l.StartsWith(wheel + "/Viewport/Content/") && l.Contains("/TextName text=")).Select(l => l.Split('"')[1]).ToList();
+        var rows = Rows(app, wheel);
+        for (int k = 0; k < 10 && rows.IndexOf(first) < 1; k++, rows = Rows(app, wheel)) app.Scroll(wheel, -4);
         return rows[rows.IndexOf(first) - 1];
     }
 
@@ -79,13 +86,13 @@ public class CalendarTests
         using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
         string g = "Bottom/MainPage/ChooseGongNongLi(Clone)/GongLiData/", n = "Bottom/MainPage/ChooseGongNongLi(Clone)/NongLiData/";
-        Roll(g + "ScrollViewYear", 2023 + 4712 - 1);
-        Roll(g + "ScrollViewMonth", 3 - 2);
-        Roll(g + "ScrollViewDay", 22 - 2);
+        Turn(app, g + "ScrollViewYear", 2023);
+        Turn(app, g + "ScrollViewMonth", 3);
+        Turn(app, g + "ScrollViewDay", 22);
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/nongli");
-        Assert.Equal("闰二", app.TextOf("ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName"));
+        Assert.Equal("闰二", Rows(app, n + "ScrollViewMonth(Clone)")[1]);
         Assert.Equal("廿九", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
-        Roll(n + "ScrollViewMonth(Clone)", 0);
+        app.Scroll(n + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/BG");
 
@@ -93,16 +100,17 @@ public class CalendarTests
         app.Tap("Bottom/MainPage/WanNianLiBan/SettingDialog/function/jieqili");
         app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
         string j = "Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/JieQiLiData/", jn = "Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/NongLiData/";
-        Roll(j + "ScrollViewYear", 2024 - 2);
-        Roll(j + "ScrollViewMonth", 1 - 2);
+        Turn(app, j + "ScrollViewYear", 2024);
+        Turn(app, j + "ScrollViewMonth", 1);
         Assert.Equal("30", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
-        Roll(j + "ScrollViewMonth", 12 - 2);
+        Turn(app, j + "ScrollViewMonth", 12);
         Assert.Equal("29", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
-        Roll(jn + "ScrollViewYear", 2023 - 2);
-        Roll(jn + "ScrollViewMonth(Clone)", 2);
-        Assert.Equal("闰二", app.TextOf("NongLiData/ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName"));
+        Turn(app, jn + "ScrollViewYear", 2023);
+        var months = new List<string> { "正", "二", "闰二", "三", "四", "五", "六", "七", "八", "九", "十", "冬", "腊" };
+        app.Scroll(jn + "ScrollViewMonth(Clone)", 2 - months.IndexOf(Rows(app, jn + "ScrollViewMonth(Clone)")[1]));
+        Assert.Equal("闰二", Rows(app, jn + "ScrollViewMonth(Clone)")[1]);
         Assert.Equal("廿九", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
-        Roll(jn + "ScrollViewMonth(Clone)", 1);
+        app.Scroll(jn + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
     }
 
@@ -135,8 +143,8 @@ public class CalendarTests
     {
         var now = DateTime.Now;
         var next = now.AddMonths(1);
-        int m = now.Month > 1 ? now.Month - 1 : 12;
-        // Months and days come from the server's computed calendar; this one month answers "buy".
+        // Months and days come from the server's computed calendar; this one month, out of the scrolls' way, answers "buy".
+        int m = now.Month > 6 ? 1 : 12;
         using var app = new TestApp().Prefs(new { ISAgreeService = 1 })
             .Reply("rl/GetGongRiLiData", 3, "", "该月份需购买后查看", $"year={now.Year},month={m}").Start();
         Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
@@ -149,9 +157,13 @@ public class CalendarTests
         app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
-        app.Scroll(app.PathOf("Content/ScrollViewRiLi(Clone)"), 1);
-        Assert.Equal(next.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
-        Assert.Equal($"公历{next.Month}月1日", app.TextOf("GongLiDetail/date"));
+        // Dragged back one month, on two, then into January of the year after: header and detail show the month in view.
+        foreach (var (n, shown) in new[] { (-1, now.AddMonths(-1)), (2, next), (13 - next.Month, new DateTime(next.Year + 1, 1, 1)) })
+        {
+            app.Scroll(app.PathOf("Content/ScrollViewRiLi(Clone)"), n);
+            Assert.Equal($"{shown.Year}/{shown.Month}", app.TextOf("DataChoose/ChooseYear/num") + "/" + app.TextOf("DataChoose/ChooseMonth/num"));
+            Assert.Equal($"公历{shown.Month}月1日", app.TextOf("GongLiDetail/date"));
+        }
 
         app.Tap(Wnl + "TitleBar/Setting");
         app.Tap(Wnl + "SettingDialog/function/nongli");
