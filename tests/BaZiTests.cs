@@ -116,8 +116,6 @@ public class BaZiTests
         app.Tap(L + "loadmore");
         Assert.Equal("赵六", app.TextOf("item(Clone)[2]/name"));
         app.Tap(L + "item(Clone)[1]/setting");
-        app.Tap(S + "option/sure");
-        app.Tap(L + "item(Clone)[1]/setting");
         Assert.Equal("置顶记录", app.TextOf("totop/Label"));
         app.Tap(S + "Popup/totop");
         app.Tap(S + "option/sure");

@@ -43,9 +43,8 @@ public class DivinationTests
     public void MeiHuaCastsByPillarsTimeAndTrigramsBehindThePurchaseCheck()
     {
         using var app = Open("MeiHuaYiShu");
-        app.Tap("Bottom/QiuShiWenGua/ScrollView/Viewport/Content/item(Clone)[5]");
         app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
-        Assert.Equal("MeiHuaYiShu", app.Screen);
+        Assert.Equal("您现在占卜的是：求财", app.TextOf("MeiHuaYiShu/TitleBar/title"));
         // 2: hexagram names and a birth date found from four pillars
         app.Tap(MH + "2/xuangua");
         app.Tap("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/Operation/GainData");
@@ -114,5 +113,15 @@ public class DivinationTests
         const string J = "JieQianDialog/ScrollView/Viewport/Content/3/";
         Assert.Equal("关帝灵签" + xu, app.TextOf(J + "title"));
         Assert.StartsWith("东坡解：", app.TextOf(J + "dongpojie"));
+
+        // A second reading, of another set, shows only its own panel.
+        app.Tap("Bottom/QiuQianPage/JieQianDialog");
+        app.Tap("Bottom/QiuQianPage/TitleBar/title");
+        app.Tap("Bottom/QiuQianPage/QianTypeDialog/ScrollView/Viewport/Content/Item(Clone)[1]");
+        ShakePhone.ShakeAll();
+        Player.RunUntilIdle(); Player.RunUntilIdle(); Player.RunUntilIdle();
+        app.Tap("Bottom/QiuQianPage/QianResultDialog/jieqian");
+        Assert.StartsWith("财运灵签", app.TextOf("JieQianDialog/ScrollView/Viewport/Content/1/title"));
+        Assert.DoesNotContain("JieQianDialog/ScrollView/Viewport/Content/3", app.Show());
     }
 }

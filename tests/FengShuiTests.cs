@@ -25,6 +25,7 @@ public class FengShuiTests
         // 财神: 甲乙 东北, 丙丁 西南, 戊己 正北, 庚辛 正东, 壬癸 正南
         var cai = new[] { new Vector3(212, 223, 0), new Vector3(-213, -218, 0), new Vector3(0, 303, 0), new Vector3(303, 0, 0), new Vector3(0, -303, 0) }[stem / 2];
         Assert.Equal(cai, Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").localPosition);
+        Assert.Equal("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]", Assert.Single(app.Show().Split('\n'), l => l.Contains("/shen")));
 
         Input.compass.magneticHeading = 120;
         Player.RunUntilIdle();

@@ -48,6 +48,7 @@ public class NamingTests
     {
         using var app = Open("王", "shuang");
         Assert.Equal("QiMingList", app.Screen);
+        Assert.DoesNotContain("Bottom/QiMingList/Pay", app.Show());
         Assert.StartsWith("第1页/共", app.TextOf("QiMingList/PageCount"));
         Assert.Equal(10, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
         string name = app.TextOf(List + "Item(Clone)[1]/name").Split(' ')[0];
