@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SuperScrollView;
 using UnityEngine;
 using Xunit;
 
@@ -18,18 +18,25 @@ public class CalendarTests
         Assert.Equal(DbData.GetRunNianCount(2022) + 1, DbData.GetRunNianCount(2023));
     }
 
-    /// <summary>Turns a wheel so that item index is on top (the value sits in the second row).</summary>
-    static void Roll(string wheel, int index)
+    /// <summary>The rows a wheel shows, top down; its value sits in the second.</summary>
+    static List<string> Rows(TestApp app, string wheel)
     {
-        Player.Resolve(wheel).GetComponent<LoopListView2>().MovePanelToItemIndex(index, 0);
-        Player.RunUntilIdle();
+        return app.Show().Split('\n').Where(l => l.StartsWith(wheel + "/Viewport/Content/") && l.Contains("/TextName text=")).Select(l => l.Split('"')[1]).ToList();
     }
 
-    /// <summary>The wheel's month length: the label shown before the first day when its end is in view.</summary>
+    /// <summary>Scrolls a wheel from the number it shows (digits or 零..九) to value.</summary>
+    static void Turn(TestApp app, string wheel, int value)
+    {
+        const string Digits = "零一二三四五六七八九";
+        var shown = Rows(app, wheel)[1].TakeWhile(c => char.IsDigit(c) || Digits.Contains(c)).Select(c => char.IsDigit(c) ? c - '0' : Digits.IndexOf(c));
+        app.Scroll(wheel, value - int.Parse(string.Concat(shown)));
+    }
+
+    /// <summary>The wheel's month length: the row above its first day, scrolled back into view.</summary>
     static string LastDay(TestApp app, string wheel, string first)
     {
-        Roll(wheel, 27);
-        var rows = app.Show().Split('\n').Where(l => l.StartsWith(wheel + "/Viewport/Content/") && l.Contains("/TextName text=")).Select(l => l.Split('"')[1]).ToList();
+        var rows = Rows(app, wheel);
+        for (int k = 0; k < 10 && rows.IndexOf(first) < 1; k++, rows = Rows(app, wheel)) app.Scroll(wheel, -4);
         return rows[rows.IndexOf(first) - 1];
     }
 
@@ -39,13 +46,13 @@ public class CalendarTests
         using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
         string g = "Bottom/MainPage/ChooseGongNongLi(Clone)/GongLiData/", n = "Bottom/MainPage/ChooseGongNongLi(Clone)/NongLiData/";
-        Roll(g + "ScrollViewYear", 2023 + 4712 - 1);
-        Roll(g + "ScrollViewMonth", 3 - 2);
-        Roll(g + "ScrollViewDay", 22 - 2);
+        Turn(app, g + "ScrollViewYear", 2023);
+        Turn(app, g + "ScrollViewMonth", 3);
+        Turn(app, g + "ScrollViewDay", 22);
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/nongli");
-        Assert.Equal("闰二", app.TextOf("ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName"));
+        Assert.Equal("闰二", Rows(app, n + "ScrollViewMonth(Clone)")[1]);
         Assert.Equal("廿九", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
-        Roll(n + "ScrollViewMonth(Clone)", 0);
+        app.Scroll(n + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/BG");
 
@@ -53,16 +60,17 @@ public class CalendarTests
         app.Tap("Bottom/MainPage/WanNianLiBan/SettingDialog/function/jieqili");
         app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
         string j = "Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/JieQiLiData/", jn = "Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/NongLiData/";
-        Roll(j + "ScrollViewYear", 2024 - 2);
-        Roll(j + "ScrollViewMonth", 1 - 2);
+        Turn(app, j + "ScrollViewYear", 2024);
+        Turn(app, j + "ScrollViewMonth", 1);
         Assert.Equal("30", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
-        Roll(j + "ScrollViewMonth", 12 - 2);
+        Turn(app, j + "ScrollViewMonth", 12);
         Assert.Equal("29", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
-        Roll(jn + "ScrollViewYear", 2023 - 2);
-        Roll(jn + "ScrollViewMonth(Clone)", 2);
-        Assert.Equal("闰二", app.TextOf("NongLiData/ScrollViewMonth(Clone)/Viewport/Content/Item(Clone)[2]/TextName"));
+        Turn(app, jn + "ScrollViewYear", 2023);
+        var months = new List<string> { "正", "二", "闰二", "三", "四", "五", "六", "七", "八", "九", "十", "冬", "腊" };
+        app.Scroll(jn + "ScrollViewMonth(Clone)", 2 - months.IndexOf(Rows(app, jn + "ScrollViewMonth(Clone)")[1]));
+        Assert.Equal("闰二", Rows(app, jn + "ScrollViewMonth(Clone)")[1]);
         Assert.Equal("廿九", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
-        Roll(jn + "ScrollViewMonth(Clone)", 1);
+        app.Scroll(jn + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
 
         // 2033 闰冬 picked on the lunar wheels (they open on today and go round)
@@ -106,8 +114,8 @@ public class CalendarTests
     {
         var now = DateTime.Now;
         var next = now.AddMonths(1);
-        int m = now.Month > 1 ? now.Month - 1 : 12;
-        // Months and days come from the server's computed calendar; this one month answers "buy".
+        // Months and days come from the server's computed calendar; this one month, out of the scrolls' way, answers "buy".
+        int m = now.Month > 6 ? 1 : 12;
         using var app = new TestApp().LoggedIn()
             .Reply("rl/GetGongRiLiData", 3, "", "该月份需购买后查看", $"year={now.Year},month={m}").Start();
         Assert.Equal(now.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
@@ -120,9 +128,13 @@ public class CalendarTests
         app.TapShown("VipDialog(Clone)/BG/Function/YuanBao");
         Assert.Equal("余额不足，购买未完成", app.TextOf("Top/toast/Text"));
 
-        app.Scroll(app.PathOf("Content/ScrollViewRiLi(Clone)"), 1);
-        Assert.Equal(next.Month.ToString(), app.TextOf("DataChoose/ChooseMonth/num"));
-        Assert.Equal($"公历{next.Month}月1日", app.TextOf("GongLiDetail/date"));
+        // Dragged back one month, on two, then into January of the year after: header and detail show the month in view.
+        foreach (var (n, shown) in new[] { (-1, now.AddMonths(-1)), (2, next), (13 - next.Month, new DateTime(next.Year + 1, 1, 1)) })
+        {
+            app.Scroll(app.PathOf("Content/ScrollViewRiLi(Clone)"), n);
+            Assert.Equal($"{shown.Year}/{shown.Month}", app.TextOf("DataChoose/ChooseYear/num") + "/" + app.TextOf("DataChoose/ChooseMonth/num"));
+            Assert.Equal($"公历{shown.Month}月1日", app.TextOf("GongLiDetail/date"));
+        }
 
         // 2026-02-17 (a Tuesday; the 1st a Sunday) is 春节: 正月初一, 丙午年 庚寅月 壬戌日, a 成日 in 寅月
         app.Tap(Wnl + "DataChoose/ChooseYear");
@@ -211,9 +223,13 @@ public class CalendarTests
         // 立春 2024-02-04: the year and month pillars change that day (the lunar year only at 春节, 02-10)
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
         app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2024, 2, 3);
-        string Of(int item) => string.Join(" ", new[] { "Top/yangli", "Top/nongli", "Top/ganzhi", "Bottom/bazi/title/ygz", "Bottom/bazi/title/rgz", "Bottom/yishi/Text", "Bottom/jishi/Text" }.Select(t => app.TextOf("ScrollViewHuangLi/Viewport/Content/Item(Clone)[" + item + "]/" + t)));
-        Assert.Equal("3 腊月廿四 癸卯兔年 乙丑 丁酉 嫁娶,结婚,纳采 开渠,穿井", Of(1));
-        Assert.Equal("4 腊月廿五 甲辰龙年 丙寅 戊戌 嫁娶,结婚,纳采,开市,入学,移徙,入宅,修造,动土,竖柱,上梁,鼓铸,上册受封,袭爵受封 开渠,穿井", Of(2));
+        string Of(string day)
+        {
+            string item = app.Show().Split('\n').First(l => l.EndsWith("/Top/yangli text=\"" + day + "\"")).Split(' ')[0].Replace("Top/yangli", "");
+            return string.Join(" ", new[] { "Top/yangli", "Top/nongli", "Top/ganzhi", "Bottom/bazi/title/ygz", "Bottom/bazi/title/rgz", "Bottom/yishi/Text", "Bottom/jishi/Text" }.Select(t => app.TextOf(item + t)));
+        }
+        Assert.Equal("3 腊月廿四 癸卯兔年 乙丑 丁酉 嫁娶,结婚,纳采 开渠,穿井", Of("3"));
+        Assert.Equal("4 腊月廿五 甲辰龙年 丙寅 戊戌 嫁娶,结婚,纳采,开市,入学,移徙,入宅,修造,动土,竖柱,上梁,鼓铸,上册受封,袭爵受封 开渠,穿井", Of("4"));
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
         app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2027, 2, 6);
         Assert.Equal("氐土貉", app.TextOf("erbaxiu/Text"));

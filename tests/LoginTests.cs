@@ -42,6 +42,8 @@ public class LoginTests
         Assert.Equal("LoginRegisterPage", app.Screen);
         app.Type(P + "phone/Input/InputField", "13900000000");
         app.Type(P + "picture/InputField", "ab12");
+        app.Tap(P + "yanzhengma/getYanZheng");
+        Assert.Contains(app.Requests, r => r.StartsWith("POST GetSmsCode Telephone=13900000000&VerifyCode=ab12&QuHao=+86&"));
         app.Type(P + "yanzhengma/InputField", "123456");
         app.Tap(P + "register");
         Assert.Equal("BindingPhone", app.Screen);
@@ -74,7 +76,7 @@ public class LoginTests
         Assert.Contains("POST RelieveBindQQWx UId=2&RelieveType=2", sent);
         app.Tap(S + "TitleBar/back");
         app.Tap("Bottom/MainPage/NavigationBar/wode");
-        Assert.Equal("小明", app.TextOf("LoginRegist/name"));
+        Assert.Equal("小明+1", app.TextOf("LoginRegist/name"));
         app.TapShown("LoginRegist/head");
         Assert.Equal("未绑定", app.TextOf("QQNum/bindqq"));
         app.Tap(S + "FunctionCentent/PhoneNum");
