@@ -242,7 +242,7 @@ public class Window_BindingPhone : AWindow
     {
         MonoSingleton<HttpHelper>.instance.RequestPost("GetSmsCode", $"Telephone={text_phone.text}" +
             $"&VerifyCode={text_picture.text}" +
-            $"&QuHao={button_quhao.GetComponent<Text>().text}" +
+            $"&QuHao={Uri.EscapeDataString(button_quhao.GetComponent<Text>().text)}" +
             $"&MAC={CommonUtil.GetMacValue()}");
 
     }

@@ -23,7 +23,7 @@ public class LoginTests
         app.TapShown("Content/item(Clone)[1]");
         app.Tap(P + "yanzhengma/getYanZheng");
         Assert.Equal("119s后获取", app.TextOf("getYanZheng/Text"));
-        Assert.Contains("QuHao=+852", sent.Find(r => r.StartsWith("POST GetSmsCode")));
+        Assert.Contains("QuHao=%2B852", sent.Find(r => r.StartsWith("POST GetSmsCode")));
         app.Tap(P + "register");
         Assert.DoesNotContain(sent, r => r.StartsWith("POST Login"));
         app.Type(P + "yanzhengma/InputField", "123456");
@@ -43,7 +43,7 @@ public class LoginTests
         app.Type(P + "phone/Input/InputField", "13900000000");
         app.Type(P + "picture/InputField", "ab12");
         app.Tap(P + "yanzhengma/getYanZheng");
-        Assert.Contains(app.Requests, r => r.StartsWith("POST GetSmsCode Telephone=13900000000&VerifyCode=ab12&QuHao=+86&"));
+        Assert.Contains(app.Requests, r => r.StartsWith("POST GetSmsCode Telephone=13900000000&VerifyCode=ab12&QuHao=%2B86&"));
         app.Type(P + "yanzhengma/InputField", "123456");
         app.Tap(P + "register");
         Assert.Equal("BindingPhone", app.Screen);

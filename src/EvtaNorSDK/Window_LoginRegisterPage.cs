@@ -181,7 +181,7 @@ namespace EvtaNorSDK {
         }
 
         void GetSmsCode() {
-            HttpHelper.instance.RequestPost("GetSmsCode", $"Telephone={ text_phone.text }&VerifyCode={text_picture.text}&QuHao={button_quhao.GetComponent<Text>().text}&MAC={ CommonUtil.GetMacValue() }");
+            HttpHelper.instance.RequestPost("GetSmsCode", $"Telephone={ text_phone.text }&VerifyCode={text_picture.text}&QuHao={Uri.EscapeDataString(button_quhao.GetComponent<Text>().text)}&MAC={ CommonUtil.GetMacValue() }");
         }
 
         public void HandleSmsCode(ApiResult data) {
