@@ -103,7 +103,7 @@ public class Window_ZhouGongJieMeng : AWindow
             // page opens.
             ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("ZhouGongList", () =>
             {
-                HttpHelper.instance.RequestPost("jc/SearchJieMeng", $"Keyword={txt_jiemeng.text}&Page={1}");
+                HttpHelper.instance.RequestPost("jc/SearchJieMeng", $"Keyword={Uri.EscapeDataString(txt_jiemeng.text)}&Page={1}");
             }, (api) =>
             {
                 // Stored under the GetSonClassify key because ZhouGongList's FirstLoadData reads

@@ -220,7 +220,7 @@ public class MasterTests
         }
         Pay();
         Assert.Equal("WebviewPage", app.Screen);
-        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=我和他合适吗&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=%E6%88%91%E5%92%8C%E4%BB%96%E5%90%88%E9%80%82%E5%90%97&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
         app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Server.MarkPaid("ds/BuyInteract");
         Pay();

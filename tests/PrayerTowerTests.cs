@@ -140,7 +140,7 @@ public class PrayerTowerTests
         app.Type(Page + "Content", "家人平安");
         app.Tap(Page + "TitleBar/next");
         app.Tap(Page + "XuYuanDialog/Sure");
-        Assert.Contains("POST qft/Pray UId=1&PleaseGodId=7&Desire=家人平安&EdgeMaster=李四&IsFirst=True", app.Requests);
+        Assert.Contains("POST qft/Pray UId=1&PleaseGodId=7&Desire=%E5%AE%B6%E4%BA%BA%E5%B9%B3%E5%AE%89&EdgeMaster=%E6%9D%8E%E5%9B%9B&IsFirst=True", app.Requests);
         Assert.Equal("QiFuXuYuanPage", app.Screen);
         Assert.Contains(Row + "9 (tap)", app.Show());
     }
