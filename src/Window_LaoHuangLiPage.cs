@@ -967,7 +967,7 @@ public class Window_LaoHuangLiPage : AWindow
 		itemTRF3.gameObject.SetActive(true);
 		itemTRF3.SetParent(CommonContent.transform, false);
 		itemTRF3.Find("title").GetComponent<Text>().text = shiErShen.nr;
-		itemTRF3.Find("detail").GetComponent<Text>().text = diZhiBaiJi.js;
+		itemTRF3.Find("detail").GetComponent<Text>().text = shiErShen.js;
 		CommonDialog.gameObject.SetActive(true);
 	}
 	//黄历获取日胎神弹窗

@@ -65,6 +65,10 @@ public class CalendarTests
         Assert.Equal("30", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
         Turn(app, j + "ScrollViewMonth", 12);
         Assert.Equal("29", LastDay(app, j + "ScrollViewDay(Clone)", "1"));
+        // 节气历 2024 month 12 day 1 is 小寒, 2025-01-05: 农历 2024 腊月初六
+        Turn(app, j + "ScrollViewDay(Clone)", 1);
+        app.Tap("Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/Type/nongli");
+        Assert.Equal("腊 初六", Rows(app, jn + "ScrollViewMonth(Clone)")[1] + " " + Rows(app, jn + "ScrollViewDay(Clone)")[1]);
         Turn(app, jn + "ScrollViewYear", 2023);
         var months = new List<string> { "正", "二", "闰二", "三", "四", "五", "六", "七", "八", "九", "十", "冬", "腊" };
         app.Scroll(jn + "ScrollViewMonth(Clone)", 2 - months.IndexOf(Rows(app, jn + "ScrollViewMonth(Clone)")[1]));
@@ -135,6 +139,15 @@ public class CalendarTests
             Assert.Equal($"{shown.Year}/{shown.Month}", app.TextOf("DataChoose/ChooseYear/num") + "/" + app.TextOf("DataChoose/ChooseMonth/num"));
             Assert.Equal($"公历{shown.Month}月1日", app.TextOf("GongLiDetail/date"));
         }
+
+        // 2027-1-11 (the 1st a Friday) tapped, then 2027-11 picked: the detail asks for 11-1 too
+        app.Tap(Wnl + "DataChoose/ChooseYear");
+        app.PickDate("Bottom/MainPage/ChooseGongNongLi(Clone)/", 2027, 1, 11);
+        app.TapShown("day(Clone)[15]");
+        Assert.Equal("公历1月11日", app.TextOf("GongLiDetail/date"));
+        app.Tap(Wnl + "DataChoose/ChooseYear");
+        app.PickDate("Bottom/MainPage/ChooseGongNongLi(Clone)/", 2027, 11, 1);
+        Assert.Equal("公历11月1日", app.TextOf("GongLiDetail/date"));
 
         // 2026-02-17 (a Tuesday; the 1st a Sunday) is 春节: 正月初一, 丙午年 庚寅月 壬戌日, a 成日 in 寅月
         app.Tap(Wnl + "DataChoose/ChooseYear");
@@ -233,6 +246,10 @@ public class CalendarTests
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
         app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2027, 2, 6);
         Assert.Equal("氐土貉", app.TextOf("erbaxiu/Text"));
+        // 彭祖百忌's third entry is the day's 十二神 (寅月 辰日: 满)
+        app.Tap(app.PathOf("Bottom/pengzu"));
+        Assert.Equal("满日吉 宜祭祀，忌栽种。", app.TextOf("item(Clone)[2]/title") + " " + app.TextOf("item(Clone)[2]/detail"));
+        app.Tap("Bottom/LaoHuangLiPage/CommonDialog");
         app.Scroll(app.PathOf("Content/ScrollViewHuangLi"), 7);
         Assert.Equal("癸亥", app.TextOf("bazi/title/rgz"));
         Assert.Equal("占房床", app.TextOf("taishen/Text"));

@@ -260,8 +260,8 @@ using SuperScrollView;
         /// </summary>
         private void GetMeiRiInfoData(int year, int month, int day)
         {
-            // The parts are joined with no separator. For example, 2024, 3 and 5 give "202435".
-            string request = year.ToString() + month.ToString() + day.ToString();
+            // The parts are joined with separators, so 2027-1-21 and 2027-12-1 stay apart.
+            string request = year + "-" + month + "-" + day;
             if (SHANG_CI_QING_QIU != request)
             {
                 HttpHelper.instance.RequestPost("rl/GetRiLiInfoByRiQi", string.Format("year={0}&month={1}&day={2}", year, month, day));

@@ -33,6 +33,7 @@ public static class WanNianLi
             "rl/GetGongRiLiData" => () => GongLi(N("year"), N("month")),
             "rl/GetNongRiLiData" => () => NongLi(N("year"), N("month"), q["IsRun"] == "True"),
             "rl/GetJieQiLiData" => () => JieQiLi(N("year"), N("month")),
+            "rl/GetSanLiHuZhuan" => () => SanLi(N("year"), N("month"), N("day"), q["zhtype"] == "6", q["isrun"] == "True"),
             "rl/GetRiLiInfoByRiQi" => () => RiLiInfo(new DateTime(N("year"), N("month"), N("day"))),
             "rl/GetHuangLiInfo" => () => HuangLi(new DateTime(N("year"), N("month"), N("day"))),
             "jc/GetErShiSiJieQi" => () => ErShiSiJieQi(N("year")),
@@ -211,6 +212,19 @@ public static class WanNianLi
                 return new { SFBY = d >= s && d <= e, GLRQ = Day(d), JQLSJ = JieQiLiRiQi(j.y, j.m, j.day), GZJN = GanZhi(d, j), XQ = (int)d.DayOfWeek, JQMC = term.t == default ? "" : JieQiMing[term.i] };
             })
         };
+    }
+
+    /// <summary>rl/GetSanLiHuZhuan: a lunar date as its 节气历 date (zhtype 6), or a 节气历 date as its lunar date (5).</summary>
+    static object SanLi(int y, int m, int d, bool toJieQi, bool isRun)
+    {
+        if (toJieQi)
+        {
+            var t = GongNongLiZhuanHuan.LunarToSolar(y, m, d, isRun);
+            var j = JieQiRi(t, TermsAround(t.Year));
+            return new { Year = j.y.ToString(), Month = j.m.ToString(), Day = j.day.ToString(), RYZT = false };
+        }
+        var z = new GongNongLiZhuanHuan(JieDate(y, m).AddDays(d - 1));
+        return new { Year = z.ChineseYear.ToString(), Month = GongNongLiZhuanHuan.YueMing[z.ChineseMonth - 1].ToString(), Day = GongNongLiZhuanHuan.RiMing[z.ChineseDay - 1], RYZT = z.IsChineseLeapMonth };
     }
 
     /// <summary>rl/GetRiLiInfoByRiQi: the day's Gregorian (terms before, on and after), lunar and 节气历 details.</summary>
