@@ -474,11 +474,30 @@ public class Window_XianTianMingPan : AWindow
     }
 
     /// <summary>
+    /// A lunar birth time (SRLX 2) is turned into its solar date before it is shifted, and the
+    /// shifted time is sent as solar (SRLX 1, no leap month).
+    /// </summary>
+    void NongLiZhuanGongLi()
+    {
+        var pp = UserData.instance.BaZiPaiPanData;
+        if (pp.SRLX != 2)
+        {
+            return;
+        }
+        DateTime gl = GongNongLiZhuanHuan.LunarToSolar(pp.CSRQ.Year, pp.CSRQ.Month, pp.CSRQ.Day, pp.IsRun);
+        pp.CSRQ.Year = gl.Year;
+        pp.CSRQ.Month = gl.Month;
+        pp.CSRQ.Day = gl.Day;
+        pp.SRLX = 1;
+        pp.IsRun = false;
+    }
+    /// <summary>
     /// Moves the birth time forward one day and requests the chart again. AddDays rolls across
     /// month and year ends, e.g. 1999-12-31 becomes 2000-01-01.
     /// </summary>
     void RiJiaButtonClike(object _Message)
     {
+        NongLiZhuanGongLi();
         // The fields are joined into text and parsed with the current culture's rules. Any field
         // that does not form a valid date makes Convert throw before anything is changed.
         DateTime dt = Convert.ToDateTime($"{UserData.instance.BaZiPaiPanData.CSRQ.Year}-{UserData.instance.BaZiPaiPanData.CSRQ.Month}-{UserData.instance.BaZiPaiPanData.CSRQ.Day} {UserData.instance.BaZiPaiPanData.CSRQ.Hour}:{UserData.instance.BaZiPaiPanData.CSRQ.Minute}:{UserData.instance.BaZiPaiPanData.CSRQ.Second}");
@@ -501,6 +520,7 @@ public class Window_XianTianMingPan : AWindow
     /// </summary>
     void RiJianButtonClike(object _Message)
     {
+        NongLiZhuanGongLi();
         DateTime dt = Convert.ToDateTime($"{UserData.instance.BaZiPaiPanData.CSRQ.Year}-{UserData.instance.BaZiPaiPanData.CSRQ.Month}-{UserData.instance.BaZiPaiPanData.CSRQ.Day} {UserData.instance.BaZiPaiPanData.CSRQ.Hour}:{UserData.instance.BaZiPaiPanData.CSRQ.Minute}:{UserData.instance.BaZiPaiPanData.CSRQ.Second}");
         dt = dt.AddDays(-1);
         UserData.instance.BaZiPaiPanData.CSRQ = new DateTimeEntity()
@@ -520,6 +540,7 @@ public class Window_XianTianMingPan : AWindow
     /// </summary>
     void ShiJiaButtonClike(object _Message)
     {
+        NongLiZhuanGongLi();
         DateTime dt = Convert.ToDateTime($"{UserData.instance.BaZiPaiPanData.CSRQ.Year}-{UserData.instance.BaZiPaiPanData.CSRQ.Month}-{UserData.instance.BaZiPaiPanData.CSRQ.Day} {UserData.instance.BaZiPaiPanData.CSRQ.Hour}:{UserData.instance.BaZiPaiPanData.CSRQ.Minute}:{UserData.instance.BaZiPaiPanData.CSRQ.Second}");
         dt = dt.AddHours(2);
         UserData.instance.BaZiPaiPanData.CSRQ = new DateTimeEntity()
@@ -539,6 +560,7 @@ public class Window_XianTianMingPan : AWindow
     /// </summary>
     void ShiJianButtonClike(object _Message)
     {
+        NongLiZhuanGongLi();
         DateTime dt = Convert.ToDateTime($"{UserData.instance.BaZiPaiPanData.CSRQ.Year}-{UserData.instance.BaZiPaiPanData.CSRQ.Month}-{UserData.instance.BaZiPaiPanData.CSRQ.Day} {UserData.instance.BaZiPaiPanData.CSRQ.Hour}:{UserData.instance.BaZiPaiPanData.CSRQ.Minute}:{UserData.instance.BaZiPaiPanData.CSRQ.Second}");
         dt = dt.AddHours(-2);
         UserData.instance.BaZiPaiPanData.CSRQ = new DateTimeEntity()
@@ -576,7 +598,7 @@ public class Window_XianTianMingPan : AWindow
                                            $"jd={UserData.instance.BaZiPaiPanData.JD}&" +
                                            $"wd={UserData.instance.BaZiPaiPanData.WD}&" +
                                            $"xb={UserData.instance.BaZiPaiPanData.XB}&" +
-                                           $"xm={UserData.instance.BaZiPaiPanData.XM}&" +
+                                           $"xm={Uri.EscapeDataString(UserData.instance.BaZiPaiPanData.XM)}&" +
                                            $"isxbz={UserData.instance.BaZiPaiPanData.IsXBZ}");
     }
     /// <summary>

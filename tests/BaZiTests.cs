@@ -90,7 +90,7 @@ public class BaZiTests
     {
         using var app = Open("BaZiPaiPan", a => a.Server.MarkPaid("bz/GetIsBuyPuTongPan"));
         const string G = "Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/";
-        app.Type(PP + "name", "张三");
+        app.Type(PP + "name", "张&三+1");
         app.Tap(PP + "gender/man");
         app.Tap(PP + "brithday");
         // 1990-06-15 07:xx in Shanghai (121.47°E): true solar time 6 minutes later, still 辰
@@ -100,14 +100,17 @@ public class BaZiTests
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         app.Tap(PP + "cesuan");
         Assert.Equal("XianTianMingPan", app.Screen);
+        Assert.Equal("张&三+1", app.TextOf("name/Text"));
         Assert.Equal("乾造", app.TextOf("Top/QianKun"));
+        const string X = "Bottom/XianTianMingPan/ScrollView/Viewport/Content/";
+        Assert.DoesNotContain("PaiBaZi/Bottom", app.Show());
+        app.Tap(X + "PaiBaZi/Title");
         Assert.Equal("<color=red>庚午</color>年<color=red>五</color>月<color=red>廿三</color>日<color=red>辰</color>时", app.TextOf("nongli/Text"));
         Assert.Equal("钗钏金", app.TextOf("Bottom/ShiShen/Ri"));
         Assert.Equal("癸酉[剑锋金]", app.TextOf("TaiYuan/Text"));
         Assert.Equal("癸未[杨柳木]", app.TextOf("MingGong/Text"));
         Assert.Equal("天乙贵人", app.TextOf("ZhiShen/Nian/1"));
         Assert.Equal("公历小暑：", app.TextOf("PersonInfo/jieqi2"));
-        const string X = "Bottom/XianTianMingPan/ScrollView/Viewport/Content/";
         app.Tap(X + "ChangeTime/RiJia");
         Assert.Equal("桑柘木", app.TextOf("Bottom/ShiShen/Ri"));
         // a yang year and a man: forward from 壬午, the second 大运 甲申 from 1990 + 7 (21 days to 小暑) + 10
@@ -117,6 +120,29 @@ public class BaZiTests
         Assert.Equal("18岁", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nianling"));
         Assert.Equal("<color=#ef0808>丁</color><color=#40bbc9>亥</color>", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/ganzhi"));
         Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetLiuNianDaYun year=2007&") && l.EndsWith("&jsn=2017&rg=壬&srn=1990"));
+    }
+
+    [Fact]
+    public void DayPlusOnALunarPickedChartMovesOneSolarDay()
+    {
+        using var app = Open("BaZiPaiPan", a => a.Server.MarkPaid("bz/GetIsBuyPuTongPan"));
+        const string G = "Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/";
+        app.Type(PP + "name", "李四");
+        app.Tap(PP + "brithday");
+        // 1991-02-14 on the 公历 wheels, then 农历 (1990 腊月三十) at 7 o'clock
+        app.PickDate(G, 1991, 2, 14, false);
+        app.Tap(G + "Type/nongli");
+        app.Scroll(G + "NongLiData/ScrollViewHour", 7 - DateTime.Now.Hour);
+        app.Tap(G + "Operation/GainData");
+        app.Tap(PP + "address");
+        app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
+        app.Tap(PP + "cesuan");
+        Assert.Equal("<color=red>庚午</color>年<color=red>腊</color>月<color=red>三十</color>日<color=red>辰</color>时", app.TextOf("nongli/Text"));
+        app.Tap("Bottom/XianTianMingPan/ScrollView/Viewport/Content/ChangeTime/RiJia");
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1991&month=2&day=15&hour=7&") && l.Contains("&srlx=1&isrun=False&"));
+        // 1991-02-15, 正月初一: 辛未 庚寅 丙辰
+        Assert.Equal("<color=red>辛未</color>年<color=red>正</color>月<color=red>初一</color>日<color=red>辰</color>时", app.TextOf("nongli/Text"));
+        Assert.Equal("<color=#ef0808>丙</color><color=#c58b54>辰</color>", app.TextOf("QianKun/Ri"));
     }
 
     [Fact]
@@ -141,7 +167,7 @@ public class BaZiTests
         app.Tap(L + "item(Clone)[0]");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("坤造", app.TextOf("Top/QianKun"));
-        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=王芳"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=%E7%8E%8B%E8%8A%B3"));
         // 1990-06-15 08:05 in Beijing (116.4°E): true solar time 07:50:36, 庚午 壬午 辛亥 壬辰
         Assert.Equal("王芳", app.TextOf("name/Text"));
         Assert.Equal("<color=red>1990</color>年<color=red>06</color>月<color=red>15</color>日 <color=red>07</color>时<color=red>50</color>分<color=red>36</color>秒", app.TextOf("taiyangshi/Text"));

@@ -55,7 +55,14 @@ public class FengShuiTests
         Assert.Equal("房屋的坐向是:坐正西朝正东,以下是此坐向的具体排盘", app.TextOf("Info/shuoming"));
         Assert.Equal("文昌", app.TextOf("PaiPan/bazhaipan(Clone)[0]/Text"));
         Assert.Equal("破财", app.TextOf("PaiPan/bazhaipan(Clone)[5]/Text"));
-        Assert.Contains("PaiPan/morenpan(Clone)", app.Show());
+        string shown = app.Show();
+        Assert.Contains("PaiPan/morenpan(Clone)", shown);
+        // 文昌 is marked 吉, 破财 凶; the 玄空 labels stay hidden
+        Assert.Contains("bazhaipan(Clone)[0]/picJ", shown);
+        Assert.DoesNotContain("bazhaipan(Clone)[0]/picX", shown);
+        Assert.Contains("bazhaipan(Clone)[5]/picX", shown);
+        Assert.DoesNotContain("Info/dayun", shown);
+        Assert.DoesNotContain("ChangeInfo", shown);
 
         app.Tap("Bottom/FengShuiPaiPan/PaiPan/bazhaipan(Clone)[5]");
         Assert.Equal("FengShuiBuJu", app.Screen);
@@ -89,6 +96,7 @@ public class FengShuiTests
         Assert.Equal("8 8 向午", app.TextOf(cell + "[1]/num1") + " " + app.TextOf(cell + "[1]/num2") + " " + app.TextOf(cell + "[1]/zuoxiang"));
         Assert.Equal("4 3 " + (annual == 0 ? 9 : annual), app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
         Assert.Equal("坐子", app.TextOf(cell + "[7]/zuoxiang"));
+        Assert.DoesNotContain("Info/shuoming", app.Show());
 
         app.Tap("Bottom/FengShuiPaiPan/ChangeInfo");
         app.Tap("Bottom/FengShuiPaiPan/ChooseYunXiangNian(Clone)/Operation/GainData");

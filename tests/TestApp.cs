@@ -103,6 +103,7 @@ public sealed class TestApp : IDisposable
     public TestApp Start()
     {
         typeof(UserData).GetField("i", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        typeof(Window_BaZiPaiPan).GetField("chooseGongLiNongLi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Window_ZiXunChatPage._thisPage = null;
         Window_KeFuChatPage._thisPage = null;
         MasterHelper.Master_QuestionTypes = null;
