@@ -15,6 +15,7 @@ public partial class StandInServer
     static readonly Dictionary<string, string[]> Reads = new Dictionary<string, string[]>
     {
         ["GetUserInfo"] = new[] { "UId" }, ["GetMyMoney"] = new[] { "UId" }, ["GetUserFanKuiList"] = new[] { "Page" },
+        ["tg/GetSpreadInfo"] = new[] { "UId" }, ["tg/GetCommissionTakeRecord"] = new[] { "UId" },
         ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId", "UId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
         ["qft/GetPleaseGods"] = new[] { "UId" }, ["qft/GetTributeRecord"] = new[] { "UId", "PleaseGodId" }, ["qft/GetPrayRecords"] = new[] { "PleaseGodId" },
     };
@@ -59,11 +60,28 @@ public partial class StandInServer
                     Kept("GetUserInfo", uid)?["IsMaster"] = 1;
                     break;
                 case "tg/CommissionTake":
-                    // T=2 takes the team reward, 20000 for each 500000 of team spend (as the page counts it): that spend is used up.
-                    var money = Kept("GetMyMoney", uid);
-                    string balance = V("T") == "2" ? "TeamSpend" : "CanMoney";
-                    money[balance] = (decimal)money[balance] - decimal.Parse(V("Money")) * (V("T") == "2" ? 25 : 1);
-                    reply["ReturnData"] = money[balance].ToJsonString();
+                    // T=2 takes the team reward, 20000 for each 500000 of team spend (as the page counts it): that spend is used up;
+                    // else the sum leaves CanMoney and AllMoney (as the page lowers it). Either waits frozen, applied for (Status 0) in the records.
+                    bool team = V("T") == "2";
+                    string balance = team ? "TeamSpend" : "CanMoney", frozen = team ? "FrozenTeamMoney" : "FrozenMoney";
+                    decimal sum = decimal.Parse(V("Money"));
+                    foreach (var money in new[] { Kept("tg/GetSpreadInfo", uid), Kept("GetMyMoney", uid) })
+                    {
+                        money[balance] = (decimal)money[balance] - sum * (team ? 25 : 1);
+                        money["AllMoney"] = (decimal)money["AllMoney"] - (team ? 0 : sum);
+                        money[frozen] = (decimal)money[frozen] + sum;
+                    }
+                    var takes = Kept("tg/GetCommissionTakeRecord", uid).AsArray();
+                    takes.Add(new JsonObject { ["Id"] = Next(takes, "Id", 1), ["Money"] = sum, ["Status"] = 0, ["HandleTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ["UserId"] = int.Parse(uid) });
+                    reply["ReturnData"] = Kept("GetMyMoney", uid)[balance].ToJsonString();
+                    break;
+                case "UserSign":
+                    var info = Kept("GetUserInfo", uid);
+                    info?["IsSign"] = true;
+                    info?["Yuanbao"] = (int)info["Yuanbao"] + int.Parse((string)reply["ReturnData"]);
+                    break;
+                case "ChangeTelePhone":
+                    Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");
                     break;
                 case "AddUserFanKui":
                     Kept("GetUserFanKuiList", "1")?["FKSJ"].AsArray().Insert(0, new JsonObject { ["GSD"] = "", ["FKNR"] = V("Content"), ["FKSJ"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ["HFNR"] = "", ["HFSJ"] = "" });

@@ -166,7 +166,11 @@ public partial class StandInServer
         }
         bool check = Has(name, "IsBuy") || Same(name, "jc/GetHaoMaCeSuanData") || Same(name, "qm/GetQiMing");
         bool pay = PayNames.Any(n => Same(name, n));
-        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi");
+        // Paying from the balance (BuyYuanBao Equipment=0, ds/BuyImmediatePay DeviceType=3, ds/BuyInteract PayWay=1) is a buy, not a pay page.
+        string V(string key) => values.TryGetValue(key, out var v) ? v : "";
+        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi") || Same(name, "BuyYuanBao") && V("Equipment") == "0"
+            || Same(name, "ds/BuyImmediatePay") && V("DeviceType") == "3" || Same(name, "ds/BuyInteract") && V("PayWay") == "1";
+        pay &= !buy;
         bool spend = Same(name, "qft/ExchangeShop") || Same(name, "qft/UpTribute") && values.TryGetValue("IsExChange", out var exchange) && Same(exchange, "True");
         if (!isPaid && check)
         {
