@@ -188,8 +188,9 @@ public class CalendarTests
         app.TapShown("WoDeMianBan/TitleBar/sign");
         Assert.Equal("本次签到奖励5元宝", app.TextOf("SignDialog(Clone)/num"));
         Assert.Equal("5", app.TextOf("LoginRegist/yuanbao/Text"));
-        app.TapShown("SignDialog(Clone)", "WoDeMianBan/TitleBar/sign");
+        app.TapShown("SignDialog(Clone)", "NavigationBar/shouye", "NavigationBar/wode", "WoDeMianBan/TitleBar/sign");
         Assert.Equal("今日已签到", app.TextOf("Top/toast/Text"));
+        Assert.Equal("5", app.TextOf("LoginRegist/yuanbao/Text"));
 
         app.TapShown("Content/Skin", "Colors/color(Clone)[16]");
         Assert.Equal("0078d7", PlayerPrefs.GetString("SkinColor"));

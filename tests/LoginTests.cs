@@ -83,10 +83,16 @@ public class LoginTests
         app.Tap(S + "BindPhoneDialog/Change");
         app.Type(B + "phone/Input/InputField", "13700000000");
         app.Type(B + "picture/InputField", "cd34");
+        app.Tap(B + "yanzhengma/getYanZheng");
+        Assert.Contains("QuHao=%2B86&", sent.FindLast(r => r.StartsWith("POST GetSmsCode")));
         app.Type(B + "yanzhengma/InputField", "654321");
         app.Tap(B + "next");
         Assert.Equal("手机号已更换", app.TextOf("toast/Text"));
         app.Tap("Bottom/BindingPhone/TitleBar/back");
+        app.Tap(S + "TitleBar/back");
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.TapShown("LoginRegist/head");
+        Assert.Equal("13700000000", app.TextOf("PhoneNum/phone"));
         app.Tap(S + "FunctionCentent/Exit");
         app.Tap(S + "ExitDialog/ExitAccount");
         Assert.Equal("MainPage", app.Screen);

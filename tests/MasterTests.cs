@@ -19,7 +19,7 @@ public class MasterTests
     {
         var app = new TestApp();
         log = app.Requests;
-        if (paidOrders) app.Reply("ds/GetOrders", 0, PaidOrders());
+        if (paidOrders) app.Reply("ds/GetOrders", 0, PaidOrders(), key: "OTypeId=2");
         return app.LoggedIn(user).Start();
     }
 
@@ -29,12 +29,12 @@ public class MasterTests
         string Day(int d) => DateTime.Now.AddDays(d).ToString("yyyy-MM-ddTHH:mm:ss");
         return new
         {
-            UnpaidOrders = new[] { new { Score = 4.6, OrderType = 2, OrderNumber = "ZX20261213009", CreateTime = Day(0), QTypeId = 2, QTypeName = "婚恋", MasterId = 7, MasterUserId = 70, MasterUserName = "张大师", MasterIcon = "", Price = 88, UserId = 1 } },
+            UnpaidOrders = new[] { new { Score = 4.6, OrderType = 2, OrderNumber = "ZX20261213009", CreateTime = Day(0), QTypeId = 1, QTypeName = "婚恋", MasterId = 7, MasterUserId = 70, MasterUserName = "张大师", MasterIcon = "", Price = 88, UserId = 2 } },
             Master_Orders = new object[]
             {
-                new { Score = 4.6, Question = "", IsDataIntact = false, OrderNumber = "ZX20261213001", CreateTime = Day(0), MasterName = "张大师", MasterIcon = "", Price = 66, QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 1 },
-                new { Score = 4.6, Question = "今年换工作好吗", IsDataIntact = true, OrderNumber = "ZX20261201002", CreateTime = Day(-12), MasterName = "张大师", MasterIcon = "", Price = 66, Qname = "王明", Qsex = "男", Qbirthdate = "【公历】1990年5月1日 8时", Qaddress = "中国 北京市 北京市 东城区", QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 1, NickName = "测试用户" },
-                new { Score = 4.6, Question = "婚期", IsDataIntact = true, OrderNumber = "ZX20261101003", CreateTime = Day(-42), MasterName = "张大师", MasterIcon = "", Price = 88, QTypeName = "婚恋", OrderType = 2, IsEnd = true, IsComment = false, MasterUserId = 70, UserId = 1 }
+                new { Score = 4.6, Question = "", IsDataIntact = false, OrderNumber = "ZX20261213001", CreateTime = Day(0), MasterName = "张大师", MasterIcon = "", Price = 66, QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 2 },
+                new { Score = 4.6, Question = "今年换工作好吗", IsDataIntact = true, OrderNumber = "ZX20261201002", CreateTime = Day(-12), MasterName = "张大师", MasterIcon = "", Price = 66, Qname = "王明", Qsex = "男", Qbirthdate = "【公历】1990年5月1日 8时", Qaddress = "中国 北京市 北京市 东城区", QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 2, NickName = "小王" },
+                new { Score = 4.6, Question = "婚期", IsDataIntact = true, OrderNumber = "ZX20261101003", CreateTime = Day(-42), MasterName = "张大师", MasterIcon = "", Price = 88, QTypeName = "婚恋", OrderType = 2, IsEnd = true, IsComment = false, MasterUserId = 70, UserId = 2 }
             }
         };
     }
@@ -76,20 +76,23 @@ public class MasterTests
     {
         using var app = App();
         app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
-        app.Tap(Tiles + "2(Clone)[1]");
         app.Tap(Tiles + "2(Clone)[0]");
+        app.Tap(Tiles + "2(Clone)[1]");
         app.Tap("Bottom/FindDaShi/TypeDialog/bg/Find");
         // the category tapped first no longer adds its own request to the button
         Assert.Equal(1, Sent("POST ds/GetMasters"));
-        Assert.Equal("事业", app.TextOf("DaShiList/TitleBar/title"));
-        Assert.Equal("李老师", app.TextOf("Content/item(Clone)[1]/0/1"));
-        app.TapShown("DaShiList/ScrollView/Viewport/Content/item(Clone)[0]");
+        Assert.Equal("婚恋", app.TextOf("DaShiList/TitleBar/title"));
+        Assert.Equal("￥88", app.TextOf("Content/item(Clone)/0/6"));
+        app.TapShown("DaShiList/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal("张大师", app.TextOf("Top/Name"));
         app.TapShown("DaShiDetail/XiaDan");
-        Assert.Equal("ZX20261213001", app.TextOf("OrderNum/num"));
+        Assert.Equal("ZX20261213002", app.TextOf("OrderNum/num"));
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("WebviewPage", app.Screen);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
+        app.TapShown("PayWay/YongJin", "ZiXunOrderConfirm/PaySure");
+        Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
+        Assert.Equal("ZiXunOrderConfirm", app.Screen);
         app.Server.MarkPaid("ds/BuyImmediatePay");
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("ZiXunTianXiePage", app.Screen);
@@ -106,7 +109,7 @@ public class MasterTests
     [Fact]
     public void ChatPageTextPictureOtherSideOlderPagesAndEnding()
     {
-        using var app = App(paidOrders: true);
+        using var app = App(2, paidOrders: true);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.DoesNotMatch("ZiXunChatPage/(PingJiaFanKui|FinishOrder)", app.Show());
@@ -122,7 +125,7 @@ public class MasterTests
         WaitFor(app, "text=\"请稍等\"");
 
         app.Photo().TapShown("SendMsg/Picture", "PhotoDialog(Clone)/Camera");
-        Assert.Equal(1, Sent("CHAT 1/1 {\"OpCode\":1,\"SubCode\":1,\"Parameters\":{\"0\":1,\"1\":\"ZX20261201002\",\"2\":\"/9j/"));
+        Assert.Equal(1, Sent("CHAT 1/1 {\"OpCode\":1,\"SubCode\":1,\"Parameters\":{\"0\":2,\"1\":\"ZX20261201002\",\"2\":\"/9j/"));
         Assert.Contains("ZiXunChatPage/ScrollView/Viewport/Content/mine(Clone)[23]/1\n", app.Show());
 
         app.TapShown("TitleBar/finish", "PopupWindow(Clone)/0/2/0");
@@ -134,7 +137,7 @@ public class MasterTests
     [Fact]
     public void RatingAFinishedOrderNeedsAComment()
     {
-        using var app = App(paidOrders: true);
+        using var app = App(2, paidOrders: true);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Founction/yiwancheng", "Content/ZX20261101003");
         Assert.Equal("婚期宜在明年春", app.TextOf("other(Clone)/2/0"));
         app.TapShown("ZiXunChatPage/PingJiaFanKui", "ZhiLiang/pingfen/4", "TaiDu/pingfen/3", "SuDu/pingfen/4", "PingJiaFanKui/Commit");
@@ -142,7 +145,7 @@ public class MasterTests
         Assert.Equal(0, Sent("POST ds/MasterComment"));
         app.Type("Bottom/PingJiaFanKui/Detail", "老师很耐心");
         app.TapShown("PingJiaFanKui/Commit");
-        Assert.Equal(1, Sent("POST ds/MasterComment UId=1&OrderNumber=ZX20261101003&Comment=%E8%80%81%E5%B8%88%E5%BE%88%E8%80%90%E5%BF%83&ScoreAttitude=3&ScoreReply=4&ScoreQuality=4"));
+        Assert.Equal(1, Sent("POST ds/MasterComment UId=2&OrderNumber=ZX20261101003&Comment=%E8%80%81%E5%B8%88%E5%BE%88%E8%80%90%E5%BF%83&ScoreAttitude=3&ScoreReply=4&ScoreQuality=4"));
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Contains("Bottom/ZiXunChatPage/FinishOrder\n", app.Show());
         Assert.DoesNotContain("ZiXunChatPage/PingJiaFanKui", app.Show());
@@ -155,34 +158,34 @@ public class MasterTests
         app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
         app.Tap(Tiles + "2(Clone)[0]");
         app.Tap("Bottom/FindDaShi/TypeDialog/bg/Find");
-        app.TapShown("Content/LoadMore(Clone)");
-        Assert.Equal("王老师", app.TextOf("Content/item(Clone)[2]/0/1"));
-        app.Type("Bottom/DaShiList/function/Dropdown", "1");
-        app.TapShown("SXItem(Clone)[4]", "Operation/Sure");
-        Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=1&Page=1&Zodiac=&Sort=1"));
-        Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
-        Assert.DoesNotContain("张大师", app.Show());
-
-        app.TapShown("Content/item(Clone)");
-        app.TapShown("DaShiDetail/GuanZhu");
-        Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
-        app.TapShown("DaShiDetail/GuanZhu");
-        Assert.Equal("关注", app.TextOf("DaShiDetail/GuanZhu/1"));
-        Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=7&FollowId=5"));
-        app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
-        Assert.Equal("WebviewPage", app.Screen);
-        app.Tap("Bottom/WebviewPage/TitleBar/back");
-        app.TapShown("PingLun/More");
+        app.TapShown("Content/item(Clone)[0]", "PingLun/More");
         Assert.Equal("小张", app.TextOf("Item(Clone)[2]/0/1"));
         app.TapShown("DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
         Assert.Equal("第二页的评价", app.TextOf("Item(Clone)[3]/1"));
         Assert.Equal(1, Sent("POST ds/GetMasterComment MasterId=7&Page=2"));
+        app.TapShown("DaShiPingLun/TitleBar/back", "DaShiDetail/TitleBar/back", "Content/LoadMore(Clone)");
+        Assert.Equal("王老师", app.TextOf("Content/item(Clone)[2]/0/1"));
+        app.Type("Bottom/DaShiList/function/Dropdown", "1");
+        app.TapShown("SXItem(Clone)[4]", "Operation/Sure");
+        Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=2&Page=1&Zodiac=&Sort=1"));
+        Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
+        Assert.DoesNotContain("张大师", app.Show());
+
+        app.TapShown("Content/item(Clone)");
+        Assert.Equal("赵老师", app.TextOf("Top/Name"));
+        app.TapShown("DaShiDetail/GuanZhu");
+        Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
+        app.TapShown("DaShiDetail/GuanZhu");
+        Assert.Equal("关注", app.TextOf("DaShiDetail/GuanZhu/1"));
+        Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=10&FollowId=5"));
+        app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
+        Assert.Equal("WebviewPage", app.Screen);
     }
 
     [Fact]
     public void OrderListTabsPayAndFill()
     {
-        using var app = App(paidOrders: true);
+        using var app = App(2, paidOrders: true);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun", "Founction/jinxingzhong");
         Assert.Equal("进行中", app.TextOf("ZX20261201002/1"));
         Assert.DoesNotContain("ZX20261101003", app.Show());
@@ -206,26 +209,31 @@ public class MasterTests
         app.TapShown("ReMen/change");
         Assert.Contains("text=\"今年宜搬家吗？\"", app.Show());
         Assert.DoesNotContain("我何时能遇到正缘", app.Show());
-        app.TapShown("Content/HunLian", "Content/0", "WenDaTiWen/Next");
+        app.TapShown("Content/ShiYe");
+        Assert.Equal("1.明年适合创业吗？", app.TextOf("Content/21/1"));
+        app.TapShown("WenDaTiWen/TitleBar/back", "Content/HunLian", "Content/0", "WenDaTiWen/Next");
         Assert.Equal("请简略描述问题！", app.TextOf("toast/Text"));
         app.Type(app.PathOf("Description(Clone)/1"), "我和他合适吗");
         app.TapShown("WenDaTiWen/Next", "Content/LoadMore(Clone)");
         Assert.Equal("王老师", app.TextOf("item(Clone)[2]/0/2"));
-        void Pay()
+        void Pay(string way)
         {
             app.TapShown("Content/robot(Clone)", "Content/item(Clone)[1]/0", "ChooseDaShi/CooseSure", "gender/Woman");
             for (int i = 1; i <= 3; i++) app.Type("Bottom/ChooseDaShi/InfoDialog/number/" + i, (i * 7).ToString());
             BirthData(app, "Bottom/ChooseDaShi", "InfoDialog/birthdate", "InfoDialog/birthdplace");
-            app.TapShown("InfoDialog/SurePay");
+            app.TapShown("InfoDialog/PayWay/" + way, "InfoDialog/SurePay");
         }
-        Pay();
+        Pay("XianJin");
         Assert.Equal("WebviewPage", app.Screen);
         lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=%E6%88%91%E5%92%8C%E4%BB%96%E5%90%88%E9%80%82%E5%90%97&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
         app.Tap("Bottom/WebviewPage/TitleBar/back");
+        Pay("YongJin");
+        Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
         app.Server.MarkPaid("ds/BuyInteract");
-        Pay();
+        app.TapShown("InfoDialog/SurePay");
         Assert.Equal("ZiXunOrderList", app.Screen);
         Assert.Equal("互动问答订单", app.TextOf("ZiXunOrderList/TitleBar/title"));
+        Assert.DoesNotContain("ZX20261213009", app.Show());
     }
 
     [Fact]
@@ -331,7 +339,7 @@ public class MasterTests
         Assert.False(UserData.instance.IsOrderTakingJs);
         app.TapShown("Founction/jinxingzhong", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
-        Assert.Equal("测试用户", app.TextOf("PersonInfo/Name"));
+        Assert.Equal("小王", app.TextOf("PersonInfo/Name"));
         app.Type(app.PathOf("SendMsg/InputField"), "请把八字发我");
         app.TapShown("SendMsg/Send");
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":70,\"1\":\"ZX20261201002\",\"2\":\"请把八字发我\""));
@@ -351,6 +359,6 @@ public class MasterTests
         Assert.Equal("￥168", app.TextOf("yixuan/Viewport/Content/1/4"));
         app.TapShown("yixuan/Viewport/Content/2", "Popup/delete", "ReviseFuwu/Operation/Sure");
         Assert.Equal("删除成功", app.TextOf("toast/Text"));
-        Assert.Equal("婚恋", app.TextOf("daixuan/Viewport/Content/2/1"));
+        Assert.Equal("事业", app.TextOf("daixuan/Viewport/Content/2/1"));
     }
 }

@@ -24,13 +24,16 @@ public class WalletTests
         app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("您本次使用余额支付30元", app.TextOf("PopupWindow(Clone)/BG/Content"));
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
+        Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
+        app.Tap("Bottom/YuanBaoChongZhi/PayWay/XianJin");
+        app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.Equal(0, UserData.instance.Yuanbao);
         Assert.StartsWith("refused", app.Do("page uniwebview://close"));
         Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
         app.Tap("Bottom/YuanBaoChongZhi/TitleBar/back");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/MingXi");
-        Assert.Equal("<color=#E3443E>-30</color>", app.TextOf("Item(Clone)[1]/num"));
+        Assert.Equal("<color=#3EE34A>+5</color>", app.TextOf("Item(Clone)/num"));
     }
 
     [Fact]
@@ -101,6 +104,7 @@ public class WalletTests
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
         Assert.Equal("tg/GetSpreadInfo UId=1", sent[sent.FindIndex(r => r.Contains("T=0")) + 1].Substring(5));
+        Assert.DoesNotContain(T + "teamFragment/sure", app.Show());
         app.Tap(T + "teamtixian");
         app.Tap(T + "teamFragment/sure");
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
@@ -111,6 +115,17 @@ public class WalletTests
         app.Tap(Me + "LoginRegist/yongjin");
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/KeTiXian");
         Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
+        app.Tap(T + "TitleBar/back");
+        app.Tap("Bottom/WoDeYuePage/TitleBar/back");
+        app.Tap(Me + "TuiGuang");
+        app.Tap("Bottom/TuiGuangPage/ScrollView/Viewport/Content/TiXian");
+        Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
+        app.Tap(T + "TitleBar/back");
+        app.Tap("Bottom/TuiGuangPage/TitleBar/back");
+        app.Tap(Me + "LoginRegist/yongjin");
+        app.Tap("Bottom/WoDeYuePage/FunctionCentent/TiXianJiLu");
+        Assert.Equal("申请提现：120", app.TextOf("Item(Clone)[2]/title"));
+        Assert.Equal("40320", app.TextOf("moneyinfo/txnum"));
     }
 
     [Fact]
