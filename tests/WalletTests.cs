@@ -110,20 +110,10 @@ public class WalletTests
         app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
         Assert.Contains("POST tg/CommissionTake UId=1&Money=40000&T=2", sent);
         Assert.Equal("当前没有团队奖励", app.TextOf("teamFragment/money/Text"));
-        app.Tap(T + "TitleBar/back");
-        app.Tap("Bottom/WoDeYuePage/TitleBar/back");
-        app.Tap(Me + "LoginRegist/yongjin");
-        app.Tap("Bottom/WoDeYuePage/FunctionCentent/KeTiXian");
+        app.TapShown("YongJinTixian/TitleBar/back", "WoDeYuePage/TitleBar/back", "Content/TuiGuang", "Content/TiXian");
         Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
-        app.Tap(T + "TitleBar/back");
-        app.Tap("Bottom/WoDeYuePage/TitleBar/back");
-        app.Tap(Me + "TuiGuang");
-        app.Tap("Bottom/TuiGuangPage/ScrollView/Viewport/Content/TiXian");
-        Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
-        app.Tap(T + "TitleBar/back");
-        app.Tap("Bottom/TuiGuangPage/TitleBar/back");
-        app.Tap(Me + "LoginRegist/yongjin");
-        app.Tap("Bottom/WoDeYuePage/FunctionCentent/TiXianJiLu");
+        app.TapShown("YongJinTixian/TitleBar/back", "TuiGuangPage/TitleBar/back", "LoginRegist/yongjin", "FunctionCentent/TiXianJiLu");
+        Assert.Equal("140.5", app.TextOf("moneyinfo/yjnum"));
         Assert.Equal("申请提现：120", app.TextOf("Item(Clone)[2]/title"));
         Assert.Equal("40320", app.TextOf("moneyinfo/txnum"));
     }
