@@ -394,13 +394,11 @@ public class Window_GuaXiangJieGua : AWindow
         }
         if (UserData.instance.WsqgType == 0)
         {
-            // Values are interpolated into the form body without encoding, so a name or type
-            // containing '&' or '=' would split fields.
-            MonoSingleton<HttpHelper>.instance.RequestPost("qg/SaveLiuYaoZhanBuData", $"Uid={uid}&year={year}&month={month}&day={day}&hour={hour}&minute={minute}&second={second}&QGBM={QGBM}&QGMC={QGMC}&SQSX={SQSX}");
+            MonoSingleton<HttpHelper>.instance.RequestPost("qg/SaveLiuYaoZhanBuData", $"Uid={uid}&year={year}&month={month}&day={day}&hour={hour}&minute={minute}&second={second}&QGBM={QGBM}&QGMC={QGMC}&SQSX={Uri.EscapeDataString(SQSX)}");
         }
         if (UserData.instance.WsqgType == 1)
         {
-            MonoSingleton<HttpHelper>.instance.RequestPost("qg/SaveMeiHuaYiShuData", $"Uid={uid}&year={year}&month={month}&day={day}&hour={hour}&minute={minute}&second={second}&QGBM={QGBM}&QGMC={QGMC}&SQSX={SQSX}");
+            MonoSingleton<HttpHelper>.instance.RequestPost("qg/SaveMeiHuaYiShuData", $"Uid={uid}&year={year}&month={month}&day={day}&hour={hour}&minute={minute}&second={second}&QGBM={QGBM}&QGMC={QGMC}&SQSX={Uri.EscapeDataString(SQSX)}");
         }
         
     }

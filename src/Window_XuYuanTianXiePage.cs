@@ -68,8 +68,7 @@ public class Window_XuYuanTianXiePage : AWindow
         });
         btn_Sure.AddClickEvent(() =>
         {
-            // Values are formatted into the body without encoding, so a wish or name that contains
-            // & or = changes the fields that are sent. IsFirst is sent as True or False.
+            // IsFirst is sent as True or False.
             MonoSingleton<HttpHelper>.instance.RequestPost("qft/Pray", string.Format("UId={0}&PleaseGodId={1}&Desire={2}&EdgeMaster={3}&IsFirst={4}", UserData.instance.UserId, BlessTowerHelper.PleaseGodId, System.Uri.EscapeDataString(txt_Content.text), System.Uri.EscapeDataString(txt_Name.text), BlessTowerHelper.IsFirstPray), null);
         });
         btn_Cancel.AddClickEvent(() =>

@@ -58,7 +58,7 @@ public class Window_ZeRiChaXun : AWindow
     {
         new ZeRiType("婚姻", new[] {"结婚大典", "安床", "求婚", "商定亲事", "会亲家", "换盅"}, new[] {"嫁娶", "安床", "纳采", "结婚", "结婚", "结婚"}),
         new ZeRiType("生活", new[] {"求医治病", "逛街买衣", "清扫房屋", "整手足甲", "酿酒发酵", "会亲友", "搬家", "入宅", "出行", "买房", "买车", "安碓", "收养", "入学", "针灸", "理发", "扫舍", "伐木", "栽种", "牧养", "取鱼", "纳畜", "打猎", "除虫"}, new[] {"求医疗病", "裁衣", "扫舍", "整手足甲", "酝酿", "会亲友", "移徙", "入宅", "出行", "修置产室", "经络", "安碓", "进人口", "入学", "针刺", "剃头", "扫舍", "伐木", "栽种", "牧养", "取鱼", "纳畜", "畋猎", "捕捉"}),
-        new ZeRiType("建筑", new[] {"动土", "破土", "开渠", "穿井", "修造", "鼓铸", "筑堤", "竖柱上梁", "补垣", "平治道涂", "修饰垣墙", "修仓库", "破屋坏垣", "补垣塞穴", "翻修屋顶"}, new[] {"动土", "破土", "开渠", "穿井", "修造", "鼓铸", "筑堤", "竖柱,上梁", "补垣", "平治道涂", "修饰垣墙", "修仓库", "破屋坏垣", "补垣塞穴", "苫盖"}),
+        new ZeRiType("建筑", new[] {"动土", "破土", "开渠", "穿井", "修造", "鼓铸", "筑堤", "竖柱上梁", "补垣", "平治道涂", "修饰垣墙", "修仓库", "破屋坏垣", "补垣塞穴", "翻修屋顶"}, new[] {"动土", "破土", "开渠", "穿井", "修造", "鼓铸", "筑堤", "竖柱", "补垣", "平治道涂", "修饰垣墙", "修仓库", "破屋坏垣", "补垣塞穴", "苫盖"}),
         new ZeRiType("工商", new[] {"开市", "立券交易", "纳财", "出货", "上官赴任", "基层视察", "策划提案", "上册受封", "开仓库"}, new[] {"开市", "立券交易", "纳财", "出货财", "上官赴任", "临政亲民", "上表章", "上册受封", "开仓库"}),
         new ZeRiType("祭祀", new[] {"祭祀", "沐浴", "祈福", "安葬", "启攒", "求嗣", "就职典礼"}, new[] {"祭祀", "沐浴", "祈福", "安葬", "启攒", "求嗣", "袭爵受封"})
     };
@@ -311,7 +311,7 @@ public class Window_ZeRiChaXun : AWindow
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
                                 str3 = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
-                                       ztg.Date.Day;
+                                       ztg.Date.Day + " " + chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1) + ":0";
                                 Dialog_Birth.color = CommonUtil.HexToColor("323232");
                                 Dialog_Birth.text =
                                     $"{chooseGongNongLi.nSelectedYear}年{chooseGongNongLi.nSelectedMonth}月{chooseGongNongLi.nSelectedDay}{chooseGongNongLi.nSelectedHour}时{chooseGongNongLi.nSelectedMinute}分";
@@ -323,7 +323,7 @@ public class Window_ZeRiChaXun : AWindow
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
                                 str3 = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
-                                       ztg.Date.Day;
+                                       ztg.Date.Day + " " + chooseGongNongLi.gSelectedHour + ":0";
                                 Dialog_Birth.color = CommonUtil.HexToColor("323232");
                                 Dialog_Birth.text =
                                     $"{chooseGongNongLi.gSelectedYear}年{chooseGongNongLi.gSelectedMonth}月{chooseGongNongLi.gSelectedDay}日{chooseGongNongLi.gSelectedHour}时{chooseGongNongLi.gSelectedMinute}分";
@@ -342,7 +342,7 @@ public class Window_ZeRiChaXun : AWindow
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
                                 str4 = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
-                                       ztg.Date.Day;
+                                       ztg.Date.Day + " " + chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1) + ":0";
                                 Dialog_ManDate.color = CommonUtil.HexToColor("323232");
                                 Dialog_ManDate.text =
                                     $"{chooseGongNongLi.nSelectedYear}年{chooseGongNongLi.nSelectedMonth}月{chooseGongNongLi.nSelectedDay}{chooseGongNongLi.nSelectedHour}时{chooseGongNongLi.nSelectedMinute}分";
@@ -354,7 +354,7 @@ public class Window_ZeRiChaXun : AWindow
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
                                 str4 = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
-                                       ztg.Date.Day;
+                                       ztg.Date.Day + " " + chooseGongNongLi.gSelectedHour + ":0";
                                 Dialog_ManDate.color = CommonUtil.HexToColor("323232");
                                 Dialog_ManDate.text =
                                     $"{chooseGongNongLi.gSelectedYear}年{chooseGongNongLi.gSelectedMonth}月{chooseGongNongLi.gSelectedDay}日{chooseGongNongLi.gSelectedHour}时{chooseGongNongLi.gSelectedMinute}分";
@@ -373,7 +373,7 @@ public class Window_ZeRiChaXun : AWindow
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
                                 str5 = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
-                                       ztg.Date.Day;
+                                       ztg.Date.Day + " " + chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1) + ":0";
                                 Dialog_WomanDate.color = CommonUtil.HexToColor("323232");
                                 Dialog_WomanDate.text =
                                     $"{chooseGongNongLi.nSelectedYear}年{chooseGongNongLi.nSelectedMonth}月{chooseGongNongLi.nSelectedDay}{chooseGongNongLi.nSelectedHour}时{chooseGongNongLi.nSelectedMinute}分";
@@ -385,7 +385,7 @@ public class Window_ZeRiChaXun : AWindow
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
                                 str5 = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
-                                       ztg.Date.Day;
+                                       ztg.Date.Day + " " + chooseGongNongLi.gSelectedHour + ":0";
                                 Dialog_WomanDate.color = CommonUtil.HexToColor("323232");
                                 Dialog_WomanDate.text =
                                     $"{chooseGongNongLi.gSelectedYear}年{chooseGongNongLi.gSelectedMonth}月{chooseGongNongLi.gSelectedDay}日{chooseGongNongLi.gSelectedHour}时{chooseGongNongLi.gSelectedMinute}分";

@@ -106,7 +106,7 @@ public class Window_ZhouGongList : AWindow
                 PageIndex++;
                 if (Window_ZhouGongJieMeng.JieMengTypeId == 1)
                 {
-                    HttpHelper.instance.RequestPost("jc/SearchJieMeng", $"Keyword={Window_ZhouGongJieMeng.JieMengType}&Page={PageIndex}");
+                    HttpHelper.instance.RequestPost("jc/SearchJieMeng", $"Keyword={System.Uri.EscapeDataString(Window_ZhouGongJieMeng.JieMengType)}&Page={PageIndex}");
                 }
                 else
                 {

@@ -37,7 +37,7 @@ public class DivinationTests
         Assert.Equal("白虎", app.TextOf("Center/liushen0"));
         Assert.NotEqual("", app.TextOf("Center/guaming1"));
         app.Tap(GX + "Buttons/saveGua");
-        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveLiuYaoZhanBuData") && s.Contains("SQSX=气运"));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveLiuYaoZhanBuData") && s.Contains("SQSX=%E6%B0%94%E8%BF%90"));
         Assert.Equal("ZhanBuJiLu", app.Screen);
     }
 

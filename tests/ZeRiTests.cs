@@ -33,7 +33,9 @@ public class ZeRiTests
         PickDate(app, "Start", 2026, 12, 28);
         PickDate(app, "End", 2026, 12, 1);
         PickDate(app, "ManDate", 1990, 5, 15);
-        PickDate(app, "WomanDate", 1990, 8, 20);
+        app.Tap(D + "WomanDate/date");
+        app.Scroll(Z + "ChooseGongNongLi(Clone)/GongLiData/ScrollViewHour", 10 - System.DateTime.Now.Hour);
+        app.PickDate(Z + "ChooseGongNongLi(Clone)/", 1990, 8, 20);
         app.Tap(D + "Sure");
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
 
@@ -48,7 +50,7 @@ public class ZeRiTests
         const string L = "Bottom/ZeRiListPage/ScrollView/Viewport/Content/";
         Assert.EndsWith("东四命", app.TextOf(L + "PersionInfo(Clone)[0]/mg"));
         Assert.EndsWith("西四命", app.TextOf(L + "PersionInfo(Clone)[1]/mg"));
-        Assert.EndsWith("庚午  甲申  丁巳  庚子", app.TextOf(L + "PersionInfo(Clone)[1]/bz"));
+        Assert.EndsWith("庚午  甲申  丁巳  乙巳", app.TextOf(L + "PersionInfo(Clone)[1]/bz"));
         var yi = Days(app);
         Assert.Equal("丙午年十月廿九,丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六", string.Join(",", yi));
         Assert.Equal("宜：结婚大典", app.TextOf(L + "DateInfo(Clone)[2]/YiJi"));
@@ -106,7 +108,7 @@ public class ZhouGongTests
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("梦见水手,梦见水蛇,梦见水牛,梦见水仙花,梦见水草,梦见水杯,梦见落水,梦见喝水,梦见洪水,梦见流水", Entries(app));
         app.Tap(C + "LoadMore(Clone)");
-        Assert.Contains("POST jc/SearchJieMeng Keyword=水&Page=2", sent);
+        Assert.Contains("POST jc/SearchJieMeng Keyword=%E6%B0%B4&Page=2", sent);
         Assert.EndsWith("梦见流水,梦见海水,梦见水鬼,梦见水井", Entries(app));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
         app.Tap("Bottom/ZhouGongList/TitleBar/back");
