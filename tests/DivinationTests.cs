@@ -99,6 +99,9 @@ public class DivinationTests
         app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
         Assert.Equal("近期开放", app.TextOf("Top/toast/Text"));
         Assert.Equal("QiuShiWenGua", app.Screen);
+        app.Tap("Bottom/QiuShiWenGua/Type/1");
+        app.Tap("Bottom/QiuShiWenGua/BaGuaPan");
+        Assert.Equal("您现在占卜的是：问事", app.TextOf("MeiHuaYiShu/TitleBar/title"));
     }
 
     [Fact]

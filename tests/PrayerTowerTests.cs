@@ -57,6 +57,14 @@ public class PrayerTowerTests
         app.TapShown("ShangGong(Clone)/0/2");
         Assert.Contains("POST qft/UpTribute UId=1&PleaseGodId=7&TributeType=1&TributeCode=102&IsExChange=True", app.Requests);
         Assert.Equal("YuanBaoChongZhi", app.Screen);
+
+        // Paid: a screen stands on the altar, as the next read shows.
+        app.Server.MarkPaid("qft/UpTribute");
+        app.TapShown("YuanBaoChongZhi/TitleBar/back");
+        app.Tap(God + "1");
+        app.TapShown("PingFeng(Clone)/0/0/1(Clone)", "ShangGong(Clone)/0/2", "QiFuTaiMainPage/TitleBar/back");
+        app.OpenFromHomeTab("QiFuTai/ToQiFu");
+        Assert.Contains("7001", Sprite(God + "1"));
     }
 
     [Fact]
@@ -123,7 +131,7 @@ public class PrayerTowerTests
     [Fact]
     public void WishIsRefusedWithoutWishOrOwnerThenSent()
     {
-        using var app = new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"IsPray\":false,\"TributeList\":{}}],\"blessTowerLampBuys\":[]}");
+        using var app = new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"IsPray\":false,\"TributeList\":{}}],\"blessTowerLampBuys\":[]}", key: "UId=1");
         Open(app);
         app.Tap(Altar + "HengLiang/QiFu");
         const string Row = "Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)/";
@@ -164,13 +172,17 @@ public class PrayerTowerTests
     [Fact]
     public void WorshipHistoryShowsTheDeitysDaysAndOfferings()
     {
-        using var app = Open(new TestApp());
+        // Flowers are on the altar: fruit today adds a day to the stored 2026-12-12.
+        using var app = Open(new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"AllDay\":1,\"Sincerity\":30,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"TributeList\":{\"1\":{\"Key\":101}}}]}", key: "UId=1"));
+        app.Tap(God + "9");
+        app.TapShown("Guo(Clone)/0/0/1(Clone)", "ShangGong(Clone)/0/2");
         app.Tap(Altar + "HengLiang/QiFu");
         app.Tap("Bottom/QiFuXuYuanPage/ScrollView/Viewport/Content/Item(Clone)");
         Assert.Contains("POST qft/GetTributeRecord UId=1&PleaseGodId=7", app.Requests);
         Assert.Equal("30", app.TextOf("Info/chengxin/Text"));
-        Assert.Equal("1", app.TextOf("Info/leiji/Text"));
-        Assert.Equal("恭请了：牡丹，山核桃", app.TextOf("Content/Item(Clone)/2"));
+        Assert.Equal("2", app.TextOf("Info/leiji/Text"));
+        Assert.Equal("恭请了：牡丹，山核桃", app.TextOf("Content/Item(Clone)[0]/2"));
+        Assert.Equal("恭请了：山核桃", app.TextOf("Content/Item(Clone)[1]/2"));
     }
 
     [Fact]
@@ -180,8 +192,8 @@ public class PrayerTowerTests
         var end = DateTime.Now.AddDays(30);
         string lit = "{\"LampCode\":9001,\"ExpireTime\":\"" + end.ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":1}";
         string lamps = lit + ",{\"LampCode\":9002,\"ExpireTime\":\"" + end.AddDays(-60).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":2}";
-        using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamps + "]").Reply("qft/TributeLamp", 0, "{\"LampBuyRecord\":" + lit + ",\"OldLampCode\":0,\"OldPleaseGodId\":0}")
-            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"AllDay\":5,\"SustainDay\":2,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"Sincerity\":30,\"Desk\":1001,\"Screen\":7000,\"UserId\":1,\"IsPray\":true,\"LeftLamp\":9001,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamps + "]}"));
+        using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamps + "]")
+            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"AllDay\":5,\"SustainDay\":2,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"Sincerity\":30,\"Desk\":1001,\"Screen\":7000,\"UserId\":1,\"IsPray\":true,\"LeftLamp\":9001,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamps + "]}", key: "UId=1"));
         app.Tap(God + "13");
         const string Lamps = "Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)";
         Assert.Equal("长明灯", app.TextOf(Lamps + "[0]/5"));
@@ -200,6 +212,12 @@ public class PrayerTowerTests
         Assert.Equal("支付", app.TextOf("WebviewPage/TitleBar/title"));
         app.Tap("Bottom/WebviewPage/TitleBar/back");
         Assert.Contains("POST qft/GetLamps UId=1", app.Requests);
+        app.Server.MarkPaid("qft/BuyLamp");
+        app.Tap("Bottom/DianDengPage/ChooseDengYou/type3");
+        app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
+        app.TapShown("PayDialog(Clone)/0/3/0");
+        Assert.Equal("点灯成功", app.TextOf("toast/Text"));
+        Assert.Equal(end.AddDays(365).Date, BlessTowerHelper.blessTowerLampBuys.Find(n => n.LampCode == 9001).ExpireTime.Date);
         app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
         Assert.Contains("POST qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9001&PleaseGodId=7", app.Requests);
         Assert.Equal("QiFuTaiMainPage", app.Screen);
@@ -244,7 +262,7 @@ public class PrayerTowerTests
     {
         string lamp = "{\"LampCode\":9002,\"ExpireTime\":\"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":2}";
         using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamp + "]")
-            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamp + "]}"));
+            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamp + "]}", key: "UId=1"));
         Assert.Contains(God + "14/YingHuoChong(Clone)", app.Show());
         app.Tap(God + "13");
         app.Tap("Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)[0]");
@@ -272,5 +290,8 @@ public class PrayerTowerTests
         Assert.Equal("莲花(1)", app.TextOf(Lotus + "/3"));
         app.Tap("Bottom/QiFuShopPage/FunctionChoose/Xiang");
         Assert.Equal("德香(0)", app.TextOf("Xiang(Clone)/0/0/3002/3"));
+        app.Tap("Bottom/QiFuShopPage/FunctionContent/Xiang(Clone)/0/0/3002");
+        app.TapShown("ShangGong(Clone)/0/2");
+        Assert.Equal("德香(3)", app.TextOf("Xiang(Clone)/0/0/3002/3"));
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the company's web API: what a user sends, kept in memory while the server runs, written for this project.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -17,6 +18,7 @@ public partial class StandInServer
         ["GetUserInfo"] = new[] { "UId" }, ["GetMyMoney"] = new[] { "UId" }, ["GetUserFanKuiList"] = new[] { "Page" },
         ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId", "UId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
         ["qft/GetPleaseGods"] = new[] { "UId" }, ["qft/GetTributeRecord"] = new[] { "UId", "PleaseGodId" }, ["qft/GetPrayRecords"] = new[] { "PleaseGodId" },
+        ["qft/GetShoppingMall"] = new[] { "UId" },
     };
     /// <summary>The kept ReturnData of each read ("name?value&amp;value"), and the head pictures sent ("HeadIcon/UId.jpg": base64).</summary>
     readonly Dictionary<string, JsonNode> kept = new Dictionary<string, JsonNode>();
@@ -41,6 +43,9 @@ public partial class StandInServer
             bool tower = name.StartsWith("qft/");
             var data = tower && ((string)reply["ReturnData"])?.StartsWith("{") == true ? JsonNode.Parse((string)reply["ReturnData"]) : null;
             var god = tower ? Kept("qft/GetPleaseGods", uid)?["BlessTower_Pleases"].AsArray().FirstOrDefault(g => g["Id"].ToJsonString() == V("PleaseGodId")) : null;
+            // The user's stock of the offering sent (-1: free, no stock kept) and the lamps they bought.
+            var good = tower ? Kept("qft/GetShoppingMall", uid)?.AsArray().FirstOrDefault(g => g["Code"].ToJsonString() == V("TributeCode")) : null;
+            var lamps = tower ? Kept("qft/GetPleaseGods", uid)?["blessTowerLampBuys"]?.AsArray() : null;
             switch (name)
             {
                 case "ReviseNickname":
@@ -109,20 +114,86 @@ public partial class StandInServer
                     {
                         days.Add(day = new JsonObject { ["Id"] = int.Parse(V("PleaseGodId")), ["UserId"] = int.Parse(uid), ["BlessTowerData"] = today, ["TributeList"] = new JsonObject() });
                     }
-                    string tribute = V("TributeCode");
-                    var goods = JsonNode.Parse((string)Load(Stored("qft/GetShoppingMall", new Dictionary<string, string>()), values)["ReturnData"]).AsArray();
-                    day["TributeList"][V("TributeType")] = new JsonObject { ["Key"] = int.Parse(tribute), ["Value"] = (string)goods.FirstOrDefault(g => g["Code"].ToJsonString() == tribute)?["Name"] };
+                    // A screen (7) or a desk (10) stands on the altar instead of joining the day's offerings.
+                    if (V("TributeType") is "7" or "10")
+                    {
+                        god?[V("TributeType") == "7" ? "Screen" : "Desk"] = int.Parse(V("TributeCode"));
+                    }
+                    else
+                    {
+                        day["TributeList"][V("TributeType")] = new JsonObject { ["Key"] = int.Parse(V("TributeCode")), ["Value"] = (string)good?["Name"] };
+                    }
+                    // Exchanged: the stock gains the shop's number; the offering uses one of it.
+                    if (good != null && (int)good["Stock"] >= 0)
+                    {
+                        good["Stock"] = Math.Max(0, (int)good["Stock"] + (V("IsExChange") == "True" ? (int)good["Number"] : 0) - 1);
+                    }
+                    data["Number"] = (int?)good?["Stock"] ?? -1;
+                    data["IsEnd"] = true;
                     int run = 0;
                     while (days.Any(d => (string)d["BlessTowerData"] == DateTime.Now.AddDays(-run).ToString("yyyy-MM-dd")))
                     {
                         run++;
                     }
-                    foreach (var record in new[] { god, data }.Where(r => r != null && (r == god || r["AllDay"] != null)))
+                    foreach (var record in new[] { god, data }.Where(r => r != null))
                     {
                         record["AllDay"] = days.Count;
                         record["SustainDay"] = run;
                     }
                     god?["TributeList"] = day["TributeList"].DeepClone();
+                    break;
+                case "qft/ExchangeShop":
+                    if ((int?)good?["Stock"] >= 0)
+                    {
+                        good["Stock"] = (int)good["Stock"] + (int)good["Number"];
+                    }
+                    data["Stock"] = good?["Stock"]?.DeepClone();
+                    break;
+                case "qft/GetLamps":
+                    reply["ReturnData"] = lamps?.ToJsonString(Json) ?? (string)reply["ReturnData"];
+                    break;
+                case "qft/BuyLamp":
+                    // The LampId's price entry, as GetLampPrice lists it for each lamp: a lamp bought again keeps its place and burns that much longer.
+                    var price = Directory.GetFiles(Inside("api/qft/GetLampPrice")).Append(Stored("qft/GetLampPrice", values))
+                        .SelectMany(f => JsonNode.Parse((string)Load(f, values)["ReturnData"]).AsArray()).First(p => p["Id"].ToJsonString() == V("LampId"));
+                    var bought = lamps.FirstOrDefault(l => l["LampCode"].ToJsonString() == price["Code"].ToJsonString());
+                    if (bought == null)
+                    {
+                        lamps.Add(bought = new JsonObject { ["LampCode"] = (int)price["Code"], ["PleaseGodId"] = 0, ["LampLeftOrRight"] = 0 });
+                    }
+                    var start = bought["ExpireTime"] == null ? DateTime.Now : new[] { DateTime.Parse((string)bought["ExpireTime"]), DateTime.Now }.Max();
+                    bought["ExpireTime"] = start.AddDays((int)price["Duration"]).ToString("yyyy-MM-dd HH:mm:ss");
+                    reply["ReturnData"] = bought.ToJsonString(Json);
+                    break;
+                case "qft/TributeLamp":
+                    // An expired lamp leaves its slot (code 1, its own side and deity); another moves to the slot sent, and the lamp that stood there leaves it.
+                    var lamp = lamps?.FirstOrDefault(l => l["LampCode"].ToJsonString() == V("TributeCode"));
+                    if (lamp == null || god == null)
+                    {
+                        reply["ReturnCode"] = 2;
+                        reply["ReturnMessage"] = "请先点灯";
+                        break;
+                    }
+                    string Slot(string side) => side == "1" ? "LeftLamp" : "RigthLamp";
+                    int oldGod = (int)lamp["PleaseGodId"], oldLamp = (int?)god[Slot(V("LeftOrRight"))] ?? 0;
+                    Kept("qft/GetPleaseGods", uid)["BlessTower_Pleases"].AsArray().FirstOrDefault(g => (int)g["Id"] == oldGod)?[Slot(lamp["LampLeftOrRight"].ToJsonString())] = 0;
+                    if (DateTime.Parse((string)lamp["ExpireTime"]) < DateTime.Now)
+                    {
+                        reply["ReturnCode"] = 1;
+                        data = new JsonObject { ["LeftOrRight"] = (int)lamp["LampLeftOrRight"], ["TributeCode"] = (int)lamp["LampCode"], ["PleaseGodId"] = oldGod };
+                        lamp["PleaseGodId"] = 0;
+                        lamp["LampLeftOrRight"] = 0;
+                        break;
+                    }
+                    foreach (var other in lamps.Where(l => l != lamp && (int)l["LampCode"] == oldLamp))
+                    {
+                        other["PleaseGodId"] = 0;
+                        other["LampLeftOrRight"] = 0;
+                    }
+                    god[Slot(V("LeftOrRight"))] = (int)lamp["LampCode"];
+                    lamp["PleaseGodId"] = (int)god["Id"];
+                    lamp["LampLeftOrRight"] = int.Parse(V("LeftOrRight"));
+                    data = new JsonObject { ["LampBuyRecord"] = lamp.DeepClone(), ["OldLampCode"] = oldLamp == (int)lamp["LampCode"] ? 0 : oldLamp, ["OldPleaseGodId"] = oldGod };
                     break;
                 case "qft/Kowtow":
                     god?["Sincerity"] = ((int?)god["Sincerity"] ?? 0) + (int)data["Sincerity"];
