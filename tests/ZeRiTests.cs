@@ -68,6 +68,12 @@ public class ZeRiTests
         Assert.NotEmpty(ji);
         Assert.Empty(ji.Intersect(yi));
         Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
+        app.Tap("Bottom/ZeRiListPage/TitleBar/back");
+        app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[2]/Types/type(Clone)[7]");
+        PickDate(app, "Start", 2026, 12, 1);
+        PickDate(app, "End", 2026, 12, 28);
+        app.Tap(D + "Sure");
+        Assert.Equal("宜：竖柱上梁", app.TextOf("DateInfo(Clone)[0]/YiJi"));
     }
 }
 
