@@ -74,7 +74,7 @@ public class DivinationTests
         app.Tap(GX + "Buttons/saveGua");
         Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火地晋"));
 
-        // 4: upper 乾 (first row), lower 坎 (wheel turned five rows); with no rule chosen the top line moves
+        // 4: upper 乾 (first row), lower 坎 (wheel turned five rows); the rule 自定义, line 1: the bottom line moves
         app.Tap("Bottom/ZhanBuJiLu/TitleBar/back");
         app.Tap("Bottom/GuaXiangJieGua/TitleBar/back");
         app.Tap(MH + "4/guashu");
@@ -83,9 +83,12 @@ public class DivinationTests
         Assert.Equal("坎6", app.TextOf(MH + "4/guashu/xiagua"));
         app.Tap(MH + "4/qiguatime");
         app.Tap("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/Operation/GainData");
+        app.Tap(MH + "4/type/zidingyi");
+        app.Tap(MH + "4/type/num");
+        app.Tap("Bottom/MeiHuaYiShu/ChooseDongYao/DongYao/0");
         app.Tap(MH + "4/Sure");
         Assert.Equal("天水讼", app.TextOf(GX + "Center/guaming1"));
-        Assert.Equal("泽水困", app.TextOf(GX + "Center/guaming2"));
+        Assert.Equal("天泽履", app.TextOf(GX + "Center/guaming2"));
     }
 
     [Fact]
