@@ -192,8 +192,7 @@ public class PrayerTowerTests
         var end = DateTime.Now.AddDays(30);
         string lit = "{\"LampCode\":9001,\"ExpireTime\":\"" + end.ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":1}";
         string lamps = lit + ",{\"LampCode\":9002,\"ExpireTime\":\"" + end.AddDays(-60).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":2}";
-        using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamps + "]")
-            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"AllDay\":5,\"SustainDay\":2,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"Sincerity\":30,\"Desk\":1001,\"Screen\":7000,\"UserId\":1,\"IsPray\":true,\"LeftLamp\":9001,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamps + "]}", key: "UId=1"));
+        using var app = Open(new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"AllDay\":5,\"SustainDay\":2,\"PleaseGodTime\":\"2026-01-02 08:00:00\",\"Sincerity\":30,\"Desk\":1001,\"Screen\":7000,\"UserId\":1,\"IsPray\":true,\"LeftLamp\":9001,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamps + "]}", key: "UId=1"));
         app.Tap(God + "13");
         const string Lamps = "Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)";
         Assert.Equal("长明灯", app.TextOf(Lamps + "[0]/5"));
@@ -261,8 +260,7 @@ public class PrayerTowerTests
     public void ExpiredLampIsTakenOffItsSlot()
     {
         string lamp = "{\"LampCode\":9002,\"ExpireTime\":\"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":2}";
-        using var app = Open(new TestApp().Reply("qft/GetLamps", 0, "[" + lamp + "]")
-            .Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamp + "]}", key: "UId=1"));
+        using var app = Open(new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"RigthLamp\":9002,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + lamp + "]}", key: "UId=1"));
         Assert.Contains(God + "14/YingHuoChong(Clone)", app.Show());
         app.Tap(God + "13");
         app.Tap("Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)[0]");
