@@ -68,6 +68,8 @@ public class ChooseGongNongLi
         // child there breaks this code.
         gongNongLi = UnityEngine.Object.Instantiate(BResources.Load<GameObject>("PrefabCommon", "ChooseGongNongLi"));
         gongNongLi.transform.SetParent(transform, false);
+        // The picker opens on its 公历 tab, also when it is reused after a 农历 pick.
+        SelectedRiLi = "公历";
 
         // The theme color comes from the "SkinColor" preference and falls back to "e81123". The
         // same color marks the active tab and highlights the selected wheel row.

@@ -26,7 +26,9 @@ public class BaZiTests
     {
         using var app = Open("BaZiPaiPan");
         app.Type(PP + "name", "张三");
+        // a 农历 pick first: the picker reopens on 公历 and the era year below is taken as 公历
         app.Tap(PP + "brithday");
+        app.TapShown("ChooseGongNongLi(Clone)/Type/nongli", "ChooseGongNongLi(Clone)/Operation/GainData", PP + "brithday");
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Type/find");
         Assert.Equal("民国", app.TextOf("ChooseChaoDai(Clone)/" + Item + "[1]/Label"));
         app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/" + Item + "[1]");
