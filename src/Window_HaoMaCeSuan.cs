@@ -119,7 +119,7 @@ public class Window_HaoMaCeSuan : AWindow
             // Navigation to the detail screen goes ahead only when the reply callback returns 0;
             // returning 1 keeps the user on this screen.
             ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("HaoMaDetail", () => {
-                MonoSingleton<HttpHelper>.instance.RequestPost("jc/GetHaoMaCeSuanData", string.Format("Uid={0}&Number={1}", UserData.instance.UserId, CeSuanHaoMa));
+                MonoSingleton<HttpHelper>.instance.RequestPost("jc/GetHaoMaCeSuanData", string.Format("Uid={0}&Number={1}", UserData.instance.UserId, System.Uri.EscapeDataString(CeSuanHaoMa)));
             }, (result) => {
                 var apiResult = (ApiResult)result;
                 switch (apiResult.ReturnCode)

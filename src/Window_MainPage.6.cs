@@ -408,6 +408,8 @@ public partial class Window_MainPage : AWindow
         }
         // ZS is 1 when single is toggled, 2 when double is toggled, and 0 when neither is on.
         UserData.instance.QiMingData.ZS = btn_QM_QiMingDanZi.isOn ? 1 : ((btn_QM_QiMingShuangZi.isOn) ? 2 : 0);
+        // A 定字 of an earlier search does not stay when the field is cleared.
+        UserData.instance.QiMingData.DZ = null;
         if (!string.IsNullOrWhiteSpace(btn_QM_QiMingDingZi.text))
         {
             var ming = DbData.GetNameInfoByUserInput(btn_QM_QiMingDingZi.text);

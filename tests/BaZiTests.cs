@@ -267,17 +267,18 @@ public class BaZiTests
         Assert.Equal("请输入需要测算的号码", app.TextOf("toast/Text"));
         app.Tap(H + "Info/qq");
         Assert.Equal("请输入QQ号码", app.TextOf("num/Placeholder"));
-        app.Type(H + "Info/num", "12345678");
+        app.Tap(H + "Info/vehicle");
+        app.Type(H + "Info/num", "京A 5+678&8");
         app.Tap(H + "CeSuan");
         Assert.Equal(Unpaid, app.TextOf("HaoMaCeSuan/VipDialog(Clone)/BG/Content"));
         Assert.Equal("HaoMaCeSuan", app.Screen);
-        Assert.Contains(app.Requests, l => l == "POST jc/GetHaoMaCeSuanData Uid=1&Number=12345678");
+        Assert.Contains(app.Requests, l => l == "POST jc/GetHaoMaCeSuanData Uid=1&Number=%E4%BA%ACA%205%2B678%268");
         app.Server.MarkPaid("jc/GetHaoMaCeSuanData");
         app.Tap(H + "CeSuan");
         Assert.Equal("HaoMaDetail", app.Screen);
-        Assert.Equal("12345678", app.TextOf("FindNum/Text"));
-        // 5678 % 80
-        Assert.StartsWith("78数：数理欠佳，主多波折，宜守不宜进", app.TextOf("Content/GuZhong"));
-        Assert.Equal("数字78属凶数。遇事多加谨慎，稳中求进。", app.TextOf("Content/JieShi"));
+        Assert.Equal("京A 5+678&8", app.TextOf("FindNum/Text"));
+        // 6788 % 80
+        Assert.StartsWith("68数：数理顺畅，主平稳发展、渐有所成", app.TextOf("Content/GuZhong"));
+        Assert.Equal("数字68属吉数。保持勤勉，可得顺利。", app.TextOf("Content/JieShi"));
     }
 }

@@ -41,6 +41,11 @@ public class NamingTests
         var names = app.Show().Split('\n').Where(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name ")).ToList();
         Assert.Equal(10, names.Count);
         Assert.All(names, l => Assert.Matches("text=\"李(嘉.|.嘉) ", l));
+        // the 定字 cleared: the next search is not held to it
+        app.Tap("Bottom/QiMingList/TitleBar/back");
+        app.Type(Form + "dingzi", "");
+        app.Tap(Form + "toqiming");
+        Assert.Contains(app.Show().Split('\n'), l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name ") && !l.Contains("嘉"));
     }
 
     [Fact]
