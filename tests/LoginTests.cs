@@ -27,7 +27,9 @@ public class LoginTests
         app.Tap(P + "register");
         Assert.DoesNotContain(sent, r => r.StartsWith("POST Login"));
         app.Type(P + "yanzhengma/InputField", "123456");
+        app.Type(P + "yaoqingma/InputField", "AB+12");
         app.Tap(P + "register");
+        Assert.Contains("&NickName=&FatherId=AB%2B12&", sent.Find(r => r.StartsWith("POST Login")));
         Assert.Equal("MainPage", app.Screen);
         Assert.Equal(1, PlayerPrefs.GetInt("IsLogin"));
         Assert.Equal(7, PlayerPrefs.GetInt("UserId"));
@@ -62,7 +64,10 @@ public class LoginTests
         using var app = new TestApp().Reply("ReviseNickname", 0, "{NickName}", "昵称已修改").LoggedIn(2).Photo().Start();
         var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
-        app.TapShown("LoginRegist/head");
+        app.TapShown("LoginRegist/yongjin", "FunctionCentent/TiXianJiLu");
+        Assert.Equal("0", app.TextOf("moneyinfo/yjnum"));
+        Assert.DoesNotContain("Item(Clone)", app.Show());
+        app.TapShown("TiXianCalendar/TitleBar/back", "WoDeYuePage/TitleBar/back", "LoginRegist/head");
         Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
         app.Tap(S + "FunctionCentent/NickName");
         app.Type(S + "NickNameDialog/InputField", "小明+1");

@@ -206,6 +206,9 @@ public class PrayerTowerTests
         app.Tap("Bottom/DianDengPage/ChooseDengYou/type3");
         app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
         Assert.Equal("莲花灯 1年 50元", app.TextOf("PayDialog(Clone)/0/1"));
+        app.TapShown("PayDialog(Clone)/0/2/0", "PayDialog(Clone)/0/3/0");
+        Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
+        app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
         app.TapShown("PayDialog(Clone)/0/3/0");
         Assert.Contains("POST qft/BuyLamp LampId=3&Equipment=1&UId=1", app.Requests);
         Assert.Equal("支付", app.TextOf("WebviewPage/TitleBar/title"));

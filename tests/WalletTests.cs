@@ -14,9 +14,10 @@ public class WalletTests
     {
         using var app = new TestApp().LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.TapShown("WoDeMianBan/TitleBar/sign", "SignDialog(Clone)");
         app.Tap(Me + "LoginRegist/yuanbao");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/ChongZhi");
-        Assert.Equal("您当前的元宝数量：0", app.TextOf("YuanBaoChongZhi/Top"));
+        Assert.Equal("您当前的元宝数量：5", app.TextOf("YuanBaoChongZhi/Top"));
         Assert.Equal("￥30元", app.TextOf("type(Clone)[1]/Text3"));
         app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("请选择充值金额", app.TextOf("toast/Text"));
@@ -28,9 +29,14 @@ public class WalletTests
         app.Tap("Bottom/YuanBaoChongZhi/PayWay/XianJin");
         app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.Equal(0, UserData.instance.Yuanbao);
+        Assert.Equal(5, UserData.instance.Yuanbao);
         Assert.StartsWith("refused", app.Do("page uniwebview://close"));
         Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
+        app.Server.MarkPaid("BuyYuanBao");
+        app.Tap("Bottom/YuanBaoChongZhi/OrderWay/type(Clone)[1]");
+        app.Tap("Bottom/YuanBaoChongZhi/SurePay");
+        app.TapShown("PopupWindow(Clone)/BG/Function/Sure");
+        Assert.Equal(335, UserData.instance.Yuanbao);
         app.Tap("Bottom/YuanBaoChongZhi/TitleBar/back");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/MingXi");
         Assert.Equal("<color=#3EE34A>+5</color>", app.TextOf("Item(Clone)/num"));
@@ -50,6 +56,8 @@ public class WalletTests
         app.Tap("Bottom/HuiYuanOrder/SurePay");
         Assert.Equal("请选择订购方式", app.TextOf("toast/Text"));
         app.Tap("Bottom/HuiYuanOrder/OrderWay/type(Clone)[1]");
+        app.Tap("Bottom/HuiYuanOrder/SurePay");
+        Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
         app.Tap("Bottom/HuiYuanOrder/PayWay/XianJin");
         app.Tap("Bottom/HuiYuanOrder/SurePay");
         Assert.Contains("POST BuyVip UId=1&Id=3&Equipment=1", sent);
@@ -61,7 +69,7 @@ public class WalletTests
     public void BalancePagesShowHistoryPagesExpiryRecordsAndTopUp()
     {
         string expired = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
-        using var app = new TestApp().Reply("GetMyNoBalanceInfo", 0, new[] { new { Title = "活动红包", CreateTime = "2025-01-01 00:00:00", ExpireTime = expired, AllMoney = 20, RemainMoney = 20 } }).LoggedIn().Start();
+        using var app = new TestApp().Reply("GetMyNoBalanceInfo", 0, new[] { new { Title = "活动红包", CreateTime = "2025-01-01 00:00:00", ExpireTime = expired, AllMoney = 20, RemainMoney = 20 } }, key: "UId=1").LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "LoginRegist/yongjin");
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/MingXi");
@@ -72,6 +80,8 @@ public class WalletTests
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/BuKeTiMingXi");
         Assert.Equal("50", app.TextOf("Content/Item(Clone)[0]/1"));
         Assert.Contains("Content/Item(Clone)[1]/3\n", app.Show());
+        Assert.DoesNotContain("Content/Item(Clone)[0]/3\n", app.Show());
+        Assert.DoesNotContain("Viewport/NoData", app.Show());
         app.Tap("Bottom/YueBuKeTiMingXi/TitleBar/back");
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/TiXianJiLu");
         Assert.Equal("已结算：100", app.TextOf("Item(Clone)[0]/title"));
@@ -112,7 +122,9 @@ public class WalletTests
         Assert.Equal("当前没有团队奖励", app.TextOf("teamFragment/money/Text"));
         app.TapShown("YongJinTixian/TitleBar/back", "WoDeYuePage/TitleBar/back", "Content/TuiGuang", "Content/TiXian");
         Assert.Equal("<color=#E85757>140.5</color>", app.TextOf("yue/Text"));
-        app.TapShown("YongJinTixian/TitleBar/back", "TuiGuangPage/TitleBar/back", "LoginRegist/yongjin", "FunctionCentent/TiXianJiLu");
+        app.TapShown("YongJinTixian/TitleBar/back", "TuiGuangPage/TitleBar/back", "NavigationBar/wode");
+        Assert.Equal("220.5", app.TextOf("LoginRegist/yongjin/Text"));
+        app.TapShown("LoginRegist/yongjin", "FunctionCentent/TiXianJiLu");
         Assert.Equal("140.5", app.TextOf("moneyinfo/yjnum"));
         Assert.Equal("申请提现：120", app.TextOf("Item(Clone)[2]/title"));
         Assert.Equal("40320", app.TextOf("moneyinfo/txnum"));
@@ -122,7 +134,7 @@ public class WalletTests
     public void PromotionCentreCopiesListsUpgradesAndShares()
     {
         var info = new Dictionary<string, object> { ["Grade"] = 1, ["CanMoney"] = 260.5, ["FrozenMoney"] = 0, ["TotalTackMoney"] = 0, ["TeamSpend"] = 0, ["TeamReward"] = 0, ["CanNotMoney"] = 0, ["AllMoney"] = 260.5, ["LimitMoney"] = 0, ["ExpireTime"] = DateTime.Now.AddDays(100.5).ToString("yyyy-MM-dd HH:mm:ss"), ["IsFirstGrade"] = true, ["FrozenTeamMoney"] = 0, ["InviteCode"] = "AB12CD", ["MyRegisterCount"] = 1001, ["MySpreadCount"] = 3, ["AllSpreadCount"] = 5, ["AllMembersCount"] = 9, ["TodayProfit"] = 6.5, ["YesterdayProfit"] = 12 };
-        using var app = new TestApp().Reply("tg/GetSpreadInfo", 0, info).LoggedIn().Start();
+        using var app = new TestApp().Reply("tg/GetSpreadInfo", 0, info, key: "UId=1").LoggedIn().Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(Me + "TuiGuang");
         const string G = "Bottom/TuiGuangPage/ScrollView/Viewport/Content/";

@@ -239,7 +239,7 @@ namespace EvtaNorSDK {
             // The avatar URL is sent through DESHelper.EncryptString rather than as plain text.
             string HeadIcon = DESHelper.EncryptString(UserData.instance.ThirdHeadUrl);
 
-            HttpHelper.instance.RequestPost("Login", $"Telephone={Tel}" + $"&Pin={pin}" + $"&Openid={OpenId}" + $"&LoginType={LoginType}" + $"&Gender={Gender}" + $"&PhoneType={PhoneType}" + $"&Channel={Channel}" + $"&LoginPlatform={LoginPlatform}" + $"&NickName={NickName}" + $"&FatherId={didFatherId}" + $"&HeadIcon={HeadIcon}" + $"&PlateType=0");
+            HttpHelper.instance.RequestPost("Login", $"Telephone={Tel}" + $"&Pin={pin}" + $"&Openid={OpenId}" + $"&LoginType={LoginType}" + $"&Gender={Gender}" + $"&PhoneType={PhoneType}" + $"&Channel={Channel}" + $"&LoginPlatform={LoginPlatform}" + $"&NickName={Uri.EscapeDataString(NickName ?? "")}" + $"&FatherId={Uri.EscapeDataString(didFatherId)}" + $"&HeadIcon={HeadIcon}" + $"&PlateType=0");
         }
 
         public void HandleZhuChe(ApiResult data) {

@@ -16,7 +16,7 @@ public static class Player
         Start();
         Console.WriteLine("ready: show | tap PATH | type PATH TEXT | scroll PATH N | compass DEGREES | shake | page URL | quit");
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!Application.quitting && (line = Console.ReadLine()) != null)
         {
             line = line.Trim();
             if (line.Length == 0) continue;

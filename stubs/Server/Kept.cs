@@ -19,7 +19,7 @@ public partial class StandInServer
         ["tg/GetSpreadInfo"] = new[] { "UId" }, ["tg/GetCommissionTakeRecord"] = new[] { "UId" },
         ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId", "UId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
         ["qft/GetPleaseGods"] = new[] { "UId" }, ["qft/GetTributeRecord"] = new[] { "UId", "PleaseGodId" }, ["qft/GetPrayRecords"] = new[] { "PleaseGodId" },
-        ["qft/GetShoppingMall"] = new[] { "UId" },
+        ["qft/GetShoppingMall"] = new[] { "UId" }, ["GetIntegralDetailed"] = new[] { "UId" },
     };
     /// <summary>The kept ReturnData of each read ("name?value&amp;value"), and the head pictures sent ("HeadIcon/UId.jpg": base64).</summary>
     readonly Dictionary<string, JsonNode> kept = new Dictionary<string, JsonNode>();
@@ -78,12 +78,21 @@ public partial class StandInServer
                     }
                     var takes = Kept("tg/GetCommissionTakeRecord", uid).AsArray();
                     takes.Add(new JsonObject { ["Id"] = Next(takes, "Id", 1), ["Money"] = sum, ["Status"] = 0, ["HandleTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ["UserId"] = int.Parse(uid) });
+                    Kept("GetUserInfo", uid)?["Commission"] = (decimal)Kept("GetMyMoney", uid)["AllMoney"];
                     reply["ReturnData"] = Kept("GetMyMoney", uid)[balance].ToJsonString();
                     break;
                 case "UserSign":
                     var info = Kept("GetUserInfo", uid);
                     info?["IsSign"] = true;
                     info?["Yuanbao"] = (int)info["Yuanbao"] + int.Parse((string)reply["ReturnData"]);
+                    Kept("GetIntegralDetailed", uid)?.AsArray().Insert(0, new JsonObject { ["Remarks"] = "每日签到", ["CreateTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ["Integral"] = int.Parse((string)reply["ReturnData"]), ["IsAdd"] = true });
+                    break;
+                case "BuyYuanBao":
+                    // Paid: the package's 元宝 (GetYuanBaoList by Id) join the user's.
+                    var package = JsonNode.Parse((string)Load(Stored("GetYuanBaoList", values), values)["ReturnData"]).AsArray().First(p => p["Id"].ToJsonString() == V("Id"));
+                    reply["ReturnData"] = package["Number"].ToJsonString();
+                    var user = Kept("GetUserInfo", uid);
+                    user?["Yuanbao"] = (int)user["Yuanbao"] + (int)package["Number"];
                     break;
                 case "ChangeTelePhone":
                     Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");

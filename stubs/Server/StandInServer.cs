@@ -166,9 +166,9 @@ public partial class StandInServer
         }
         bool check = Has(name, "IsBuy") || Same(name, "jc/GetHaoMaCeSuanData") || Same(name, "qm/GetQiMing");
         bool pay = PayNames.Any(n => Same(name, n));
-        // Paying from the balance (BuyYuanBao Equipment=0, ds/BuyImmediatePay DeviceType=3, ds/BuyInteract PayWay=1) is a buy, not a pay page.
+        // Paying from the balance (BuyYuanBao, BuyVip and qft/BuyLamp Equipment=0, ds/BuyImmediatePay DeviceType=3, ds/BuyInteract PayWay=1) is a buy, not a pay page.
         string V(string key) => values.TryGetValue(key, out var v) ? v : "";
-        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi") || Same(name, "BuyYuanBao") && V("Equipment") == "0"
+        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi") || new[] { "BuyYuanBao", "BuyVip", "qft/BuyLamp" }.Any(n => Same(name, n)) && V("Equipment") == "0"
             || Same(name, "ds/BuyImmediatePay") && V("DeviceType") == "3" || Same(name, "ds/BuyInteract") && V("PayWay") == "1";
         pay &= !buy;
         bool spend = Same(name, "qft/ExchangeShop") || Same(name, "qft/UpTribute") && values.TryGetValue("IsExChange", out var exchange) && Same(exchange, "True");
@@ -190,9 +190,15 @@ public partial class StandInServer
             return Result(3, "", "元宝不足");
         }
         string file = Stored(name, values), computed = PaiPan.Answer(name, values, data, file);
+        if (file == null && computed == null && isPaid && (check || pay || buy || spend))
+        {
+            var bought = JsonNode.Parse(Result(0, "0", "购买成功")).AsObject();
+            Keep(name, values, bought, authority);
+            return bought.ToJsonString(Json);
+        }
         if (file == null || computed != null)
         {
-            return computed ?? (isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null);
+            return computed;
         }
         var reply = Load(file, values);
         Keep(name, values, reply, authority);

@@ -54,8 +54,9 @@ namespace UnityEngine
         }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
-        /// <summary>Only logs; the player decides when to stop.</summary>
-        public static void Quit() { Debug.Log("Application.Quit"); }
+        /// <summary>Set by Quit: the player ends its run after the command that quit.</summary>
+        public static bool quitting { get; private set; }
+        public static void Quit() { Debug.Log("Application.Quit"); quitting = true; }
     }
 
     public static class Screen
