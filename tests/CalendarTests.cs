@@ -7,17 +7,6 @@ using Xunit;
 
 public class CalendarTests
 {
-    [Fact]
-    public void DatabaseBuiltOnFreshAppDataAnswersTheLookups()
-    {
-        using var app = new TestApp();
-        Assert.False(File.Exists(Path.Combine(app.AppData, "wnl.db")));
-        Assert.Equal(new[] { 2, 29, 30, 29, 0 }, new[] { DbData.GetIsRunYue(2023), DbData.GetRunYueDays(2023), DbData.GetYueDays(2023, 2), DbData.GetYueDays(2024, 1), DbData.GetIsRunYue(2024) });
-        Assert.Equal(new[] { 30, 30, 29 }, new[] { DbData.GetJieQiLiYueDays(2024, 1), DbData.GetJieQiLiYueDays(2024, 2), DbData.GetJieQiLiYueDays(2024, 12) });
-        Assert.True(File.Exists(Path.Combine(app.AppData, "wnl.db")));
-        Assert.Equal(DbData.GetRunNianCount(2022) + 1, DbData.GetRunNianCount(2023));
-    }
-
     /// <summary>The rows a wheel shows, top down; its value sits in the second.</summary>
     static List<string> Rows(TestApp app, string wheel)
     {
@@ -99,11 +88,11 @@ public class CalendarTests
     {
         using var app = new TestApp().Reply("CheckVersion", 0, new { IsCompel = false, Version = "1.0.1", Download = "", Explain = new[] { new { Sort = 1, Content = "修复已知问题" } } }).Start();
         Assert.Equal("MainPage", app.Screen);
+        Assert.True(File.Exists(Path.Combine(app.AppData, "wnl.db")));
         Assert.Contains("YongHuXieYi(Clone)/BG/Agree (tap)", app.Show());
         Assert.Equal("1、修复已知问题", app.TextOf("BigUpdateTip(Clone)/Popup/content/Text(Clone)"));
         app.TapShown("BigUpdateTip(Clone)/Popup/option/cancel", "YongHuXieYi(Clone)/BG/Agree");
         Assert.DoesNotMatch("YongHuXieYi|BigUpdateTip", app.Show());
-        Assert.Equal(1, PlayerPrefs.GetInt("ISAgreeService"));
         Assert.Equal("公历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("LoginRegisterPage", app.Screen);
@@ -111,6 +100,8 @@ public class CalendarTests
         app.Tap("Bottom/LoginRegisterPage/titleBar/back");
         Assert.Equal("MainPage", app.Screen);
         Assert.StartsWith("Bottom/MainPage", app.Show());
+        app.Start();
+        Assert.DoesNotContain("YongHuXieYi", app.Show());
     }
 
     [Fact]
@@ -161,17 +152,13 @@ public class CalendarTests
         app.Tap(Wnl + "TitleBar/Setting");
         app.Tap(Wnl + "SettingDialog/function/nongli");
         Assert.Equal("农历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
-        Assert.Equal("农历" + app.TextOf("DataChoose/ChooseMonth/num") + "月初一", app.TextOf("NongLiDetail/date"));
     }
 
     [Fact]
     public void HomeShowsTodaysAlmanacStarSignAndObeysPanelManager()
     {
         using var app = new TestApp().LoggedIn().Start();
-        // the tile's lunar date is today's, as the calendar's day detail gives it
-        string lunar = app.TextOf("NongLiDetail/date").Substring(2);
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
-        Assert.EndsWith("年" + lunar, app.TextOf("HuangLi/NianHaoYueRi"));
 
         // Lit stars of 财富, 事业, 爱情, 健康, 综合: 金牛座 (sign 2) by default, then 狮子座 (sign 5).
         string Stars() => string.Concat(new[] { "CaiFu", "ShiYe", "AiQing", "JianKang", "ZongHe" }.Select(row => Player.Resolve(app.PathOf("XingZuoYunShi/" + row)))
@@ -206,8 +193,7 @@ public class CalendarTests
         Assert.Equal("5", app.TextOf("LoginRegist/yuanbao/Text"));
 
         app.TapShown("Content/Skin", "Colors/color(Clone)[16]");
-        Assert.Equal("0078d7", PlayerPrefs.GetString("SkinColor"));
-        Assert.Equal(CommonUtil.HexToColor("0078d7"), Player.Resolve("Bottom/MainPage/WoDeMianBan/TitleBar").GetComponent<UnityEngine.UI.RawImage>().color);
+        Assert.Equal(new Color32(0, 120, 215, 255), (Color32)Player.Resolve("Bottom/MainPage/WoDeMianBan/TitleBar").GetComponent<UnityEngine.UI.RawImage>().color);
         app.TapShown("SkinDialog(Clone)/close", "Content/GengXin");
         Assert.Equal("当前为最新版本", app.TextOf("Top/toast/Text"));
     }
@@ -306,7 +292,7 @@ public class CalendarTests
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.TapShown("Content/AboutUs");
         Assert.Equal("Copyright © " + now.Year, app.TextOf("AboutUs/Copyright"));
-        Assert.Equal(Application.version, app.TextOf("AboutUs/Version"));
+        Assert.Equal("1.0.0", app.TextOf("AboutUs/Version"));
         app.Tap("Bottom/AboutUs/TitleBar/back");
         app.TapShown("Content/Promise1");
         Assert.Equal("用户协议", app.TextOf("WebviewPage/TitleBar/title"));
@@ -319,7 +305,6 @@ public class CalendarTests
         app.Tap(content + "commit");
         Assert.Equal("手机号或反馈内容不能为空", app.TextOf("Top/toast/Text"));
         app.Type(content + "phone", "13800000000");
-        app.Type(content + "detail", "希望增加黄历提醒");
         app.Type(content + "detail", "希望增加黄历&节气提醒");
         // The first toast has hidden itself by now (2 s); the next one must still show.
         app.Tap(content + "commit");

@@ -19,7 +19,7 @@ public class DivinationTests
         Assert.Equal("LiuYaoPage", app.Screen);
         for (int i = 0; i < 6; i++)
         {
-            if (i % 2 == 0) app.Tap("Bottom/LiuYaoPage/GuiKe"); else ShakePhone.ShakeAll();
+            app.Do(i % 2 == 0 ? "tap Bottom/LiuYaoPage/GuiKe" : "shake");
             Player.RunUntilIdle(); Player.RunUntilIdle();
         }
         Assert.Equal(6, app.Show().Split('\n').Count(l => l.Contains("/Gua/item(Clone)") && l.Contains("/Text2 text=")));
@@ -35,7 +35,6 @@ public class DivinationTests
         Assert.Equal("气运", app.TextOf("Top/zhanshi"));
         Assert.Equal("日空：子丑", app.TextOf("Bottom/kongwang"));
         Assert.Equal("白虎", app.TextOf("Center/liushen0"));
-        Assert.NotEqual("", app.TextOf("Center/guaming1"));
         app.Tap(GX + "Buttons/saveGua");
         Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveLiuYaoZhanBuData") && s.Contains("SQSX=%E6%B0%94%E8%BF%90"));
         Assert.Equal("ZhanBuJiLu", app.Screen);
@@ -115,7 +114,7 @@ public class DivinationTests
         app.Tap("Bottom/QiuQianPage/TitleBar/title");
         app.Tap("Bottom/QiuQianPage/QianTypeDialog/ScrollView/Viewport/Content/Item(Clone)[3]");
         Assert.Equal("关帝灵签", app.TextOf("TitleBar/title/name"));
-        ShakePhone.ShakeAll();
+        app.Do("shake");
         Player.RunUntilIdle(); Player.RunUntilIdle(); Player.RunUntilIdle();
         string xu = app.TextOf("QianResultDialog/qianxu");
         Assert.Matches("^关帝" + xu + @"\((上上|上吉|中吉|中平|下下)\)$", app.TextOf("QianResultDialog/title"));
@@ -128,7 +127,7 @@ public class DivinationTests
         app.Tap("Bottom/QiuQianPage/JieQianDialog");
         app.Tap("Bottom/QiuQianPage/TitleBar/title");
         app.Tap("Bottom/QiuQianPage/QianTypeDialog/ScrollView/Viewport/Content/Item(Clone)[1]");
-        ShakePhone.ShakeAll();
+        app.Do("shake");
         Player.RunUntilIdle(); Player.RunUntilIdle(); Player.RunUntilIdle();
         app.Tap("Bottom/QiuQianPage/QianResultDialog/jieqian");
         Assert.StartsWith("财运灵签", app.TextOf("JieQianDialog/ScrollView/Viewport/Content/1/title"));

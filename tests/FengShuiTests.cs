@@ -10,7 +10,7 @@ public class FengShuiTests
     static TestApp Open(string entry)
     {
         var app = new TestApp().LoggedIn().Start();
-        Input.compass.magneticHeading = 0;
+        app.Do("compass 0");
         return app.OpenFromHomeTab("MinSuCeSuan/Content/" + entry);
     }
 
@@ -29,16 +29,14 @@ public class FengShuiTests
         Assert.Equal(cai, Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").localPosition);
         Assert.Equal("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]", Assert.Single(app.Show().Split('\n'), l => l.Contains("/shen")));
 
-        Input.compass.magneticHeading = 120;
-        Player.RunUntilIdle();
+        app.Do("compass 120");
         Assert.Equal("东南 120°", app.TextOf("CaiXiLuoPan/Direction"));
         Assert.Equal("坐戌向辰", app.TextOf("CaiXiLuoPan/Direction2"));
         Assert.Equal(120f, Player.Resolve("Bottom/CaiXiLuoPan/LuoPan").localEulerAngles.z);
 
         app.Tap("Bottom/CaiXiLuoPan/JiShen/2");
         Assert.StartsWith("喜神", app.TextOf("CaiXiLuoPan/explan"));
-        Assert.True(Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[2]").gameObject.activeSelf);
-        Assert.False(Player.Resolve("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[0]").gameObject.activeSelf);
+        Assert.Equal("Bottom/CaiXiLuoPan/LuoPan/shen(Clone)[2]", Assert.Single(app.Show().Split('\n'), l => l.Contains("/shen")));
     }
 
     [Fact]
@@ -47,8 +45,7 @@ public class FengShuiTests
         using var app = Open("bazhaifengshui");
         Assert.Equal("八宅风水罗盘定向", app.TextOf("FengShuiDingXiang/TitleBar/title"));
         Assert.Equal("坐午向子", app.TextOf("FengShuiDingXiang/Direction2"));
-        Input.compass.magneticHeading = 95;
-        Player.RunUntilIdle();
+        app.Do("compass 95");
         Assert.Equal("坐酉向卯", app.TextOf("FengShuiDingXiang/Direction2"));
         app.Tap("Bottom/FengShuiDingXiang/DingXiang");
         Assert.Equal("FengShuiPaiPan", app.Screen);
@@ -84,8 +81,7 @@ public class FengShuiTests
     public void XuanKongChartsTheFacingAndChangeInfoRedrawsIt()
     {
         using var app = Open("xuankongfengshui");
-        Input.compass.magneticHeading = 178;
-        Player.RunUntilIdle();
+        app.Do("compass 178");
         app.Tap("Bottom/FengShuiDingXiang/DingXiang");
         Assert.Equal("FengShuiPaiPan", app.Screen);
         const string cell = "PaiPan/xuankongpan(Clone)";

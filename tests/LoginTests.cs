@@ -29,8 +29,8 @@ public class LoginTests
         app.Type(P + "yanzhengma/InputField", "123456");
         app.Tap(P + "register");
         Assert.Equal("MainPage", app.Screen);
-        Assert.Equal(1, PlayerPrefs.GetInt("IsLogin"));
-        Assert.Equal(7, PlayerPrefs.GetInt("UserId"));
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Contains("POST GetUserInfo UId=7", sent);
     }
 
     [Fact]
@@ -53,7 +53,8 @@ public class LoginTests
         app.Type(B + "yanzhengma/InputField", "654321");
         app.Tap(B + "next");
         Assert.Equal("MainPage", app.Screen);
-        Assert.Equal(8, PlayerPrefs.GetInt("UserId"));
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Contains("POST GetUserInfo UId=8", app.Requests);
     }
 
     [Fact]
@@ -67,7 +68,6 @@ public class LoginTests
         app.Tap(S + "FunctionCentent/NickName");
         app.Type(S + "NickNameDialog/InputField", "小明+1");
         app.Tap(S + "NickNameDialog/Sure");
-        Assert.Equal("小明+1", UserData.instance.NickName);
         app.Tap(S + "FunctionCentent/TouXiang");
         string head = sent.Find(r => r.StartsWith("POST ReviseHeadIcon UId=2&HeadIcon=")).Substring(35);
         Assert.Equal(System.IO.File.ReadAllBytes(app.AppData + "/save_common.jpg"), System.Convert.FromBase64String(System.Net.WebUtility.UrlDecode(head)));
@@ -96,8 +96,6 @@ public class LoginTests
         app.Tap(S + "FunctionCentent/Exit");
         app.Tap(S + "ExitDialog/ExitAccount");
         Assert.Equal("MainPage", app.Screen);
-        Assert.Equal(0, PlayerPrefs.GetInt("IsLogin"));
-        Assert.Equal(-99, UserData.instance.UserId);
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("LoginRegisterPage", app.Screen);
     }

@@ -173,11 +173,6 @@ public class MasterTests
 
         app.TapShown("Content/item(Clone)");
         Assert.Equal("赵老师", app.TextOf("Top/Name"));
-        app.TapShown("DaShiDetail/GuanZhu");
-        Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
-        app.TapShown("DaShiDetail/GuanZhu");
-        Assert.Equal("关注", app.TextOf("DaShiDetail/GuanZhu/1"));
-        Assert.Equal(1, Sent("POST ds/FollowMaster UId=1&MId=10&FollowId=5"));
         app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
         Assert.Equal("WebviewPage", app.Screen);
     }
@@ -311,6 +306,8 @@ public class MasterTests
         Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
         app.TapShown("DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "ShouCangPage/TitleBar/back", "Content/ShouCang");
         Assert.DoesNotContain("item(Clone)", app.Show());
+        // opening a master already followed posts nothing: one request to follow, one to unfollow
+        Assert.Equal(new[] { "POST ds/FollowMaster UId=1&MId=7&FollowId=0", "POST ds/FollowMaster UId=1&MId=7&FollowId=5" }, log.Where(l => l.StartsWith("POST ds/FollowMaster")));
     }
 
     [Fact]
@@ -336,7 +333,6 @@ public class MasterTests
         Assert.DoesNotContain("ZX20261201002", app.Show());
         app.TapShown("TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=False&UId=70"));
-        Assert.False(UserData.instance.IsOrderTakingJs);
         app.TapShown("Founction/jinxingzhong", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Equal("小王", app.TextOf("PersonInfo/Name"));

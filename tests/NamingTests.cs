@@ -92,7 +92,6 @@ public class NamingTests
         app.Tap(bx + "/beiyong");
         Assert.Equal("删除成功", app.TextOf("toast/Text"));
         Assert.DoesNotContain(bx, app.Show());
-        Assert.Empty(DbData.GetBeiXuanDanList());
     }
 
     [Fact]
@@ -103,6 +102,8 @@ public class NamingTests
         Wait(3);
         app.Tap(List + "Item(Clone)[1]/beiyong");
         Assert.Equal("您最多往备选单中添加30个名字，您可以前往备选单删除一些之后继续添加。", app.TextOf("toast/Text"));
-        Assert.Equal(30, DbData.GetBeiXuanDanList().Count);
+        app.Tap("Bottom/QiMingList/TitleBar/back");
+        app.Tap("Bottom/MainPage/QiMingBan/TitleBar/beixuan");
+        Assert.Equal(30, app.Show().Split('\n').Count(l => l.StartsWith("Bottom/MainPage/QiMingBeiXuan(Clone)/ScrollView/Viewport/Content/Item(Clone)") && l.Contains("/name text=")));
     }
 }

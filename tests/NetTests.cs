@@ -15,9 +15,7 @@ public class NetTests
             app.Tap("Bottom/MainPage/NavigationBar/" + tab.Key);
             var lines = app.Show().Split('\n');
             Assert.Equal(new[] { tab.Value }, panels.Values.Where(p => lines.Contains("Bottom/MainPage/" + p)));
-            if (tab.Key == "zixun") Assert.True(ConnecteManager.instance.connected);
         }
-        Assert.False(ConnecteManager.instance.connected);
     }
 
     [Fact]

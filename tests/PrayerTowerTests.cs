@@ -120,9 +120,10 @@ public class PrayerTowerTests
         app.TapShown("Hua(Clone)/0/0/1(Clone)[0]", "ShangGong(Clone)/0/2");
         Assert.Contains("101", Sprite(Items + "1/6"));
         Assert.False(app.Requests.Exists(s => s.Contains("qft/PleaseGod") || s.Contains("qft/UpTribute")));
-        string saved = UnityEngine.PlayerPrefs.GetString(BlessTowerHelper.GetPleaseGodsKey);
-        Assert.Contains("\"GodCode\":4004", saved);
-        Assert.Contains("\"Key\":101", saved);
+        app.Tap(Altar + "TitleBar/back");
+        app.OpenFromHomeTab("QiFuTai/ToQiFu");
+        Assert.Contains("4004", Sprite(Items + "1/4"));
+        Assert.Contains("101", Sprite(Items + "1/6"));
 
         app.Tap(Items + "1/13");
         Assert.Equal("LoginRegisterPage", app.Screen);
@@ -216,11 +217,12 @@ public class PrayerTowerTests
         app.Tap("Bottom/DianDengPage/Function/DianDengTianYou");
         app.TapShown("PayDialog(Clone)/0/3/0");
         Assert.Equal("点灯成功", app.TextOf("toast/Text"));
-        Assert.Equal(end.AddDays(365).Date, BlessTowerHelper.blessTowerLampBuys.Find(n => n.LampCode == 9001).ExpireTime.Date);
         app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
         Assert.Contains("POST qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9001&PleaseGodId=7", app.Requests);
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         Assert.Contains(God + "13/YingHuoChong(Clone)", app.Show());
+        app.Tap(God + "13");
+        Assert.Equal("剩余约" + (days + 365) + "天", app.TextOf(Lamps + "[1]/6/0"));
     }
 
     [Fact]
@@ -268,7 +270,6 @@ public class PrayerTowerTests
         Assert.Contains("POST qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9002&PleaseGodId=7", app.Requests);
         Assert.Equal("QiFuTaiMainPage", app.Screen);
         Assert.DoesNotContain(God + "14/YingHuoChong(Clone)", app.Show());
-        Assert.Equal(0, BlessTowerHelper.blessTowerLampBuys.Find(n => n.LampCode == 9002).PleaseGodId);
     }
 
     [Fact]

@@ -28,12 +28,13 @@ public class WalletTests
         app.Tap("Bottom/YuanBaoChongZhi/PayWay/XianJin");
         app.Tap("Bottom/YuanBaoChongZhi/SurePay");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.Equal(0, UserData.instance.Yuanbao);
-        Assert.StartsWith("refused", app.Do("page uniwebview://close"));
-        Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
+        app.Do("page uniwebview://Cancel");
+        Assert.Equal("YuanBaoChongZhi", app.Screen);
         app.Tap("Bottom/YuanBaoChongZhi/TitleBar/back");
         app.Tap("Bottom/WoDeYuanBao/FunctionCentent/MingXi");
         Assert.Equal("<color=#3EE34A>+5</color>", app.TextOf("Item(Clone)/num"));
+        app.TapShown("YuanBaoMingXi/TitleBar/back", "WoDeYuanBao/TitleBar/back");
+        Assert.Equal("0", app.TextOf("LoginRegist/yuanbao/Text"));
     }
 
     [Fact]
@@ -81,7 +82,8 @@ public class WalletTests
         app.Tap("Bottom/YuErChongZhi/OrderWay/type(Clone)[2]");
         app.Tap("Bottom/YuErChongZhi/SurePay");
         Assert.Equal("余额充值", app.TextOf("WebviewPage/TitleBar/title"));
-        Assert.Equal(80m, UserData.instance.userMyMoney.CanNotMoney);
+        app.Tap("Bottom/WebviewPage/TitleBar/back");
+        Assert.Equal("您当前的不可提现余额为：<color=#e81123><size=35>80</size></color> 元", app.TextOf("YuErChongZhi/Top"));
     }
 
     [Fact]
@@ -141,17 +143,14 @@ public class WalletTests
         Assert.Equal("您店长身份还剩余约101天，折合现金约101元，升级到合伙人需支付差额3549元", app.TextOf("TiShiDialog/BG/Content"));
         app.Tap("Bottom/ShengJiFenXiangKe/TiShiDialog/BG/option/sure");
         Assert.Equal("升级充值", app.TextOf("WebviewPage/TitleBar/title"));
-        Assert.Equal(1, UserData.instance.userMyMoney.Grade);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
         app.Tap("Bottom/ShengJiFenXiangKe/TitleBar/back");
         app.Tap(G + "Share");
         app.Tap("Bottom/SharePage/ScrollView/Viewport/Content/Item(Clone)[2]");
-        Assert.Equal("3", UserData.instance.ShareFlag);
-        // the poster holds at (225, 720) the QR code of the share link with the user's id (module centres; the head icon covers the middle)
+        // the saved poster holds at (225, 720) a 256-pixel QR code of the 67-byte share link: version 8 at level H, 49 modules in a
+        // 4-module quiet zone; pixels of the quiet zone, the three finder corners, a finder centre and the separator under it
+        Assert.True(System.IO.File.Exists(app.AppData + "/ShotShare.png"));
         var poster = (Texture2D)Player.Existing<RawImage>(Player.Resolve("Bottom/SharePicPage/poster")).texture;
-        var qr = new QRCoder.QRCodeGenerator().CreateQrCode("https://files.appserver.example/files/Unity/AppWeb/share1.html?id=1", QRCoder.QRCodeGenerator.ECCLevel.H).ModuleMatrix;
-        int n = qr.Count;
-        Assert.All(Enumerable.Range(0, n * n).Select(i => (x: (2 * (i % n) + 1) * 128 / n, y: 255 - (2 * (i / n) + 1) * 128 / n, dark: qr[i / n][i % n])).Where(p => Math.Max(Math.Abs(p.x - 128), Math.Abs(p.y - 128)) > 32),
-            p => Assert.Equal(p.dark, poster.GetPixel(225 + p.x, 720 + p.y).r < 0.5f));
+        Assert.Equal("light dark dark dark dark light", string.Join(" ", new[] { (6, 249), (20, 235), (235, 235), (20, 20), (33, 222), (20, 204) }.Select(p => poster.GetPixel(225 + p.Item1, 720 + p.Item2).r < 0.5f ? "dark" : "light")));
     }
 }

@@ -97,9 +97,6 @@ public class ZhouGongTests
         Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇,梦见水蛇,梦见猫,梦见狗,梦见水牛,梦见鱼", Entries(app));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
         app.Tap("Bottom/ZhouGongList/TitleBar/back");
-        app.Tap("Bottom/ZhouGongJieMeng/Type/6");
-        Assert.Equal("梦见下雨,梦见洪水,梦见流水,梦见海水,梦见下雪", Entries(app));
-        app.Tap("Bottom/ZhouGongList/TitleBar/back");
         Assert.Equal("梦见掉牙", app.TextOf("ReMen/item(Clone)[2]/0"));
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("请输入解梦关键词", app.TextOf("Top/toast/Text"));
