@@ -64,9 +64,7 @@ public class ZeRiTests
         PickDate(app, "End", 2026, 12, 28);
         app.Tap(D + "Sure");
         Assert.Equal("ZeRiListPage", app.Screen);
-        var ji = Days(app);
-        Assert.NotEmpty(ji);
-        Assert.Empty(ji.Intersect(yi));
+        Assert.Equal("丙午年十月廿六,丙午年十月廿八,丙午年冬月初二,丙午年冬月初九,丙午年冬月十一,丙午年冬月十四", string.Join(",", Days(app)));
         Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
         app.Tap("Bottom/ZeRiListPage/TitleBar/back");
         app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[2]/Types/type(Clone)[7]");
