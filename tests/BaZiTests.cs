@@ -48,6 +48,14 @@ public class BaZiTests
         Assert.Equal(Unpaid, app.TextOf("BaZiPaiPan/VipDialog(Clone)/BG/Content"));
         Assert.Equal("BaZiPaiPan", app.Screen);
         Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1663");
+        // bought with 元宝: the server takes the buy, then counts the chart bought and it opens
+        app.Server.MarkPaid("bz/UserGouMaiPuTongPan");
+        app.Tap("Bottom/BaZiPaiPan/VipDialog(Clone)/BG/Function/YuanBao");
+        Assert.Equal("购买成功", app.TextOf("toast/Text"));
+        Assert.Contains("POST bz/UserGouMaiPuTongPan Uid=1&zfType=0&sbType=1", app.Requests);
+        app.Server.MarkPaid("bz/GetIsBuyPuTongPan");
+        app.Tap(PP + "cesuan");
+        Assert.Equal("XianTianMingPan", app.Screen);
     }
 
     [Fact]
@@ -160,13 +168,19 @@ public class BaZiTests
         app.Tap(S + "Popup/totop");
         app.Tap(S + "option/sure");
         Assert.Equal("王芳", app.TextOf("item(Clone)[0]/name"));
+        app.Tap(L + "item(Clone)[0]/setting");
+        Assert.Equal("取消置顶", app.TextOf("totop/Label"));
+        app.Tap(S + "Popup/totop");
+        app.Tap(S + "option/sure");
+        Assert.Contains(app.Requests, l => l == "POST bz/CancelStickieUserAddBaZi Uid=1&JLID=12");
+        Assert.Equal("王芳", app.TextOf("item(Clone)[1]/name"));
         app.Tap(L + "item(Clone)[2]/setting");
         app.Tap(S + "Popup/delete");
         app.Tap(S + "option/sure");
         Assert.DoesNotContain("赵六", app.Show());
         Assert.Contains(app.Requests, l => l == "POST bz/StickieUserAddBaZi Uid=1&JLID=12");
         Assert.Contains(app.Requests, l => l == "POST bz/DeleteUserAddBaZi Uid=1&JLID=13");
-        app.Tap(L + "item(Clone)[0]");
+        app.Tap(L + "item(Clone)[1]");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("坤造", app.TextOf("Top/QianKun"));
         Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=%E7%8E%8B%E8%8A%B3"));

@@ -88,6 +88,13 @@ public class DivinationTests
         app.Tap(MH + "4/Sure");
         Assert.Equal("天水讼", app.TextOf(GX + "Center/guaming1"));
         Assert.Equal("天泽履", app.TextOf(GX + "Center/guaming2"));
+        app.Tap("Bottom/GuaXiangJieGua/FunctionChoose/jiegua");
+        // 讼 is 离宫's 游魂 hexagram, 履 艮宫's fifth-generation one
+        Assert.Equal("离宫游魂卦 上卦乾为天 下卦坎为水", app.TextOf("ZhuGua/info/guatype") + " " + app.TextOf("ZhuGua/info/yixiang1") + " " + app.TextOf("ZhuGua/info/yixiang2"));
+        Assert.Equal("艮宫五世卦 上卦乾为天 下卦兑为泽", app.TextOf("BianGua/info/guatype") + " " + app.TextOf("BianGua/info/yixiang1") + " " + app.TextOf("BianGua/info/yixiang2"));
+        Assert.Equal("世爻在第5爻，应爻在第2爻。以世应生克、动爻变化断吉凶。", app.TextOf("BianGua/tuiduan/Text"));
+        app.Tap(GX + "Buttons/onceMore");
+        Assert.Equal("QiuShiWenGua", app.Screen);
     }
 
     [Fact]
