@@ -66,6 +66,16 @@ public class CalendarTests
         app.Scroll(jn + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
 
+        app.Tap("Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/BG");
+        app.Tap(Wnl + "DataChoose/ChooseYear");
+        Turn(app, j + "ScrollViewYear", 2024);
+        Turn(app, j + "ScrollViewMonth", 1);
+        Turn(app, j + "ScrollViewDay(Clone)", 1);
+        app.Tap("Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/Operation/GainData");
+        // 节气历 2024 month 1 opens on 立春, Sunday 2024-02-04, a 戊戌 day
+        string Day(int i) => string.Join(" ", new[] { "zhu", "ci" }.Select(t => app.TextOf($"ScrollViewRiLi(Clone)/Viewport/Content/Item(Clone)[1]/Days/day(Clone)[{i}]/{t}")));
+        Assert.Equal("戊戌 立春, 己亥 5", Day(0) + ", " + Day(1));
+
         // 2033 闰冬 picked on the lunar wheels (they open on today and go round)
         app.Tap(Wnl + "TitleBar/Setting");
         app.Tap(Wnl + "SettingDialog/function/nongli");
@@ -76,6 +86,8 @@ public class CalendarTests
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Operation/GainData");
         Assert.Equal("农历闰冬月初一", app.TextOf("NongLiDetail/date"));
         Assert.Equal("2033年", app.TextOf("NongLiDetail/year"));
+        // its month view: 初一 on Thursday 2033-12-22, 29 days, 腊月初一 on 2034-01-20
+        Assert.Equal("初一 22, 初一 20", Day(4) + ", " + Day(33));
     }
 
     // Main page, calendars and almanac screens (issue 7), from the program's start; replies for
