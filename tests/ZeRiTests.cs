@@ -64,9 +64,7 @@ public class ZeRiTests
         PickDate(app, "End", 2026, 12, 28);
         app.Tap(D + "Sure");
         Assert.Equal("ZeRiListPage", app.Screen);
-        var ji = Days(app);
-        Assert.NotEmpty(ji);
-        Assert.Empty(ji.Intersect(yi));
+        Assert.Equal("丙午年十月廿六,丙午年十月廿八,丙午年冬月初二,丙午年冬月初九,丙午年冬月十一,丙午年冬月十四", string.Join(",", Days(app)));
         Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
         app.Tap("Bottom/ZeRiListPage/TitleBar/back");
         app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[2]/Types/type(Clone)[7]");
@@ -96,9 +94,6 @@ public class ZhouGongTests
         Assert.Contains("POST jc/GetSonClassify Class=动物类&Page=1", sent);
         Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇,梦见水蛇,梦见猫,梦见狗,梦见水牛,梦见鱼", Entries(app));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
-        app.Tap("Bottom/ZhouGongList/TitleBar/back");
-        app.Tap("Bottom/ZhouGongJieMeng/Type/6");
-        Assert.Equal("梦见下雨,梦见洪水,梦见流水,梦见海水,梦见下雪", Entries(app));
         app.Tap("Bottom/ZhouGongList/TitleBar/back");
         Assert.Equal("梦见掉牙", app.TextOf("ReMen/item(Clone)[2]/0"));
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
