@@ -74,6 +74,11 @@ public class NamingTests
         Assert.DoesNotContain("Bottom/QiMingList/Pay/Sure", app.Show());
         // The candidates are shuffled, so how many pass the filter within its wait varies: page 2 adds some.
         Assert.True(app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")) > 10);
+        app.TapShown("FuncButton/ShaiXuan", "ShaiXuanBan/fengge/2", "ShaiXuanBan/qiwang/3", "ShaiXuanBan/Sure");
+        // 筛选 风格 2, 期望 3: only names of 峰 and 乐 (the characters whose FG holds 2 and QW 3)
+        var kept = app.Show().Split('\n').Where(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=")).Select(l => l.Split('"')[1].Split(' ')[0]).OrderBy(n => n, System.StringComparer.Ordinal);
+        Assert.Equal("王乐乐 王乐峰 王峰乐 王峰峰", string.Join(" ", kept));
+        Assert.Equal("第1页/共1页", app.TextOf("QiMingList/PageCount"));
     }
 
     [Fact]
