@@ -166,6 +166,12 @@ public class BaZiTests
         Assert.DoesNotContain("赵六", app.Show());
         Assert.Contains(app.Requests, l => l == "POST bz/StickieUserAddBaZi Uid=1&JLID=12");
         Assert.Contains(app.Requests, l => l == "POST bz/DeleteUserAddBaZi Uid=1&JLID=13");
+        app.Tap("Bottom/BaZiListPage/TitleBar/back");
+        app.Tap("Bottom/BaZiPaiPan/TitleBar/jilu");
+        app.Tap(L + "loadmore");
+        Assert.Equal("王芳", app.TextOf("item(Clone)[0]/name"));
+        Assert.Equal("张三", app.TextOf("item(Clone)[1]/name"));
+        Assert.DoesNotContain("赵六", app.Show());
         app.Tap(L + "item(Clone)[0]");
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("坤造", app.TextOf("Top/QianKun"));

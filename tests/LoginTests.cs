@@ -36,7 +36,7 @@ public class LoginTests
     [Fact]
     public void CodeTwoLeadsToBindingPhoneWhichLogsIn()
     {
-        using var app = new TestApp().Reply("Login", 2, "", key: "Telephone=13900000000").Reply("Login", 0, 8).Prefs(new { ISAgreeService = 1 }).Start();
+        using var app = new TestApp().Prefs(new { ISAgreeService = 1 }).Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.Tap(P + "way/wechat");
         Assert.Equal("LoginRegisterPage", app.Screen);
@@ -48,12 +48,12 @@ public class LoginTests
         app.Tap(P + "register");
         Assert.Equal("BindingPhone", app.Screen);
         Assert.StartsWith("<color=#00DD00>√</color>授权成功", app.TextOf("explain/Text"));
-        app.Type(B + "phone/Input/InputField", "13700000000");
+        app.Type(B + "phone/Input/InputField", "13600000000");
         app.Type(B + "picture/InputField", "cd34");
         app.Type(B + "yanzhengma/InputField", "654321");
         app.Tap(B + "next");
         Assert.Equal("MainPage", app.Screen);
-        Assert.Equal(8, PlayerPrefs.GetInt("UserId"));
+        Assert.Equal(2, PlayerPrefs.GetInt("UserId"));
     }
 
     [Fact]

@@ -214,11 +214,11 @@ public class MasterTests
         app.TapShown("WenDaTiWen/TitleBar/back", "Content/HunLian", "Content/0", "WenDaTiWen/Next");
         Assert.Equal("请简略描述问题！", app.TextOf("toast/Text"));
         app.Type(app.PathOf("Description(Clone)/1"), "我和他合适吗");
-        app.TapShown("WenDaTiWen/Next", "Content/LoadMore(Clone)");
-        Assert.Equal("王老师", app.TextOf("item(Clone)[2]/0/2"));
+        app.TapShown("WenDaTiWen/Next");
+        Assert.DoesNotContain("LoadMore(Clone)", app.Show());
         void Pay(string way)
         {
-            app.TapShown("Content/robot(Clone)", "Content/item(Clone)[1]/0", "ChooseDaShi/CooseSure", "gender/Woman");
+            app.TapShown("Content/robot(Clone)", "Content/item(Clone)/0", "ChooseDaShi/CooseSure", "gender/Woman");
             for (int i = 1; i <= 3; i++) app.Type("Bottom/ChooseDaShi/InfoDialog/number/" + i, (i * 7).ToString());
             BirthData(app, "Bottom/ChooseDaShi", "InfoDialog/birthdate", "InfoDialog/birthdplace");
             app.TapShown("InfoDialog/PayWay/" + way, "InfoDialog/SurePay");
@@ -343,6 +343,8 @@ public class MasterTests
         app.Type(app.PathOf("SendMsg/InputField"), "请把八字发我");
         app.TapShown("SendMsg/Send");
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":70,\"1\":\"ZX20261201002\",\"2\":\"请把八字发我\""));
+        app.TapShown("ZiXunChatPage/TitleBar/back", "DaShiJieDanPage/TitleBar/back", "NavigationBar/wode");
+        Assert.False(UserData.instance.IsOrderTakingJs);
     }
 
     [Fact]

@@ -22,6 +22,6 @@ public partial class StandInServer
             .Where(e => search ? ((string)e["JMMC"]).Contains(asked) : (string)e["Class"] == asked).ToList();
         int page = int.TryParse(values.GetValueOrDefault("Page"), out var n) && n > 0 ? n : 1;
         var list = new JsonArray(found.Skip((page - 1) * 10).Take(10).Select(e => e.DeepClone()).ToArray());
-        return Result((found.Count + 9) / 10, list.ToJsonString(Json), "");
+        return WanNianLi.Result((found.Count + 9) / 10, list.ToJsonString(Json), "");
     }
 }

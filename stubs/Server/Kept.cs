@@ -19,7 +19,7 @@ public partial class StandInServer
         ["tg/GetSpreadInfo"] = new[] { "UId" }, ["tg/GetCommissionTakeRecord"] = new[] { "UId" },
         ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId", "UId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
         ["qft/GetPleaseGods"] = new[] { "UId" }, ["qft/GetTributeRecord"] = new[] { "UId", "PleaseGodId" }, ["qft/GetPrayRecords"] = new[] { "PleaseGodId" },
-        ["qft/GetShoppingMall"] = new[] { "UId" },
+        ["qft/GetShoppingMall"] = new[] { "UId" }, ["bz/GetUserAddBaZi"] = new[] { "Uid", "Page" }, ["ds/MasterSetPriceList"] = new[] { "MId" },
     };
     /// <summary>The kept ReturnData of each read ("name?value&amp;value"), and the head pictures sent ("HeadIcon/UId.jpg": base64).</summary>
     readonly Dictionary<string, JsonNode> kept = new Dictionary<string, JsonNode>();
@@ -31,13 +31,18 @@ public partial class StandInServer
         {
             return;
         }
-        string V(string key) => values.TryGetValue(key, out var v) ? v : "";
+        string V(string key) => values.GetValueOrDefault(key, "");
         string uid = V("UId"), today = DateTime.Now.ToString("yyyy-MM-dd");
         lock (kept)
         {
             if (Reads.TryGetValue(name, out var by))
             {
                 reply["ReturnData"] = Kept(name, by.Select(V).ToArray())?.ToJsonString(Json) ?? (string)reply["ReturnData"];
+                if (name == "qft/GetShoppingMall")
+                {
+                    // The whole stock, its ReturnCode the ShopType asked: the client lists that type's goods from it.
+                    reply["ReturnCode"] = int.Parse(V("ShopType"));
+                }
                 return;
             }
             // The prayer tower's replies are JSON records, the others plain values.
@@ -84,6 +89,30 @@ public partial class StandInServer
                     var info = Kept("GetUserInfo", uid);
                     info?["IsSign"] = true;
                     info?["Yuanbao"] = (int)info["Yuanbao"] + int.Parse((string)reply["ReturnData"]);
+                    break;
+                case "ds/MasterEditOrderTaking":
+                    Kept("GetUserInfo", uid)?["IsOrderTakingHd"] = V("IsHd") == "True";
+                    Kept("GetUserInfo", uid)?["IsOrderTakingJs"] = V("IsZx") == "True";
+                    break;
+                case "ds/MasterAddPrice" or "ds/MasterEditPrice" or "ds/MasterDeletePrice":
+                    // QTypeId sends the row's Id; a deleted price goes back among the types not chosen (MasterId 0).
+                    var row = Kept("ds/MasterSetPriceList", V("MasterId"))?.AsArray().FirstOrDefault(r => r["Id"].ToJsonString() == V("QTypeId"));
+                    row?["MasterId"] = name == "ds/MasterDeletePrice" ? 0 : int.Parse(V("MasterId"));
+                    foreach (var key in name == "ds/MasterDeletePrice" || row == null ? new string[0] : new[] { "ZxPrice", "HdPrice" })
+                    {
+                        row[key] = int.Parse(V(key));
+                    }
+                    break;
+                case "bz/DeleteUserAddBaZi" or "bz/StickieUserAddBaZi" or "bz/CancelStickieUserAddBaZi":
+                    // The chart leaves its page; pinned it goes first on page 1, unpinned after the pinned ones.
+                    var pages = Enumerable.Range(1, (int?)Kept("bz/GetUserAddBaZi", uid, "1")?["ZYS"] ?? 0).Select(n => Kept("bz/GetUserAddBaZi", uid, n.ToString())["BZSJ"].AsArray()).ToList();
+                    var chart = pages.SelectMany(c => c).FirstOrDefault(c => c["JLID"].ToJsonString() == V("JLID"));
+                    pages.FirstOrDefault(c => c.Contains(chart))?.Remove(chart);
+                    if (chart != null && name != "bz/DeleteUserAddBaZi")
+                    {
+                        chart["SFZD"] = name == "bz/StickieUserAddBaZi";
+                        pages[0].Insert((bool)chart["SFZD"] ? 0 : pages[0].Count(c => (bool)c["SFZD"]), chart);
+                    }
                     break;
                 case "ChangeTelePhone":
                     Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");

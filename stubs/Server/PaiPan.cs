@@ -69,7 +69,7 @@ public static class PaiPan
         var node = JsonSerializer.SerializeToNode(reply, Json);
         if (stored == null)
         {
-            return JsonSerializer.Serialize(new { ReturnCode = 0, ReturnData = node.ToJsonString(Json), ReturnMessage = "成功" }, Json);
+            return WanNianLi.Result(0, node.ToJsonString(Json), "成功");
         }
         var saved = JsonNode.Parse(File.ReadAllText(stored)).AsObject();
         if (node is not JsonObject computed || Data(saved) is not JsonObject kept)
@@ -159,7 +159,7 @@ public static class PaiPan
     /// <summary>The 节 on or before t and the one after it.</summary>
     static ((int i, DateTime t) prev, (int i, DateTime t) next) Jie(DateTime t)
     {
-        var jie = Enumerable.Range(t.Year - 1, 3).SelectMany(WanNianLi.Terms).Where(p => p.i % 2 == 0).ToList();
+        var jie = WanNianLi.TermsAround(t.Year).Where(p => p.i % 2 == 0).ToList();
         return (jie.Last(p => p.t <= t), jie.First(p => p.t > t));
     }
 

@@ -167,32 +167,31 @@ public partial class StandInServer
         bool check = Has(name, "IsBuy") || Same(name, "jc/GetHaoMaCeSuanData") || Same(name, "qm/GetQiMing");
         bool pay = PayNames.Any(n => Same(name, n));
         // Paying from the balance (BuyYuanBao Equipment=0, ds/BuyImmediatePay DeviceType=3, ds/BuyInteract PayWay=1) is a buy, not a pay page.
-        string V(string key) => values.TryGetValue(key, out var v) ? v : "";
-        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi") || Same(name, "BuyYuanBao") && V("Equipment") == "0"
-            || Same(name, "ds/BuyImmediatePay") && V("DeviceType") == "3" || Same(name, "ds/BuyInteract") && V("PayWay") == "1";
+        bool buy = Has(name, "GouMai") || Has(name, "UserBuy") || Same(name, "xs/AddTieZiWenTi") || Same(name, "BuyYuanBao") && values.GetValueOrDefault("Equipment") == "0"
+            || Same(name, "ds/BuyImmediatePay") && values.GetValueOrDefault("DeviceType") == "3" || Same(name, "ds/BuyInteract") && values.GetValueOrDefault("PayWay") == "1";
         pay &= !buy;
         bool spend = Same(name, "qft/ExchangeShop") || Same(name, "qft/UpTribute") && values.TryGetValue("IsExChange", out var exchange) && Same(exchange, "True");
         if (!isPaid && check)
         {
-            return Result(1, "该功能需要购买后使用", "该功能需要购买后使用");
+            return WanNianLi.Result(1, "该功能需要购买后使用", "该功能需要购买后使用");
         }
         if (!isPaid && pay)
         {
             var bean = new JsonObject { ["paytype"] = "web", ["url"] = $"http://{authority}/pay", ["paymsg"] = "" };
-            return Result(-1, bean.ToJsonString(Json), "请在支付页完成支付");
+            return WanNianLi.Result(-1, bean.ToJsonString(Json), "请在支付页完成支付");
         }
         if (!isPaid && buy)
         {
-            return Result(2, "", "余额不足，购买未完成");
+            return WanNianLi.Result(2, "", "余额不足，购买未完成");
         }
         if (!isPaid && spend)
         {
-            return Result(3, "", "元宝不足");
+            return WanNianLi.Result(3, "", "元宝不足");
         }
         string file = Stored(name, values), computed = PaiPan.Answer(name, values, data, file);
         if (file == null || computed != null)
         {
-            return computed ?? (isPaid && (check || pay || buy || spend) ? Result(0, "0", "购买成功") : null);
+            return computed ?? (isPaid && (check || pay || buy || spend) ? WanNianLi.Result(0, "0", "购买成功") : null);
         }
         var reply = Load(file, values);
         Keep(name, values, reply, authority);
@@ -222,9 +221,6 @@ public partial class StandInServer
     static bool Has(string name, string part) => name.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
 
     static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
-
-    static string Result(int code, string returnData, string message) =>
-        new JsonObject { ["ReturnCode"] = code, ["ReturnData"] = returnData, ["ReturnMessage"] = message }.ToJsonString(Json);
 
     /// <summary>The stored reply file for a request: the per-parameter file with most matching pairs (ties: first by file name), else DIR/api/name.json.</summary>
     string Stored(string name, Dictionary<string, string> values)
@@ -292,7 +288,9 @@ public partial class StandInServer
                 {
                     if (sub == 0 || sub == 3)
                     {
-                        var list = new JsonArray(Rooms().Values.Where(r => plate == null || (string)r["Plate"] == plate).Select(r => r.DeepClone()).ToArray());
+                        // The user's rooms (created or joined) and the notice room every user sees.
+                        var list = new JsonArray(Rooms().Values.Where(r => (plate == null || (string)r["Plate"] == plate) && ((string)r["Plate"] == "Notice" || (int)r["CreateUserId"] == client.User
+                            || r["Mambers"].AsArray().Any(m => (int)m["UserId"] == client.User))).Select(r => r.DeepClone()).ToArray());
                         Send(client, sub, list.ToJsonString(Json), plate, null);
                     }
                     else if ((sub == 1 || sub == 2) && key != null)

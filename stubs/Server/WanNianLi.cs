@@ -45,7 +45,7 @@ public static class WanNianLi
         }
         try
         {
-            return JsonSerializer.Serialize(new { ReturnCode = 0, ReturnData = JsonSerializer.Serialize(reply(), Json), ReturnMessage = "成功" }, Json);
+            return Result(0, JsonSerializer.Serialize(reply(), Json), "成功");
         }
         catch (ArgumentOutOfRangeException)
         {
@@ -53,6 +53,10 @@ public static class WanNianLi
             return null;
         }
     }
+
+    /// <summary>The reply envelope (ApiResult JSON) of every answer.</summary>
+    internal static string Result(int code, string returnData, string message) =>
+        JsonSerializer.Serialize(new { ReturnCode = code, ReturnData = returnData, ReturnMessage = message }, Json);
 
     /// <summary>The yearly file GET NongLiData/2026.wnl or JieQiLiData/2026.wnl, or null.</summary>
     public static byte[] Wnl(string path)
@@ -130,7 +134,7 @@ public static class WanNianLi
     /// <summary>The 24 terms of year y, 小寒 to 冬至 (i indexes JieQiMing), with their Beijing times.</summary>
     internal static IEnumerable<(int i, DateTime t)> Terms(int y) => Enumerable.Range(0, 24).Select(i => (i, GongNongLiZhuanHuan.JieQiTime(y, (285 + 15 * i) % 360)));
 
-    static List<(int i, DateTime t)> TermsAround(int y) => Enumerable.Range(y - 1, 3).SelectMany(Terms).ToList();
+    internal static List<(int i, DateTime t)> TermsAround(int y) => Enumerable.Range(y - 1, 3).SelectMany(Terms).ToList();
 
     /// <summary>节气历 date of day d: year, month (1 = 寅月 from 立春 … 12 = 丑月 from 小寒) and day; a 节 starts its month on its day.</summary>
     static (int y, int m, int day) JieQiRi(DateTime d, List<(int i, DateTime t)> terms)
