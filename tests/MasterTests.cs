@@ -102,6 +102,7 @@ public class MasterTests
         app.Type("Bottom/ZiXunTianXiePage/InputField", "今年换工作好吗");
         app.TapShown("ZiXunTianXiePage/ZiXun");
         Assert.Equal("ZiXunChatPage", app.Screen);
+        app.TapShown("PersonInfo/Detail");
         Assert.Equal("姓名：王明", app.TextOf("BG/BaoShu"));
         Assert.Equal("出生地址：中国 北京市 北京市 东城区", app.TextOf("BG/BrithPlace"));
     }
@@ -166,7 +167,7 @@ public class MasterTests
         app.TapShown("DaShiPingLun/TitleBar/back", "DaShiDetail/TitleBar/back", "Content/LoadMore(Clone)");
         Assert.Equal("王老师", app.TextOf("Content/item(Clone)[2]/0/1"));
         app.Type("Bottom/DaShiList/function/Dropdown", "1");
-        app.TapShown("SXItem(Clone)[4]", "Operation/Sure");
+        app.TapShown("DaShiList/function/Screen", "SXItem(Clone)[4]", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=2&Page=1&Zodiac=&Sort=1"));
         Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
         Assert.DoesNotContain("张大师", app.Show());
