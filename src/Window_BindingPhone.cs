@@ -303,11 +303,10 @@ public class Window_BindingPhone : AWindow
         var NickName = UserData.instance.ThirdName;
         // Any ThirdGender other than "男" is sent as "2".
         var Gender = UserData.instance.ThirdGender == "男" ? "1" : "2";
-        // The head-icon URL is sent DES-encrypted. The other fields are placed into the form
-        // string as they are.
+        // The head-icon URL is sent DES-encrypted.
         var HeadIcon = DESHelper.EncryptString(UserData.instance.ThirdHeadUrl);
         MonoSingleton<HttpHelper>.instance.RequestPost("Login", $"Telephone={telephone}&Pin={PIN}&Openid={OpenId}&LoginType={LogType}&Gender={Gender}" +
-            $"&PhoneType={PlateType}&Channel={Channel}&LoginPlatform={LoginPlatform}&NickName={NickName}&FatherId={fatherid}&HeadIcon={HeadIcon}&PlateType=0");
+            $"&PhoneType={PlateType}&Channel={Channel}&LoginPlatform={LoginPlatform}&NickName={Uri.EscapeDataString(NickName ?? "")}&FatherId={Uri.EscapeDataString(fatherid)}&HeadIcon={HeadIcon}&PlateType=0");
 
 
     }
