@@ -175,6 +175,8 @@ public class MasterTests
         Assert.Equal("赵老师", app.TextOf("Top/Name"));
         app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
         Assert.Equal("WebviewPage", app.Screen);
+        app.TapShown("WebviewPage/TitleBar/back", "DaShiDetail/XiaDan");
+        Assert.Equal("ZX20261213005", app.TextOf("OrderNum/num"));
     }
 
     [Fact]
