@@ -240,8 +240,8 @@ public class Window_BindingPhone : AWindow
     /// </summary>
     private void GetSmsCode()
     {
-        MonoSingleton<HttpHelper>.instance.RequestPost("GetSmsCode", $"Telephone={text_phone.text}" +
-            $"&VerifyCode={text_picture.text}" +
+        MonoSingleton<HttpHelper>.instance.RequestPost("GetSmsCode", $"Telephone={Uri.EscapeDataString(text_phone.text)}" +
+            $"&VerifyCode={Uri.EscapeDataString(text_picture.text)}" +
             $"&QuHao={Uri.EscapeDataString(button_quhao.GetComponent<Text>().text)}" +
             $"&MAC={CommonUtil.GetMacValue()}");
 
@@ -305,7 +305,7 @@ public class Window_BindingPhone : AWindow
         var Gender = UserData.instance.ThirdGender == "男" ? "1" : "2";
         // The head-icon URL is sent DES-encrypted.
         var HeadIcon = DESHelper.EncryptString(UserData.instance.ThirdHeadUrl);
-        MonoSingleton<HttpHelper>.instance.RequestPost("Login", $"Telephone={telephone}&Pin={PIN}&Openid={OpenId}&LoginType={LogType}&Gender={Gender}" +
+        MonoSingleton<HttpHelper>.instance.RequestPost("Login", $"Telephone={Uri.EscapeDataString(telephone)}&Pin={Uri.EscapeDataString(PIN)}&Openid={OpenId}&LoginType={LogType}&Gender={Gender}" +
             $"&PhoneType={PlateType}&Channel={Channel}&LoginPlatform={LoginPlatform}&NickName={Uri.EscapeDataString(NickName ?? "")}&FatherId={Uri.EscapeDataString(fatherid)}&HeadIcon={HeadIcon}&PlateType=0");
 
 
@@ -332,7 +332,7 @@ public class Window_BindingPhone : AWindow
     /// </summary>
     private void GetChangeTelePhone()
     {
-        MonoSingleton<HttpHelper>.instance.RequestPost("ChangeTelePhone", $"UId={UserData.instance.UserId}&Telephone={input_phone.text}&Pin={text_yanzhengma.text}");
+        MonoSingleton<HttpHelper>.instance.RequestPost("ChangeTelePhone", $"UId={UserData.instance.UserId}&Telephone={Uri.EscapeDataString(input_phone.text)}&Pin={Uri.EscapeDataString(text_yanzhengma.text)}");
     }
     public void HandleChangeTelePhone(ApiResult data)
     {

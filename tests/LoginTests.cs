@@ -43,9 +43,9 @@ public class LoginTests
         app.Tap(P + "way/wechat");
         Assert.Equal("LoginRegisterPage", app.Screen);
         app.Type(P + "phone/Input/InputField", "13900000000");
-        app.Type(P + "picture/InputField", "ab12");
+        app.Type(P + "picture/InputField", "ab+12");
         app.Tap(P + "yanzhengma/getYanZheng");
-        Assert.Contains(app.Requests, r => r.StartsWith("POST GetSmsCode Telephone=13900000000&VerifyCode=ab12&QuHao=%2B86&"));
+        Assert.Contains(app.Requests, r => r.StartsWith("POST GetSmsCode Telephone=13900000000&VerifyCode=ab%2B12&QuHao=%2B86&"));
         app.Type(P + "yanzhengma/InputField", "123456");
         app.Tap(P + "register");
         Assert.Equal("BindingPhone", app.Screen);

@@ -181,7 +181,7 @@ namespace EvtaNorSDK {
         }
 
         void GetSmsCode() {
-            HttpHelper.instance.RequestPost("GetSmsCode", $"Telephone={ text_phone.text }&VerifyCode={text_picture.text}&QuHao={Uri.EscapeDataString(button_quhao.GetComponent<Text>().text)}&MAC={ CommonUtil.GetMacValue() }");
+            HttpHelper.instance.RequestPost("GetSmsCode", $"Telephone={Uri.EscapeDataString(text_phone.text)}&VerifyCode={Uri.EscapeDataString(text_picture.text)}&QuHao={Uri.EscapeDataString(button_quhao.GetComponent<Text>().text)}&MAC={ CommonUtil.GetMacValue() }");
         }
 
         public void HandleSmsCode(ApiResult data) {
@@ -239,7 +239,7 @@ namespace EvtaNorSDK {
             // The avatar URL is sent through DESHelper.EncryptString rather than as plain text.
             string HeadIcon = DESHelper.EncryptString(UserData.instance.ThirdHeadUrl);
 
-            HttpHelper.instance.RequestPost("Login", $"Telephone={Tel}" + $"&Pin={pin}" + $"&Openid={OpenId}" + $"&LoginType={LoginType}" + $"&Gender={Gender}" + $"&PhoneType={PhoneType}" + $"&Channel={Channel}" + $"&LoginPlatform={LoginPlatform}" + $"&NickName={Uri.EscapeDataString(NickName ?? "")}" + $"&FatherId={Uri.EscapeDataString(didFatherId)}" + $"&HeadIcon={HeadIcon}" + $"&PlateType=0");
+            HttpHelper.instance.RequestPost("Login", $"Telephone={Uri.EscapeDataString(Tel)}" + $"&Pin={Uri.EscapeDataString(pin)}" + $"&Openid={OpenId}" + $"&LoginType={LoginType}" + $"&Gender={Gender}" + $"&PhoneType={PhoneType}" + $"&Channel={Channel}" + $"&LoginPlatform={LoginPlatform}" + $"&NickName={Uri.EscapeDataString(NickName ?? "")}" + $"&FatherId={Uri.EscapeDataString(didFatherId)}" + $"&HeadIcon={HeadIcon}" + $"&PlateType=0");
         }
 
         public void HandleZhuChe(ApiResult data) {
