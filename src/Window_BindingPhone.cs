@@ -240,8 +240,8 @@ public class Window_BindingPhone : AWindow
     /// </summary>
     private void GetSmsCode()
     {
-        MonoSingleton<HttpHelper>.instance.RequestPost("GetSmsCode", $"Telephone={text_phone.text}" +
-            $"&VerifyCode={text_picture.text}" +
+        MonoSingleton<HttpHelper>.instance.RequestPost("GetSmsCode", $"Telephone={Uri.EscapeDataString(text_phone.text)}" +
+            $"&VerifyCode={Uri.EscapeDataString(text_picture.text)}" +
             $"&QuHao={Uri.EscapeDataString(button_quhao.GetComponent<Text>().text)}" +
             $"&MAC={CommonUtil.GetMacValue()}");
 
@@ -303,11 +303,10 @@ public class Window_BindingPhone : AWindow
         var NickName = UserData.instance.ThirdName;
         // Any ThirdGender other than "男" is sent as "2".
         var Gender = UserData.instance.ThirdGender == "男" ? "1" : "2";
-        // The head-icon URL is sent DES-encrypted. The other fields are placed into the form
-        // string as they are.
+        // The head-icon URL is sent DES-encrypted.
         var HeadIcon = DESHelper.EncryptString(UserData.instance.ThirdHeadUrl);
-        MonoSingleton<HttpHelper>.instance.RequestPost("Login", $"Telephone={telephone}&Pin={PIN}&Openid={OpenId}&LoginType={LogType}&Gender={Gender}" +
-            $"&PhoneType={PlateType}&Channel={Channel}&LoginPlatform={LoginPlatform}&NickName={NickName}&FatherId={fatherid}&HeadIcon={HeadIcon}&PlateType=0");
+        MonoSingleton<HttpHelper>.instance.RequestPost("Login", $"Telephone={Uri.EscapeDataString(telephone)}&Pin={Uri.EscapeDataString(PIN)}&Openid={OpenId}&LoginType={LogType}&Gender={Gender}" +
+            $"&PhoneType={PlateType}&Channel={Channel}&LoginPlatform={LoginPlatform}&NickName={Uri.EscapeDataString(NickName ?? "")}&FatherId={Uri.EscapeDataString(fatherid)}&HeadIcon={HeadIcon}&PlateType=0");
 
 
     }
@@ -333,7 +332,7 @@ public class Window_BindingPhone : AWindow
     /// </summary>
     private void GetChangeTelePhone()
     {
-        MonoSingleton<HttpHelper>.instance.RequestPost("ChangeTelePhone", $"UId={UserData.instance.UserId}&Telephone={input_phone.text}&Pin={text_yanzhengma.text}");
+        MonoSingleton<HttpHelper>.instance.RequestPost("ChangeTelePhone", $"UId={UserData.instance.UserId}&Telephone={Uri.EscapeDataString(input_phone.text)}&Pin={Uri.EscapeDataString(text_yanzhengma.text)}");
     }
     public void HandleChangeTelePhone(ApiResult data)
     {
