@@ -140,10 +140,7 @@ public class BaZiTests
         app.Type(PP + "name", "李四");
         app.Tap(PP + "brithday");
         // 1991-02-14 on the 公历 wheels, then 农历 (1990 腊月三十) at 7 o'clock
-        app.PickDate(G, 1991, 2, 14, false);
-        app.Tap(G + "Type/nongli");
-        app.Scroll(G + "NongLiData/ScrollViewHour", 7 - DateTime.Now.Hour);
-        app.Tap(G + "Operation/GainData");
+        app.PickLunar(G, 1991, 2, 14, 7);
         app.Tap(PP + "address");
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         app.Tap(PP + "cesuan");
@@ -204,10 +201,7 @@ public class BaZiTests
         const string G = "Bottom/ChengGuFenXi/ChooseGongNongLi(Clone)/";
         app.Tap("Bottom/ChengGuFenXi/Info/brithday");
         // 1990-06-15 on the 公历 wheels, then 农历 (五月廿三) at 8 o'clock
-        app.PickDate(G, 1990, 6, 15, false);
-        app.Tap(G + "Type/nongli");
-        app.Scroll(G + "NongLiData/ScrollViewHour", 8 - DateTime.Now.Hour);
-        app.Tap(G + "Operation/GainData");
+        app.PickLunar(G, 1990, 6, 15, 8);
         app.Tap("Bottom/ChengGuFenXi/CeSuan");
         Assert.Equal(Unpaid, app.TextOf("ChengGuFenXi/VipDialog(Clone)/BG/Content"));
         Assert.Equal("ChengGuFenXi", app.Screen);
@@ -235,10 +229,7 @@ public class BaZiTests
         app.Tap(H + "NvFang/place");
         app.ChoosePlace(H, 2);
         app.Tap(H + "NvFang/brithday");
-        app.PickDate(G, 1992, 4, 3, false);
-        app.Tap(G + "Type/nongli");
-        app.Scroll(G + "NongLiData/ScrollViewHour", 10 - DateTime.Now.Hour);
-        app.Tap(G + "Operation/GainData");
+        app.PickLunar(G, 1992, 4, 3, 10);
         Assert.Equal("中国广东省广州市越秀区", app.TextOf("NvFang/place"));
         app.Tap(H + "CeSuan");
         Assert.Equal(Unpaid, app.TextOf("BaZiHeHun/VipDialog(Clone)/BG/Content"));

@@ -172,6 +172,17 @@ public sealed class TestApp : IDisposable
     }
 
     /// <summary>
+    /// On the date picker at this path, the 公历 date turned to, then its 农历 tab at this hour, confirmed.
+    /// </summary>
+    public void PickLunar(string picker, int y, int m, int d, int hour)
+    {
+        PickDate(picker, y, m, d, false);
+        Tap(picker + "Type/nongli");
+        Scroll(picker + "NongLiData/ScrollViewHour", hour - DateTime.Now.Hour);
+        Tap(picker + "Operation/GainData");
+    }
+
+    /// <summary>
     /// On the place picker under this page: 中国, the province at this index, its first city and first county.
     /// </summary>
     public void ChoosePlace(string page, int province)
