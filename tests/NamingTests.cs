@@ -43,9 +43,11 @@ public class NamingTests
         Assert.All(names, l => Assert.Matches("text=\"李(嘉.|.嘉) ", l));
         // the 定字 cleared: the next search is not held to it
         app.Tap("Bottom/QiMingList/TitleBar/back");
+        // (王: its shuffled pairs give a full first page within the list's wait, as in the next test)
+        app.Type(Form + "xingshi", "王");
         app.Type(Form + "dingzi", "");
         app.Tap(Form + "toqiming");
-        Assert.Contains(app.Show().Split('\n'), l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name ") && !l.Contains("嘉"));
+        Assert.Contains(app.Show().Split('\n'), l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王") && !l.Contains("嘉"));
     }
 
     [Fact]
