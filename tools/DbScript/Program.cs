@@ -58,7 +58,6 @@ static class Program
     }
 
     static object[] R(params object[] v) { return v; }
-    static int Zhi(char c) { return DZ.IndexOf(c); }
     static string GZ(int i) { return GongNongLiZhuanHuan.GanZhi(i); }
 
     #endregion
