@@ -75,7 +75,7 @@ public class GongNongLiZhuanHuan
         GanZhiHourString = HourGanZhi(di, Date.Hour);
     }
 
-    static int Mod(int a, int n) { return ((a % n) + n) % n; }
+    public static int Mod(int a, int n) { return ((a % n) + n) % n; }
     static double Mod(double a, double n) { return ((a % n) + n) % n; }
 
     /// <summary>六十甲子第 i 个（0=甲子）</summary>

@@ -110,7 +110,7 @@ public static class PaiPan
     static DateTime ZhenTaiYang(DateTime t, double jd) => t.AddSeconds(Math.Round((-jd - 120) * 240));
 
     /// <summary>Index of a pillar in the sixty (甲子 0).</summary>
-    static int Idx(string gz) => WanNianLi.Mod(6 * TG.IndexOf(gz[0]) - 5 * DZ.IndexOf(gz[1]), 60);
+    static int Idx(string gz) => GongNongLiZhuanHuan.Mod(6 * TG.IndexOf(gz[0]) - 5 * DZ.IndexOf(gz[1]), 60);
 
     static string NaYin(string gz) => NaYinMing[Idx(gz) / 2];
 
@@ -118,14 +118,14 @@ public static class PaiPan
     static string ShiShen(char r, char s)
     {
         int a = TG.IndexOf(r), b = TG.IndexOf(s);
-        return ShiShenMing[WanNianLi.Mod(b / 2 - a / 2, 5) * 2 + (a + b) % 2];
+        return ShiShenMing[GongNongLiZhuanHuan.Mod(b / 2 - a / 2, 5) * 2 + (a + b) % 2];
     }
 
     /// <summary>十二长生 of stem s on branch b: yang stems count forward from their 长生 (甲亥 丙戊寅 庚巳 壬申), yin backward (乙午 丁己酉 辛子 癸卯).</summary>
     static string ChangSheng(char s, char b)
     {
         int a = TG.IndexOf(s), start = DZ.IndexOf("亥午寅酉寅酉巳子申卯"[a]), x = DZ.IndexOf(b);
-        return ChangShengMing[WanNianLi.Mod(a % 2 == 0 ? x - start : start - x, 12)];
+        return ChangShengMing[GongNongLiZhuanHuan.Mod(a % 2 == 0 ? x - start : start - x, 12)];
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ public static class PaiPan
     static string[] ShenSha(string[] bz, char b)
     {
         int x = DZ.IndexOf(b);
-        bool Of(int add) => new[] { bz[0][1], bz[2][1] }.Any(c => WanNianLi.Mod(add - 3 * (DZ.IndexOf(c) % 4), 12) == x);
+        bool Of(int add) => new[] { bz[0][1], bz[2][1] }.Any(c => GongNongLiZhuanHuan.Mod(add - 3 * (DZ.IndexOf(c) % 4), 12) == x);
         bool gui = new[] { bz[0][0], bz[2][0] }.Any(c => "丑未子申亥酉亥酉丑未子申丑未寅午卯巳卯巳".Substring(TG.IndexOf(c) * 2, 2).Contains(b));
         return new[] { (Of(9), "桃花"), (Of(2), "驿马"), (gui, "天乙贵人"), (Of(0), "将星") }.Where(p => p.Item1).Select(p => p.Item2).ToArray();
     }
@@ -146,8 +146,8 @@ public static class PaiPan
     /// <summary>命宫: 正月 on 子 counting back to the birth month, the birth hour there counting on to 卯; its stem by 五虎遁 from the year stem.</summary>
     static string MingGong(string[] bz)
     {
-        int p = WanNianLi.Mod(5 - DZ.IndexOf(bz[1][1]) - DZ.IndexOf(bz[3][1]), 12);
-        return TG[(TG.IndexOf(bz[0][0]) % 5 * 2 + 2 + WanNianLi.Mod(p - 2, 12)) % 10] + "" + DZ[p];
+        int p = GongNongLiZhuanHuan.Mod(5 - DZ.IndexOf(bz[1][1]) - DZ.IndexOf(bz[3][1]), 12);
+        return TG[(TG.IndexOf(bz[0][0]) % 5 * 2 + 2 + GongNongLiZhuanHuan.Mod(p - 2, 12)) % 10] + "" + DZ[p];
     }
 
     static object NongLi(GongNongLiZhuanHuan z, bool hour) => new
@@ -219,7 +219,7 @@ public static class PaiPan
         var first = GongNongLiZhuanHuan.Calendar.MinSupportedDateTime.Date;
         int hb = DZ.IndexOf(bz[3][1]);
         var list = new List<object>();
-        for (var d = first.AddDays(WanNianLi.Mod(Idx(bz[2]) - GongNongLiZhuanHuan.DayIndex(first), 60)); d.Year <= 2100; d = d.AddDays(60))
+        for (var d = first.AddDays(GongNongLiZhuanHuan.Mod(Idx(bz[2]) - GongNongLiZhuanHuan.DayIndex(first), 60)); d.Year <= 2100; d = d.AddDays(60))
         {
             foreach (var t in (hb == 0 ? new[] { 0, 23 } : new[] { 2 * hb - 1 }).Select(h => d.AddHours(h)))
             {
@@ -264,7 +264,7 @@ public static class PaiPan
         string Gua(string[] bz, DateTime t, bool man)
         {
             int y = t.Year - (GongNongLiZhuanHuan.GanZhi(t.Year - 4) == bz[0] ? 0 : 1);
-            return NativeData.mingGongJieGuo(man ? WanNianLi.Mod(2000 - y, 9) : WanNianLi.Mod(y - 1904, 9), man ? "男" : "女");
+            return NativeData.mingGongJieGuo(man ? GongNongLiZhuanHuan.Mod(2000 - y, 9) : GongNongLiZhuanHuan.Mod(y - 1904, 9), man ? "男" : "女");
         }
         string Dir(string g) => "北 南 东 东南 西北 西南 东北 西".Split(' ')["坎离震巽乾坤艮兑".IndexOf(g)];
         string Sx(string[] bz) => GongNongLiZhuanHuan.ShengXiao[DZ.IndexOf(bz[0][1])].ToString();

@@ -77,7 +77,6 @@ public static class WanNianLi
         }
     }
 
-    public static int Mod(int a, int n) { return ((a % n) + n) % n; }
 
     /// <summary>节 m（1=寅月立春 … 12=丑月小寒）的日期，m=12 在次年年初</summary>
     public static DateTime JieDate(int y, int m)
@@ -91,7 +90,7 @@ public static class WanNianLi
     // 十二神（黄黑道），序号 0,1,4,5,7,10 为黄道
     public static bool HuangDao(int i) { return i == 0 || i == 1 || i == 4 || i == 5 || i == 7 || i == 10; }
     /// <summary>以 b 支起青龙（月支管日，日支管时）：寅申起子，卯酉起寅，辰戌起辰，巳亥起午，子午起申，丑未起戌</summary>
-    public static int HhdIndex(int b, int target) { return Mod(target - Mod(b - 2, 6) * 2, 12); }
+    public static int HhdIndex(int b, int target) { return GongNongLiZhuanHuan.Mod(target - GongNongLiZhuanHuan.Mod(b - 2, 6) * 2, 12); }
 
     public static readonly string[] JianChuYi =
     {
@@ -110,7 +109,7 @@ public static class WanNianLi
     /// <summary>宜忌按建除十二神定，黑道日只留前三项所宜（m 月支、d 日支）</summary>
     public static (string ys, string js) DayYiJi(int m, int d)
     {
-        int j = Mod(d - m, 12);
+        int j = GongNongLiZhuanHuan.Mod(d - m, 12);
         string ys = JianChuYi[j];
         if (!HuangDao(HhdIndex(m, d))) ys = string.Join(",", ys.Split(',').Take(3));
         return (ys, JianChuJi[j]);
@@ -159,7 +158,7 @@ public static class WanNianLi
         {
             return "一二三四五六七八九"[k / 9] + "九第" + (k % 9 + 1) + "天";
         }
-        DateTime Geng(int i) { var t = terms.Find(p => p.i == i && p.t.Year == d.Year).t.Date; return t.AddDays(Mod(6 - GongNongLiZhuanHuan.DayIndex(t), 10)); }
+        DateTime Geng(int i) { var t = terms.Find(p => p.i == i && p.t.Year == d.Year).t.Date; return t.AddDays(GongNongLiZhuanHuan.Mod(6 - GongNongLiZhuanHuan.DayIndex(t), 10)); }
         DateTime chu = Geng(11).AddDays(20), mo = Geng(14);
         var fu = new[] { ("初伏", chu), ("中伏", chu.AddDays(10)), ("末伏", mo) }.LastOrDefault(f => f.Item2 <= d);
         return fu.Item1 != null && d < mo.AddDays(10) ? fu.Item1 + "第" + ((d - fu.Item2).Days + 1) + "天" : "";

@@ -220,7 +220,7 @@ static class Program
         for (int m = 0; m < 12; m++)
             for (int d = 0; d < 12; d++)
             {
-                int h = HhdIndex(m, d), j = Mod(d - m, 12);
+                int h = HhdIndex(m, d), j = GongNongLiZhuanHuan.Mod(d - m, 12);
                 hhd.Add(R(DZ[m].ToString(), DZ[d].ToString(), HhdShen[h],
                     HhdShen[h] + (HuangDao(h) ? "为黄道吉神，值日诸事多宜。" : "为黑道凶神，值日行事宜谨慎。")));
                 ses.Add(R(DZ[m].ToString(), DZ[d].ToString(), JianChu[j], JianChu[j] + "日" + JianChuJiXiong[j],
@@ -296,7 +296,7 @@ static class Program
             }));
 
         // 红沙日：孟月酉日，仲月巳日，季月丑日
-        Table("LC_T_HL_HongShaRi", "YZ TEXT, RZ TEXT", Enumerable.Range(0, 12).Select(m => R(DZ[m].ToString(), "酉巳丑"[Mod(m - 2, 3)].ToString())));
+        Table("LC_T_HL_HongShaRi", "YZ TEXT, RZ TEXT", Enumerable.Range(0, 12).Select(m => R(DZ[m].ToString(), "酉巳丑"[GongNongLiZhuanHuan.Mod(m - 2, 3)].ToString())));
         // 绝烟火日：正月起，丁卯、甲子、癸酉、庚午循环
         string[] jyh = { "丁卯", "甲子", "癸酉", "庚午" };
         Table("LC_T_HL_JueYanHuoRi", "YZ TEXT, RGZ TEXT", Enumerable.Range(0, 12).Select(i => R(DZ[(i + 2) % 12].ToString(), jyh[i % 4])));
@@ -313,7 +313,7 @@ static class Program
         var yg = new List<object[]>();
         for (int i = 0; i < 12; i++)
         {
-            int day = Mod(13 - 2 * i, 28);
+            int day = GongNongLiZhuanHuan.Mod(13 - 2 * i, 28);
             yg.Add(R(DZ[(i + 2) % 12].ToString(), GongNongLiZhuanHuan.RiMing[day - 1]));
         }
         yg.Add(R("申", "廿九"));
