@@ -20,7 +20,7 @@ public class DivinationTests
         for (int i = 0; i < 6; i++)
         {
             app.Do(i % 2 == 0 ? "tap Bottom/LiuYaoPage/GuiKe" : "shake");
-            Player.RunUntilIdle(); Player.RunUntilIdle();
+            Player.RunUntilIdle(2);
         }
         Assert.Equal(6, app.Show().Split('\n').Count(l => l.Contains("/Gua/item(Clone)") && l.Contains("/Text2 text=")));
         app.Tap("Bottom/LiuYaoPage/JieGua(Clone)");
@@ -122,7 +122,7 @@ public class DivinationTests
         app.Tap("Bottom/QiuQianPage/QianTypeDialog/ScrollView/Viewport/Content/Item(Clone)[3]");
         Assert.Equal("关帝灵签", app.TextOf("TitleBar/title/name"));
         app.Do("shake");
-        Player.RunUntilIdle(); Player.RunUntilIdle(); Player.RunUntilIdle();
+        Player.RunUntilIdle(3);
         string xu = app.TextOf("QianResultDialog/qianxu");
         Assert.Matches("^关帝" + xu + @"\((上上|上吉|中吉|中平|下下)\)$", app.TextOf("QianResultDialog/title"));
         app.Tap("Bottom/QiuQianPage/QianResultDialog/jieqian");
@@ -135,7 +135,7 @@ public class DivinationTests
         app.Tap("Bottom/QiuQianPage/TitleBar/title");
         app.Tap("Bottom/QiuQianPage/QianTypeDialog/ScrollView/Viewport/Content/Item(Clone)[1]");
         app.Do("shake");
-        Player.RunUntilIdle(); Player.RunUntilIdle(); Player.RunUntilIdle();
+        Player.RunUntilIdle(3);
         app.Tap("Bottom/QiuQianPage/QianResultDialog/jieqian");
         Assert.StartsWith("财运灵签", app.TextOf("JieQianDialog/ScrollView/Viewport/Content/1/title"));
         Assert.DoesNotContain("JieQianDialog/ScrollView/Viewport/Content/3", app.Show());

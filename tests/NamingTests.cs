@@ -22,7 +22,7 @@ public class NamingTests
     /// <summary>Seconds of frames, so that the toasts already shown have gone.</summary>
     static void Wait(int seconds)
     {
-        for (int i = 0; i < seconds; i++) Player.RunUntilIdle();
+        Player.RunUntilIdle(seconds);
     }
 
     [Fact]
