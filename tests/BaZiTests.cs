@@ -153,9 +153,29 @@ public class BaZiTests
     }
 
     [Fact]
+    public void CastChartIsSavedAndListed()
+    {
+        using var app = Open("BaZiPaiPan", a => a.Server.MarkPaid("bz/GetIsBuyPuTongPan"));
+        app.Type(PP + "name", "李四");
+        app.TapShown(PP + "brithday", "ChooseGongNongLi(Clone)/Operation/GainData", PP + "address");
+        app.ChoosePlace("Bottom/BaZiPaiPan/", 0);
+        app.Tap(PP + "cesuan");
+        string day = app.TextOf("QianKun/Ri");
+        app.TapShown("XianTianMingPan/TitleBar/back", "BaZiPaiPan/TitleBar/jilu");
+        Assert.Equal("李四", app.TextOf("item(Clone)/name"));
+        Assert.StartsWith(DateTime.Now.ToString("yyyy年MM月dd日"), app.TextOf("item(Clone)/date"));
+        Assert.Equal(day, app.TextOf("item(Clone)/rgz"));
+    }
+
+    [Fact]
     public void ListPagesPinsDeletesAndOpensChart()
     {
-        using var app = Open("BaZiPaiPan");
+        // saved charts (the sample holds none): 张三 pinned and 王芳 on page 1, 赵六 on page 2
+        object Saved(int id, string name, int gender, string bz, DateTime t, bool top = false) => new { JLID = id, XM = name, XB = gender, NGZ = bz[..2], YGZ = bz[2..4], RGZ = bz[4..6], SGZ = bz[6..],
+            CSRQ = new { t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second }, JD = -116.4, WD = 39.9, SFZD = top };
+        using var app = Open("BaZiPaiPan", a => a
+            .Reply("bz/GetUserAddBaZi", 0, new { ZYS = 2, BZSJ = new[] { Saved(11, "张三", 1, "甲子丙寅癸巳壬子", new DateTime(1984, 2, 29, 0, 30, 0), true), Saved(12, "王芳", 2, "庚午壬午辛亥壬辰", new DateTime(1990, 6, 15, 8, 5, 0)) } }, key: "Page=1,Uid=1")
+            .Reply("bz/GetUserAddBaZi", 0, new { ZYS = 2, BZSJ = new[] { Saved(13, "赵六", 1, "庚辰戊子甲子庚午", new DateTime(2001, 1, 1, 12, 0, 0)) } }, key: "Page=2,Uid=1"));
         const string L = "Bottom/BaZiListPage/ScrollView/Viewport/Content/", S = "Bottom/BaZiListPage/SettingDialog/";
         app.Tap("Bottom/BaZiPaiPan/TitleBar/jilu");
         app.Tap(L + "loadmore");
@@ -179,8 +199,8 @@ public class BaZiTests
         Assert.Contains(app.Requests, l => l == "POST bz/DeleteUserAddBaZi Uid=1&JLID=13");
         app.Tap("Bottom/BaZiListPage/TitleBar/back");
         app.Tap("Bottom/BaZiPaiPan/TitleBar/jilu");
-        app.Tap(L + "loadmore");
-        // kept: 王芳 unpinned after the pinned 张三, 赵六 gone
+        // kept: 王芳 unpinned after the pinned 张三, 赵六 gone with page 2
+        Assert.DoesNotContain("loadmore", app.Show());
         Assert.Equal("张三 王芳", app.TextOf("item(Clone)[0]/name") + " " + app.TextOf("item(Clone)[1]/name"));
         Assert.DoesNotContain("赵六", app.Show());
         app.Tap(L + "item(Clone)[1]");

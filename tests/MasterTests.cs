@@ -19,7 +19,13 @@ public class MasterTests
     {
         var app = new TestApp();
         log = app.Requests;
-        if (paidOrders) app.Reply("ds/GetOrders", 0, PaidOrders(), key: "OTypeId=2");
+        if (paidOrders)
+        {
+            app.Reply("ds/GetOrders", 0, PaidOrders(), key: "OTypeId=2");
+            // their chats: 21 lines in the one going on, the master's answer in the ended one
+            for (int i = 1; i <= 21; i++) Say(app, i % 2 == 1 ? 2 : 70, "ZX20261201002", "Master", "第" + i + "条");
+            Say(app, 70, "ZX20261101003", "Master", "婚期宜在明年春");
+        }
         return app.LoggedIn(user).Start();
     }
 
@@ -86,7 +92,7 @@ public class MasterTests
         app.TapShown("DaShiList/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal("张大师", app.TextOf("Top/Name"));
         app.TapShown("DaShiDetail/XiaDan");
-        Assert.Equal("ZX20261213002", app.TextOf("OrderNum/num"));
+        string order = app.TextOf("OrderNum/num");
         app.TapShown("ZiXunOrderConfirm/PaySure");
         Assert.Equal("WebviewPage", app.Screen);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
@@ -101,6 +107,7 @@ public class MasterTests
         BirthData(app, "Bottom/ZiXunTianXiePage", "PersonInfo/birthdate", "PersonInfo/birthplace");
         app.Type("Bottom/ZiXunTianXiePage/InputField", "今年换工作好吗");
         app.TapShown("ZiXunTianXiePage/ZiXun");
+        Assert.Equal(1, Sent("POST ds/ImmediateWrite UId=1&Onum=" + order + "&"));
         Assert.Equal("ZiXunChatPage", app.Screen);
         app.TapShown("PersonInfo/Detail");
         Assert.Equal("姓名：王明", app.TextOf("BG/BaoShu"));
@@ -177,7 +184,31 @@ public class MasterTests
         app.TapShown("DaShiDetail/ZanShang", "ZanShangDialog/Sure");
         Assert.Equal("WebviewPage", app.Screen);
         app.TapShown("WebviewPage/TitleBar/back", "DaShiDetail/XiaDan");
-        Assert.Equal("ZX20261213005", app.TextOf("OrderNum/num"));
+        Assert.Equal(1, Sent("POST ds/BuyImmediate UId=1&PriceId=15"));
+        Assert.Equal("赵老师-事业", app.TextOf("Info/Name"));
+    }
+
+    [Fact]
+    public void OrdersCancelledOnThePayPageAreListedWithTheirNumbers()
+    {
+        using var app = App();
+        app.TapShown("NavigationBar/zixun", "Type/typeitem(Clone)[1]", "DaShiList/ScrollView/Viewport/Content/item(Clone)");
+        var orders = new List<string>();
+        foreach (var service in new[] { "project(Clone)[1]", "project(Clone)[0]" })
+        {
+            app.TapShown(service, "DaShiDetail/XiaDan");
+            orders.Add(app.TextOf("OrderNum/num"));
+            app.TapShown("ZiXunOrderConfirm/PaySure");
+            Assert.StartsWith("sent", app.Do("page uniwebview://Cancel"));
+            app.TapShown("ZiXunOrderConfirm/TitleBar/back");
+        }
+        app.TapShown("DaShiDetail/TitleBar/back", "DaShiList/TitleBar/back", "Order/ZiXun");
+        Assert.NotEqual(orders[0], orders[1]);
+        foreach (var (order, type) in orders.Zip(new[] { "婚恋", "事业" }))
+        {
+            Assert.Equal(type, app.TextOf(order + "/4"));
+            Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd "), app.TextOf(order + "/6"));
+        }
     }
 
     [Fact]
@@ -231,7 +262,7 @@ public class MasterTests
         app.TapShown("InfoDialog/SurePay");
         Assert.Equal("ZiXunOrderList", app.Screen);
         Assert.Equal("互动问答订单", app.TextOf("ZiXunOrderList/TitleBar/title"));
-        Assert.DoesNotContain("ZX20261213009", app.Show());
+        Assert.Equal(1, Sent("POST ds/GetOrders UId=1&OTypeId=1"));
     }
 
     [Fact]
@@ -328,7 +359,13 @@ public class MasterTests
     [Fact]
     public void MasterDeskOrdersTakingAndChat()
     {
-        using var app = App(70);
+        // 小王's orders (the sample holds none): two pages of all, and each tab
+        object Order(string number, bool end, bool statement = false) => new { OrderNumber = number, IsEnd = end, IsStatement = statement, IsDataIntact = true, CreateTime = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"), QTypeName = "事业", OrderType = 2, Price = 66, MasterUserId = 70, UserId = 2, NickName = "小王" };
+        using var app = new TestApp().Reply("ds/GetMasterOrders", 2, new[] { Order("ZX20261201002", false), Order("ZX20261101003", true) })
+            .Reply("ds/GetMasterOrders", 2, new[] { Order("ZX20261020004", true, true) }, key: "PageIndex=2")
+            .Reply("ds/GetMasterOrders", 1, new[] { Order("ZX20261201002", false) }, key: "Zt=1")
+            .Reply("ds/GetMasterOrders", 1, new[] { Order("ZX20261101003", true) }, key: "Zt=2").LoggedIn(70).Start();
+        log = app.Requests;
         app.TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "Content/LoadMore(Clone)");
         Assert.Equal("已结单", app.TextOf("ZX20261020004/1"));
         app.TapShown("Founction/yiwancheng");
@@ -342,8 +379,9 @@ public class MasterTests
         app.Type(app.PathOf("SendMsg/InputField"), "请把八字发我");
         app.TapShown("SendMsg/Send");
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":70,\"1\":\"ZX20261201002\",\"2\":\"请把八字发我\""));
-        app.TapShown("ZiXunChatPage/TitleBar/back", "DaShiJieDanPage/TitleBar/back", "NavigationBar/wode");
-        Assert.False(UserData.instance.IsOrderTakingJs);
+        // 我的 reads the setting back: turned again, it is sent on
+        app.TapShown("ZiXunChatPage/TitleBar/back", "DaShiJieDanPage/TitleBar/back", "NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
+        Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=True&UId=70"));
     }
 
     [Fact]
@@ -361,5 +399,10 @@ public class MasterTests
         app.TapShown("yixuan/Viewport/Content/2", "Popup/delete", "ReviseFuwu/Operation/Sure");
         Assert.Equal("删除成功", app.TextOf("toast/Text"));
         Assert.Equal("事业", app.TextOf("daixuan/Viewport/Content/2/1"));
+        // user 1, on the same server: 张大师's detail lists the prices set
+        app.LoggedIn(1).Start().TapShown("NavigationBar/zixun", "Type/typeitem(Clone)[1]", "DaShiList/ScrollView/Viewport/Content/item(Clone)");
+        Assert.Equal("婚恋 ￥168/次", app.TextOf("project(Clone)[0]/2") + " " + app.TextOf("project(Clone)[0]/3"));
+        Assert.Equal("风水 ￥168/次", app.TextOf("project(Clone)[1]/2") + " " + app.TextOf("project(Clone)[1]/3"));
+        Assert.DoesNotContain("project(Clone)[2]", app.Show());
     }
 }

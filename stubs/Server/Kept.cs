@@ -1,6 +1,7 @@
 // Stand-in for the company's web API: what a user sends, kept in memory while the server runs, written for this project.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -17,7 +18,7 @@ public partial class StandInServer
     {
         ["GetUserInfo"] = new[] { "UId" }, ["GetMyMoney"] = new[] { "UId" }, ["GetUserFanKuiList"] = new[] { "Page" },
         ["tg/GetSpreadInfo"] = new[] { "UId" }, ["tg/GetCommissionTakeRecord"] = new[] { "UId" },
-        ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId", "UId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
+        ["ds/GetMasterFollow"] = new[] { "UId" }, ["ds/GetMasterDetail"] = new[] { "MId" }, ["ds/GetOrders"] = new[] { "UId", "OTypeId" }, ["xs/GetCeShiDuiXiangList"] = new[] { "UId" },
         ["qft/GetPleaseGods"] = new[] { "UId" }, ["qft/GetTributeRecord"] = new[] { "UId", "PleaseGodId" }, ["qft/GetPrayRecords"] = new[] { "PleaseGodId" },
         ["qft/GetShoppingMall"] = new[] { "UId" }, ["GetIntegralDetailed"] = new[] { "UId" }, ["bz/GetUserAddBaZi"] = new[] { "Uid", "Page" }, ["ds/MasterSetPriceList"] = new[] { "MId" },
     };
@@ -37,7 +38,13 @@ public partial class StandInServer
         {
             if (Reads.TryGetValue(name, out var by))
             {
-                reply["ReturnData"] = Kept(name, by.Select(V).ToArray())?.ToJsonString(Json) ?? (string)reply["ReturnData"];
+                var read = Kept(name, by.Select(V).ToArray())?.DeepClone();
+                if (name == "ds/GetMasterDetail")
+                {
+                    // One detail of a master for every user: FollowId is the user's, from their follows.
+                    read?["FollowId"] = Kept("ds/GetMasterFollow", uid)?.AsArray().FirstOrDefault(m => m["MasterId"].ToJsonString() == V("MId"))?["FollowId"]?.DeepClone() ?? 0;
+                }
+                reply["ReturnData"] = read?.ToJsonString(Json) ?? (string)reply["ReturnData"];
                 if (name == "qft/GetShoppingMall")
                 {
                     // The whole stock, its ReturnCode the ShopType asked: the client lists that type's goods from it.
@@ -105,23 +112,71 @@ public partial class StandInServer
                     break;
                 case "ds/MasterAddPrice" or "ds/MasterEditPrice" or "ds/MasterDeletePrice":
                     // QTypeId sends the row's Id; a deleted price goes back among the types not chosen (MasterId 0).
+                    // The master's detail lists his price of that type (an added one under the next price Id), his entry's price fields those of the first.
                     var row = Kept("ds/MasterSetPriceList", V("MasterId"))?.AsArray().FirstOrDefault(r => r["Id"].ToJsonString() == V("QTypeId"));
+                    var master = Kept("ds/GetMasterDetail", V("MasterId"));
+                    var prices = master?["lC_V_Master_Prices"].AsArray();
+                    var typePrice = prices?.FirstOrDefault(p => p["QTypeId"].ToJsonString() == V("QTypeId"));
                     row?["MasterId"] = name == "ds/MasterDeletePrice" ? 0 : int.Parse(V("MasterId"));
+                    if (name == "ds/MasterAddPrice" && row != null && prices != null)
+                    {
+                        prices.Add(typePrice = row.DeepClone());
+                        typePrice["Id"] = Next(Masters().SelectMany(m => m["lC_V_Master_Prices"].AsArray()), "Id", 1);
+                        typePrice["QTypeId"] = int.Parse(V("QTypeId"));
+                    }
+                    if (name == "ds/MasterDeletePrice")
+                    {
+                        prices?.Remove(typePrice);
+                    }
                     foreach (var key in name == "ds/MasterDeletePrice" || row == null ? new string[0] : new[] { "ZxPrice", "HdPrice" })
                     {
                         row[key] = int.Parse(V(key));
+                        typePrice?[key] = int.Parse(V(key));
+                    }
+                    foreach (var (field, key) in prices?.Count > 0 ? new[] { ("PriceId", "Id"), ("QTypeId", "QTypeId"), ("HdPrice", "HdPrice"), ("ZxPrice", "ZxPrice") } : new (string, string)[0])
+                    {
+                        master[field] = prices[0][key].DeepClone();
                     }
                     break;
+                case "ds/BuyImmediate":
+                    // A new unpaid order of the master's price entry sent, numbered on from today's orders, first among the user's 咨询 (OTypeId 2) orders.
+                    var seller = Masters().First(m => m["lC_V_Master_Prices"].AsArray().Any(p => p["Id"].ToJsonString() == V("PriceId")));
+                    var entry = seller["lC_V_Master_Prices"].AsArray().First(p => p["Id"].ToJsonString() == V("PriceId"));
+                    var unpaid = Kept("ds/GetOrders", uid, "2")["UnpaidOrders"].AsArray();
+                    string number = "ZX" + DateTime.Now.ToString("yyyyMMdd");
+                    var order = new JsonObject
+                    {
+                        ["Score"] = seller["Score"].DeepClone(), ["OrderType"] = 2, ["OrderNumber"] = number + (All("ds/GetOrders", "UnpaidOrders").Count(o => ((string)o["OrderNumber"]).StartsWith(number)) + 1).ToString("000"),
+                        ["CreateTime"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"), ["QTypeId"] = entry["QTypeId"].DeepClone(), ["QTypeName"] = entry["QTypeName"].DeepClone(), ["MasterId"] = seller["MasterId"].DeepClone(),
+                        ["MasterUserId"] = seller["MasterUserId"].DeepClone(), ["MasterUserName"] = seller["MasterName"].DeepClone(), ["MasterIcon"] = seller["MasterIcon"].DeepClone(), ["Price"] = entry["ZxPrice"].DeepClone(), ["UserId"] = int.Parse(uid)
+                    };
+                    unpaid.Insert(0, order);
+                    reply["ReturnData"] = order.ToJsonString(Json);
+                    break;
                 case "bz/DeleteUserAddBaZi" or "bz/StickieUserAddBaZi" or "bz/CancelStickieUserAddBaZi":
-                    // The chart leaves its page; pinned it goes first on page 1, unpinned after the pinned ones.
-                    var pages = Enumerable.Range(1, (int?)Kept("bz/GetUserAddBaZi", uid, "1")?["ZYS"] ?? 0).Select(n => Kept("bz/GetUserAddBaZi", uid, n.ToString())["BZSJ"].AsArray()).ToList();
-                    var chart = pages.SelectMany(c => c).FirstOrDefault(c => c["JLID"].ToJsonString() == V("JLID"));
-                    pages.FirstOrDefault(c => c.Contains(chart))?.Remove(chart);
+                case "bz/GetBaZiPaiPan" when V("isxbz") == "True":
+                    // The chart leaves its page; pinned it goes first on page 1, unpinned, or new (a chart cast with isxbz=True), after the pinned ones.
+                    // ZYS counts the pages up to the last holding a chart.
+                    var pages = Enumerable.Range(1, Math.Max(1, (int?)Kept("bz/GetUserAddBaZi", uid, "1")?["ZYS"] ?? 0)).Select(n => Kept("bz/GetUserAddBaZi", uid, n.ToString())).ToList();
+                    var charts = pages.Select(p => p["BZSJ"].AsArray()).ToList();
+                    var cast = name == "bz/GetBaZiPaiPan" ? JsonNode.Parse((string)reply["ReturnData"]) : null;
+                    var chart = cast?["MLBZ"].DeepClone() ?? charts.SelectMany(c => c).FirstOrDefault(c => c["JLID"].ToJsonString() == V("JLID"));
+                    charts.FirstOrDefault(c => c.Contains(chart))?.Remove(chart);
+                    if (cast != null)
+                    {
+                        chart["JLID"] = Next(All("bz/GetUserAddBaZi", "BZSJ"), "JLID", 1);
+                        chart["XM"] = V("xm");
+                        chart["CSRQ"] = cast["GLSJ"].DeepClone();
+                        chart["XB"] = int.Parse(V("xb"));
+                        chart["JD"] = double.Parse(V("jd"), CultureInfo.InvariantCulture);
+                        chart["WD"] = double.Parse(V("wd"), CultureInfo.InvariantCulture);
+                    }
                     if (chart != null && name != "bz/DeleteUserAddBaZi")
                     {
                         chart["SFZD"] = name == "bz/StickieUserAddBaZi";
-                        pages[0].Insert((bool)chart["SFZD"] ? 0 : pages[0].Count(c => (bool)c["SFZD"]), chart);
+                        charts[0].Insert((bool)chart["SFZD"] ? 0 : charts[0].Count(c => (bool)c["SFZD"]), chart);
                     }
+                    pages.ForEach(p => p["ZYS"] = charts.FindLastIndex(c => c.Count > 0) + 1);
                     break;
                 case "ChangeTelePhone":
                     Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");
@@ -131,13 +186,13 @@ public partial class StandInServer
                     break;
                 case "ds/FollowMaster":
                     // FollowId 0 follows (the reply holds the new FollowId), any other unfollows.
-                    var detail = Kept("ds/GetMasterDetail", V("MId"), uid);
                     var follows = Kept("ds/GetMasterFollow", uid).AsArray();
-                    detail["FollowId"] = V("FollowId") == "0" ? int.Parse((string)reply["ReturnData"]) : 0;
                     follows.Where(m => m["MasterId"].ToJsonString() == V("MId")).ToList().ForEach(m => follows.Remove(m));
                     if (V("FollowId") == "0")
                     {
-                        follows.Add(detail.DeepClone());
+                        var detail = Kept("ds/GetMasterDetail", V("MId")).DeepClone();
+                        detail["FollowId"] = int.Parse((string)reply["ReturnData"]);
+                        follows.Add(detail);
                     }
                     break;
                 case "xs/AddCeShiDuiXiang":
@@ -297,6 +352,10 @@ public partial class StandInServer
     /// <summary>The items of a list in every kept reply of a read (all users).</summary>
     IEnumerable<JsonNode> All(string read, string list) =>
         kept.Where(k => k.Key.StartsWith(read + "?") && k.Value?[list] != null).SelectMany(k => k.Value[list].AsArray()).ToList();
+
+    /// <summary>Every master's kept detail (those stored as api/ds/GetMasterDetail/MId=N.json).</summary>
+    IEnumerable<JsonNode> Masters() =>
+        Directory.GetFiles(Inside("api/ds/GetMasterDetail"), "MId=*.json").Select(f => Kept("ds/GetMasterDetail", Path.GetFileNameWithoutExtension(f).Substring(4))).Where(m => m != null).ToList();
 
     /// <summary>The id a stored reply gives a new record, or the next free one when that is taken.</summary>
     static int Next(IEnumerable<JsonNode> records, string id, int given) =>

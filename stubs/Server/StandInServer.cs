@@ -195,11 +195,11 @@ public partial class StandInServer
             Keep(name, values, bought, authority);
             return bought.ToJsonString(Json);
         }
-        if (file == null || computed != null)
+        if (file == null && computed == null)
         {
-            return computed;
+            return null;
         }
-        var reply = Load(file, values);
+        var reply = computed == null ? Load(file, values) : JsonNode.Parse(computed).AsObject();
         Keep(name, values, reply, authority);
         return reply.ToJsonString(Json);
     }
