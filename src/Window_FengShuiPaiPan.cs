@@ -235,7 +235,7 @@ public class Window_FengShuiPaiPan : AWindow
         } else if ("坐酉向卯" == degree || degree.Equals("坐酉向卯")) {
             result = new string[] { "逆#顺", "顺#逆", "逆#逆", "顺#顺", "逆#逆", "顺#顺", "逆#逆", "逆#顺", "顺#逆" };
         } else if ("坐辛向乙" == degree || degree.Equals("坐辛向乙")) {
-            result = new string[] { "逆#顺", "顺#顺", "逆#逆", "顺#顺", "逆#逆", "顺#顺", "逆#逆", "逆#顺", "顺#逆" };
+            result = new string[] { "逆#顺", "顺#逆", "逆#逆", "顺#顺", "逆#逆", "顺#顺", "逆#逆", "逆#顺", "顺#逆" };
         } else if ("坐戌向辰" == degree || degree.Equals("坐戌向辰")) {
             result = new string[] { "逆#顺", "顺#顺", "逆#逆", "逆#顺", "逆#逆", "顺#逆", "逆#逆", "顺#顺", "顺#逆" };
         } else if ("坐乾向巽" == degree || degree.Equals("坐乾向巽")) {

@@ -465,6 +465,7 @@ public class Window_ZeRiChaXun : AWindow
     /// </summary>
     public void HandleGetIsBuyZeRuChaXun(ApiResult data)
     {
+        ConnecteManager.OffLineNotice.SetActive(false);
         switch (data.ReturnCode)
         {
             case 0:

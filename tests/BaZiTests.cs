@@ -103,8 +103,9 @@ public class BaZiTests
         app.Type(PP + "name", "张&三+1");
         app.Tap(PP + "gender/man");
         app.Tap(PP + "brithday");
-        // 1990-06-15 07:xx in Shanghai (121.47°E): true solar time 6 minutes later, still 辰
+        // 1990-06-15 07:50 in Shanghai (121.49°E): true solar time 6 minutes later less the equation of time's 17 s, still 辰
         app.Scroll(G + "GongLiData/ScrollViewHour", 7 - DateTime.Now.Hour);
+        app.Scroll(G + "GongLiData/ScrollViewMinute", 50 - DateTime.Now.Minute);
         app.PickDate(G, 1990, 6, 15);
         app.Tap(PP + "address");
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
@@ -121,6 +122,9 @@ public class BaZiTests
         Assert.Equal("癸未[杨柳木]", app.TextOf("MingGong/Text"));
         Assert.Equal("天乙贵人", app.TextOf("ZhiShen/Nian/1"));
         Assert.Equal("公历小暑：", app.TextOf("PersonInfo/jieqi2"));
+        Assert.Equal("<color=red>1990</color>年<color=red>06</color>月<color=red>15</color>日 <color=red>07</color>时<color=red>55</color>分<color=red>41</color>秒", app.TextOf("taiyangshi/Text"));
+        // 22 days 9 hours to 小暑: 7 years 5 months (a day four months) and 15 days (a 时辰 ten days)
+        Assert.Equal("出生后7年5月起运 1997年11月30日", app.TextOf("qiyun/Text") + " " + app.TextOf("jiaoyun/Text"));
         app.Tap(X + "ChangeTime/RiJia");
         Assert.Equal("桑柘木", app.TextOf("Bottom/ShiShen/Ri"));
         // a yang year and a man: forward from 壬午, the second 大运 甲申 from 1990 + 7 (21 days to 小暑) + 10
@@ -187,9 +191,9 @@ public class BaZiTests
         Assert.Equal("XianTianMingPan", app.Screen);
         Assert.Equal("坤造", app.TextOf("Top/QianKun"));
         Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1990&month=6&day=15&hour=8&minute=5") && l.Contains("xb=2&xm=%E7%8E%8B%E8%8A%B3"));
-        // 1990-06-15 08:05 in Beijing (116.4°E): true solar time 07:50:36, 庚午 壬午 辛亥 壬辰
+        // 1990-06-15 08:05 in Beijing (116.4°E): true solar time 07:50:19 (the equation of time -17 s), 庚午 壬午 辛亥 壬辰
         Assert.Equal("王芳", app.TextOf("name/Text"));
-        Assert.Equal("<color=red>1990</color>年<color=red>06</color>月<color=red>15</color>日 <color=red>07</color>时<color=red>50</color>分<color=red>36</color>秒", app.TextOf("taiyangshi/Text"));
+        Assert.Equal("<color=red>1990</color>年<color=red>06</color>月<color=red>15</color>日 <color=red>07</color>时<color=red>50</color>分<color=red>19</color>秒", app.TextOf("taiyangshi/Text"));
         Assert.Equal("<color=#f5c234>辛</color><color=#40bbc9>亥</color>", app.TextOf("QianKun/Ri"));
         Assert.Equal("<color=#40bbc9>壬</color><color=#c58b54>辰</color>", app.TextOf("QianKun/Shi"));
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -102,5 +103,15 @@ public class FengShuiTests
         Assert.Equal("3 4 4", app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
         Assert.Equal("坐丁", app.TextOf(cell + "[1]/zuoxiang"));
         Assert.Equal("向癸", app.TextOf(cell + "[7]/zuoxiang"));
+
+        app.Tap("Bottom/FengShuiPaiPan/ChangeInfo");
+        const string W = "Bottom/FengShuiPaiPan/ChooseYunXiangNian(Clone)/";
+        app.Scroll(W + "TimeData/ScrollViewYun", 3);
+        app.Scroll(W + "TimeData/ScrollViewXiang", 6);
+        app.Tap(W + "Operation/GainData");
+        Assert.Equal("大运：坤二运（1884-1903年）", app.TextOf("Info/dayun"));
+        Assert.Equal("坐辛向乙", app.TextOf("Info/zuoxiang"));
+        // 二运辛山乙向: the facing star 9 (震's) flies 逆, as for 酉山卯向: 巽1 离5 坤3 震2 中9 兑7 艮6 坎4 乾8
+        Assert.Equal("153297648", string.Concat(Enumerable.Range(0, 9).Select(i => app.TextOf(cell + "[" + i + "]/num2"))));
     }
 }

@@ -62,6 +62,18 @@ public class LoginTests
     }
 
     [Fact]
+    public void WeChatSignInSendsTheGrantedAccountAndAsksToBindAPhone()
+    {
+        using var app = new TestApp().Prefs(new { ISAgreeService = 1 }).Start();
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        System.Environment.SetEnvironmentVariable("WECHAT_USER", "wx-9,微信用户,男,http://icon.example/9.png");
+        app.Do("tap " + P + "way/wechat");
+        System.Environment.SetEnvironmentVariable("WECHAT_USER", null);
+        Assert.Contains("&Openid=wx-9&LoginType=1&Gender=1&", app.Requests.Find(r => r.StartsWith("POST Login ")));
+        Assert.Equal("BindingPhone", app.Screen);
+    }
+
+    [Fact]
     public void PersonalSettingRenamesSendsThePhotoChangesThePhoneAndLogsOut()
     {
         using var app = new TestApp().Reply("ReviseNickname", 0, "{NickName}", "昵称已修改").LoggedIn(2).Photo().Start();

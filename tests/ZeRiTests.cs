@@ -38,6 +38,7 @@ public class ZeRiTests
         app.PickDate(Z + "ChooseGongNongLi(Clone)/", 1990, 8, 20);
         app.Tap(D + "Sure");
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
+        Assert.DoesNotContain("正在计算相关数据", app.Show());
 
         app.Server.MarkPaid("jc/GetIsBuyZeRiChaXun");
         app.Tap(D + "Sure");

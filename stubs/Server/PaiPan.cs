@@ -106,8 +106,16 @@ public static class PaiPan
     /// <summary>One value for each pillar (i: 0 year … 3 hour).</summary>
     static object Four<T>(string[] bz, Func<string, int, T> f) => new { N = f(bz[0], 0), Y = f(bz[1], 1), R = f(bz[2], 2), S = f(bz[3], 3) };
 
-    /// <summary>The clock time moved by the longitude's distance from 120°E, 4 minutes a degree.</summary>
-    static DateTime ZhenTaiYang(DateTime t, double jd) => t.AddSeconds(Math.Round((-jd - 120) * 240));
+    /// <summary>
+    /// The clock time moved by the longitude's distance from 120°E and by the equation of time (the mean sun's longitude
+    /// less the true sun's right ascension, Meeus 28), 4 minutes a degree.
+    /// </summary>
+    static DateTime ZhenTaiYang(DateTime t, double jd)
+    {
+        double jde = GongNongLiZhuanHuan.JulianDayTT(t), d2r = Math.PI / 180, l = GongNongLiZhuanHuan.SunLongitude(jde) * d2r;
+        double ra = Math.Atan2(Math.Cos(23.4393 * d2r) * Math.Sin(l), Math.Cos(l)) / d2r, e = 280.46646 + 0.98564736 * (jde - 2451545) - 0.0057183 - ra;
+        return t.AddSeconds(Math.Round((-jd - 120 + (e % 360 + 540) % 360 - 180) * 240));
+    }
 
     /// <summary>Index of a pillar in the sixty (甲子 0).</summary>
     static int Idx(string gz) => GongNongLiZhuanHuan.Mod(6 * TG.IndexOf(gz[0]) - 5 * DZ.IndexOf(gz[1]), 60);
@@ -174,7 +182,8 @@ public static class PaiPan
 
     /// <summary>
     /// bz/GetBaZiPaiPan: the pillars of the true solar time. 大运 forward for a yang year stem and a man or a yin one
-    /// and a woman, else backward; it starts after the time to the next (backward: from the previous) 节, 3 days a year.
+    /// and a woman, else backward; it starts after the time to the next (backward: from the previous) 节, 3 days a year,
+    /// a day four months, a 时辰 ten days.
     /// </summary>
     static object Chart(DateTime t, double jd, bool man, string xm)
     {
@@ -184,8 +193,8 @@ public static class PaiPan
         var (prev, next) = Jie(zt);
         bool forward = TG.IndexOf(bz[0][0]) % 2 == 0 == man;
         var span = forward ? next.t - zt : zt - prev.t;
-        var start = zt.AddTicks(span.Ticks * 120);
         int months = (int)(span.TotalDays * 4), ty = Idx(bz[1]);
+        var start = zt.AddMonths(months).AddDays((span.TotalDays * 4 - months) * 30);
         return new
         {
             XM = xm, XB = man ? "男" : "女", XZ = WanNianLi.XingZuo(t), SX = GongNongLiZhuanHuan.ShengXiao[DZ.IndexOf(bz[0][1])].ToString(),

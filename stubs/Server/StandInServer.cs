@@ -14,8 +14,9 @@ using System.Threading.Tasks;
 
 /// <summary>
 /// HTTP on 127.0.0.1: POST /name answers DIR/api/name.json (or the most specific
-/// DIR/api/name/k=v,k2=v2.json whose pairs all match the form), {Name} in a reply filled with the value sent,
-/// no reply stored: 404; GET answers the file under DIR. Purchase checks, payments and spending 元宝 never succeed whatever DIR holds.
+/// DIR/api/name/k=v,k2=v2.json whose pairs all match the form), {Name} in a reply filled with the value sent; the calendar,
+/// the charts and the dream search are worked out (WanNianLi, PaiPan, JieMeng); anything else with no reply stored: 404.
+/// GET answers the file under DIR (a head picture sent, the calendar's year files worked out). Purchase checks, payments and spending 元宝 never succeed whatever DIR holds.
 /// Chat on 127.0.0.1:chatPort: one JSON object per line, see HandleChat.
 /// </summary>
 public partial class StandInServer

@@ -62,15 +62,21 @@ public class UniWebView : MonoBehaviour
 
 public enum Platform { Wechat }
 
-/// <summary>Social sign-in stand-in: authorisation is always refused (callback with a failure code, next frame).</summary>
+/// <summary>
+/// Social sign-in stand-in: authorisation grants the account that WECHAT_USER ("uid,name,gender,iconurl") names (callback
+/// code 200 with those four keys, next frame); unset, it is refused (a failure code).
+/// </summary>
 public static class Social
 {
     public delegate void AuthDelegate(Platform platform, int stCode, Dictionary<string, string> message);
 
     public static void Authorize(Platform platform, AuthDelegate callback)
     {
-        Debug.Log("Social.Authorize(" + platform + "): refused by the stand-in");
-        EngineLoop.Post(Time.time, () => callback?.Invoke(platform, 0, new Dictionary<string, string> { { "message", "authorization refused" } }));
+        string[] v = Environment.GetEnvironmentVariable("WECHAT_USER")?.Split(',', 4);
+        Debug.Log("Social.Authorize(" + platform + "): " + (v == null ? "refused by the stand-in" : "granted " + v[0]));
+        var message = v == null ? new Dictionary<string, string> { { "message", "authorization refused" } }
+            : new Dictionary<string, string> { { "uid", v[0] }, { "name", v[1] }, { "gender", v[2] }, { "iconurl", v[3] } };
+        EngineLoop.Post(Time.time, () => callback?.Invoke(platform, v == null ? 0 : 200, message));
     }
 
     public static void DeleteAuthorization(Platform platform, AuthDelegate callback)
