@@ -38,16 +38,18 @@ public class BaZiTests
         app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/" + Item + "[0]");
         app.Tap("Bottom/BaZiPaiPan/ChooseChaoDai(Clone)/Operation/Sure");
         Assert.Equal("康熙元年 公元1662年 清-圣祖", app.TextOf(Item + "[47]/NianHao") + app.TextOf(Item + "[47]/NianShu") + " " + app.TextOf(Item + "[47]/GongLiNian") + " " + app.TextOf(Item + "[47]/JieShao"));
-        app.Tap("Bottom/BaZiPaiPan/ChaoDaiDialog(Clone)/" + Item + "[48]");
+        // 宣统元年, July (after 立春): a 己酉 year
+        app.Tap("Bottom/BaZiPaiPan/ChaoDaiDialog(Clone)/" + Item + "[294]");
+        app.Scroll("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/GongLiData/ScrollViewMonth", 7 - DateTime.Now.Month);
         app.Tap("Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/Operation/GainData");
-        Assert.StartsWith("1663年", app.TextOf("paipaninfo/brithday"));
+        Assert.StartsWith("1909年7月", app.TextOf("paipaninfo/brithday"));
         app.Tap(PP + "address");
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         Assert.Equal("中国上海市上海市黄浦区", app.TextOf("paipaninfo/address"));
         app.Tap(PP + "cesuan");
         Assert.Equal(Unpaid, app.TextOf("BaZiPaiPan/VipDialog(Clone)/BG/Content"));
         Assert.Equal("BaZiPaiPan", app.Screen);
-        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1663");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1909");
         // bought with 元宝: the server takes the buy, then counts the chart bought and it opens
         app.Server.MarkPaid("bz/UserGouMaiPuTongPan");
         app.Tap("Bottom/BaZiPaiPan/VipDialog(Clone)/BG/Function/YuanBao");
@@ -56,6 +58,7 @@ public class BaZiTests
         app.Server.MarkPaid("bz/GetIsBuyPuTongPan");
         app.Tap(PP + "cesuan");
         Assert.Equal("XianTianMingPan", app.Screen);
+        Assert.Equal("<color=#c58b54>己</color><color=#f5c234>酉</color>", app.TextOf("QianKun/Nian"));
     }
 
     [Fact]
@@ -123,7 +126,7 @@ public class BaZiTests
         Assert.Equal("公历小暑：", app.TextOf("PersonInfo/jieqi2"));
         app.Tap(X + "ChangeTime/RiJia");
         Assert.Equal("桑柘木", app.TextOf("Bottom/ShiShen/Ri"));
-        // a yang year and a man: forward from 壬午, the second 大运 甲申 from 1990 + 7 (21 days to 小暑) + 10
+        // a yang year and a man: forward from 壬午, the second 大运 甲申 from 1990 + 7 (22.4 days to 小暑) + 10
         Assert.Equal("大运顺排：", app.TextOf("PersonInfo/nipai"));
         app.Tap(X + "PaiDaYun/Top/Info/item(Clone)[1]");
         Assert.Equal("2007", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nian"));
@@ -242,7 +245,7 @@ public class BaZiTests
         Assert.Equal("甲午", app.TextOf("NvFang/tt/toutai"));
         // 1990 for a man: (100 - 90) % 9 = 1, 坎; 1992 for a woman: (92 - 4) % 9 = 7, 兑
         Assert.EndsWith("男方命宫为坎宫属于东四命，最佳坐向为坐北。女方命宫为兑宫属于西四命，最佳坐向为坐西。", app.TextOf("Detail/detail1"));
-        Assert.Equal("70", app.TextOf("Detail/ZongHeDeFen"));
+        Assert.Equal("庚午 壬午 辛亥 壬辰", app.TextOf("NanFang/bz/bazi"));
     }
 
     [Fact]

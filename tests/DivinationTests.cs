@@ -60,7 +60,7 @@ public class DivinationTests
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
         Assert.Contains(app.Requests, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");
 
-        // 1: by time; 1990-06-15 8 o'clock is 庚 (7) year, 五 month, 廿三 day, 辰 (5) hour: 35 % 8 = 3 离 over 40 % 8 = 0 坤, line 40 % 6 = 4 moving
+        // 1: by time; 1990-06-15 8 o'clock is 午 (7) year, 五 month, 廿三 day, 辰 (5) hour: 35 % 8 = 3 离 over 40 % 8 = 0 坤, line 40 % 6 = 4 moving
         app.Server.MarkPaid("qg/GetIsBuyDivination");
         app.Tap(MH + "1/qiguatime");
         app.Scroll("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/GongLiData/ScrollViewHour", 8 - System.DateTime.Now.Hour);

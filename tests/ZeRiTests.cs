@@ -120,6 +120,6 @@ public class ZhouGongTests
         app.Tap(C + "Item(Clone)[2]");
         Assert.Contains("POST jc/Browse ID=6", sent);
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.Equal("https://files.example/jiemeng/6.html", UserData.instance.WebViewUrl);
+        Assert.Contains("GET jiemeng/6.html", sent);
     }
 }
