@@ -73,26 +73,29 @@ public class DivinationTests
         app.Tap(GX + "Buttons/saveGua");
         Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火地晋"));
 
-        // 4: upper 乾 (first row), lower 坎 (wheel turned five rows); the rule 自定义, line 1: the bottom line moves
+        // 4: upper 震 (wheel turned three rows), lower 兑 (one row); the rule 自定义, line 1: the bottom line moves
         app.Tap("Bottom/ZhanBuJiLu/TitleBar/back");
         app.Tap("Bottom/GuaXiangJieGua/TitleBar/back");
         app.Tap(MH + "4/guashu");
-        app.Scroll("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/TimeData/ScrollViewBian", 5);
+        app.Scroll("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/TimeData/ScrollViewZhu", 3);
+        app.Scroll("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/TimeData/ScrollViewBian", 1);
         app.Tap("Bottom/MeiHuaYiShu/ChooseGuaMing(Clone)/Operation/GainData");
-        Assert.Equal("坎6", app.TextOf(MH + "4/guashu/xiagua"));
+        Assert.Equal("兑2", app.TextOf(MH + "4/guashu/xiagua"));
         app.Tap(MH + "4/qiguatime");
         app.Tap("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap(MH + "4/type/zidingyi");
         app.Tap(MH + "4/type/num");
         app.Tap("Bottom/MeiHuaYiShu/ChooseDongYao/DongYao/0");
         app.Tap(MH + "4/Sure");
-        Assert.Equal("天水讼", app.TextOf(GX + "Center/guaming1"));
-        Assert.Equal("天泽履", app.TextOf(GX + "Center/guaming2"));
+        Assert.Equal("雷泽归妹", app.TextOf(GX + "Center/guaming1"));
+        Assert.Equal("雷水解", app.TextOf(GX + "Center/guaming2"));
+        // 归妹's lines are 兑's 丁巳 丁卯 丁丑 below 震's 庚午 庚申 庚戌, named from 兑宫's metal
+        Assert.Equal("官鬼丁巳火", app.TextOf(GX + "Center/bengua0"));
         app.Tap("Bottom/GuaXiangJieGua/FunctionChoose/jiegua");
-        // 讼 is 离宫's 游魂 hexagram, 履 艮宫's fifth-generation one
-        Assert.Equal("离宫游魂卦 上卦乾为天 下卦坎为水", app.TextOf("ZhuGua/info/guatype") + " " + app.TextOf("ZhuGua/info/yixiang1") + " " + app.TextOf("ZhuGua/info/yixiang2"));
-        Assert.Equal("艮宫五世卦 上卦乾为天 下卦兑为泽", app.TextOf("BianGua/info/guatype") + " " + app.TextOf("BianGua/info/yixiang1") + " " + app.TextOf("BianGua/info/yixiang2"));
-        Assert.Equal("世爻在第5爻，应爻在第2爻。以世应生克、动爻变化断吉凶。", app.TextOf("BianGua/tuiduan/Text"));
+        // 归妹 is 兑宫's 归魂 hexagram, 解 震宫's second-generation one
+        Assert.Equal("兑宫归魂卦 上卦震为雷 下卦兑为泽", app.TextOf("ZhuGua/info/guatype") + " " + app.TextOf("ZhuGua/info/yixiang1") + " " + app.TextOf("ZhuGua/info/yixiang2"));
+        Assert.Equal("震宫二世卦 上卦震为雷 下卦坎为水", app.TextOf("BianGua/info/guatype") + " " + app.TextOf("BianGua/info/yixiang1") + " " + app.TextOf("BianGua/info/yixiang2"));
+        Assert.Equal("世爻在第2爻，应爻在第5爻。以世应生克、动爻变化断吉凶。", app.TextOf("BianGua/tuiduan/Text"));
         app.Tap(GX + "Buttons/onceMore");
         Assert.Equal("QiuShiWenGua", app.Screen);
     }
