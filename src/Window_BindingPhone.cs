@@ -298,7 +298,7 @@ public class Window_BindingPhone : AWindow
         var LogType = UserData.instance.LoginType;
         var PlateType = (Application.platform == RuntimePlatform.WindowsEditor) ? "WindowsEditor" : SystemInfo.deviceModel;
         var Channel = MonoSingleton<ProjectSetting>.instance.QuDaoHao.ToString();
-        var LoginPlatform = (Application.platform == RuntimePlatform.IPhonePlayer) ? "1" : "2";
+        var LoginPlatform = (Application.platform == RuntimePlatform.Android) ? "1" : "2";
         var OpenId = UserData.instance.OpenId;
         var NickName = UserData.instance.ThirdName;
         // Any ThirdGender other than "男" is sent as "2".

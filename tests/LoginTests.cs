@@ -55,7 +55,7 @@ public class LoginTests
         app.Type(B + "yanzhengma/InputField", "654321");
         app.Type(B + "yaoqingma/InputField", "CD+34");
         app.Tap(B + "next");
-        Assert.Contains("&FatherId=CD%2B34&", app.Requests.Find(r => r.StartsWith("POST Login Telephone=13600000000")));
+        Assert.Contains("&LoginPlatform=1&NickName=&FatherId=CD%2B34&", app.Requests.Find(r => r.StartsWith("POST Login Telephone=13600000000")));
         Assert.Equal("MainPage", app.Screen);
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Contains("POST GetUserInfo UId=2", app.Requests);
