@@ -56,8 +56,8 @@ public class ScreenView_DaShiRuZhuPage : IScreenView
             ApiResult apiResult = (ApiResult)obj;
             // The server message is shown whether the application succeeded or not.
             CommonUtil.Toast(apiResult.ReturnMessage);
-            // ReturnCode 0 means the application was accepted. The user is then flagged as a
-            // master and the page closes.
+            // ReturnCode 0 means the application was accepted. The user is then marked as under
+            // review (IsMaster 1, which opens the review page) and the page closes.
             if (apiResult.ReturnCode == 0)
             {
                 UserData.instance.IsMaster = 1;
