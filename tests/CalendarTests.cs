@@ -247,7 +247,7 @@ public class CalendarTests
         Assert.Equal("氐土貉", app.TextOf("erbaxiu/Text"));
         // 彭祖百忌's third entry is the day's 十二神 (寅月 辰日: 满)
         app.Tap(app.PathOf("Bottom/pengzu"));
-        Assert.Equal("满日吉 宜祭祀，忌栽种。", app.TextOf("item(Clone)[2]/title") + " " + app.TextOf("item(Clone)[2]/detail"));
+        Assert.Equal("满日凶 宜祭祀，忌栽种。", app.TextOf("item(Clone)[2]/title") + " " + app.TextOf("item(Clone)[2]/detail"));
         app.Tap("Bottom/LaoHuangLiPage/CommonDialog");
         app.Scroll(app.PathOf("Content/ScrollViewHuangLi"), 7);
         Assert.Equal("癸亥", app.TextOf("bazi/title/rgz"));

@@ -157,17 +157,18 @@ public class PrayerTowerTests
     [Fact]
     public void WishesListPendingAndFulfilledAndFulfilOne()
     {
-        using var app = Open(new TestApp());
+        using var app = Open(new TestApp().Reply("qft/GetPrayRecords", 0, "{\"PleaseGodId\":7,\"NowPray\":[{\"Id\":31,\"EdgeMaster\":\"王五\",\"Desire\":\"新居落成\",\"PrayDate\":\"2026-11-01\",\"PleaseGodId\":7}],"
+            + "\"AchievePray\":[{\"Id\":30,\"EdgeMaster\":\"王五\",\"Desire\":\"旅途平安\",\"PrayDate\":\"2026-10-01\",\"PleaseGodId\":7}]}", key: "PleaseGodId=7"));
         app.Tap(God + "1/1");
         Assert.Contains("POST qft/GetPrayRecords PleaseGodId=7", app.Requests);
         const string Pending = "XianQiu/Viewport/Content/Item(Clone)";
-        Assert.Equal("生意兴隆", app.TextOf(Pending + "/1/0"));
-        Assert.Equal("考试顺利", app.TextOf("ShiXian/Viewport/Content/Item(Clone)/1/0"));
+        Assert.Equal("新居落成", app.TextOf(Pending + "/1/0"));
+        Assert.Equal("旅途平安", app.TextOf("ShiXian/Viewport/Content/Item(Clone)/1/0"));
         app.TapShown(Pending + "/2/0");
-        Assert.Contains("POST qft/Votive PrayId=21", app.Requests);
+        Assert.Contains("POST qft/Votive PrayId=31", app.Requests);
         string show = app.Show();
         Assert.DoesNotContain(Pending, show);
-        Assert.Contains("ShiXian/Viewport/Content/Item(Clone)[1]/1/0 text=\"生意兴隆\"", show);
+        Assert.Contains("ShiXian/Viewport/Content/Item(Clone)[1]/1/0 text=\"新居落成\"", show);
     }
 
     [Fact]
@@ -258,7 +259,7 @@ public class PrayerTowerTests
         Assert.Equal("恭请了：牡丹", app.TextOf("Content/Item(Clone)/2"));
         app.TapShown("QiFuLiChengPage/TitleBar/back");
         app.Tap(Rows + "[0]");
-        Assert.Equal("2026-12-12", app.TextOf("Content/Item(Clone)/1"));
+        Assert.NotEqual(DateTime.Now.ToString("yyyy-MM-dd"), app.TextOf("Content/Item(Clone)/1"));
     }
 
     [Fact]

@@ -89,14 +89,14 @@ public class ZhouGongTests
     [Fact]
     public void DreamsHotListCategoryKeywordSearchPagesAndEntryBrowse()
     {
-        using var app = ZeRiTests.Open("jiemeng");
+        using var app = new TestApp().Reply("jc/GetHotJieMeng", 0, "[{\"ID\":30,\"JMMC\":\"梦见飞\",\"WYLJ\":\"https://files.example/jiemeng/30.html\"}]").LoggedIn().Start().OpenFromHomeTab("Function/CeSuan/jiemeng");
         var sent = app.Requests;
+        Assert.Equal("梦见飞", app.TextOf("ReMen/item(Clone)/0"));
         app.Tap("Bottom/ZhouGongJieMeng/Type/1");
         Assert.Contains("POST jc/GetSonClassify Class=动物类&Page=1", sent);
         Assert.Equal("梦见蛇,梦见蛇咬人,梦见白蛇,梦见水蛇,梦见猫,梦见狗,梦见水牛,梦见鱼", Entries(app));
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());
         app.Tap("Bottom/ZhouGongList/TitleBar/back");
-        Assert.Equal("梦见掉牙", app.TextOf("ReMen/item(Clone)[2]/0"));
         app.Tap("Bottom/ZhouGongJieMeng/MengJing/JieMeng");
         Assert.Equal("请输入解梦关键词", app.TextOf("Top/toast/Text"));
         Assert.Equal("ZhouGongJieMeng", app.Screen);

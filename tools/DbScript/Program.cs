@@ -211,7 +211,7 @@ static class Program
     static readonly string[] HhdShen = { "青龙", "明堂", "天刑", "朱雀", "金匮", "天德", "白虎", "玉堂", "天牢", "玄武", "司命", "勾陈" };
 
     static readonly string[] JianChu = { "建", "除", "满", "平", "定", "执", "破", "危", "成", "收", "开", "闭" };
-    static readonly string[] JianChuJiXiong = { "吉", "吉", "吉", "平", "吉", "平", "凶", "平", "吉", "平", "吉", "凶" };
+    static readonly string[] JianChuJiXiong = { "凶", "吉", "凶", "凶", "吉", "吉", "凶", "吉", "吉", "凶", "吉", "凶" };
 
     static void Almanac()
     {
