@@ -27,7 +27,7 @@ public class ScreenView_ShenMingPage : IScreenView
     }
 
     /// <summary>
-    /// With IsLoadPage false the disclaimer window is only preloaded into the cache.
+    /// With IsLoadPage false the deity catalogue window is only preloaded into the cache.
     /// </summary>
     public void BeginInit(bool IsLoadPage = true)
     {

@@ -51,8 +51,8 @@ public class Window_ZeRiChaXun : AWindow
     /// <summary>
     /// Each group's type and value arrays are parallel: type[j] is the label shown on the button,
     /// and value[j] is the key used for the database and for matching days. Both arrays must stay
-    /// the same length and in the same order. Values may repeat (several labels map to "结婚"), and
-    /// so may labels ("扫舍" appears twice).
+    /// the same length and in the same order. Values may repeat (several labels map to "结婚", two
+    /// to "扫舍"); labels do not.
     /// </summary>
     public static List<ZeRiType> ZeRiList = new List<ZeRiType>()
     {
@@ -585,8 +585,9 @@ public class Window_ZeRiChaXun : AWindow
         for (int i = 0; i <= num[0]; i++)
         {
             // A new ChineseDateTime is built for each day and stored directly in the result, so
-            // every entry keeps its own instance.
-            chinese = new ChineseDateTime(date);
+            // every entry keeps its own instance. It is taken at the day's last moment, so a day on
+            // which a 节 begins counts in the new month (立春: new year), as that day's 黄历 does.
+            chinese = new ChineseDateTime(date.AddDays(1).AddTicks(-1));
             string NGZ = chinese.GetEraYear();
             string YGZ = chinese.GetEraMonth();
             string RGZ = chinese.GetEraDay();

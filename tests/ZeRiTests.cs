@@ -52,11 +52,12 @@ public class ZeRiTests
         Assert.EndsWith("东四命", app.TextOf(L + "PersionInfo(Clone)[0]/mg"));
         Assert.EndsWith("西四命", app.TextOf(L + "PersionInfo(Clone)[1]/mg"));
         Assert.EndsWith("庚午  甲申  丁巳  乙巳", app.TextOf(L + "PersionInfo(Clone)[1]/bz"));
+        // 12-07 (十月廿九) begins 大雪: 子月's 平日, 忌嫁娶 as its 黄历 shows; 12-08 (翼火蛇) on.
         var yi = Days(app);
-        Assert.Equal("丙午年十月廿九,丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六", string.Join(",", yi));
+        Assert.Equal("丙午年十月三十,丙午年冬月初四,丙午年冬月十二,丙午年冬月十六", string.Join(",", yi));
         Assert.Equal("宜：结婚大典", app.TextOf(L + "DateInfo(Clone)[2]/YiJi"));
-        Assert.EndsWith("张月鹿", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
-        Assert.Equal("<color=#E20C0C>十恶大败日</color> ", app.TextOf(L + "DateInfo(Clone)[6]/FanYiJi"));
+        Assert.EndsWith("翼火蛇", app.TextOf(L + "DateInfo(Clone)[2]/ErBaXiu"));
+        Assert.Equal("<color=#E20C0C>十恶大败日</color> ", app.TextOf(L + "DateInfo(Clone)[5]/FanYiJi"));
 
         app.Tap("Bottom/ZeRiListPage/TitleBar/back");
         app.Tap(Z + "ChaJi");
@@ -65,7 +66,7 @@ public class ZeRiTests
         PickDate(app, "End", 2026, 12, 28);
         app.Tap(D + "Sure");
         Assert.Equal("ZeRiListPage", app.Screen);
-        Assert.Equal("丙午年十月廿六,丙午年十月廿八,丙午年冬月初二,丙午年冬月初九,丙午年冬月十一,丙午年冬月十四", string.Join(",", Days(app)));
+        Assert.Equal("丙午年十月廿六,丙午年十月廿八,丙午年十月廿九,丙午年冬月初二,丙午年冬月初九,丙午年冬月十一,丙午年冬月十四", string.Join(",", Days(app)));
         Assert.Equal("忌：结婚大典", app.TextOf("DateInfo(Clone)[0]/YiJi"));
         app.Tap("Bottom/ZeRiListPage/TitleBar/back");
         app.Tap(Z + "ScrollView/Viewport/Content/Item(Clone)[2]/Types/type(Clone)[7]");
