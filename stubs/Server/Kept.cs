@@ -221,12 +221,13 @@ public partial class StandInServer
                     // The offering joins today's record of that deity; AllDay counts the days with offerings, SustainDay those in a row up to today.
                     var days = Kept("qft/GetTributeRecord", uid, V("PleaseGodId")).AsArray();
                     var day = days.FirstOrDefault(d => (string)d["BlessTowerData"] == today);
-                    if (day == null)
+                    // A screen (7) or a desk (10) stands on the altar instead of joining the day's offerings.
+                    bool stands = V("TributeType") is "7" or "10";
+                    if (day == null && !stands)
                     {
                         days.Add(day = new JsonObject { ["Id"] = int.Parse(V("PleaseGodId")), ["UserId"] = int.Parse(uid), ["BlessTowerData"] = today, ["TributeList"] = new JsonObject() });
                     }
-                    // A screen (7) or a desk (10) stands on the altar instead of joining the day's offerings.
-                    if (V("TributeType") is "7" or "10")
+                    if (stands)
                     {
                         god?[V("TributeType") == "7" ? "Screen" : "Desk"] = int.Parse(V("TributeCode"));
                     }
@@ -251,7 +252,10 @@ public partial class StandInServer
                         record["AllDay"] = days.Count;
                         record["SustainDay"] = run;
                     }
-                    god?["TributeList"] = day["TributeList"].DeepClone();
+                    if (day != null)
+                    {
+                        god?["TributeList"] = day["TributeList"].DeepClone();
+                    }
                     break;
                 case "qft/ExchangeShop":
                     if ((int?)good?["Stock"] >= 0)
