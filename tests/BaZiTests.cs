@@ -146,14 +146,14 @@ public class BaZiTests
         const string G = "Bottom/BaZiPaiPan/ChooseGongNongLi(Clone)/";
         app.Type(PP + "name", "李四");
         app.Tap(PP + "brithday");
-        // 1991-02-14 on the 公历 wheels, then 农历 (1990 腊月三十) at 7 o'clock
-        app.PickLunar(G, 1991, 2, 14, 7);
+        // 1991-02-14 on the 公历 wheels, then 农历 (1990 腊月三十) at 8 o'clock (true solar time 8 minutes earlier in Shanghai, still 辰)
+        app.PickLunar(G, 1991, 2, 14, 8);
         app.Tap(PP + "address");
         app.ChoosePlace("Bottom/BaZiPaiPan/", 1);
         app.Tap(PP + "cesuan");
         Assert.Equal("<color=red>庚午</color>年<color=red>腊</color>月<color=red>三十</color>日<color=red>辰</color>时", app.TextOf("nongli/Text"));
         app.Tap("Bottom/XianTianMingPan/ScrollView/Viewport/Content/ChangeTime/RiJia");
-        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1991&month=2&day=15&hour=7&") && l.Contains("&srlx=1&isrun=False&"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiPaiPan uid=1&year=1991&month=2&day=15&hour=8&") && l.Contains("&srlx=1&isrun=False&"));
         // 1991-02-15, 正月初一: 辛未 庚寅 丙辰
         Assert.Equal("<color=red>辛未</color>年<color=red>正</color>月<color=red>初一</color>日<color=red>辰</color>时", app.TextOf("nongli/Text"));
         Assert.Equal("<color=#ef0808>丙</color><color=#c58b54>辰</color>", app.TextOf("QianKun/Ri"));
