@@ -25,7 +25,7 @@ public class ChatRoomMessage
     /// </summary>
     public DateTime SendTime { get; set; }
     /// <summary>
-    /// 消息类型  0：文本 1：语音
+    /// 消息类型  0：文本 1：图片
     /// </summary>
     public int MsgType { get; set; }
 }

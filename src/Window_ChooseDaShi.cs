@@ -180,7 +180,7 @@ public class Window_ChooseDaShi : AWindow
             // Price ids are sorted ascending and joined with commas, so ticking 7 and then 3 sends
             // "3,7". The reply goes to whatever handler is bound to this path.
             MonoSingleton<HttpHelper>.instance.RequestPost("ds/BuyInteract",
-                $"UId={UserData.instance.UserId}&QTypeId={MasterHelper.QTypeId}&PriceIds={string.Join(",", list.OrderBy(n => n))}&Question={Uri.EscapeDataString(MasterHelper.Question)}&Qaddress={birthplace}&Qbirthdate={birthdate}&Qrandom={Uri.EscapeDataString(txt_1.text)},{Uri.EscapeDataString(txt_2.text)},{Uri.EscapeDataString(txt_3.text)}" +
+                $"UId={UserData.instance.UserId}&QTypeId={MasterHelper.QTypeId}&PriceIds={string.Join(",", list.OrderBy(n => n))}&Question={Uri.EscapeDataString(MasterHelper.Question ?? string.Empty)}&Qaddress={birthplace}&Qbirthdate={birthdate}&Qrandom={Uri.EscapeDataString(txt_1.text)},{Uri.EscapeDataString(txt_2.text)},{Uri.EscapeDataString(txt_3.text)}" +
                 $"&Qsex={Sex}&DeviceType={(Application.platform == RuntimePlatform.Android ? 1 : 2)}&QId={MasterHelper.QId}&PayWay={PayWay}", null);
         });
 

@@ -297,7 +297,7 @@ public class Window_ZiXunOrderList : AWindow
                 }
                 else
                 {
-                    // Tells the form page how many pages to step back when it is done.
+                    // Only ReceiveDsBuyInteract reads this; the form page steps back one page itself.
                     MasterHelper.DsBuyInteractBackPage = 2;
                     ScreenViewManager.instance.MainLayer.BeginNavTo("ZiXunTianXiePage");
                 }

@@ -140,6 +140,9 @@ public class MasterTests
         Assert.Equal("订单已结束", app.TextOf("toast/Text"));
         Assert.DoesNotContain("SendMsg/Send", app.Show());
         Assert.Contains("Bottom/ZiXunChatPage/PingJiaFanKui (tap)", app.Show());
+        // the orders read again show it ended
+        app.TapShown("ZiXunChatPage/TitleBar/back", "ZiXunOrderList/TitleBar/back", "Order/ZiXun");
+        Assert.Equal("已完成", app.TextOf("ZX20261201002/1"));
     }
 
     [Fact]
@@ -235,7 +238,12 @@ public class MasterTests
         using var app = App();
         app.TapShown("NavigationBar/zixun", "Content/HuDongWenDa");
         Assert.Contains("text=\"我何时能遇到正缘？\"", app.Show());
-        app.TapShown("ReMen/change");
+        // a hot question is asked by its id, with no text of its own
+        app.TapShown("Content/WenDa(Clone)[5]/4");
+        Pay("XianJin");
+        Assert.Equal("WebviewPage", app.Screen);
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=&") && l.EndsWith("&QId=11&PayWay=0"));
+        app.TapShown("WebviewPage/TitleBar/back", "ChooseDaShi/TitleBar/back", "ReMen/change");
         Assert.Contains("text=\"今年宜搬家吗？\"", app.Show());
         Assert.DoesNotContain("我何时能遇到正缘", app.Show());
         app.TapShown("Content/ShiYe");
@@ -252,11 +260,8 @@ public class MasterTests
             BirthData(app, "Bottom/ChooseDaShi", "InfoDialog/birthdate", "InfoDialog/birthdplace");
             app.TapShown("InfoDialog/PayWay/" + way, "InfoDialog/SurePay");
         }
-        Pay("XianJin");
-        Assert.Equal("WebviewPage", app.Screen);
-        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=%E6%88%91%E5%92%8C%E4%BB%96%E5%90%88%E9%80%82%E5%90%97&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
-        app.Tap("Bottom/WebviewPage/TitleBar/back");
         Pay("YongJin");
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=%E6%88%91%E5%92%8C%E4%BB%96%E5%90%88%E9%80%82%E5%90%97&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
         Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
         app.Server.MarkPaid("ds/BuyInteract");
         app.TapShown("InfoDialog/SurePay");

@@ -153,6 +153,21 @@ public partial class StandInServer
                     unpaid.Insert(0, order);
                     reply["ReturnData"] = order.ToJsonString(Json);
                     break;
+                case "ds/ImmediateWrite" or "ds/MasterStatement" or "ds/MasterComment":
+                    // The paid order sent (in the user's kept ds/GetOrders) takes the form filled in, the end of the order or the rating.
+                    string sent = name == "ds/ImmediateWrite" ? V("Onum") : name == "ds/MasterStatement" ? V("orderid") : V("OrderNumber");
+                    foreach (var paidOrder in All("ds/GetOrders", "Master_Orders").Where(o => (string)o["OrderNumber"] == sent))
+                    {
+                        foreach (var key in name == "ds/ImmediateWrite" ? new[] { "Qname", "Qsex", "Qbirthdate", "Qaddress", "Question" } : new string[0])
+                        {
+                            paidOrder[key] = V(key);
+                        }
+                        foreach (var flag in name == "ds/ImmediateWrite" ? new[] { "IsDataIntact" } : name == "ds/MasterStatement" ? new[] { "IsEnd", "IsStatement" } : new[] { "IsComment" })
+                        {
+                            paidOrder[flag] = true;
+                        }
+                    }
+                    break;
                 case "bz/DeleteUserAddBaZi" or "bz/StickieUserAddBaZi" or "bz/CancelStickieUserAddBaZi":
                 case "bz/GetBaZiPaiPan" when V("isxbz") == "True":
                     // The chart leaves its page; pinned it goes first on page 1, unpinned, or new (a chart cast with isxbz=True), after the pinned ones.
