@@ -668,17 +668,17 @@ public class Window_QiMingList : AWindow
 
     /// <summary>
     /// Filters single-character names: the surname's tone combined with the character, then
-    /// three-character homophone lists matched on surname plus character, with tone and without
+    /// two-character homophone lists matched on surname plus character, with tone and without
     /// tone.
     /// </summary>
     IEnumerator DanZiShaiXuan(List<NamingNameBean> wzsxList)
     {
         dzsxmzList.Clear();
-        var _sdList = sdList.MyWhere(W => W.DSZ == 2); //姓氏声调不推荐
-        // Only length-3 entries are used here, matching the concatenated pinyin of surname plus
+        var _sdList = sdList.MyWhere(W => W.DSZ == 1); //姓氏声调不推荐
+        // Only length-2 entries are used here, matching the concatenated pinyin of surname plus
         // the one character.
-        var _ydList = ydxyList.MyWhere(W => W.HZ.Length == 3).ToList(); //有调谐音
-        var _wdList = wdxyList.MyWhere(W => W.HZ.Length == 3).ToList(); //无调谐音
+        var _ydList = ydxyList.MyWhere(W => W.HZ.Length == 2).ToList(); //有调谐音
+        var _wdList = wdxyList.MyWhere(W => W.HZ.Length == 2).ToList(); //无调谐音
         int zongCount = wzsxList.Count; //总数长度
         int dangCount = 0; //当前长度
         foreach (var bean in wzsxList)

@@ -6,12 +6,15 @@ public class NamingTests
     const string Form = "Bottom/MainPage/QiMingBan/ScrollView/Viewport/Content/";
     const string List = "Bottom/QiMingList/ScrollView/Viewport/Content/";
 
-    static TestApp Open(string surname, string zishu, string dingzi = null)
+    static TestApp Open(string surname, string zishu, string dingzi = null, string sql = null)
     {
         var app = new TestApp().LoggedIn().Start();
+        if (sql != null) using (var db = new SQLiteHelper()) db.ExecuteQuery(sql);
         app.Tap("Bottom/MainPage/NavigationBar/qiming");
         app.Type(Form + "xingshi", surname);
         app.Tap(Form + "shengri");
+        // the 公历 tab tapped while on it: nothing to convert
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/gongli");
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap(Form + "zishu/" + zishu);
         if (dingzi != null) app.Type(Form + "dingzi", dingzi);
@@ -104,6 +107,16 @@ public class NamingTests
         app.Tap(bx + "/beiyong");
         Assert.Equal("删除成功", app.TextOf("toast/Text"));
         Assert.DoesNotContain(bx, app.Show());
+    }
+
+    [Fact]
+    public void SingleNamesFollowTheOneCharacterToneRulesAndSurnameHomophones()
+    {
+        // The test's own rows: 吴可 (无可) a toned homophone of surname and name; no 4th tone after a
+        // 2nd-tone surname in one-character names. Of 吴's 17 single names 可, 浩, 睿, 俊, 若 and 乐 go.
+        using var app = Open("吴", "dan", sql: "INSERT INTO LC_T_QM_YouDiaoXieYin VALUES ('吴可','wúkě'); INSERT INTO LC_T_QM_ShengDiao VALUES (1,2,4,0)");
+        Wait(3);
+        Assert.Equal("比较符合您的名字共有11个：", app.TextOf(List + "explan/num"));
     }
 
     [Fact]
