@@ -102,8 +102,6 @@ public class ChooseGongNongLi
         // lunar snap callbacks.
         gongli.GetComponent<UIMessageButton>().AddClickEvent(() =>
         {
-            // Already on 公历 (the lunar wheels, hidden, have set no selection): nothing to convert.
-            if (SelectedRiLi == "公历") return;
             gongli.color = skinColor;
             gongli.transform.Find("Text").GetComponent<Text>().color = CommonUtil.HexToColor("ffffff");
             nongli.color = CommonUtil.HexToColor("e6e6e6");

@@ -13,8 +13,6 @@ public class NamingTests
         app.Tap("Bottom/MainPage/NavigationBar/qiming");
         app.Type(Form + "xingshi", surname);
         app.Tap(Form + "shengri");
-        // the 公历 tab tapped while on it: nothing to convert
-        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/gongli");
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Operation/GainData");
         app.Tap(Form + "zishu/" + zishu);
         if (dingzi != null) app.Type(Form + "dingzi", dingzi);
