@@ -387,6 +387,9 @@ public class MasterTests
         // 我的 reads the setting back: turned again, it is sent on
         app.TapShown("ZiXunChatPage/TitleBar/back", "DaShiJieDanPage/TitleBar/back", "NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=True&UId=70"));
+        // user 1, on the same server: 张大师 takes no consultation
+        app.LoggedIn(1).Start().TapShown("NavigationBar/zixun", "Type/typeitem(Clone)[1]");
+        Assert.Equal("张大师今日订单已满", app.TextOf("DaShiList/ScrollView/Viewport/Content/item(Clone)/1"));
     }
 
     [Fact]

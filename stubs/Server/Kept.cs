@@ -28,6 +28,23 @@ public partial class StandInServer
     void Keep(string name, Dictionary<string, string> values, JsonObject reply, string authority)
     {
         int code = (int)reply["ReturnCode"];
+        if (name is "ds/GetMasters" or "ds/SelectMaster" && ((string)reply["ReturnData"])?.StartsWith("[") == true)
+        {
+            // Every user's master lists show a master's order taking as he set it (kept in his detail).
+            var masters = JsonNode.Parse((string)reply["ReturnData"]).AsArray();
+            lock (kept)
+            {
+                foreach (var (m, key) in masters.SelectMany(m => new[] { (m, "IsOrderTakingHd"), (m, "IsOrderTakingJs") }))
+                {
+                    if (Kept("ds/GetMasterDetail", m["MasterId"].ToJsonString())?[key] is JsonNode set)
+                    {
+                        m[key] = set.DeepClone();
+                    }
+                }
+            }
+            reply["ReturnData"] = masters.ToJsonString(Json);
+            return;
+        }
         if (code != 0 && !(code == 2 && name == "tg/CommissionTake"))
         {
             return;
@@ -109,6 +126,10 @@ public partial class StandInServer
                 case "ds/MasterEditOrderTaking":
                     Kept("GetUserInfo", uid)?["IsOrderTakingHd"] = V("IsHd") == "True";
                     Kept("GetUserInfo", uid)?["IsOrderTakingJs"] = V("IsZx") == "True";
+                    // His detail too, which every user's master lists read.
+                    var taking = Kept("ds/GetMasterDetail", Kept("GetUserInfo", uid)?["MasterId"]?.ToJsonString() ?? "");
+                    taking?["IsOrderTakingHd"] = V("IsHd") == "True";
+                    taking?["IsOrderTakingJs"] = V("IsZx") == "True";
                     break;
                 case "ds/MasterAddPrice" or "ds/MasterEditPrice" or "ds/MasterDeletePrice":
                     // QTypeId sends the row's Id; a deleted price goes back among the types not chosen (MasterId 0).
