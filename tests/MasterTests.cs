@@ -377,16 +377,16 @@ public class MasterTests
         Assert.Equal("未结单", app.TextOf("ZX20261101003/1"));
         Assert.DoesNotContain("ZX20261201002", app.Show());
         app.TapShown("TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
-        Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=False&UId=70"));
+        Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=True&UId=70"));
         app.TapShown("Founction/jinxingzhong", "Content/ZX20261201002");
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Equal("小王", app.TextOf("PersonInfo/Name"));
         app.Type(app.PathOf("SendMsg/InputField"), "请把八字发我");
         app.TapShown("SendMsg/Send");
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":70,\"1\":\"ZX20261201002\",\"2\":\"请把八字发我\""));
-        // 我的 reads the setting back: turned again, it is sent on
-        app.TapShown("ZiXunChatPage/TitleBar/back", "DaShiJieDanPage/TitleBar/back", "NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
-        Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=True&UId=70"));
+        // 我的 reads the setting back: the other switch turned, it is sent on
+        app.TapShown("ZiXunChatPage/TitleBar/back", "DaShiJieDanPage/TitleBar/back", "NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan2", "Operation/Sure");
+        Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=True&IsZx=True&UId=70"));
         // user 1, on the same server: 张大师 takes no consultation
         app.LoggedIn(1).Start().TapShown("NavigationBar/zixun", "Type/typeitem(Clone)[1]");
         Assert.Equal("张大师今日订单已满", app.TextOf("DaShiList/ScrollView/Viewport/Content/item(Clone)/1"));
