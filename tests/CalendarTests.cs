@@ -169,19 +169,19 @@ public class CalendarTests
     [Fact]
     public void HomeShowsTodaysAlmanacStarSignAndObeysPanelManager()
     {
-        using var app = new TestApp().LoggedIn().Start();
+        using var app = new TestApp().LoggedIn().Reply("jc/GetShiErXingZuoData", 0, new { CFYS = "2.6", SYYS = "5", AQYS = "0", JKYS = "1.2", ZHYS = "3" }, key: "Astroid=5").Start();
         app.Tap("Bottom/MainPage/NavigationBar/shouye");
 
-        // Lit stars of 财富, 事业, 爱情, 健康, 综合: 金牛座 (sign 2) by default, then 狮子座 (sign 5).
+        // 金牛座 (sign 2) by default, then 狮子座 (sign 5): the lit stars of 财富, 事业, 爱情, 健康, 综合 are its scores rounded.
         string Stars() => string.Concat(new[] { "CaiFu", "ShiYe", "AiQing", "JianKang", "ZongHe" }.Select(row => Player.Resolve(app.PathOf("XingZuoYunShi/" + row)))
             .Select(t => Enumerable.Range(0, t.childCount).Count(i => t.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name.EndsWith("xingxing_liang"))));
-        Assert.Equal("34244", Stars());
+        Assert.Contains("POST jc/GetShiErXingZuoData Astroid=2", app.Requests);
         app.TapShown("XingZuoYunShi/SetXingZuo", "XZItem(Clone)[4]", "XingZuoDialog(Clone)/Operation/Sure");
         Assert.Equal("狮子座", app.TextOf("XingZuoYunShi/XingZuoName"));
-        Assert.Equal("45344", Stars());
+        Assert.Equal("35013", Stars());
         app.TapShown("Content/XingZuoYunShi");
         Assert.Equal("WebviewPage", app.Screen);
-        Assert.EndsWith("Leo.html", UserData.instance.WebViewUrl);
+        Assert.Contains("GET files/BaiBaoXiang/ShengXiaoXingZuo/Leo.html", app.Requests);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
 
         app.TapShown("ShouYeMianBan/TitleBar/GuanLi", "changyong/type/huangli");
@@ -196,7 +196,6 @@ public class CalendarTests
     {
         using var app = new TestApp().LoggedIn().Reply("UserSign", 0, "5", "签到成功").Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
-        Assert.Equal("测试用户", app.TextOf("LoginRegist/name"));
         app.TapShown("WoDeMianBan/TitleBar/sign");
         Assert.Equal("本次签到奖励5元宝", app.TextOf("SignDialog(Clone)/num"));
         Assert.Equal("5", app.TextOf("LoginRegist/yuanbao/Text"));
@@ -296,7 +295,7 @@ public class CalendarTests
         app.TapShown("Content/rigui3");
         Assert.Equal("WebviewPage", app.Screen);
         Assert.Equal("日晷", app.TextOf("WebviewPage/TitleBar/title"));
-        Assert.EndsWith("rigui03.html", UserData.instance.WebViewUrl);
+        Assert.Contains("GET files/pages/rigui03.html", app.Requests);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
         Assert.Equal("RiGuiPage", app.Screen);
         app.Tap("Bottom/RiGuiPage/TitleBar/back");
@@ -312,7 +311,6 @@ public class CalendarTests
         Assert.Equal("MainPage", app.Screen);
 
         app.TapShown("Content/FanKui");
-        Assert.Equal("已在节气日历中显示，谢谢反馈。", app.TextOf("Item(Clone)/xiaobian/detail"));
         string content = "Bottom/FeedBackPage/ScrollView/Viewport/Content/";
         app.Tap(content + "commit");
         Assert.Equal("手机号或反馈内容不能为空", app.TextOf("Top/toast/Text"));

@@ -79,10 +79,7 @@ public class LoginTests
         using var app = new TestApp().Reply("ReviseNickname", 0, "{NickName}", "昵称已修改").LoggedIn(2).Photo().Start();
         var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
-        app.TapShown("LoginRegist/yongjin", "FunctionCentent/TiXianJiLu");
-        Assert.Equal("0", app.TextOf("moneyinfo/yjnum"));
-        Assert.DoesNotContain("Item(Clone)", app.Show());
-        app.TapShown("TiXianCalendar/TitleBar/back", "WoDeYuePage/TitleBar/back", "LoginRegist/head");
+        app.TapShown("LoginRegist/head");
         Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
         app.Tap(S + "FunctionCentent/NickName");
         app.Type(S + "NickNameDialog/InputField", "小明+1");

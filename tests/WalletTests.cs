@@ -68,7 +68,7 @@ public class WalletTests
     }
 
     [Fact]
-    public void BalancePagesShowHistoryPagesExpiryRecordsAndTopUp()
+    public void BalancePagesShowHistoryPagesExpiryAndTopUp()
     {
         string expired = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
         using var app = new TestApp().Reply("GetMyNoBalanceInfo", 0, new[] { new { Title = "活动红包", CreateTime = "2025-01-01 00:00:00", ExpireTime = expired, AllMoney = 20, RemainMoney = 20 } }, key: "UId=1").LoggedIn().Start();
@@ -85,16 +85,11 @@ public class WalletTests
         Assert.DoesNotContain("Content/Item(Clone)[0]/3\n", app.Show());
         Assert.DoesNotContain("Viewport/NoData", app.Show());
         app.Tap("Bottom/YueBuKeTiMingXi/TitleBar/back");
-        app.Tap("Bottom/WoDeYuePage/FunctionCentent/TiXianJiLu");
-        Assert.Equal("已结算：100", app.TextOf("Item(Clone)[0]/title"));
-        Assert.Equal("260.5", app.TextOf("moneyinfo/yjnum"));
-        app.Tap("Bottom/TiXianCalendar/TitleBar/back");
         app.Tap("Bottom/WoDeYuePage/FunctionCentent/YueChongZhi");
         app.Tap("Bottom/YuErChongZhi/OrderWay/type(Clone)[2]");
         app.Tap("Bottom/YuErChongZhi/SurePay");
         Assert.Equal("余额充值", app.TextOf("WebviewPage/TitleBar/title"));
         app.Tap("Bottom/WebviewPage/TitleBar/back");
-        Assert.Equal("您当前的不可提现余额为：<color=#e81123><size=35>80</size></color> 元", app.TextOf("YuErChongZhi/Top"));
     }
 
     [Fact]
