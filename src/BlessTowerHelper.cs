@@ -226,8 +226,9 @@ public class BlessTowerHelper
             }
             else
             {
-                // TributeCode is stored in NetMessage before the page loads, so the lamp page can
-                // read it. The loader callback returns 0 on success and 1 on failure.
+                // TributeCode is stored in NetMessage before the page loads; the lamp page reads
+                // the codes from the price list instead. The loader callback returns 0 on success
+                // and 1 on failure.
                 NetMessage.AddDataManager("TributeCode", TributeCode);
                 ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("DianDengPage",
                     () =>

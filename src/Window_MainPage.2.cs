@@ -29,8 +29,8 @@ public partial class Window_MainPage : AWindow
         NetMessage.ClearDataManager();
         MonoSingleton<ProjectSetting>.instance.PageList.Clear();
         MonoSingleton<ProjectSetting>.instance.PageList.Insert(0, "MainPage");
-        // Back handling is routed through CommonUtil.BackPage, which relies on the PageList
-        // rebuilt above.
+        // Back handling is routed through CommonUtil.BackPage, which steps back the screen stack
+        // (MainLayer), not the PageList above; nothing reads PageList or BackPageAction here.
         MonoSingleton<ProjectSetting>.instance.BackPageAction = () =>
         {
             return CommonUtil.BackPage();
