@@ -15,7 +15,7 @@ public class ChooseYunXiangNian
 	/// </summary>
 	private string[] DA_YUN_NAME = new string[] { "坎一运", "坤二运", "震三运", "巽四运", "中五运", "乾六运", "兑七运", "艮八运", "离九运" };
 
-	private string[] ZUO_XIANG_NAME = new string[] { "坐午向子", "坐丁向癸", "坐未向丑", "坐坤向艮", "坐申向寅", "坐庚向甲", "坐酉向卯", "坐辛向乙", "坐戌向辰", "坐乾向巽", "坐亥向已", "坐壬向丙", "坐子向午", "坐癸向丁", "坐丑向未", "坐艮向坤", "坐寅向申", "坐甲向庚", "坐卯向酉", "坐乙向辛", "坐辰向戌", "坐巽向乾", "坐已向亥", "坐丙向壬" };
+	private string[] ZUO_XIANG_NAME = new string[] { "坐午向子", "坐丁向癸", "坐未向丑", "坐坤向艮", "坐申向寅", "坐庚向甲", "坐酉向卯", "坐辛向乙", "坐戌向辰", "坐乾向巽", "坐亥向巳", "坐壬向丙", "坐子向午", "坐癸向丁", "坐丑向未", "坐艮向坤", "坐寅向申", "坐甲向庚", "坐卯向酉", "坐乙向辛", "坐辰向戌", "坐巽向乾", "坐巳向亥", "坐丙向壬" };
 
 	/// <summary>
 	/// Start years 20 apart, one per entry of DA_YUN_NAME; e.g. the seventh name maps to 1984, so

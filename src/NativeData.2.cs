@@ -342,7 +342,7 @@ public partial class NativeData
         }
         else if (142 <= degree && degree < 157)
         {
-            ResultValue = "坐亥向已";
+            ResultValue = "坐亥向巳";
         }
         else if (157 <= degree && degree < 172)
         {
@@ -391,7 +391,7 @@ public partial class NativeData
         }
         else if (322 <= degree && degree < 337)
         {
-            ResultValue = "坐已向亥";
+            ResultValue = "坐巳向亥";
         }
         else
         {

@@ -204,10 +204,10 @@ public class Window_FengShuiPaiPan : AWindow
             case "坐酉向卯": case "坐庚向甲": case "坐辛向乙":
                 result = new Dictionary<string, string[]> { { "房屋的坐向是:坐正西朝正东,以下是此坐向的具体排盘", new string[] { "文昌", "祸害", "桃花", "财位", "6", "破财", "健康", "小人", "婚变" } } };
                 break;
-            case "坐巽向乾": case "坐已向亥": case "坐辰向戌":
+            case "坐巽向乾": case "坐巳向亥": case "坐辰向戌":
                 result = new Dictionary<string, string[]> { { "房屋的坐向是:坐东南朝西北,以下是此坐向的具体排盘", new string[] { "祸害", "文昌", "破财", "婚变", "7", "桃花", "小人", "健康", "财位" } } };
                 break;
-            case "坐亥向已": case "坐乾向巽": case "坐戌向辰":
+            case "坐亥向巳": case "坐乾向巽": case "坐戌向辰":
                 result = new Dictionary<string, string[]> { { "房屋的坐向是:坐西北朝东南,以下是此坐向的具体排盘", new string[] { "财位", "婚变", "健康", "文昌", "8", "小人", "桃花", "破财", "祸害" } } };
                 break;
         }
@@ -240,7 +240,7 @@ public class Window_FengShuiPaiPan : AWindow
             result = new string[] { "逆#顺", "顺#顺", "逆#逆", "逆#顺", "逆#逆", "顺#逆", "逆#逆", "顺#顺", "顺#逆" };
         } else if ("坐乾向巽" == degree || degree.Equals("坐乾向巽")) {
             result = new string[] { "顺#逆", "逆#逆", "顺#顺", "顺#逆", "顺#顺", "逆#顺", "顺#顺", "逆#逆", "逆#顺" };
-        } else if ("坐亥向已" == degree || degree.Equals("坐亥向已")) {
+        } else if ("坐亥向巳" == degree || degree.Equals("坐亥向巳")) {
             result = new string[] { "顺#逆", "逆#逆", "顺#顺", "顺#逆", "顺#顺", "逆#顺", "顺#顺", "逆#逆", "逆#顺" };
         } else if ("坐壬向丙" == degree || degree.Equals("坐壬向丙")) {
             result = new string[] { "逆#顺", "顺#逆", "逆#顺", "顺#逆", "顺#顺", "逆#顺", "顺#逆", "逆#顺", "顺#逆" };
@@ -264,7 +264,7 @@ public class Window_FengShuiPaiPan : AWindow
             result = new string[] { "顺#逆", "顺#顺", "逆#逆", "顺#逆", "逆#逆", "逆#顺", "逆#逆", "顺#顺", "逆#顺" };
         } else if ("坐巽向乾" == degree || degree.Equals("坐巽向乾")) {
             result = new string[] { "逆#顺", "逆#逆", "顺#顺", "逆#顺", "顺#顺", "顺#逆", "顺#顺", "逆#逆", "顺#逆" };
-        } else if ("坐已向亥" == degree || degree.Equals("坐已向亥")) {
+        } else if ("坐巳向亥" == degree || degree.Equals("坐巳向亥")) {
             result = new string[] { "逆#顺", "逆#逆", "顺#顺", "逆#顺", "顺#顺", "顺#逆", "顺#顺", "逆#逆", "顺#逆" };
         } else {
             result = new string[] { "顺#逆", "逆#顺", "顺#逆", "逆#顺", "顺#顺", "顺#逆", "逆#顺", "顺#逆", "逆#顺" };
@@ -299,7 +299,7 @@ public class Window_FengShuiPaiPan : AWindow
             result = new int[] { 8, 0 };
         } else if ("坐乾向巽" == degree || degree.Equals("坐乾向巽")) {
             result = new int[] { 8, 0 };
-        } else if ("坐亥向已" == degree || degree.Equals("坐亥向已")) {
+        } else if ("坐亥向巳" == degree || degree.Equals("坐亥向巳")) {
             result = new int[] { 8, 0 };
         } else if ("坐壬向丙" == degree || degree.Equals("坐壬向丙")) {
             result = new int[] { 7, 1 };
@@ -323,7 +323,7 @@ public class Window_FengShuiPaiPan : AWindow
             result = new int[] { 0, 8 };
         } else if ("坐巽向乾" == degree || degree.Equals("坐巽向乾")) {
             result = new int[] { 0, 8 };
-        } else if ("坐已向亥" == degree || degree.Equals("坐已向亥")) {
+        } else if ("坐巳向亥" == degree || degree.Equals("坐巳向亥")) {
             result = new int[] { 0, 8 };
         } else {
             result = new int[] { 1, 7 };
