@@ -9,7 +9,7 @@ public class LoginTests
     [Fact]
     public void PhoneLoginRefusesEmptyFieldsThenStoresTheUser()
     {
-        using var app = new TestApp().Reply("Login", 0, 7).Prefs(new { ISAgreeService = 1 }).Start();
+        using var app = new TestApp().Reply("Login", 0, 7, key: "Telephone=13800000000").Prefs(new { ISAgreeService = 1 }).Start();
         var sent = app.Requests;
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("LoginRegisterPage", app.Screen);

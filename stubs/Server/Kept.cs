@@ -214,6 +214,15 @@ public partial class StandInServer
                     }
                     pages.ForEach(p => p["ZYS"] = charts.FindLastIndex(c => c.Count > 0) + 1);
                     break;
+                case "Login" when (string)reply["ReturnData"] == "0" && V("Telephone") != "":
+                    // A phone with no user in DIR registers: a new user (ids from 100 on) kept for that phone, a zero profile holding it.
+                    if (!kept.TryGetValue("Login?" + V("Telephone"), out var newUser))
+                    {
+                        newUser = kept["Login?" + V("Telephone")] = 100 + kept.Keys.Count(k => k.StartsWith("Login?"));
+                        Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
+                    }
+                    reply["ReturnData"] = newUser.ToJsonString();
+                    break;
                 case "ChangeTelePhone":
                     Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");
                     break;
