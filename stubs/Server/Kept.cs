@@ -61,6 +61,11 @@ public partial class StandInServer
                     // One detail of a master for every user: FollowId is the user's, from their follows.
                     read?["FollowId"] = Kept("ds/GetMasterFollow", uid)?.AsArray().FirstOrDefault(m => m["MasterId"].ToJsonString() == V("MId"))?["FollowId"]?.DeepClone() ?? 0;
                 }
+                if (name == "GetUserInfo")
+                {
+                    // Signed in today: the user's last 每日签到 is of today.
+                    read?["IsSign"] = Kept("GetIntegralDetailed", uid)?.AsArray().Any(r => (string)r["Remarks"] == "每日签到" && ((string)r["CreateTime"]).StartsWith(today)) ?? false;
+                }
                 reply["ReturnData"] = read?.ToJsonString(Json) ?? (string)reply["ReturnData"];
                 if (name == "qft/GetShoppingMall")
                 {
@@ -112,7 +117,6 @@ public partial class StandInServer
                     break;
                 case "UserSign":
                     var info = Kept("GetUserInfo", uid);
-                    info?["IsSign"] = true;
                     info?["Yuanbao"] = (int)info["Yuanbao"] + int.Parse((string)reply["ReturnData"]);
                     Kept("GetIntegralDetailed", uid)?.AsArray().Insert(0, new JsonObject { ["Remarks"] = "每日签到", ["CreateTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), ["Integral"] = int.Parse((string)reply["ReturnData"]), ["IsAdd"] = true });
                     break;
@@ -224,7 +228,9 @@ public partial class StandInServer
                     reply["ReturnData"] = newUser.ToJsonString();
                     break;
                 case "ChangeTelePhone":
+                    // The new phone logs in to this user.
                     Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");
+                    kept["Login?" + V("Telephone")] = int.Parse(uid);
                     break;
                 case "AddUserFanKui":
                     Kept("GetUserFanKuiList", "1")?["FKSJ"].AsArray().Insert(0, new JsonObject { ["GSD"] = "", ["FKNR"] = V("Content"), ["FKSJ"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), ["HFNR"] = "", ["HFSJ"] = "" });
