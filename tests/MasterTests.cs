@@ -339,7 +339,8 @@ public class MasterTests
         app.Tap(Tiles + "2(Clone)[0]");
         app.TapShown("TypeDialog/bg/Find", "Content/item(Clone)[0]", "DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "DaShiList/TitleBar/back", "FindDaShi/TitleBar/back");
         app.TapShown("NavigationBar/wode", "Content/ShouCang");
-        Assert.Equal("35关注", app.TextOf("item(Clone)/0/10/1"));
+        // 张大师's 35 followers and this one
+        Assert.Equal("36关注", app.TextOf("item(Clone)/0/10/1"));
         app.TapShown("ShouCangPage/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal("从业八年，擅长八字命理", app.TextOf("Center/JianJie"));
         Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));

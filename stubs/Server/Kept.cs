@@ -30,11 +30,11 @@ public partial class StandInServer
         int code = (int)reply["ReturnCode"];
         if (name is "ds/GetMasters" or "ds/SelectMaster" && ((string)reply["ReturnData"])?.StartsWith("[") == true)
         {
-            // Every user's master lists show a master's order taking as he set it (kept in his detail).
+            // Every user's master lists show a master's order taking as he set it and his followers (kept in his detail).
             var masters = JsonNode.Parse((string)reply["ReturnData"]).AsArray();
             lock (kept)
             {
-                foreach (var (m, key) in masters.SelectMany(m => new[] { (m, "IsOrderTakingHd"), (m, "IsOrderTakingJs") }))
+                foreach (var (m, key) in masters.SelectMany(m => new[] { (m, "IsOrderTakingHd"), (m, "IsOrderTakingJs"), (m, "FollowNumber") }))
                 {
                     if (Kept("ds/GetMasterDetail", m["MasterId"].ToJsonString())?[key] is JsonNode set)
                     {
@@ -237,11 +237,15 @@ public partial class StandInServer
                     break;
                 case "ds/FollowMaster":
                     // FollowId 0 follows (the reply holds the new FollowId), any other unfollows.
+                    // The master's FollowNumber counts it.
                     var follows = Kept("ds/GetMasterFollow", uid).AsArray();
-                    follows.Where(m => m["MasterId"].ToJsonString() == V("MId")).ToList().ForEach(m => follows.Remove(m));
+                    var unfollowed = follows.Where(m => m["MasterId"].ToJsonString() == V("MId")).ToList();
+                    unfollowed.ForEach(m => follows.Remove(m));
+                    var followed = Kept("ds/GetMasterDetail", V("MId"));
+                    followed?["FollowNumber"] = (int)followed["FollowNumber"] + (V("FollowId") == "0" ? 1 : 0) - unfollowed.Count;
                     if (V("FollowId") == "0")
                     {
-                        var detail = Kept("ds/GetMasterDetail", V("MId")).DeepClone();
+                        var detail = followed.DeepClone();
                         detail["FollowId"] = int.Parse((string)reply["ReturnData"]);
                         follows.Add(detail);
                     }
