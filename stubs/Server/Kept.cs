@@ -128,12 +128,13 @@ public partial class StandInServer
                     user?["Yuanbao"] = (int)user["Yuanbao"] + (int)package["Number"];
                     break;
                 case "ds/MasterEditOrderTaking":
-                    Kept("GetUserInfo", uid)?["IsOrderTakingHd"] = V("IsHd") == "True";
-                    Kept("GetUserInfo", uid)?["IsOrderTakingJs"] = V("IsZx") == "True";
-                    // His detail too, which every user's master lists read.
-                    var taking = Kept("ds/GetMasterDetail", Kept("GetUserInfo", uid)?["MasterId"]?.ToJsonString() ?? "");
-                    taking?["IsOrderTakingHd"] = V("IsHd") == "True";
-                    taking?["IsOrderTakingJs"] = V("IsZx") == "True";
+                    // His profile and his detail, which every user's master lists read.
+                    var me = Kept("GetUserInfo", uid);
+                    foreach (var taking in new[] { me, Kept("ds/GetMasterDetail", me?["MasterId"]?.ToJsonString() ?? "") })
+                    {
+                        taking?["IsOrderTakingHd"] = V("IsHd") == "True";
+                        taking?["IsOrderTakingJs"] = V("IsZx") == "True";
+                    }
                     break;
                 case "ds/MasterAddPrice" or "ds/MasterEditPrice" or "ds/MasterDeletePrice":
                     // QTypeId sends the row's Id; a deleted price goes back among the types not chosen (MasterId 0).
@@ -219,10 +220,10 @@ public partial class StandInServer
                     pages.ForEach(p => p["ZYS"] = charts.FindLastIndex(c => c.Count > 0) + 1);
                     break;
                 case "Login" when (string)reply["ReturnData"] == "0" && V("Telephone") != "":
-                    // A phone with no user in DIR registers: a new user (ids from 100 on) kept for that phone, a zero profile holding it.
+                    // A phone with no user in DIR registers: a new user (ids from 1000 on, above the sample's) kept for that phone, a zero profile holding it.
                     if (!kept.TryGetValue("Login?" + V("Telephone"), out var newUser))
                     {
-                        newUser = kept["Login?" + V("Telephone")] = 100 + kept.Keys.Count(k => k.StartsWith("Login?"));
+                        newUser = kept["Login?" + V("Telephone")] = 1000 + kept.Keys.Count(k => k.StartsWith("Login?"));
                         Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
                     }
                     reply["ReturnData"] = newUser.ToJsonString();
