@@ -358,7 +358,7 @@ public class Window_LaoHuangLiPage : AWindow
 				//阳历日
 				Top.Find("yangli").GetComponent<Text>().text = lhlData.GLSJ.Day.ToString();
 				//农历 月  日
-				Top.Find("nongli").GetComponent<Text>().text = lhlData.NLSJ.NLY + "月" + lhlData.NLSJ.NLR;
+				Top.Find("nongli").GetComponent<Text>().text = (lhlData.NLSJ.RYZT ? "闰" : string.Empty) + lhlData.NLSJ.NLY + "月" + lhlData.NLSJ.NLR;
 				//请日
 				string chongri = DbData.GetHongShaRi(((char)lhlData.BZSJ.YGZ[1]).ToString(), ((char)lhlData.BZSJ.RGZ[1]).ToString()) ? "红沙日" : DbData.GetJueYanHuoRi(((char)lhlData.BZSJ.YGZ[1]).ToString(), lhlData.BZSJ.RGZ) ? "绝烟火日" : DbData.GetShangShuoRi(((char)lhlData.BZSJ.NGZ[0]).ToString(), lhlData.BZSJ.RGZ) ? "上朔日" : DbData.GetShiEDaBaiRi(lhlData.BZSJ.NGZ, lhlData.BZSJ.RGZ) ? "十恶大败日" : DbData.GetSiFeiRi(((char)lhlData.BZSJ.YGZ[1]).ToString(), lhlData.BZSJ.RGZ) ? "四废日" : DbData.GetYangGongShiSanJi(((char)lhlData.BZSJ.YGZ[1]).ToString(), lhlData.NLSJ.NLR) ? "杨公十三忌" : DbData.GetSuiPoYuePo(((char)lhlData.BZSJ.NGZ[1]).ToString(), ((char)lhlData.BZSJ.RGZ[1]).ToString()) ? "日值岁破" : DbData.GetSuiPoYuePo(((char)lhlData.BZSJ.YGZ[1]).ToString(), ((char)lhlData.BZSJ.RGZ[1]).ToString()) ? "日值月破" : string.Empty;
 				// The chain of checks above takes the first matching rule in a fixed order. Only

@@ -241,6 +241,10 @@ public class CalendarTests
         }
         Assert.Equal("3 腊月廿四 癸卯兔年 乙丑 丁酉 嫁娶,结婚,纳采 开渠,穿井", Of("3"));
         Assert.Equal("4 腊月廿五 甲辰龙年 丙寅 戊戌 嫁娶,结婚,纳采,开市,入学,移徙,入宅,修造,动土,竖柱,上梁,鼓铸,上册受封,袭爵受封 开渠,穿井", Of("4"));
+        // 2023-04-05 falls in the leap month: 闰二月十五
+        app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
+        app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2023, 4, 5);
+        Assert.StartsWith("5 闰二月十五 ", Of("5"));
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
         app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2027, 2, 6);
         Assert.Equal("氐土貉", app.TextOf("erbaxiu/Text"));

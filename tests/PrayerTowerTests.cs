@@ -260,6 +260,16 @@ public class PrayerTowerTests
         app.TapShown("QiFuLiChengPage/TitleBar/back");
         app.Tap(Rows + "[0]");
         Assert.NotEqual(DateTime.Now.ToString("yyyy-MM-dd"), app.TextOf("Content/Item(Clone)/1"));
+
+        // Sent off, deity 8's Id is not handed out again: the next deity (9) lists only its own wish.
+        app.TapShown("QiFuLiChengPage/TitleBar/back", "QiFuXuYuanPage/TitleBar/back", Second + "4", "SongShenDialog/BG/SongShen", "HengLiang/GongShen", "FoJiao/Viewport/Content/Item(Clone)[0]", "JianJieDialog/BG/GongFeng", "Content/9/1/1");
+        app.Type("Bottom/XuYuanTianXiePage/Name", "李四");
+        app.Type("Bottom/XuYuanTianXiePage/Content", "出入平安");
+        app.TapShown("TitleBar/next", "XuYuanDialog/Sure");
+        app.Tap(Altar + "QifutaiItem(Clone)/Viewport/Content/9/1/1");
+        Assert.Contains("POST qft/GetPrayRecords PleaseGodId=9", app.Requests);
+        Assert.Equal("出入平安", app.TextOf("XianQiu/Viewport/Content/Item(Clone)/1/0"));
+        Assert.DoesNotContain("家人平安", app.Show());
     }
 
     [Fact]

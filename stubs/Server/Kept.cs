@@ -266,7 +266,9 @@ public partial class StandInServer
                     list.Remove(list.FirstOrDefault(p => p["ID"].ToJsonString() == V("ID")));
                     break;
                 case "qft/PleaseGod":
-                    data["Id"] = Next(All("qft/GetPleaseGods", "BlessTower_Pleases"), "Id", (int)data["Id"]);
+                    // An Id handed out is never handed out again, a sent-off deity's neither (its wishes and records are kept per PleaseGodId): the highest is kept.
+                    data["Id"] = Next(All("qft/GetPleaseGods", "BlessTower_Pleases"), "Id", Math.Max((int)data["Id"], (int?)kept.GetValueOrDefault("qft/PleaseGod") + 1 ?? 0));
+                    kept["qft/PleaseGod"] = (int)data["Id"];
                     data["PleaseGodTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     Kept("qft/GetPleaseGods", uid)["BlessTower_Pleases"].AsArray().Add(data.DeepClone());
                     break;
