@@ -112,6 +112,9 @@ public class MasterTests
         app.TapShown("PersonInfo/Detail");
         Assert.Equal("姓名：王明", app.TextOf("BG/BaoShu"));
         Assert.Equal("出生地址：中国 北京市 北京市 东城区", app.TextOf("BG/BrithPlace"));
+        // master 70, on the same server: the order paid is on his desk, going on
+        app.LoggedIn(70).Start().TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "Founction/jinxingzhong");
+        Assert.Equal("进行中 测试用户", app.TextOf(order + "/1") + " " + app.TextOf(order + "/5"));
     }
 
     [Fact]
@@ -242,7 +245,7 @@ public class MasterTests
         app.TapShown("Content/WenDa(Clone)[5]/4");
         Pay("XianJin");
         Assert.Equal("WebviewPage", app.Screen);
-        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=&") && l.EndsWith("&QId=11&PayWay=0"));
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=12,100&Question=&") && l.EndsWith("&QId=11&PayWay=0"));
         app.TapShown("WebviewPage/TitleBar/back", "ChooseDaShi/TitleBar/back", "ReMen/change");
         Assert.Contains("text=\"今年宜搬家吗？\"", app.Show());
         Assert.DoesNotContain("我何时能遇到正缘", app.Show());
@@ -261,13 +264,17 @@ public class MasterTests
             app.TapShown("InfoDialog/PayWay/" + way, "InfoDialog/SurePay");
         }
         Pay("YongJin");
-        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=21,100&Question=%E6%88%91%E5%92%8C%E4%BB%96%E5%90%88%E9%80%82%E5%90%97&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=12,100&Question=%E6%88%91%E5%92%8C%E4%BB%96%E5%90%88%E9%80%82%E5%90%97&") && l.Contains("&Qrandom=7,14,21&Qsex=女&"));
         Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
         app.Server.MarkPaid("ds/BuyInteract");
         app.TapShown("InfoDialog/SurePay");
         Assert.Equal("ZiXunOrderList", app.Screen);
         Assert.Equal("互动问答订单", app.TextOf("ZiXunOrderList/TitleBar/title"));
         Assert.Equal(1, Sent("POST ds/GetOrders UId=1&OTypeId=1"));
+        // 张大师's part (the robot has no order): the hot question left on the pay page is listed unpaid, the one paid goes on
+        string number = "HD" + DateTime.Now.ToString("yyyyMMdd");
+        Assert.Equal("订单号：" + number + "001 未付款 我何时能遇到正缘？ 张大师 ￥20", string.Join(" ", new[] { 0, 1, 4, 5, 7 }.Select(i => app.TextOf(number + "001/" + i))));
+        Assert.Equal("进行中 我和他合适吗", app.TextOf(number + "002/1") + " " + app.TextOf(number + "002/4"));
     }
 
     [Fact]
@@ -365,15 +372,11 @@ public class MasterTests
     [Fact]
     public void MasterDeskOrdersTakingAndChat()
     {
-        // 小王's orders (the sample holds none): two pages of all, and each tab
-        object Order(string number, bool end, bool statement = false) => new { OrderNumber = number, IsEnd = end, IsStatement = statement, IsDataIntact = true, CreateTime = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"), QTypeName = "事业", OrderType = 2, Price = 66, MasterUserId = 70, UserId = 2, NickName = "小王" };
-        using var app = new TestApp().Reply("ds/GetMasterOrders", 2, new[] { Order("ZX20261201002", false), Order("ZX20261101003", true) })
-            .Reply("ds/GetMasterOrders", 2, new[] { Order("ZX20261020004", true, true) }, key: "PageIndex=2")
-            .Reply("ds/GetMasterOrders", 1, new[] { Order("ZX20261201002", false) }, key: "Zt=1")
-            .Reply("ds/GetMasterOrders", 1, new[] { Order("ZX20261101003", true) }, key: "Zt=2").LoggedIn(70).Start();
-        log = app.Requests;
-        app.TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "Content/LoadMore(Clone)");
-        Assert.Equal("已结单", app.TextOf("ZX20261020004/1"));
+        // 小王's paid orders (kept once he has read them) are on 张大师's desk, each tab
+        using var app = App(2, paidOrders: true);
+        app.TapShown("NavigationBar/zixun", "Order/ZiXun");
+        app.LoggedIn(70).Start().TapShown("NavigationBar/wode", "Content/DaShiRuZhu");
+        Assert.Equal("进行中", app.TextOf("ZX20261213001/1"));
         app.TapShown("Founction/yiwancheng");
         Assert.Equal("未结单", app.TextOf("ZX20261101003/1"));
         Assert.DoesNotContain("ZX20261201002", app.Show());
@@ -408,8 +411,12 @@ public class MasterTests
         app.TapShown("yixuan/Viewport/Content/2", "Popup/delete", "ReviseFuwu/Operation/Sure");
         Assert.Equal("删除成功", app.TextOf("toast/Text"));
         Assert.Equal("事业", app.TextOf("daixuan/Viewport/Content/2/1"));
-        // user 1, on the same server: 张大师's detail lists the prices set
-        app.LoggedIn(1).Start().TapShown("NavigationBar/zixun", "Type/typeitem(Clone)[1]", "DaShiList/ScrollView/Viewport/Content/item(Clone)");
+        // user 1, on the same server: 张大师 is out of the 事业 list, in the 婚恋 one at the price set, and his detail lists the prices set
+        app.LoggedIn(1).Start().TapShown("NavigationBar/zixun", "Type/typeitem(Clone)[0]");
+        Assert.DoesNotContain("张大师", app.Show());
+        app.TapShown("DaShiList/TitleBar/back", "Type/typeitem(Clone)[1]");
+        Assert.Equal("￥168", app.TextOf("Content/item(Clone)/0/6"));
+        app.TapShown("DaShiList/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal("婚恋 ￥168/次", app.TextOf("project(Clone)[0]/2") + " " + app.TextOf("project(Clone)[0]/3"));
         Assert.Equal("风水 ￥168/次", app.TextOf("project(Clone)[1]/2") + " " + app.TextOf("project(Clone)[1]/3"));
         Assert.DoesNotContain("project(Clone)[2]", app.Show());

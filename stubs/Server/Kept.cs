@@ -31,9 +31,23 @@ public partial class StandInServer
         if (name is "ds/GetMasters" or "ds/SelectMaster" && ((string)reply["ReturnData"])?.StartsWith("[") == true)
         {
             // Every user's master lists show a master's order taking as he set it and his followers (kept in his detail).
+            // A master is listed under the type asked (QTypeId) only while his detail has a price of it, his entry's price fields that price's.
             var masters = JsonNode.Parse((string)reply["ReturnData"]).AsArray();
             lock (kept)
             {
+                foreach (var m in masters.ToList())
+                {
+                    var prices = Kept("ds/GetMasterDetail", m["MasterId"].ToJsonString())?["lC_V_Master_Prices"].AsArray();
+                    var typePrice = prices?.FirstOrDefault(p => p["QTypeId"].ToJsonString() == values.GetValueOrDefault("QTypeId"));
+                    if (prices != null && typePrice == null)
+                    {
+                        masters.Remove(m);
+                    }
+                    foreach (var (field, key) in new[] { ("PriceId", "Id"), ("QTypeId", "QTypeId"), ("HdPrice", "HdPrice"), ("ZxPrice", "ZxPrice") }.Where(f => typePrice?[f.Item2] != null))
+                    {
+                        m[field] = typePrice[key].DeepClone();
+                    }
+                }
                 foreach (var (m, key) in masters.SelectMany(m => new[] { (m, "IsOrderTakingHd"), (m, "IsOrderTakingJs"), (m, "FollowNumber") }))
                 {
                     if (Kept("ds/GetMasterDetail", m["MasterId"].ToJsonString())?[key] is JsonNode set)
@@ -45,7 +59,7 @@ public partial class StandInServer
             reply["ReturnData"] = masters.ToJsonString(Json);
             return;
         }
-        if (code != 0 && !(code == 2 && name == "tg/CommissionTake"))
+        if (code != 0 && !(code == 2 && name == "tg/CommissionTake") && !(code == -1 && name == "ds/BuyInteract"))
         {
             return;
         }
@@ -164,20 +178,58 @@ public partial class StandInServer
                         master[field] = prices[0][key].DeepClone();
                     }
                     break;
-                case "ds/BuyImmediate":
-                    // A new unpaid order of the master's price entry sent, numbered on from today's orders, first among the user's 咨询 (OTypeId 2) orders.
-                    var seller = Masters().First(m => m["lC_V_Master_Prices"].AsArray().Any(p => p["Id"].ToJsonString() == V("PriceId")));
-                    var entry = seller["lC_V_Master_Prices"].AsArray().First(p => p["Id"].ToJsonString() == V("PriceId"));
-                    var unpaid = Kept("ds/GetOrders", uid, "2")["UnpaidOrders"].AsArray();
-                    string number = "ZX" + DateTime.Now.ToString("yyyyMMdd");
-                    var order = new JsonObject
+                case "ds/BuyImmediate" or "ds/BuyInteract":
+                    // A new unpaid order of each master's price entry sent, numbered on from today's orders of its kind (paid or not), first among the user's 咨询 (OTypeId 2) orders;
+                    // a question's (its PriceIds, made when its pay page opens) among his 问答 (OTypeId 1) ones, holding the question (its text, or the title of the QId asked) and the form sent,
+                    // paid at once when the payment answers paid (the reply its price). The user's nickname and head go with it for the master's desk.
+                    bool asks = name == "ds/BuyInteract";
+                    var orders = Kept("ds/GetOrders", uid, asks ? "1" : "2");
+                    var asker = Kept("GetUserInfo", uid);
+                    string number = (asks ? "HD" : "ZX") + DateTime.Now.ToString("yyyyMMdd"), question = V("Question");
+                    int cost = 0;
+                    if (asks && question == "" && Stored("ds/GetQuestions", values) is string questions)
                     {
-                        ["Score"] = seller["Score"].DeepClone(), ["OrderType"] = 2, ["OrderNumber"] = number + (All("ds/GetOrders", "UnpaidOrders").Count(o => ((string)o["OrderNumber"]).StartsWith(number)) + 1).ToString("000"),
-                        ["CreateTime"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"), ["QTypeId"] = entry["QTypeId"].DeepClone(), ["QTypeName"] = entry["QTypeName"].DeepClone(), ["MasterId"] = seller["MasterId"].DeepClone(),
-                        ["MasterUserId"] = seller["MasterUserId"].DeepClone(), ["MasterUserName"] = seller["MasterName"].DeepClone(), ["MasterIcon"] = seller["MasterIcon"].DeepClone(), ["Price"] = entry["ZxPrice"].DeepClone(), ["UserId"] = int.Parse(uid)
-                    };
-                    unpaid.Insert(0, order);
-                    reply["ReturnData"] = order.ToJsonString(Json);
+                        question = (string)JsonNode.Parse((string)Load(questions, values)["ReturnData"]).AsArray().FirstOrDefault(q => q["Id"].ToJsonString() == V("QId"))?["Title"] ?? "";
+                    }
+                    foreach (var (seller, entry) in Masters().SelectMany(m => m["lC_V_Master_Prices"].AsArray().Select(p => (m, p))).Where(s => V(asks ? "PriceIds" : "PriceId").Split(',').Contains(s.p["Id"].ToJsonString())).ToList())
+                    {
+                        var order = new JsonObject
+                        {
+                            ["Score"] = seller["Score"].DeepClone(), ["OrderType"] = asks ? 1 : 2, ["OrderNumber"] = number + (All("ds/GetOrders", "UnpaidOrders").Concat(All("ds/GetOrders", "Master_Orders")).Count(o => ((string)o["OrderNumber"]).StartsWith(number)) + 1).ToString("000"),
+                            ["CreateTime"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"), ["QTypeId"] = entry["QTypeId"].DeepClone(), ["QTypeName"] = entry["QTypeName"].DeepClone(), ["MasterId"] = seller["MasterId"].DeepClone(),
+                            ["MasterUserId"] = seller["MasterUserId"].DeepClone(), ["MasterUserName"] = seller["MasterName"].DeepClone(), ["MasterIcon"] = seller["MasterIcon"].DeepClone(), ["Price"] = entry[asks ? "HdPrice" : "ZxPrice"]?.DeepClone() ?? 0, ["UserId"] = int.Parse(uid),
+                            ["MasterName"] = seller["MasterName"].DeepClone(), ["NickName"] = asker?["NickName"]?.DeepClone(), ["HeadIcon"] = asker?["HeadIcon"]?.DeepClone(), ["IsDataIntact"] = asks
+                        };
+                        foreach (var key in asks ? new[] { "Qsex", "Qbirthdate", "Qaddress", "Qrandom" } : new string[0])
+                        {
+                            order[key] = V(key);
+                        }
+                        if (asks)
+                        {
+                            order["Question"] = question;
+                            order["QId"] = int.Parse(V("QId"));
+                        }
+                        orders[code == 0 && asks ? "Master_Orders" : "UnpaidOrders"].AsArray().Insert(0, order);
+                        cost += (int)order["Price"];
+                        reply["ReturnData"] = !asks ? order.ToJsonString(Json) : code == 0 ? cost.ToString() : (string)reply["ReturnData"];
+                    }
+                    break;
+                case "ds/BuyImmediatePay" or "ds/PayOrders":
+                    // Paid (only after a test's MarkPaid): the order leaves the user's unpaid orders for his paid ones, which the master's desk lists.
+                    var payOrders = Kept("ds/GetOrders", uid, name == "ds/PayOrders" ? V("OTypeId") : "2");
+                    foreach (var paying in payOrders["UnpaidOrders"].AsArray().Where(o => (string)o["OrderNumber"] == V(name == "ds/PayOrders" ? "OId" : "OrderNumber")).ToList())
+                    {
+                        payOrders["UnpaidOrders"].AsArray().Remove(paying);
+                        payOrders["Master_Orders"].AsArray().Insert(0, paying);
+                    }
+                    break;
+                case "ds/GetMasterOrders":
+                    // The paid orders of every user placed with the master (MId, by his user id), newest first, 10 a page (ReturnCode the page count); Zt 1 those going on, 2 those ended.
+                    var deskUser = Kept("ds/GetMasterDetail", V("MId"))?["MasterUserId"]?.ToJsonString();
+                    var desk = All("ds/GetOrders", "Master_Orders").Where(o => o["MasterUserId"]?.ToJsonString() == deskUser && (V("Zt") == "0" || ((bool?)o["IsEnd"] == true) == (V("Zt") == "2")))
+                        .OrderByDescending(o => (string)o["CreateTime"]).ToList();
+                    reply["ReturnCode"] = (desk.Count + 9) / 10;
+                    reply["ReturnData"] = new JsonArray(desk.Skip((int.Parse(V("PageIndex")) - 1) * 10).Take(10).Select(o => o.DeepClone()).ToArray()).ToJsonString(Json);
                     break;
                 case "ds/ImmediateWrite" or "ds/MasterStatement" or "ds/MasterComment":
                     // The paid order sent (in the user's kept ds/GetOrders) takes the form filled in, the end of the order or the rating.

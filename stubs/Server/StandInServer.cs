@@ -179,7 +179,10 @@ public partial class StandInServer
         if (!isPaid && pay)
         {
             var bean = new JsonObject { ["paytype"] = "web", ["url"] = $"http://{authority}/pay", ["paymsg"] = "" };
-            return WanNianLi.Result(-1, bean.ToJsonString(Json), "请在支付页完成支付");
+            // A question asked (ds/BuyInteract) is kept as an unpaid order while its pay page is open.
+            var payPage = JsonNode.Parse(WanNianLi.Result(-1, bean.ToJsonString(Json), "请在支付页完成支付")).AsObject();
+            Keep(name, values, payPage, authority);
+            return payPage.ToJsonString(Json);
         }
         if (!isPaid && buy)
         {
