@@ -71,6 +71,28 @@ public class LoginTests
         System.Environment.SetEnvironmentVariable("WECHAT_USER", null);
         Assert.Contains("&Openid=wx-9&LoginType=1&Gender=1&", app.Requests.Find(r => r.StartsWith("POST Login ")));
         Assert.Equal("BindingPhone", app.Screen);
+        // QQ as well; once its openid is bound to a phone, its next sign-in logs that user in.
+        app.Tap("Bottom/BindingPhone/TitleBar/back");
+        System.Environment.SetEnvironmentVariable("QQ_USER", "qq-7,QQ用户,http://icon.example/7.png,女");
+        app.Do("tap " + P + "way/QQ");
+        System.Environment.SetEnvironmentVariable("QQ_USER", null);
+        Assert.Equal("BindingPhone", app.Screen);
+        app.Type(B + "phone/Input/InputField", "13712345678");
+        app.Type(B + "picture/InputField", "cd34");
+        app.Type(B + "yanzhengma/InputField", "654321");
+        app.Tap(B + "next");
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.TapShown("LoginRegist/head");
+        Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
+        app.Tap(S + "FunctionCentent/Exit");
+        app.Tap(S + "ExitDialog/ExitAccount");
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        app.Tap(P + "way/QQ");
+        Assert.Equal("MainPage", app.Screen);
+        app.Tap("Bottom/MainPage/NavigationBar/wode");
+        Assert.Equal("QQ用户", app.TextOf("LoginRegist/name"));
+        app.TapShown("TuiGuang");
+        Assert.Equal("0003E8", app.TextOf("UserInfo/num"));
     }
 
     [Fact]

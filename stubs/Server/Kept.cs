@@ -66,6 +66,11 @@ public partial class StandInServer
                     // Signed in today: the user's last 每日签到 is of today.
                     read?["IsSign"] = Kept("GetIntegralDetailed", uid)?.AsArray().Any(r => (string)r["Remarks"] == "每日签到" && ((string)r["CreateTime"]).StartsWith(today)) ?? false;
                 }
+                if (name == "tg/GetSpreadInfo" && (string)read?["InviteCode"] == "")
+                {
+                    // A user with no invite code in DIR has one worked out from the id (six hex digits).
+                    read["InviteCode"] = int.Parse(uid).ToString("X6");
+                }
                 reply["ReturnData"] = read?.ToJsonString(Json) ?? (string)reply["ReturnData"];
                 if (name == "qft/GetShoppingMall")
                 {
@@ -219,14 +224,37 @@ public partial class StandInServer
                     }
                     pages.ForEach(p => p["ZYS"] = charts.FindLastIndex(c => c.Count > 0) + 1);
                     break;
-                case "Login" when (string)reply["ReturnData"] == "0" && V("Telephone") != "":
-                    // A phone with no user in DIR registers: a new user (ids from 1000 on, above the sample's) kept for that phone, a zero profile holding it.
-                    if (!kept.TryGetValue("Login?" + V("Telephone"), out var newUser))
+                case "Login" when V("Openid") != "" && V("Telephone") == "":
+                    // A third-party sign-in (LoginType 1 WeChat, 2 QQ) logs in the user its openid was bound to in this run; an openid never bound is asked to bind a phone.
+                    if (kept.TryGetValue("Openid?" + V("LoginType") + "&" + V("Openid"), out var bound))
                     {
-                        newUser = kept["Login?" + V("Telephone")] = 1000 + kept.Keys.Count(k => k.StartsWith("Login?"));
-                        Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
+                        reply["ReturnData"] = bound.ToJsonString();
                     }
-                    reply["ReturnData"] = newUser.ToJsonString();
+                    else
+                    {
+                        reply["ReturnCode"] = 2;
+                        reply["ReturnMessage"] = "请绑定手机号";
+                        reply["ReturnData"] = "";
+                    }
+                    break;
+                case "Login" when V("Telephone") != "":
+                    // A phone with no user in DIR (reply 0) registers: a new user (ids from 1000 on, above the sample's) kept for that phone, a zero profile holding it and the name sent.
+                    if ((string)reply["ReturnData"] == "0")
+                    {
+                        if (!kept.TryGetValue("Login?" + V("Telephone"), out var newUser))
+                        {
+                            newUser = kept["Login?" + V("Telephone")] = 1000 + kept.Keys.Count(k => k.StartsWith("Login?"));
+                            Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
+                            Kept("GetUserInfo", newUser.ToJsonString())?["NickName"] = V("NickName");
+                        }
+                        reply["ReturnData"] = newUser.ToJsonString();
+                    }
+                    // An openid sent with the phone (BindingPhone after a third-party sign-in) is bound to the phone's user, whose profile shows it bound.
+                    if (V("Openid") != "")
+                    {
+                        kept["Openid?" + V("LoginType") + "&" + V("Openid")] = int.Parse((string)reply["ReturnData"]);
+                        Kept("GetUserInfo", (string)reply["ReturnData"])?[V("LoginType") == "2" ? "IsBindQQ" : "IsBindWx"] = true;
+                    }
                     break;
                 case "ChangeTelePhone":
                     // The new phone logs in to this user.

@@ -130,7 +130,8 @@ namespace UnityEngine
 
     /// <summary>Plain stand-ins for the Java classes the app calls: clipboard in memory; camera and album
     /// hand back $PHOTO_FILE through PlayerPrefs "PhotoUrl" (as the app's Android side did); WeChat and
-    /// Alipay pay never report paid; QQ login refuses (no "QQ_Info"). Unknown calls do nothing.</summary>
+    /// Alipay pay never report paid; QQ login grants the account that QQ_USER ("openid,name,headurl,gender") names
+    /// through PlayerPrefs "QQ_Info" (as the app's Android side did), unset it refuses. Unknown calls do nothing.</summary>
     public class AndroidJavaObject
     {
         internal static string s_Clipboard = "";
@@ -168,7 +169,9 @@ namespace UnityEngine
                     Debug.Log(m_ClassName + "." + method + ": payment is not available in the stand-in; nothing was paid");
                     return null;
                 case "StartQQloginActivity":
-                    Debug.Log(m_ClassName + "." + method + ": QQ login refused by the stand-in");
+                    string qq = Environment.GetEnvironmentVariable("QQ_USER");
+                    if (!string.IsNullOrEmpty(qq)) PlayerPrefs.SetString("QQ_Info", qq);
+                    else Debug.Log(m_ClassName + "." + method + ": QQ login refused by the stand-in");
                     return null;
                 default:
                     Debug.Log("AndroidJavaObject stand-in: " + m_ClassName + "." + method + " does nothing");
