@@ -62,7 +62,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void WeChatSignInSendsTheGrantedAccountAndAsksToBindAPhone()
+    public void ThirdPartySignInAsksToBindAPhoneThenLogsTheBoundUserIn()
     {
         using var app = new TestApp().Prefs(new { ISAgreeService = 1 }).Start();
         app.Tap("Bottom/MainPage/NavigationBar/wode");
