@@ -196,7 +196,7 @@ public class Window_GuaXiangJieGua : AWindow
                                        "<color=#E01818>" + liuYaoBean.QGGL.Hour + "</color>时" +
                                         "<color=#E01818>" + liuYaoBean.QGGL.Minute + "</color>分";
         Top.Find("time2").GetComponent<Text>().text = "<color=#E01818>" + liuYaoBean.QGNL.NLN + "</color>年" +
-                                                    "<color=#E01818>" + liuYaoBean.QGNL.NLY + "</color>月" +
+                                                    "<color=#E01818>" + (liuYaoBean.QGNL.RYZT ? "闰" : string.Empty) + liuYaoBean.QGNL.NLY + "</color>月" +
                                                      "<color=#E01818>" + liuYaoBean.QGNL.NLR + "</color>日" +
                                                       "<color=#E01818>" + liuYaoBean.QGNL.NLS + "</color>时";
         Top.Find("ganzhi").GetComponent<Text>().text = "<color=#E01818>" + liuYaoBean.MLBZ.NGZ + "</color>年" +
