@@ -55,7 +55,7 @@ public class DivinationTests
         app.Tap("Bottom/MeiHuaYiShu/ChooseGanZhi(Clone)/Operation/GainData");
         Assert.Equal("民国十三年", app.TextOf("BaZiFanTuiDialog(Clone)/ScrollView/Viewport/Content/item(Clone)/chaodai"));
         app.Tap("Bottom/MeiHuaYiShu/BaZiFanTuiDialog(Clone)/ScrollView/Viewport/Content/item(Clone)");
-        Assert.Equal("1924年02月15日00点00分", app.TextOf(MH + "2/qiguatime"));
+        Assert.Equal("1924年02月15日00点15分", app.TextOf(MH + "2/qiguatime"));
         app.Tap(MH + "2/Sure");
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
         Assert.Contains(app.Requests, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");

@@ -222,7 +222,10 @@ public static class PaiPan
         };
     }
 
-    /// <summary>bz/GetShengRiByBaZi: each time 1901-2100 at the start of its 时辰 whose pillars are bz (子: 0 and 23 o'clock), with the eras of its year.</summary>
+    /// <summary>
+    /// bz/GetShengRiByBaZi: each time 1901-2100 at the start of its 时辰 whose pillars are bz (子: 0 and 23 o'clock), with the eras of its year.
+    /// The client casts the chart of a time listed at 120°E (-120), so the time is the first whole minute whose true solar time there is in the 时辰.
+    /// </summary>
     static object FanTui(string[] bz, string data)
     {
         var first = GongNongLiZhuanHuan.Calendar.MinSupportedDateTime.Date;
@@ -230,9 +233,9 @@ public static class PaiPan
         var list = new List<object>();
         for (var d = first.AddDays(GongNongLiZhuanHuan.Mod(Idx(bz[2]) - GongNongLiZhuanHuan.DayIndex(first), 60)); d.Year <= 2100; d = d.AddDays(60))
         {
-            foreach (var t in (hb == 0 ? new[] { 0, 23 } : new[] { 2 * hb - 1 }).Select(h => d.AddHours(h)))
+            foreach (var t in (hb == 0 ? new[] { 0, 23 } : new[] { 2 * hb - 1 }).Select(h => d.AddHours(h)).Select(t => t.AddMinutes(Math.Ceiling(Math.Max(0, (t - ZhenTaiYang(t, -120)).TotalMinutes)))))
             {
-                if (BaZi(new GongNongLiZhuanHuan(t)).SequenceEqual(bz))
+                if (BaZi(new GongNongLiZhuanHuan(ZhenTaiYang(t, -120))).SequenceEqual(bz))
                     list.Add(new { CSRQ = WanNianLi.Time(t), CDXX = Eras(data, t.Year) });
             }
         }
