@@ -87,12 +87,19 @@ public class LoginTests
         app.Tap(S + "FunctionCentent/Exit");
         app.Tap(S + "ExitDialog/ExitAccount");
         app.Tap("Bottom/MainPage/NavigationBar/wode");
+        // A phone registered with that user's invite code joins his registered members.
+        foreach (var (field, text) in new[] { ("phone/Input/InputField", "13712340000"), ("picture/InputField", "ab12"), ("yanzhengma/InputField", "123456"), ("yaoqingma/InputField", "0003E8") })
+            app.Type(P + field, text);
+        app.TapShown("type/register", "NavigationBar/wode", "LoginRegist/head", "FunctionCentent/Exit", "ExitDialog/ExitAccount", "NavigationBar/wode");
         app.Tap(P + "way/QQ");
         Assert.Equal("MainPage", app.Screen);
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("QQ用户", app.TextOf("LoginRegist/name"));
         app.TapShown("TuiGuang");
         Assert.Equal("0003E8", app.TextOf("UserInfo/num"));
+        Assert.Equal("1", app.TextOf("FenSi/Num1"));
+        app.TapShown("Content/FenSi");
+        Assert.Equal("137****0000", app.TextOf("zcyh/Viewport/Content/Item(Clone)/2"));
     }
 
     [Fact]

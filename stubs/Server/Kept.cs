@@ -59,7 +59,7 @@ public partial class StandInServer
             reply["ReturnData"] = masters.ToJsonString(Json);
             return;
         }
-        if (code != 0 && !(code == 2 && name == "tg/CommissionTake") && !(code == -1 && name == "ds/BuyInteract"))
+        if (code != 0 && !(code == 2 && name == "tg/CommissionTake") && !(code == -1 && name == "ds/BuyInteract") && name != "GetMyMambers")
         {
             return;
         }
@@ -298,6 +298,19 @@ public partial class StandInServer
                             newUser = kept["Login?" + V("Telephone")] = 1000 + kept.Keys.Count(k => k.StartsWith("Login?"));
                             Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
                             Kept("GetUserInfo", newUser.ToJsonString())?["NickName"] = V("NickName");
+                            // Registered with an invite code (FatherId): the user holding it (his own in DIR, else worked out from the id) counts the new user
+                            // among his registered members, first in his list (GetMyMambers).
+                            var users = Directory.GetFiles(Inside("api/GetUserInfo"), "UId=*.json").Select(f => Path.GetFileNameWithoutExtension(f).Substring(4)).Concat(kept.Where(k => k.Key.StartsWith("Login?")).Select(k => k.Value.ToJsonString())).ToList();
+                            string father = users.FirstOrDefault(u => new[] { (string)Kept("tg/GetSpreadInfo", u)?["InviteCode"], int.Parse(u).ToString("X6") }.First(c => c != "") == V("FatherId"));
+                            if (father != null)
+                            {
+                                var spread = Kept("tg/GetSpreadInfo", father);
+                                spread["MyRegisterCount"] = (int)spread["MyRegisterCount"] + 1;
+                                spread["AllMembersCount"] = (int)spread["AllMembersCount"] + 1;
+                                var invited = kept.TryGetValue("GetMyMambers?" + father, out var members) ? members.AsArray() : (JsonArray)(kept["GetMyMambers?" + father] = new JsonArray());
+                                invited.Insert(0, new JsonObject { ["Id"] = newUser.DeepClone(), ["NickName"] = V("NickName"), ["HeadIcon"] = "", ["RegisterDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
+                                    ["Telephone"] = string.Concat(V("Telephone").Take(3)) + "****" + string.Concat(V("Telephone").Skip(7)) });
+                            }
                         }
                         reply["ReturnData"] = newUser.ToJsonString();
                     }
@@ -307,6 +320,16 @@ public partial class StandInServer
                         kept["Openid?" + V("LoginType") + "&" + V("Openid")] = int.Parse((string)reply["ReturnData"]);
                         Kept("GetUserInfo", (string)reply["ReturnData"])?[V("LoginType") == "2" ? "IsBindQQ" : "IsBindWx"] = true;
                     }
+                    break;
+                case "GetMyMambers" when V("Page") == "1" && V("IsFx") == "false" && kept.TryGetValue("GetMyMambers?" + uid, out var invitees):
+                    // Those registered with the user's invite code come first on the first page of his registered members (one page at least).
+                    var listed = JsonNode.Parse((string)reply["ReturnData"]).AsArray();
+                    for (int i = 0; i < invitees.AsArray().Count; i++)
+                    {
+                        listed.Insert(i, invitees[i].DeepClone());
+                    }
+                    reply["ReturnData"] = listed.ToJsonString(Json);
+                    reply["ReturnCode"] = Math.Max(code, 1);
                     break;
                 case "ChangeTelePhone":
                     // The new phone logs in to this user.
