@@ -163,6 +163,11 @@ public class MasterTests
         Assert.Equal("ZiXunChatPage", app.Screen);
         Assert.Contains("Bottom/ZiXunChatPage/FinishOrder\n", app.Show());
         Assert.DoesNotContain("ZiXunChatPage/PingJiaFanKui", app.Show());
+        // 张大师's detail and comments: the rating first, counted
+        app.TapShown("ZiXunChatPage/TitleBar/back", "ZiXunOrderList/TitleBar/back", "Type/typeitem(Clone)[1]", "DaShiList/ScrollView/Viewport/Content/item(Clone)");
+        Assert.Equal("评价反馈（5） 购买：婚恋 老师很耐心", string.Join(" ", new[] { "PingLun/Text", "Ping1/0/3", "Ping1/1" }.Select(app.TextOf)));
+        app.TapShown("PingLun/More");
+        Assert.Equal("老师很耐心", app.TextOf("Item(Clone)[0]/1"));
     }
 
     [Fact]
@@ -342,19 +347,24 @@ public class MasterTests
     public void FollowedMasterIsInFavouritesUntilUnfollowed()
     {
         using var app = App();
-        app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
-        app.Tap(Tiles + "2(Clone)[0]");
-        app.TapShown("TypeDialog/bg/Find", "Content/item(Clone)[0]", "DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "DaShiList/TitleBar/back", "FindDaShi/TitleBar/back");
+        // user 1 follows, then user 2, then user 1 looks
+        foreach (int next in new[] { 2, 1 })
+        {
+            app.TapShown("NavigationBar/zixun", "Content/JiShiZiXun");
+            app.Tap(Tiles + "2(Clone)[0]");
+            app.TapShown("TypeDialog/bg/Find", "Content/item(Clone)[0]", "DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "DaShiList/TitleBar/back", "FindDaShi/TitleBar/back");
+            app.LoggedIn(next).Start();
+        }
         app.TapShown("NavigationBar/wode", "Content/ShouCang");
-        // 张大师's 35 followers and this one
-        Assert.Equal("36关注", app.TextOf("item(Clone)/0/10/1"));
+        // 张大师's 35 followers and these two: user 1's favourites show him as he is now
+        Assert.Equal("37关注", app.TextOf("item(Clone)/0/10/1"));
         app.TapShown("ShouCangPage/ScrollView/Viewport/Content/item(Clone)");
         Assert.Equal("从业八年，擅长八字命理", app.TextOf("Center/JianJie"));
         Assert.Equal("已关注", app.TextOf("DaShiDetail/GuanZhu/1"));
         app.TapShown("DaShiDetail/GuanZhu", "DaShiDetail/TitleBar/back", "ShouCangPage/TitleBar/back", "Content/ShouCang");
         Assert.DoesNotContain("item(Clone)", app.Show());
         // opening a master already followed posts nothing: one request to follow, one to unfollow
-        Assert.Equal(new[] { "POST ds/FollowMaster UId=1&MId=7&FollowId=0", "POST ds/FollowMaster UId=1&MId=7&FollowId=5" }, log.Where(l => l.StartsWith("POST ds/FollowMaster")));
+        Assert.Equal(new[] { "POST ds/FollowMaster UId=1&MId=7&FollowId=0", "POST ds/FollowMaster UId=1&MId=7&FollowId=5" }, log.Where(l => l.StartsWith("POST ds/FollowMaster UId=1")));
     }
 
     [Fact]

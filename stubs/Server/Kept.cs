@@ -59,6 +59,20 @@ public partial class StandInServer
             reply["ReturnData"] = masters.ToJsonString(Json);
             return;
         }
+        if (name == "ds/GetMasterComment" && values.GetValueOrDefault("Page") == "1")
+        {
+            // The ratings sent in this run (ds/MasterComment) come first on the master's first page, newest first.
+            var comments = JsonNode.Parse((string)reply["ReturnData"]).AsArray();
+            lock (kept)
+            {
+                foreach (var rating in kept.GetValueOrDefault("ds/MasterComment?" + values.GetValueOrDefault("MasterId"))?.AsArray().Reverse() ?? new JsonNode[0])
+                {
+                    comments.Insert(0, rating.DeepClone());
+                }
+            }
+            reply["ReturnData"] = comments.ToJsonString(Json);
+            return;
+        }
         if (code != 0 && !(code == 2 && name == "tg/CommissionTake") && !(code == -1 && name == "ds/BuyInteract"))
         {
             return;
@@ -79,6 +93,17 @@ public partial class StandInServer
                 {
                     // Signed in today: the user's last 每日签到 is of today.
                     read?["IsSign"] = Kept("GetIntegralDetailed", uid)?.AsArray().Any(r => (string)r["Remarks"] == "每日签到" && ((string)r["CreateTime"]).StartsWith(today)) ?? false;
+                }
+                if (name == "ds/GetMasterFollow")
+                {
+                    // Each master followed as his detail is now (order taking, followers, prices), FollowId the user's.
+                    foreach (var m in read.AsArray())
+                    {
+                        foreach (var (key, now) in Kept("ds/GetMasterDetail", m["MasterId"].ToJsonString()).AsObject().Where(f => f.Key != "FollowId").ToList())
+                        {
+                            m[key] = now?.DeepClone();
+                        }
+                    }
                 }
                 if (name == "tg/GetSpreadInfo" && (string)read?["InviteCode"] == "")
                 {
@@ -248,6 +273,20 @@ public partial class StandInServer
                         foreach (var flag in name == "ds/ImmediateWrite" ? new[] { "IsDataIntact" } : name == "ds/MasterStatement" ? new[] { "IsEnd", "IsStatement" } : new[] { "IsComment" })
                         {
                             paidOrder[flag] = true;
+                        }
+                        // A rating's comment is the first of the latest three in the order's master's detail (CommentNumber counting it) and kept for his ds/GetMasterComment.
+                        if (name == "ds/MasterComment" && Masters().FirstOrDefault(m => m["MasterUserId"].ToJsonString() == paidOrder["MasterUserId"]?.ToJsonString()) is JsonNode rated)
+                        {
+                            var rater = Kept("GetUserInfo", uid);
+                            var ratings = kept["ds/MasterComment?" + rated["MasterId"].ToJsonString()] = kept.GetValueOrDefault("ds/MasterComment?" + rated["MasterId"].ToJsonString()) ?? new JsonArray();
+                            var comment = new JsonObject
+                            {
+                                ["UserId"] = int.Parse(uid), ["Id"] = Next(Masters().SelectMany(m => m["lC_V_Master_Comments"].AsArray()).Concat(ratings.AsArray()), "Id", 1), ["CreateTime"] = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss"),
+                                ["QuestionType"] = paidOrder["QTypeName"]?.DeepClone(), ["Comment"] = V("Comment"), ["NickName"] = rater?["NickName"]?.DeepClone(), ["HeadIcon"] = rater?["HeadIcon"]?.DeepClone()
+                            };
+                            ratings.AsArray().Insert(0, comment);
+                            rated["lC_V_Master_Comments"] = new JsonArray(rated["lC_V_Master_Comments"].AsArray().Prepend(comment).Take(3).Select(c => c.DeepClone()).ToArray());
+                            rated["CommentNumber"] = (int)rated["CommentNumber"] + 1;
                         }
                     }
                     break;
