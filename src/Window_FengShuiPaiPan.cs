@@ -110,9 +110,9 @@ public class Window_FengShuiPaiPan : AWindow
             dayun.gameObject.SetActive(true);
             ChangeInfo.gameObject.SetActive(true);
             ChangeInfo.GetComponent<RoundedRawImage>().color = color;
-            // The first view always uses period 艮八运 with the current year, whatever period the
-            // year actually falls in.
-            ShowXuanKong("艮八运", DateTime.Now.Year);
+            // The first view uses the current year and the period whose twenty years hold it
+            // (1864 starts 坎一运), e.g. 2026 is in 离九运.
+            ShowXuanKong(DaYunDatas.Keys.ToList()[(DateTime.Now.Year - 1864) / 20], DateTime.Now.Year);
             ChangeInfo.AddClickEvent(() => {
                 ChooseYunXiangNian chooseYunXiangNian = new ChooseYunXiangNian();
                 chooseYunXiangNian.GainDataAction = () => {

@@ -88,10 +88,10 @@ public class FengShuiTests
         const string cell = "PaiPan/xuankongpan(Clone)";
         int year = DateTime.Now.Year, annual = ((3 - (year - 2024)) % 9 + 9) % 9;
         Assert.Equal("流年：" + year, app.TextOf("Info/liunian"));
-        Assert.Equal("大运：艮八运（2004-2023年）", app.TextOf("Info/dayun"));
-        // 八运子山午向: 双星到向 (8 8 in the south), 4 3 in the centre, the year's star in the centre
-        Assert.Equal("8 8 向午", app.TextOf(cell + "[1]/num1") + " " + app.TextOf(cell + "[1]/num2") + " " + app.TextOf(cell + "[1]/zuoxiang"));
-        Assert.Equal("4 3 " + (annual == 0 ? 9 : annual), app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
+        Assert.Equal("大运：离九运（2024-2043年）", app.TextOf("Info/dayun"));
+        // 九运 (the year's period) 子山午向: 1 8 in the south, 5 4 and the year's star in the centre
+        Assert.Equal("1 8 向午", app.TextOf(cell + "[1]/num1") + " " + app.TextOf(cell + "[1]/num2") + " " + app.TextOf(cell + "[1]/zuoxiang"));
+        Assert.Equal("5 4 " + (annual == 0 ? 9 : annual), app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
         Assert.Equal("坐子", app.TextOf(cell + "[7]/zuoxiang"));
         Assert.DoesNotContain("Info/shuoming", app.Show());
 
