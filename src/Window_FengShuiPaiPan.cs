@@ -111,8 +111,8 @@ public class Window_FengShuiPaiPan : AWindow
             ChangeInfo.gameObject.SetActive(true);
             ChangeInfo.GetComponent<RoundedRawImage>().color = color;
             // The first view uses the current year and the period whose twenty years hold it
-            // (1864 starts 坎一运), e.g. 2026 is in 离九运.
-            ShowXuanKong(DaYunDatas.Keys.ToList()[(DateTime.Now.Year - 1864) / 20], DateTime.Now.Year);
+            // (1864 starts 坎一运, the nine repeat every 180 years), e.g. 2026 is in 离九运.
+            ShowXuanKong(DaYunDatas.Keys.ToList()[(DateTime.Now.Year - 1864) / 20 % 9], DateTime.Now.Year);
             ChangeInfo.AddClickEvent(() => {
                 ChooseYunXiangNian chooseYunXiangNian = new ChooseYunXiangNian();
                 chooseYunXiangNian.GainDataAction = () => {
