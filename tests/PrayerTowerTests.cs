@@ -227,6 +227,10 @@ public class PrayerTowerTests
         Assert.Contains(God + "13/YingHuoChong(Clone)", app.Show());
         app.Tap(God + "13");
         Assert.Equal("剩余约" + (days + 365) + "天", app.TextOf(Lamps + "[1]/6/0"));
+
+        // Deity 7 sent off, its lamp is lit on the next deity (8).
+        app.TapShown("GongDengPage/Title/back", God + "4", "SongShenDialog/BG/SongShen", "HengLiang/GongShen", "FoJiao/Viewport/Content/Item(Clone)[0]", "JianJieDialog/BG/GongFeng", "Content/8/13", Lamps + "[1]", "Function/XianShiYinCang");
+        Assert.Contains(Altar + "QifutaiItem(Clone)/Viewport/Content/8/13/YingHuoChong(Clone)", app.Show());
     }
 
     [Fact]

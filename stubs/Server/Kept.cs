@@ -482,6 +482,7 @@ public partial class StandInServer
                     break;
                 case "qft/TributeLamp":
                     // An expired lamp leaves its slot (code 1, its own side and deity); another moves to the slot sent, and the lamp that stood there leaves it.
+                    // A lamp moves from its deity only while that deity is on the altar: a sent-off deity's lamp comes from none (OldPleaseGodId 0).
                     var lamp = lamps?.FirstOrDefault(l => l["LampCode"].ToJsonString() == V("TributeCode"));
                     if (lamp == null || god == null)
                     {
@@ -491,7 +492,8 @@ public partial class StandInServer
                     }
                     string Slot(string side) => side == "1" ? "LeftLamp" : "RigthLamp";
                     int oldGod = (int)lamp["PleaseGodId"], oldLamp = (int?)god[Slot(V("LeftOrRight"))] ?? 0;
-                    Kept("qft/GetPleaseGods", uid)["BlessTower_Pleases"].AsArray().FirstOrDefault(g => (int)g["Id"] == oldGod)?[Slot(lamp["LampLeftOrRight"].ToJsonString())] = 0;
+                    var from = Kept("qft/GetPleaseGods", uid)["BlessTower_Pleases"].AsArray().FirstOrDefault(g => (int)g["Id"] == oldGod);
+                    from?[Slot(lamp["LampLeftOrRight"].ToJsonString())] = 0;
                     if (DateTime.Parse((string)lamp["ExpireTime"]) < DateTime.Now)
                     {
                         reply["ReturnCode"] = 1;
@@ -508,7 +510,7 @@ public partial class StandInServer
                     god[Slot(V("LeftOrRight"))] = (int)lamp["LampCode"];
                     lamp["PleaseGodId"] = (int)god["Id"];
                     lamp["LampLeftOrRight"] = int.Parse(V("LeftOrRight"));
-                    data = new JsonObject { ["LampBuyRecord"] = lamp.DeepClone(), ["OldLampCode"] = oldLamp == (int)lamp["LampCode"] ? 0 : oldLamp, ["OldPleaseGodId"] = oldGod };
+                    data = new JsonObject { ["LampBuyRecord"] = lamp.DeepClone(), ["OldLampCode"] = oldLamp == (int)lamp["LampCode"] ? 0 : oldLamp, ["OldPleaseGodId"] = (int?)from?["Id"] ?? 0 };
                     break;
                 case "qft/Kowtow":
                     god?["Sincerity"] = ((int?)god["Sincerity"] ?? 0) + (int)data["Sincerity"];
