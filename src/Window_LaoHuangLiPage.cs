@@ -1082,7 +1082,7 @@ public class Window_LaoHuangLiPage : AWindow
 						{
 							xingshen.text = jiXiong.xs + "黑道";
 						}
-						wuxing.text= wuxing.text = NativeData.GetJxwx(SGZ);
+						wuxing.text= wuxing.text = NativeData.GetJxwx(NativeData.GanZhiDayString(RGZ[0].ToString(), 2 * j));
 						shengxiao.text = neiRlong.sx;
 						jixiang.text = neiRlong.jx;
 						qiguan.text = neiRlong.qg;
@@ -1132,7 +1132,7 @@ public class Window_LaoHuangLiPage : AWindow
 				{
 					xingshen.text = jiXiong.xs + "黑道";
 				}
-				wuxing.text = NativeData.GetJxwx(SGZ);
+				wuxing.text = NativeData.GetJxwx(NativeData.GanZhiDayString(RGZ[0].ToString(), 2 * i));
 				shengxiao.text = neiRlong.sx;
 				jixiang.text = neiRlong.jx;
 				qiguan.text = neiRlong.qg;

@@ -255,6 +255,9 @@ public class CalendarTests
         app.Scroll(app.PathOf("Content/ScrollViewHuangLi"), 7);
         Assert.Equal("癸亥", app.TextOf("bazi/title/rgz"));
         Assert.Equal("占房床", app.TextOf("taishen/Text"));
+        // 时辰吉凶: the 五行 of the hour tapped is its own pillar's (癸亥日 午时 戊午: 天上火)
+        app.TapShown("Bottom/shichen", "ShiChen/item(Clone)[6]");
+        Assert.Equal("天上火", app.TextOf("wuxing/text"));
     }
 
     [Fact]
