@@ -88,9 +88,22 @@ public class LoginTests
         app.Tap(S + "ExitDialog/ExitAccount");
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         // A phone registered with that user's invite code joins his registered members.
-        foreach (var (field, text) in new[] { ("phone/Input/InputField", "13712340000"), ("picture/InputField", "ab12"), ("yanzhengma/InputField", "123456"), ("yaoqingma/InputField", "0003E8") })
-            app.Type(P + field, text);
+        void Fill(string form, string phone)
+        {
+            foreach (var (field, text) in new[] { ("phone/Input/InputField", phone), ("picture/InputField", "ab12"), ("yanzhengma/InputField", "123456") })
+                app.Type(form + field, text);
+        }
+        Fill(P, "13712340000");
+        app.Type(P + "yaoqingma/InputField", "0003E8");
+        app.TapShown("type/register", "NavigationBar/wode", "LoginRegist/head", "FunctionCentent/NickName");
+        // The member renames himself and changes his phone: his inviter's list shows him as he is now, and the old phone registers anew.
+        app.Type(S + "NickNameDialog/InputField", "小李");
+        app.TapShown("NickNameDialog/Sure", "FunctionCentent/PhoneNum", "BindPhoneDialog/Change");
+        Fill(B, "13712341111");
+        app.TapShown("BindingPhone/type/next", "BindingPhone/TitleBar/back", "FunctionCentent/Exit", "ExitDialog/ExitAccount", "NavigationBar/wode");
+        Fill(P, "13712340000");
         app.TapShown("type/register", "NavigationBar/wode", "LoginRegist/head", "FunctionCentent/Exit", "ExitDialog/ExitAccount", "NavigationBar/wode");
+        Assert.Contains("POST GetUserInfo UId=1002", app.Requests);
         app.Tap(P + "way/QQ");
         Assert.Equal("MainPage", app.Screen);
         app.Tap("Bottom/MainPage/NavigationBar/wode");
@@ -99,7 +112,7 @@ public class LoginTests
         Assert.Equal("0003E8", app.TextOf("UserInfo/num"));
         Assert.Equal("1", app.TextOf("FenSi/Num1"));
         app.TapShown("Content/FenSi");
-        Assert.Equal("137****0000", app.TextOf("zcyh/Viewport/Content/Item(Clone)/2"));
+        Assert.Equal("小李 137****1111", app.TextOf("zcyh/Viewport/Content/Item(Clone)/1") + " " + app.TextOf("zcyh/Viewport/Content/Item(Clone)/2"));
     }
 
     [Fact]

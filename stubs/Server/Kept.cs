@@ -347,8 +347,7 @@ public partial class StandInServer
                                 spread["MyRegisterCount"] = (int)spread["MyRegisterCount"] + 1;
                                 spread["AllMembersCount"] = (int)spread["AllMembersCount"] + 1;
                                 var invited = kept.TryGetValue("GetMyMambers?" + father, out var members) ? members.AsArray() : (JsonArray)(kept["GetMyMambers?" + father] = new JsonArray());
-                                invited.Insert(0, new JsonObject { ["Id"] = newUser.DeepClone(), ["NickName"] = V("NickName"), ["HeadIcon"] = "", ["RegisterDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
-                                    ["Telephone"] = string.Concat(V("Telephone").Take(3)) + "****" + string.Concat(V("Telephone").Skip(7)) });
+                                invited.Insert(0, new JsonObject { ["Id"] = newUser.DeepClone(), ["RegisterDate"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
                             }
                         }
                         reply["ReturnData"] = newUser.ToJsonString();
@@ -361,17 +360,25 @@ public partial class StandInServer
                     }
                     break;
                 case "GetMyMambers" when V("Page") == "1" && V("IsFx") == "false" && kept.TryGetValue("GetMyMambers?" + uid, out var invitees):
-                    // Those registered with the user's invite code come first on the first page of his registered members (one page at least).
+                    // Those registered with the user's invite code come first on the first page of his registered members (one page at least),
+                    // each with the name, head and phone (its middle hidden) of his profile as it is now.
                     var listed = JsonNode.Parse((string)reply["ReturnData"]).AsArray();
                     for (int i = 0; i < invitees.AsArray().Count; i++)
                     {
-                        listed.Insert(i, invitees[i].DeepClone());
+                        var member = invitees[i].DeepClone();
+                        var profile = Kept("GetUserInfo", member["Id"].ToJsonString());
+                        string phone = (string)profile["Telephone"];
+                        member["NickName"] = profile["NickName"].DeepClone();
+                        member["HeadIcon"] = profile["HeadIcon"].DeepClone();
+                        member["Telephone"] = string.Concat(phone.Take(3)) + "****" + string.Concat(phone.Skip(7));
+                        listed.Insert(i, member);
                     }
                     reply["ReturnData"] = listed.ToJsonString(Json);
                     reply["ReturnCode"] = Math.Max(code, 1);
                     break;
                 case "ChangeTelePhone":
-                    // The new phone logs in to this user.
+                    // The new phone logs in to this user; the old one, registered in this run, no longer does (its next login registers anew).
+                    kept.Remove("Login?" + (string)Kept("GetUserInfo", uid)?["Telephone"]);
                     Kept("GetUserInfo", uid)?["Telephone"] = V("Telephone");
                     kept["Login?" + V("Telephone")] = int.Parse(uid);
                     break;
