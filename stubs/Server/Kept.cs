@@ -329,12 +329,12 @@ public partial class StandInServer
                     }
                     break;
                 case "Login" when V("Telephone") != "":
-                    // A phone with no user in DIR (reply 0) registers: a new user (ids from 1000 on, above the sample's) kept for that phone, a zero profile holding it and the name sent.
+                    // A phone with no user in DIR (reply 0) registers: a new user (ids from 1000 on, above the sample's and each above the last, a changed phone's too) kept for that phone, a zero profile holding it and the name sent.
                     if ((string)reply["ReturnData"] == "0")
                     {
                         if (!kept.TryGetValue("Login?" + V("Telephone"), out var newUser))
                         {
-                            newUser = kept["Login?" + V("Telephone")] = 1000 + kept.Keys.Count(k => k.StartsWith("Login?"));
+                            newUser = kept["Login?" + V("Telephone")] = kept.Where(k => k.Key.StartsWith("Login?")).Select(k => (int)k.Value + 1).Append(1000).Max();
                             Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
                             Kept("GetUserInfo", newUser.ToJsonString())?["NickName"] = V("NickName");
                             // Registered with an invite code (FatherId): the user holding it (his own in DIR, else worked out from the id) counts the new user
