@@ -312,7 +312,7 @@ public class Window_DaShiJieDanPage : AWindow
             transform.GetChild(6).GetComponent<Text>().text = item.CreateTime.ToString("yyyy-MM-dd HH:mm:ss");
             transform.GetChild(7).GetComponent<Text>().text = string.Format("￥{0}", item.Price);
             // Chat keys are shared through NetMessage and matched by order number. At most one is
-            // created here per order, tagged with the Master plate.
+            // created here per order, tagged with the Master plate and the order's type.
             ChatRoomMessageKey key = NetMessage.chatRoomMessageKeys.Find(delegate(ChatRoomMessageKey n)
             {
                 return n.MessageKey == item.OrderNumber;
@@ -322,6 +322,7 @@ public class Window_DaShiJieDanPage : AWindow
                 key = new ChatRoomMessageKey
                 {
                     MessageKey = item.OrderNumber,
+                    SecondType = item.OrderType,
                     CreateTime = DateTime.Now,
                     chatRoomMessages = new List<ChatRoomMessage>(),
                     UnreadNumber = num,

@@ -112,6 +112,9 @@ public class MasterTests
         app.TapShown("PersonInfo/Detail");
         Assert.Equal("姓名：王明", app.TextOf("BG/BaoShu"));
         Assert.Equal("出生地址：中国 北京市 北京市 东城区", app.TextOf("BG/BrithPlace"));
+        // the order's room, new, holds its master: his answer shows
+        Say(app, 70, order, "Master", "请稍等");
+        WaitFor(app, "text=\"请稍等\"");
         // master 70, on the same server: the order paid is on his desk, going on
         app.LoggedIn(70).Start().TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "Founction/jinxingzhong");
         Assert.Equal("进行中 测试用户", app.TextOf(order + "/1") + " " + app.TextOf(order + "/5"));
@@ -280,6 +283,9 @@ public class MasterTests
         string number = "HD" + DateTime.Now.ToString("yyyyMMdd");
         Assert.Equal("订单号：" + number + "001 未付款 我何时能遇到正缘？ 张大师 ￥20", string.Join(" ", new[] { 0, 1, 4, 5, 7 }.Select(i => app.TextOf(number + "001/" + i))));
         Assert.Equal("进行中 我和他合适吗", app.TextOf(number + "002/1") + " " + app.TextOf(number + "002/4"));
+        // 张大师 (master 70, same server) opens it from his desk: a question's chat
+        app.LoggedIn(70).Start().TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "Content/" + number + "002");
+        Assert.Equal("互动问答详情", app.TextOf("ZiXunChatPage/TitleBar/title"));
     }
 
     [Fact]
@@ -292,11 +298,13 @@ public class MasterTests
         app.TapShown("SendMsg/Send");
         Assert.Equal("如何充值", app.TextOf("mine(Clone)/0/0"));
         Assert.Equal(1, Sent("CHAT 1/1 {\"0\":1,\"1\":\"1_1\",\"2\":\"如何充值\""));
-        Say(app, 99, "1_1", "KeFu", "请在钱包页充值");
-        WaitFor(app, "text=\"请在钱包页充值\"");
-        Assert.Contains("ScrollViewKeFu/Viewport/Content/other(Clone)", app.Show().Split('\n').First(l => l.Contains("请在钱包页充值")));
         app.TapShown("KeFuChatPage/TongZhi");
         Assert.Equal("欢迎使用万年历", app.TextOf("ScrollViewTongZhi/Viewport/Content/Item(Clone)/0"));
+        // 小王's 客服 room, new on the server: the customer service's reply shows with its sender
+        app.LoggedIn(2).Start().TapShown("NavigationBar/zixun", "ZiXunMianBan/TitleBar/kefu");
+        Say(app, 99, "1_2", "KeFu", "请在钱包页充值");
+        WaitFor(app, "text=\"请在钱包页充值\"");
+        Assert.Contains("ScrollViewKeFu/Viewport/Content/other(Clone)", app.Show().Split('\n').First(l => l.Contains("请在钱包页充值")));
     }
 
     [Fact]

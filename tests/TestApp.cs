@@ -106,6 +106,7 @@ public sealed class TestApp : IDisposable
         typeof(Window_BaZiPaiPan).GetField("chooseGongLiNongLi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Window_ZiXunChatPage._thisPage = null;
         Window_KeFuChatPage._thisPage = null;
+        NetMessage.chatRoomMessageKeys.Clear();
         MasterHelper.Master_QuestionTypes = null;
         Player.Start();
         return this;

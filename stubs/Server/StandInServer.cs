@@ -372,21 +372,32 @@ public partial class StandInServer
         return rooms;
     }
 
-    /// <summary>The room of that key (a new one when unknown), with the user among its members.</summary>
+    /// <summary>The room of that key (a new one when unknown), with the user among its members. A new room of a paid order (its number the key)
+    /// is its customer's, of its type (SecondType 1 问答, 2 咨询), holding him and its master; a new 客服 room holds the customer service of
+    /// DIR's 客服 rooms (their members besides the user who made them): the other side's messages show with their sender.</summary>
     JsonObject Room(string key, string plate, int user)
     {
+        var joining = new List<int> { user };
         if (!Rooms().TryGetValue(key, out var room))
         {
             string now = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
-            room = new JsonObject { ["MessageKey"] = key, ["Plate"] = plate, ["SecondType"] = 2, ["CreateUserId"] = user, ["CreateTime"] = now, ["ExpireTime"] = now, ["UnreadNumber"] = 0, ["Mambers"] = new JsonArray() };
+            JsonNode order;
+            lock (kept)
+            {
+                order = All("ds/GetOrders", "Master_Orders").FirstOrDefault(o => (string)o["OrderNumber"] == key);
+            }
+            var staff = plate != "KeFu" ? new JsonNode[0] : Rooms().Values.Where(r => (string)r["Plate"] == "KeFu")
+                .SelectMany(r => r["Mambers"].AsArray().Where(m => (int)m["UserId"] != (int)r["CreateUserId"])).DistinctBy(m => (int)m["UserId"]).Select(m => m.DeepClone()).ToArray();
+            room = new JsonObject { ["MessageKey"] = key, ["Plate"] = plate, ["SecondType"] = (int?)order?["OrderType"] ?? 2, ["CreateUserId"] = (int?)order?["UserId"] ?? user, ["CreateTime"] = now, ["ExpireTime"] = now, ["UnreadNumber"] = 0, ["Mambers"] = new JsonArray(staff) };
             rooms[key] = room;
+            joining.AddRange(new[] { order?["UserId"], order?["MasterUserId"] }.Where(p => p != null).Select(p => (int)p));
         }
         room["chatRoomMessages"] ??= new JsonArray();
         room["Mambers"] ??= new JsonArray();
         var members = room["Mambers"].AsArray();
-        if (user >= 0 && !members.Any(m => (int)m["UserId"] == user))
+        foreach (int id in joining.Distinct().Where(id => id >= 0 && !members.Any(m => (int)m["UserId"] == id)).ToList())
         {
-            members.Add(new JsonObject { ["UserId"] = user, ["HeadIcon"] = "", ["UserName"] = "用户" + user });
+            members.Add(new JsonObject { ["UserId"] = id, ["HeadIcon"] = "", ["UserName"] = "用户" + id });
         }
         return room;
     }
