@@ -113,6 +113,9 @@ public class LoginTests
         Assert.Equal("1", app.TextOf("FenSi/Num1"));
         app.TapShown("Content/FenSi");
         Assert.Equal("小李 137****1111", app.TextOf("zcyh/Viewport/Content/Item(Clone)/1") + " " + app.TextOf("zcyh/Viewport/Content/Item(Clone)/2"));
+        // QQ unbound, its next sign-in asks to bind a phone again.
+        app.TapShown("WoDeYongHu/TitleBar/back", "TuiGuangPage/TitleBar/back", "LoginRegist/head", "FunctionCentent/QQNum", "BindQQDialog/Unbind", "FunctionCentent/Exit", "ExitDialog/ExitAccount", "NavigationBar/wode", "way/QQ");
+        Assert.Equal("BindingPhone", app.Screen);
     }
 
     [Fact]

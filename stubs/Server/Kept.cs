@@ -135,8 +135,12 @@ public partial class StandInServer
                     Kept("GetUserInfo", uid)?["HeadIcon"] = $"http://{authority}/HeadIcon/{uid}.jpg";
                     break;
                 case "RelieveBindQQWx":
-                    // RelieveType 2 unbinds QQ, 1 WeChat.
+                    // RelieveType 2 unbinds QQ, 1 WeChat (its LoginType): the openid bound to the user no longer logs him in.
                     Kept("GetUserInfo", uid)?[V("RelieveType") == "2" ? "IsBindQQ" : "IsBindWx"] = false;
+                    foreach (var openid in kept.Where(k => k.Key.StartsWith("Openid?" + V("RelieveType") + "&") && k.Value.ToJsonString() == uid).ToList())
+                    {
+                        kept.Remove(openid.Key);
+                    }
                     break;
                 case "ds/MasterApply":
                     // 1: under review.
