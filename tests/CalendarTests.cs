@@ -103,7 +103,7 @@ public class CalendarTests
         Assert.True(File.Exists(Path.Combine(app.AppData, "wnl.db")));
         Assert.Contains("YongHuXieYi(Clone)/BG/Agree (tap)", app.Show());
         Assert.Equal("1、修复已知问题", app.TextOf("BigUpdateTip(Clone)/Popup/content/Text(Clone)"));
-        app.TapShown("BigUpdateTip(Clone)/Popup/option/cancel", "YongHuXieYi(Clone)/BG/Agree");
+        app.TapShown("BigUpdateTip(Clone)/Popup/option/cancel", "YongHuXieYi(Clone)/BG/Jump");
         Assert.DoesNotMatch("YongHuXieYi|BigUpdateTip", app.Show());
         Assert.Equal("公历日历", app.TextOf("WanNianLiBan/TitleBar/Title"));
         app.Tap("Bottom/MainPage/NavigationBar/wode");
@@ -112,6 +112,8 @@ public class CalendarTests
         app.Tap("Bottom/LoginRegisterPage/titleBar/back");
         Assert.Equal("MainPage", app.Screen);
         Assert.StartsWith("Bottom/MainPage", app.Show());
+        // Skipped (Jump), the agreement asks again; agreed, a second start no longer asks.
+        app.TapShown("YongHuXieYi(Clone)/BG/Agree");
         app.Start();
         Assert.DoesNotContain("YongHuXieYi", app.Show());
     }
