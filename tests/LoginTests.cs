@@ -77,9 +77,7 @@ public class LoginTests
         app.Do("tap " + P + "way/QQ");
         System.Environment.SetEnvironmentVariable("QQ_USER", null);
         Assert.Equal("BindingPhone", app.Screen);
-        app.Type(B + "phone/Input/InputField", "13712345678");
-        app.Type(B + "picture/InputField", "cd34");
-        app.Type(B + "yanzhengma/InputField", "654321");
+        Fill(B, "13712345678");
         app.Tap(B + "next");
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.TapShown("LoginRegist/head");

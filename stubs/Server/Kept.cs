@@ -105,10 +105,9 @@ public partial class StandInServer
                         }
                     }
                 }
-                if (name == "tg/GetSpreadInfo" && (string)read?["InviteCode"] == "")
+                if (name == "tg/GetSpreadInfo")
                 {
-                    // A user with no invite code in DIR has one worked out from the id (six hex digits).
-                    read["InviteCode"] = int.Parse(uid).ToString("X6");
+                    read?["InviteCode"] = InviteCode(uid);
                 }
                 reply["ReturnData"] = read?.ToJsonString(Json) ?? (string)reply["ReturnData"];
                 if (name == "qft/GetShoppingMall")
@@ -344,7 +343,7 @@ public partial class StandInServer
                             // Registered with an invite code (FatherId): the user holding it (his own in DIR, else worked out from the id) counts the new user
                             // among his registered members, first in his list (GetMyMambers).
                             var users = Directory.GetFiles(Inside("api/GetUserInfo"), "UId=*.json").Select(f => Path.GetFileNameWithoutExtension(f).Substring(4)).Concat(kept.Where(k => k.Key.StartsWith("Login?")).Select(k => k.Value.ToJsonString())).ToList();
-                            string father = users.FirstOrDefault(u => new[] { (string)Kept("tg/GetSpreadInfo", u)?["InviteCode"], int.Parse(u).ToString("X6") }.First(c => c != "") == V("FatherId"));
+                            string father = users.FirstOrDefault(u => InviteCode(u) == V("FatherId"));
                             if (father != null)
                             {
                                 var spread = Kept("tg/GetSpreadInfo", father);
@@ -573,6 +572,10 @@ public partial class StandInServer
     /// <summary>Every master's kept detail (those stored as api/ds/GetMasterDetail/MId=N.json).</summary>
     IEnumerable<JsonNode> Masters() =>
         Directory.GetFiles(Inside("api/ds/GetMasterDetail"), "MId=*.json").Select(f => Kept("ds/GetMasterDetail", Path.GetFileNameWithoutExtension(f).Substring(4))).Where(m => m != null).ToList();
+
+    /// <summary>The user's invite code: his own in DIR, else one worked out from the id (six hex digits).</summary>
+    string InviteCode(string uid) =>
+        (string)Kept("tg/GetSpreadInfo", uid)?["InviteCode"] is string code && code != "" ? code : int.Parse(uid).ToString("X6");
 
     /// <summary>The id a stored reply gives a new record, or the next free one when that is taken.</summary>
     static int Next(IEnumerable<JsonNode> records, string id, int given) =>
