@@ -76,30 +76,30 @@ public class BaZiTests
     [Fact]
     public void FanTuiListsDatesAndChosenDateOffersPurchase()
     {
-        using var app = Open("BaZiPaiPan", a => a.Reply("jc/GetNianHaoByChaoDai", 0, new[] { new { CD = "民国", NH = "民国", NC = new[] { new { GLN = 1964, NC = "五十三年" } } } }, key: "CD=民国"));
+        using var app = Open("BaZiPaiPan", a => a.Reply("jc/GetNianHaoByChaoDai", 0, new[] { new { CD = "民国", NH = "民国", NC = new[] { new { GLN = 1940, NC = "二十九年" } } } }, key: "CD=民国"));
         const string F = "Bottom/BaZiPaiPan/Founction/fantuiinfo/", G = "Bottom/BaZiPaiPan/ChooseGanZhi(Clone)/TimeData/ScrollView";
         app.Tap("Bottom/BaZiPaiPan/FanTui");
         app.Type(F + "name", "李四");
         app.Tap(F + "fantui");
-        // from 甲子 (the wheels list each stem's pillars in turn) to 甲辰 year, 丙寅 month, 甲辰 day, 乙丑 hour
-        foreach (var (wheel, n) in new[] { ("Year", 4), ("Day", 4), ("Hour(Clone)", 1) })
+        // from 甲子 (the wheels list each stem's pillars in turn) to 庚辰 year, 戊寅 month, 甲午 day, 壬申 hour
+        foreach (var (wheel, n) in new[] { ("Year", 37), ("Day", 3), ("Hour(Clone)", 8) })
             app.Scroll(G + wheel, n);
         app.Tap("Bottom/BaZiPaiPan/ChooseGanZhi(Clone)/Operation/GainData");
-        Assert.Equal("甲辰年丙寅月甲辰日乙丑时", app.TextOf("fantuiinfo/fantui"));
+        Assert.Equal("庚辰年戊寅月甲午日壬申时", app.TextOf("fantuiinfo/fantui"));
         app.Tap(F + "cesuan");
         Assert.Equal("BaZiFanTui", app.Screen);
-        Assert.Contains(app.Requests, l => l == "POST bz/GetShengRiByBaZi NGZ=甲辰&YGZ=丙寅&RGZ=甲辰&SGZ=乙丑");
-        // the chart is cast at 120°E in true solar time, 14 minutes behind the clock in February: 丑 from 01:14
-        Assert.Equal("1964年02月25日01点14分", app.TextOf("item(Clone)[0]/time"));
-        Assert.Equal("民国五十三年", app.TextOf("item(Clone)[0]/chaodai"));
-        Assert.Equal("2024年02月10日01点15分", app.TextOf("item(Clone)[1]/time"));
+        Assert.Contains(app.Requests, l => l == "POST bz/GetShengRiByBaZi NGZ=庚辰&YGZ=戊寅&RGZ=甲午&SGZ=壬申");
+        // the chart is cast at 120°E in true solar time, 14 minutes behind the clock in February: 申 from the first minute past 15:00 there
+        Assert.Equal("1940年02月21日15点14分", app.TextOf("item(Clone)[0]/time"));
+        Assert.Equal("民国二十九年", app.TextOf("item(Clone)[0]/chaodai"));
+        Assert.Equal("2000年02月06日15点15分", app.TextOf("item(Clone)[1]/time"));
         Assert.DoesNotContain("item(Clone)[2]", app.Show());
         app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[0]");
         Assert.Equal(Unpaid, app.TextOf("BaZiFanTui/VipDialog(Clone)/BG/Content"));
-        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1964");
+        Assert.Contains(app.Requests, l => l == "POST bz/GetIsBuyPuTongPan Uid=1&year=1940");
         app.Server.MarkPaid("bz/GetIsBuyPuTongPan");
-        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[0]");
-        Assert.Equal("<color=#2cbf0e>乙</color><color=#c58b54>丑</color>", app.TextOf("QianKun/Shi"));
+        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[1]");
+        Assert.Equal("<color=#40bbc9>壬</color><color=#f5c234>申</color>", app.TextOf("QianKun/Shi"));
     }
 
     [Fact]

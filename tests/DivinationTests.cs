@@ -60,16 +60,17 @@ public class DivinationTests
         Assert.Equal("该功能需要购买后使用", app.TextOf("VipDialog(Clone)/BG/Content"));
         Assert.Contains(app.Requests, s => s == "POST qg/GetIsBuyDivination Uid=1&ZBLX=2");
 
-        // 1: by time; 1990-06-15 8 o'clock is 午 (7) year, 五 month, 廿三 day, 辰 (5) hour: 35 % 8 = 3 离 over 40 % 8 = 0 坤, line 40 % 6 = 4 moving
+        // 1: by time; 2023-04-05 8 o'clock is 癸 (10) year, 闰二 (2) month, 十五 day, 辰 (5) hour: 27 % 8 = 3 离 over 32 % 8 = 0 坤, line 32 % 6 = 2 moving
         app.Server.MarkPaid("qg/GetIsBuyDivination");
         app.Tap(MH + "1/qiguatime");
         app.Scroll("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/GongLiData/ScrollViewHour", 8 - System.DateTime.Now.Hour);
-        app.PickDate("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/", 1990, 6, 15);
+        app.PickDate("Bottom/MeiHuaYiShu/ChooseGongNongLi(Clone)/", 2023, 4, 5);
         app.Tap(MH + "1/Sure");
         Assert.Equal("GuaXiangJieGua", app.Screen);
-        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year=1990&month=6&day=15&hour=8&"));
+        Assert.Contains(app.Requests, s => s.StartsWith("POST qg/GetMeiHuaYiShuData Uid=1&year=2023&month=4&day=5&hour=8&"));
+        Assert.Equal("<color=#E01818>癸卯</color>年<color=#E01818>闰二</color>月<color=#E01818>十五</color>日<color=#E01818>辰</color>时", app.TextOf(GX + "Top/time2"));
         Assert.Equal("火地晋", app.TextOf(GX + "Center/guaming1"));
-        Assert.Equal("山地剥", app.TextOf(GX + "Center/guaming2"));
+        Assert.Equal("火水未济", app.TextOf(GX + "Center/guaming2"));
         app.Tap(GX + "Buttons/saveGua");
         Assert.Contains(app.Requests, s => s.StartsWith("POST qg/SaveMeiHuaYiShuData") && s.Contains("QGMC=火地晋"));
 

@@ -86,12 +86,13 @@ public class FengShuiTests
         app.Tap("Bottom/FengShuiDingXiang/DingXiang");
         Assert.Equal("FengShuiPaiPan", app.Screen);
         const string cell = "PaiPan/xuankongpan(Clone)";
-        int year = DateTime.Now.Year, annual = ((3 - (year - 2024)) % 9 + 9) % 9;
+        // the period holding the year (20 years each from 坎一运 in 1864, the nine repeating)
+        int year = DateTime.Now.Year, annual = ((3 - (year - 2024)) % 9 + 9) % 9, period = (year - 1864) / 20 % 9;
         Assert.Equal("流年：" + year, app.TextOf("Info/liunian"));
-        Assert.Equal("大运：离九运（2024-2043年）", app.TextOf("Info/dayun"));
-        // 九运 (the year's period) 子山午向: 1 8 in the south, 5 4 and the year's star in the centre
-        Assert.Equal("1 8 向午", app.TextOf(cell + "[1]/num1") + " " + app.TextOf(cell + "[1]/num2") + " " + app.TextOf(cell + "[1]/zuoxiang"));
-        Assert.Equal("5 4 " + (annual == 0 ? 9 : annual), app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
+        Assert.Equal($"大运：{"坎坤震巽中乾兑艮离"[period]}{"一二三四五六七八九"[period]}运（{1864 + 20 * period}-{1883 + 20 * period}年）", app.TextOf("Info/dayun"));
+        // 子山午向: the period's stars of 坎 (period + 5) and 离 (period + 4) and the year's star in the centre
+        Assert.Equal($"{(period + 5) % 9 + 1} {(period + 4) % 9 + 1} {(annual == 0 ? 9 : annual)}", app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
+        Assert.Equal("向午", app.TextOf(cell + "[1]/zuoxiang"));
         Assert.Equal("坐子", app.TextOf(cell + "[7]/zuoxiang"));
         Assert.DoesNotContain("Info/shuoming", app.Show());
 
@@ -101,7 +102,8 @@ public class FengShuiTests
         Assert.Equal("流年：2005", app.TextOf("Info/liunian"));
         // 八运丁山癸向 in 2005 (year star 4): 3 4 in the centre, 坐 in the south, 向 in the north
         Assert.Equal("3 4 4", app.TextOf(cell + "[4]/num1") + " " + app.TextOf(cell + "[4]/num2") + " " + app.TextOf(cell + "[4]/num3"));
-        Assert.Equal("坐丁", app.TextOf(cell + "[1]/zuoxiang"));
+        // 3 (震, its 人元 乙 yin) flies backwards, 4 (巽, its 人元 巳 yang) forwards: 8 8 in the south
+        Assert.Equal("8 8 坐丁", app.TextOf(cell + "[1]/num1") + " " + app.TextOf(cell + "[1]/num2") + " " + app.TextOf(cell + "[1]/zuoxiang"));
         Assert.Equal("向癸", app.TextOf(cell + "[7]/zuoxiang"));
 
         app.Tap("Bottom/FengShuiPaiPan/ChangeInfo");

@@ -1,3 +1,4 @@
+using System.Linq;
 using EvtaNorSDK;
 using UnityEngine;
 using Xunit;
@@ -82,6 +83,8 @@ public class LoginTests
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         app.TapShown("LoginRegist/head");
         Assert.Equal("已绑定", app.TextOf("QQNum/bindqq"));
+        // The new user shows the head granted (its picture fetched for 我的).
+        Assert.Contains("GET 7.png", app.Requests.Skip(app.Requests.IndexOf("POST GetUserInfo UId=1000")));
         app.Tap(S + "FunctionCentent/Exit");
         app.Tap(S + "ExitDialog/ExitAccount");
         app.Tap("Bottom/MainPage/NavigationBar/wode");
@@ -93,7 +96,10 @@ public class LoginTests
         }
         Fill(P, "13712340000");
         app.Type(P + "yaoqingma/InputField", "0003E8");
-        app.TapShown("type/register", "NavigationBar/wode", "LoginRegist/head", "FunctionCentent/NickName");
+        app.TapShown("type/register", "NavigationBar/wode", "LoginRegist/head");
+        // The phone login sends the QQ openid left from before: it binds nothing.
+        Assert.Equal("未绑定 未绑定", app.TextOf("QQNum/bindqq") + " " + app.TextOf("WeiXinNum/bindwx"));
+        app.Tap(S + "FunctionCentent/NickName");
         // The member renames himself and changes his phone: his inviter's list shows him as he is now, and the old phone registers anew.
         app.Type(S + "NickNameDialog/InputField", "小李");
         app.TapShown("NickNameDialog/Sure", "FunctionCentent/PhoneNum", "BindPhoneDialog/Change");

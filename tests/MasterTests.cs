@@ -249,18 +249,22 @@ public class MasterTests
         using var app = App();
         app.TapShown("NavigationBar/zixun", "Content/HuDongWenDa");
         Assert.Contains("text=\"我何时能遇到正缘？\"", app.Show());
-        // a hot question is asked by its id, with no text of its own
+        app.TapShown("Content/ShiYe");
+        Assert.Equal("1.明年适合创业吗？", app.TextOf("Content/21/1"));
+        app.TapShown("Content/0", "WenDaTiWen/Next");
+        Assert.Equal("请简略描述问题！", app.TextOf("toast/Text"));
+        app.Type(app.PathOf("Description(Clone)/1"), "明年换工作好吗");
+        app.TapShown("WenDaTiWen/Next", "ChooseDaShi/TitleBar/back", "WenDaTiWen/TitleBar/back");
+        // a hot question is asked by its id (with the custom text left from before, which it is not listed under)
         app.TapShown("Content/WenDa(Clone)[5]/4");
         Pay("XianJin");
         Assert.Equal("WebviewPage", app.Screen);
-        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=12,100&Question=&") && l.EndsWith("&QId=11&PayWay=0"));
+        lock (log) Assert.Contains(log, l => l.StartsWith("POST ds/BuyInteract UId=1&QTypeId=1&PriceIds=12,100&") && l.EndsWith("&QId=11&PayWay=0"));
         app.TapShown("WebviewPage/TitleBar/back", "ChooseDaShi/TitleBar/back", "ReMen/change");
         Assert.Contains("text=\"今年宜搬家吗？\"", app.Show());
         Assert.DoesNotContain("我何时能遇到正缘", app.Show());
-        app.TapShown("Content/ShiYe");
-        Assert.Equal("1.明年适合创业吗？", app.TextOf("Content/21/1"));
-        app.TapShown("WenDaTiWen/TitleBar/back", "Content/HunLian", "Content/0", "WenDaTiWen/Next");
-        Assert.Equal("请简略描述问题！", app.TextOf("toast/Text"));
+        // the custom question's box takes a question as soon as it is chosen
+        app.TapShown("Content/HunLian", "Content/0");
         app.Type(app.PathOf("Description(Clone)/1"), "我和他合适吗");
         app.TapShown("WenDaTiWen/Next");
         Assert.DoesNotContain("LoadMore(Clone)", app.Show());

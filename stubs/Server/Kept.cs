@@ -213,12 +213,13 @@ public partial class StandInServer
                     break;
                 case "ds/BuyImmediate" or "ds/BuyInteract":
                     // A new unpaid order of each master's price entry sent, numbered on from today's orders of its kind (paid or not), first among the user's 咨询 (OTypeId 2) orders;
-                    // a question's (its PriceIds, made when its pay page opens) among his 问答 (OTypeId 1) ones, holding the question (its text, or the title of the QId asked) and the form sent,
+                    // a question's (its PriceIds, made when its pay page opens) among his 问答 (OTypeId 1) ones, holding the question (the title of the QId asked, the text typed
+                    // only for the custom one, QId 0: the app sends the text left from an earlier custom question with a chosen one) and the form sent,
                     // paid at once when the payment answers paid (the reply its price). The user's nickname and head go with it for the master's desk.
                     bool asks = name == "ds/BuyInteract";
                     var orders = Kept("ds/GetOrders", uid, asks ? "1" : "2");
                     var asker = Kept("GetUserInfo", uid);
-                    string number = (asks ? "HD" : "ZX") + DateTime.Now.ToString("yyyyMMdd"), question = V("Question");
+                    string number = (asks ? "HD" : "ZX") + DateTime.Now.ToString("yyyyMMdd"), question = asks && V("QId") != "0" ? "" : V("Question");
                     int cost = 0;
                     if (asks && question == "" && Stored("ds/GetQuestions", values) is string questions)
                     {
@@ -339,7 +340,13 @@ public partial class StandInServer
                         {
                             newUser = kept["Login?" + V("Telephone")] = kept.Where(k => k.Key.StartsWith("Login?")).Select(k => (int)k.Value + 1).Append(1000).Max();
                             Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
-                            Kept("GetUserInfo", newUser.ToJsonString())?["NickName"] = V("NickName");
+                            // A binding login's new user takes the account granted: its name, head (sent DES-encrypted) and gender (1 男, 2 other).
+                            if (V("LoginType") is "1" or "2" && V("Openid") != "" && Kept("GetUserInfo", newUser.ToJsonString()) is JsonNode granted)
+                            {
+                                granted["NickName"] = V("NickName");
+                                granted["HeadIcon"] = V("HeadIcon") == "" ? "" : DESHelper.DecryptString(V("HeadIcon"));
+                                granted["Gender"] = int.Parse(V("Gender"));
+                            }
                             // Registered with an invite code (FatherId): the user holding it (his own in DIR, else worked out from the id) counts the new user
                             // among his registered members, first in his list (GetMyMambers).
                             var users = Directory.GetFiles(Inside("api/GetUserInfo"), "UId=*.json").Select(f => Path.GetFileNameWithoutExtension(f).Substring(4)).Concat(kept.Where(k => k.Key.StartsWith("Login?")).Select(k => k.Value.ToJsonString())).ToList();
@@ -355,8 +362,9 @@ public partial class StandInServer
                         }
                         reply["ReturnData"] = newUser.ToJsonString();
                     }
-                    // An openid sent with the phone (BindingPhone after a third-party sign-in) is bound to the phone's user, whose profile shows it bound.
-                    if (V("Openid") != "")
+                    // An openid sent with the phone from BindingPhone after a third-party sign-in (LoginType 1 WeChat, 2 QQ) is bound to the phone's user,
+                    // whose profile shows it bound; a phone login (3) binds nothing, though the app sends the openid of an earlier sign-in with it.
+                    if (V("LoginType") is "1" or "2" && V("Openid") != "")
                     {
                         kept["Openid?" + V("LoginType") + "&" + V("Openid")] = int.Parse((string)reply["ReturnData"]);
                         Kept("GetUserInfo", (string)reply["ReturnData"])?[V("LoginType") == "2" ? "IsBindQQ" : "IsBindWx"] = true;

@@ -223,8 +223,8 @@ public static class PaiPan
     }
 
     /// <summary>
-    /// bz/GetShengRiByBaZi: each time 1901-2100 at the start of its 时辰 whose pillars are bz (子: 0 and 23 o'clock), with the eras of its year.
-    /// The client casts the chart of a time listed at 120°E (-120), so the time is the first whole minute whose true solar time there is in the 时辰.
+    /// bz/GetShengRiByBaZi: each 时辰 1901-2100 (子: from 0 and from 23 o'clock) whose pillars are bz, with the eras of its year. The client casts the
+    /// chart of a time listed at 120°E (-120), so the time listed is the first whole clock minute whose true solar time there is in the 时辰.
     /// </summary>
     static object FanTui(string[] bz, string data)
     {
@@ -233,8 +233,11 @@ public static class PaiPan
         var list = new List<object>();
         for (var d = first.AddDays(GongNongLiZhuanHuan.Mod(Idx(bz[2]) - GongNongLiZhuanHuan.DayIndex(first), 60)); d.Year <= 2100; d = d.AddDays(60))
         {
-            foreach (var t in (hb == 0 ? new[] { 0, 23 } : new[] { 2 * hb - 1 }).Select(h => d.AddHours(h)).Select(t => t.AddMinutes(Math.Ceiling(Math.Max(0, (t - ZhenTaiYang(t, -120)).TotalMinutes)))))
+            foreach (var start in (hb == 0 ? new[] { 0, 23 } : new[] { 2 * hb - 1 }).Select(h => d.AddHours(h)))
             {
+                // A minute before the clock time that the equation of time at the start moves to it, then on to the first minute in the 时辰.
+                var t = start.AddMinutes(Math.Floor((start - ZhenTaiYang(start, -120)).TotalMinutes) - 1);
+                while (ZhenTaiYang(t, -120) < start) t = t.AddMinutes(1);
                 if (BaZi(new GongNongLiZhuanHuan(ZhenTaiYang(t, -120))).SequenceEqual(bz))
                     list.Add(new { CSRQ = WanNianLi.Time(t), CDXX = Eras(data, t.Year) });
             }
