@@ -15,13 +15,13 @@ public class MasterTests
     const string Tiles = "Bottom/FindDaShi/ScrollView/Viewport/Content/item(Clone)/1/";
     List<string> log;
 
-    TestApp App(int user = 1, bool paidOrders = false)
+    TestApp App(int user = 1, bool paidOrders = false, int ended = 0)
     {
         var app = new TestApp();
         log = app.Requests;
         if (paidOrders)
         {
-            app.Reply("ds/GetOrders", 0, PaidOrders(), key: "OTypeId=2");
+            app.Reply("ds/GetOrders", 0, PaidOrders(ended), key: "OTypeId=2");
             // their chats: 21 lines in the one going on, the master's answer in the ended one
             for (int i = 1; i <= 21; i++) Say(app, i % 2 == 1 ? 2 : 70, "ZX20261201002", "Master", "第" + i + "条");
             Say(app, 70, "ZX20261101003", "Master", "婚期宜在明年春");
@@ -29,8 +29,8 @@ public class MasterTests
         return app.LoggedIn(user).Start();
     }
 
-    /// <summary>The user's own orders, the paid ones too (the sample holds none), dated from today: to fill in, going on, ended.</summary>
-    static object PaidOrders()
+    /// <summary>The user's own orders, the paid ones too (the sample holds none), dated from today: to fill in, going on, ended, and <paramref name="ended"/> more ended ones, older.</summary>
+    static object PaidOrders(int ended)
     {
         string Day(int d) => DateTime.Now.AddDays(d).ToString("yyyy-MM-ddTHH:mm:ss");
         return new
@@ -41,7 +41,7 @@ public class MasterTests
                 new { Score = 4.6, Question = "", IsDataIntact = false, OrderNumber = "ZX20261213001", CreateTime = Day(0), MasterName = "张大师", MasterIcon = "", Price = 66, QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 2 },
                 new { Score = 4.6, Question = "今年换工作好吗", IsDataIntact = true, OrderNumber = "ZX20261201002", CreateTime = Day(-12), MasterName = "张大师", MasterIcon = "", Price = 66, Qname = "王明", Qsex = "男", Qbirthdate = "【公历】1990年5月1日 8时", Qaddress = "中国 北京市 北京市 东城区", QTypeName = "事业", OrderType = 2, IsEnd = false, MasterUserId = 70, UserId = 2, NickName = "小王" },
                 new { Score = 4.6, Question = "婚期", IsDataIntact = true, OrderNumber = "ZX20261101003", CreateTime = Day(-42), MasterName = "张大师", MasterIcon = "", Price = 88, QTypeName = "婚恋", OrderType = 2, IsEnd = true, IsComment = false, MasterUserId = 70, UserId = 2 }
-            }
+            }.Concat(Enumerable.Range(1, ended).Select(i => new { Score = 4.6, Question = "", IsDataIntact = true, OrderNumber = "ZX20260901" + i.ToString("000"), CreateTime = Day(-50 - i), MasterName = "张大师", MasterIcon = "", Price = 66, QTypeName = "事业", OrderType = 2, IsEnd = true, MasterUserId = 70, UserId = 2 }))
         };
     }
 
@@ -390,14 +390,19 @@ public class MasterTests
     [Fact]
     public void MasterDeskOrdersTakingAndChat()
     {
-        // 小王's paid orders (kept once he has read them) are on 张大师's desk, each tab
-        using var app = App(2, paidOrders: true);
+        // 小王's 11 paid orders (kept once he has read them) are on 张大师's desk, the oldest on page 2, and each tab
+        using var app = App(2, paidOrders: true, ended: 8);
         app.TapShown("NavigationBar/zixun", "Order/ZiXun");
         app.LoggedIn(70).Start().TapShown("NavigationBar/wode", "Content/DaShiRuZhu");
         Assert.Equal("进行中", app.TextOf("ZX20261213001/1"));
+        app.TapShown("Content/LoadMore(Clone)");
+        Assert.Equal("未结单", app.TextOf("ZX20260901008/1"));
         app.TapShown("Founction/yiwancheng");
         Assert.Equal("未结单", app.TextOf("ZX20261101003/1"));
         Assert.DoesNotContain("ZX20261201002", app.Show());
+        // he settles the ended one (its chat's 结单): read again, it is 已结单
+        app.TapShown("Content/ZX20261101003", "TitleBar/finish", "PopupWindow(Clone)/0/2/0", "ZiXunChatPage/TitleBar/back", "Founction/quanbu");
+        Assert.Equal("已结单", app.TextOf("ZX20261101003/1"));
         app.TapShown("TitleBar/Setting", "function/ShiFouJieDan", "Type/kaiguan1", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/MasterEditOrderTaking IsHd=False&IsZx=True&UId=70"));
         app.TapShown("Founction/jinxingzhong", "Content/ZX20261201002");
