@@ -36,19 +36,20 @@ public class NamingTests
         app.Type(Form + "dingzi", "鑫");
         app.Tap(Form + "toqiming");
         Assert.Equal("\"鑫\"字尚未加入字典，或不适用起名，请选择其他字！", app.TextOf("toast/Text"));
-        app.Type(Form + "dingzi", "嘉");
+        app.Type(Form + "dingzi", "文");
         app.Tap(Form + "toqiming");
         Assert.Equal("QiMingList", app.Screen);
         var names = app.Show().Split('\n').Where(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name ")).ToList();
         Assert.Equal(10, names.Count);
-        Assert.All(names, l => Assert.Matches("text=\"李(嘉.|.嘉) ", l));
+        Assert.All(names, l => Assert.Matches("text=\"李(文.|.文) ", l));
         // the 定字 cleared: the next search is not held to it
         app.Tap("Bottom/QiMingList/TitleBar/back");
-        // (王: its shuffled pairs give a full first page within the list's wait, as in the next test)
+        // (王: its shuffled pairs give a full first page within the list's wait, as in the next test; 文 is never
+        // among 王's candidates, its initial w being in 王's own initial group, so only a kept 定字 puts it in a name)
         app.Type(Form + "xingshi", "王");
         app.Type(Form + "dingzi", "");
         app.Tap(Form + "toqiming");
-        Assert.Contains(app.Show().Split('\n'), l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王") && !l.Contains("嘉"));
+        Assert.Contains(app.Show().Split('\n'), l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王") && !l.Contains("文"));
     }
 
     [Fact]
