@@ -168,7 +168,8 @@ public class MasterTests
         Assert.DoesNotContain("ZiXunChatPage/PingJiaFanKui", app.Show());
         // 张大师's detail and comments: the rating first, counted
         app.TapShown("ZiXunChatPage/TitleBar/back", "ZiXunOrderList/TitleBar/back", "Type/typeitem(Clone)[1]", "DaShiList/ScrollView/Viewport/Content/item(Clone)");
-        Assert.Equal("评价反馈（5） 购买：婚恋 老师很耐心", string.Join(" ", new[] { "PingLun/Text", "Ping1/0/3", "Ping1/1" }.Select(app.TextOf)));
+        // the latest three: the rating, then the sample's newest two (推荐 of 11-03, 耐心 of 11-02)
+        Assert.Equal("评价反馈（5） 购买：婚恋 老师很耐心 推荐 耐心", string.Join(" ", new[] { "PingLun/Text", "Ping1/0/3", "Ping1/1", "Ping2/1", "Ping3/1" }.Select(app.TextOf)));
         app.TapShown("PingLun/More");
         Assert.Equal("老师很耐心", app.TextOf("Item(Clone)[0]/1"));
     }
@@ -181,7 +182,7 @@ public class MasterTests
         app.Tap(Tiles + "2(Clone)[0]");
         app.Tap("Bottom/FindDaShi/TypeDialog/bg/Find");
         app.TapShown("Content/item(Clone)[0]", "PingLun/More");
-        Assert.Equal("小张", app.TextOf("Item(Clone)[2]/0/1"));
+        Assert.Equal("小王", app.TextOf("Item(Clone)[2]/0/1"));
         app.TapShown("DaShiPingLun/ScrollView/Viewport/Content/LoadMore(Clone)");
         Assert.Equal("第二页的评价", app.TextOf("Item(Clone)[3]/1"));
         Assert.Equal(1, Sent("POST ds/GetMasterComment MasterId=7&Page=2"));
