@@ -188,6 +188,8 @@ public class MasterTests
         Assert.Equal(1, Sent("POST ds/GetMasterComment MasterId=7&Page=2"));
         app.TapShown("DaShiPingLun/TitleBar/back", "DaShiDetail/TitleBar/back", "Content/LoadMore(Clone)");
         Assert.Equal("王老师", app.TextOf("Content/item(Clone)[2]/0/1"));
+        // a 高级 teacher (MasterIdentity 1, as the question's master list has him): no 新晋 badge
+        Assert.DoesNotContain("Content/item(Clone)[2]/0/3\n", app.Show());
         app.Type("Bottom/DaShiList/function/Dropdown", "1");
         app.TapShown("DaShiList/function/Screen", "SXItem(Clone)[4]", "Operation/Sure");
         Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=2&Page=1&Zodiac=&Sort=1"));
