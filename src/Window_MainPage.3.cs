@@ -391,7 +391,7 @@ public partial class Window_MainPage : AWindow {
                     // Each score string is parsed and rounded to a star count. For example, "3.6"
                     // rounds to 4, which lights the first four stars and greys the rest. A string
                     // that does not parse throws here.
-                    if (j < Math.Round(double.Parse(xingZuoYunShi.CFYS))) {
+                    if (j < Math.Round(double.Parse(xingZuoYunShi.CFYS), MidpointRounding.AwayFromZero)) {
                         nTransform1.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
                         nTransform1.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
@@ -400,7 +400,7 @@ public partial class Window_MainPage : AWindow {
 
                 Transform nTransform2 = ShouYe_XingZuo.transform.Find("ShiYe");
                 for (int j = 0; j < nTransform2.childCount; j++) {
-                    if (j < Math.Round(double.Parse(xingZuoYunShi.SYYS))) {
+                    if (j < Math.Round(double.Parse(xingZuoYunShi.SYYS), MidpointRounding.AwayFromZero)) {
                         nTransform2.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
                         nTransform2.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
@@ -409,7 +409,7 @@ public partial class Window_MainPage : AWindow {
 
                 Transform nTransform3 = ShouYe_XingZuo.transform.Find("AiQing");
                 for (int j = 0; j < nTransform3.childCount; j++) {
-                    if (j < Math.Round(double.Parse(xingZuoYunShi.AQYS))) {
+                    if (j < Math.Round(double.Parse(xingZuoYunShi.AQYS), MidpointRounding.AwayFromZero)) {
                         nTransform3.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
                         nTransform3.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
@@ -418,7 +418,7 @@ public partial class Window_MainPage : AWindow {
 
                 Transform nTransform4 = ShouYe_XingZuo.transform.Find("JianKang");
                 for (int j = 0; j < nTransform4.childCount; j++) {
-                    if (j < Math.Round(double.Parse(xingZuoYunShi.JKYS))) {
+                    if (j < Math.Round(double.Parse(xingZuoYunShi.JKYS), MidpointRounding.AwayFromZero)) {
                         nTransform4.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
                         nTransform4.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
@@ -427,7 +427,7 @@ public partial class Window_MainPage : AWindow {
 
                 Transform nTransform5 = ShouYe_XingZuo.transform.Find("ZongHe");
                 for (int j = 0; j < nTransform5.childCount; j++) {
-                    if (j < Math.Round(double.Parse(xingZuoYunShi.ZHYS))) {
+                    if (j < Math.Round(double.Parse(xingZuoYunShi.ZHYS), MidpointRounding.AwayFromZero)) {
                         nTransform5.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
                         nTransform5.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");

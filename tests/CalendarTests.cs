@@ -178,6 +178,8 @@ public class CalendarTests
         string Stars() => string.Concat(new[] { "CaiFu", "ShiYe", "AiQing", "JianKang", "ZongHe" }.Select(row => Player.Resolve(app.PathOf("XingZuoYunShi/" + row)))
             .Select(t => Enumerable.Range(0, t.childCount).Count(i => t.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name.EndsWith("xingxing_liang"))));
         Assert.Contains("POST jc/GetShiErXingZuoData Astroid=2", app.Requests);
+        // its 健康 4.5 and 综合 3.5 both round half up
+        Assert.Equal("34254", Stars());
         app.TapShown("XingZuoYunShi/SetXingZuo", "XZItem(Clone)[4]", "XingZuoDialog(Clone)/Operation/Sure");
         Assert.Equal("狮子座", app.TextOf("XingZuoYunShi/XingZuoName"));
         Assert.Equal("35013", Stars());
