@@ -100,6 +100,16 @@ public class BaZiTests
         app.Server.MarkPaid("bz/GetIsBuyPuTongPan");
         app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[1]");
         Assert.Equal("<color=#40bbc9>壬</color><color=#f5c234>申</color>", app.TextOf("QianKun/Shi"));
+        // 甲辰 丙寅 戊戌 庚申: 2024-02-04's 申 holds 立春 (16:27), so the pillars from the first minute after it there
+        app.TapShown("XianTianMingPan/TitleBar/back", "BaZiFanTui/TitleBar/back", "fantuiinfo/fantui");
+        foreach (var (wheel, n) in new[] { ("Year", 4), ("Month(Clone)", 0), ("Day", 26), ("Hour(Clone)", 8) })
+            app.Scroll(G + wheel, n);
+        app.Tap("Bottom/BaZiPaiPan/ChooseGanZhi(Clone)/Operation/GainData");
+        app.Type(F + "name", "李四");
+        app.Tap(F + "cesuan");
+        Assert.Equal("2024年02月04日16点41分", app.TextOf("item(Clone)[2]/time"));
+        app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[2]");
+        Assert.Equal("<color=#2cbf0e>甲</color><color=#c58b54>辰</color>", app.TextOf("QianKun/Nian"));
     }
 
     [Fact]
