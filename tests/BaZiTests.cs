@@ -110,6 +110,16 @@ public class BaZiTests
         Assert.Equal("2024年02月04日16点41分", app.TextOf("item(Clone)[2]/time"));
         app.Tap("Bottom/BaZiFanTui/ScrollView/Viewport/Content/item(Clone)[2]");
         Assert.Equal("<color=#2cbf0e>甲</color><color=#c58b54>辰</color>", app.TextOf("QianKun/Nian"));
+        // 戊申 丁巳 甲午 壬申 (the wheels turned on from where they stand): in May true solar time is ahead of the clock, so 申 from 15:00
+        // (梅花 casts a listed time on the clock)
+        app.TapShown("XianTianMingPan/TitleBar/back", "BaZiFanTui/TitleBar/back", "fantuiinfo/fantui");
+        foreach (var (wheel, n) in new[] { ("Year", 27), ("Month(Clone)", 3), ("Day", -57), ("Hour(Clone)", 8) })
+            app.Scroll(G + wheel, n);
+        app.Tap("Bottom/BaZiPaiPan/ChooseGanZhi(Clone)/Operation/GainData");
+        Assert.Equal("戊申年丁巳月甲午日壬申时", app.TextOf("fantuiinfo/fantui"));
+        app.Type(F + "name", "李四");
+        app.Tap(F + "cesuan");
+        Assert.Equal("1968年05月24日15点00分", app.TextOf("item(Clone)[0]/time"));
     }
 
     [Fact]

@@ -224,8 +224,8 @@ public static class PaiPan
 
     /// <summary>
     /// bz/GetShengRiByBaZi: each 时辰 1901-2100 (子: from 0 and from 23 o'clock) whose pillars are bz, with the eras of its year. The client casts the
-    /// chart of a time listed at 120°E (-120), so the time listed is the first whole clock minute whose true solar time there is in the 时辰
-    /// (with a 节 in the 时辰, after it when only the time after it has the pillars).
+    /// chart of a time listed at 120°E (-120), and 梅花 casts it on the clock, so the time listed is the first whole clock minute in the 时辰 whose
+    /// true solar time there is in it too (with a 节 in the 时辰, after it when only the time after it has the pillars).
     /// </summary>
     static object FanTui(string[] bz, string data)
     {
@@ -237,12 +237,13 @@ public static class PaiPan
         {
             foreach (var start in (hb == 0 ? new[] { 0, 23 } : new[] { 2 * hb - 1 }).Select(h => d.AddHours(h)))
             {
-                // A minute before the clock time that the equation of time at the start moves to it, then on to the first minute in the 时辰.
+                // A minute before the clock time that the equation of time at the start moves to it, then on to the first minute in the 时辰 on both.
                 var t = start.AddMinutes(Math.Floor((start - ZhenTaiYang(start, -120)).TotalMinutes) - 1);
-                while (ZhenTaiYang(t, -120) < start) t = t.AddMinutes(1);
+                var end = start.AddHours(hb == 0 ? 1 : 2);
+                while (t < start || ZhenTaiYang(t, -120) < start) t = t.AddMinutes(1);
                 // a 节 within the 时辰 (its last second pillared as bz, its first not): the first minute after it
-                if (!Has(ZhenTaiYang(t, -120)) && Has(start.AddHours(hb == 0 ? 1 : 2).AddSeconds(-1)))
-                    while (!Has(ZhenTaiYang(t, -120))) t = t.AddMinutes(1);
+                if (!Has(ZhenTaiYang(t, -120)) && Has(end.AddSeconds(-1)))
+                    while (!Has(ZhenTaiYang(t, -120)) && ZhenTaiYang(t, -120) < end) t = t.AddMinutes(1);
                 if (Has(ZhenTaiYang(t, -120)))
                     list.Add(new { CSRQ = WanNianLi.Time(t), CDXX = Eras(data, t.Year) });
             }
