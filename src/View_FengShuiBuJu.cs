@@ -252,7 +252,7 @@ public class Window_FengShuiBuJu : AWindow
                 result = "五鬼位#小人、破财#凶# : -75%#wg";
                 break;
             case "婚变":
-                result = "六煞位#吵架、婚姻问题#凶# : -75%#ls";
+                result = "六煞位#吵架、婚姻问题#凶# : -50%#ls";
                 break;
             case "祸害":
                 result = "祸害位#情绪恶化、财运难安#凶# : -25%#hh";

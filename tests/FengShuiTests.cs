@@ -66,6 +66,10 @@ public class FengShuiTests
         Assert.Equal("FengShuiBuJu", app.Screen);
         Assert.Equal("绝命", app.TextOf("FengShuiBuJu/TitleBar/title"));
         Assert.Equal("灭寿、损丁、破财", app.TextOf("Info/detail"));
+        // the 凶 positions score as the 吉 ones mirrored: 绝命 -100%, 五鬼 -75%, 六煞 -50%, 祸害 -25%
+        app.Tap("Bottom/FengShuiBuJu/TitleBar/title");
+        app.Tap("Bottom/FengShuiBuJu/SettingDialog/function/hunbian");
+        Assert.StartsWith(" : -50%", app.TextOf("Info/jixiong"));
         app.Tap("Bottom/FengShuiBuJu/TitleBar/title");
         app.Tap("Bottom/FengShuiBuJu/SettingDialog/function/wenchang");
         Assert.Equal("生气", app.TextOf("FengShuiBuJu/TitleBar/title"));
