@@ -333,7 +333,9 @@ public partial class StandInServer
                     }
                     break;
                 case "Login" when V("Telephone") != "":
-                    // A phone with no user in DIR (reply 0) registers: a new user (ids from 1000 on, above the sample's and each above the last, a changed phone's too) kept for that phone, a zero profile holding it and the name sent.
+                    // A phone with no user in DIR (reply 0) registers: a new user (ids from 1000 on, above the sample's and each above the last, a changed phone's too) kept for that phone, a zero profile holding it.
+                    // BindingPhone after a third-party sign-in (LoginType 1 WeChat, 2 QQ) sends its openid; a phone login (3) sends the openid of an earlier sign-in, which binds nothing.
+                    bool binding = V("LoginType") is "1" or "2" && V("Openid") != "";
                     if ((string)reply["ReturnData"] == "0")
                     {
                         if (!kept.TryGetValue("Login?" + V("Telephone"), out var newUser))
@@ -341,7 +343,7 @@ public partial class StandInServer
                             newUser = kept["Login?" + V("Telephone")] = kept.Where(k => k.Key.StartsWith("Login?")).Select(k => (int)k.Value + 1).Append(1000).Max();
                             Kept("GetUserInfo", newUser.ToJsonString())?["Telephone"] = V("Telephone");
                             // A binding login's new user takes the account granted: its name, head (sent DES-encrypted) and gender (1 男, 2 other).
-                            if (V("LoginType") is "1" or "2" && V("Openid") != "" && Kept("GetUserInfo", newUser.ToJsonString()) is JsonNode granted)
+                            if (binding && Kept("GetUserInfo", newUser.ToJsonString()) is JsonNode granted)
                             {
                                 granted["NickName"] = V("NickName");
                                 granted["HeadIcon"] = V("HeadIcon") == "" ? "" : DESHelper.DecryptString(V("HeadIcon"));
@@ -362,9 +364,8 @@ public partial class StandInServer
                         }
                         reply["ReturnData"] = newUser.ToJsonString();
                     }
-                    // An openid sent with the phone from BindingPhone after a third-party sign-in (LoginType 1 WeChat, 2 QQ) is bound to the phone's user,
-                    // whose profile shows it bound; a phone login (3) binds nothing, though the app sends the openid of an earlier sign-in with it.
-                    if (V("LoginType") is "1" or "2" && V("Openid") != "")
+                    // A binding login's openid is bound to the phone's user, whose profile shows it bound.
+                    if (binding)
                     {
                         kept["Openid?" + V("LoginType") + "&" + V("Openid")] = int.Parse((string)reply["ReturnData"]);
                         Kept("GetUserInfo", (string)reply["ReturnData"])?[V("LoginType") == "2" ? "IsBindQQ" : "IsBindWx"] = true;
