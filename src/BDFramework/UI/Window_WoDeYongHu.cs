@@ -168,7 +168,8 @@ namespace BDFramework.UI
                 _tranf.SetParent(IsFx ? transform_fxkContent : transform_zcyhContent, false);
             }
 
-            // NoData is only ever switched on here, never off again.
+            // The registered tab's NoData is only ever switched on here; the shared tab's is also
+            // switched off once it has rows.
             if (transform_zcyhContent.childCount == 0)
             {
                 transform_zcyhNoData.gameObject.SetActive(true);
@@ -176,6 +177,10 @@ namespace BDFramework.UI
             if (transform_fxkContent.childCount == 0)
             {
                 transform_fxkNoData.gameObject.SetActive(true);
+            }
+            else
+            {
+                transform_fxkNoData.gameObject.SetActive(false);
             }
         }
 
