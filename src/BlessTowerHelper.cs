@@ -437,16 +437,16 @@ public class BlessTowerHelper
         }
 
         /// <summary>
-        /// The shop list is overwritten from ReturnData before ReturnCode is checked, so a failed
-        /// reply also replaces it. A code above 0 is passed to the main page, and 0 or below shows
+        /// The shop list is overwritten from ReturnData only when ReturnCode is above 0, so a failed
+        /// reply keeps it. A code above 0 is passed to the main page, and 0 or below shows
         /// the message.
         /// </summary>
         internal static void ReceiveGetShoppingMall(object obj)
         {
             KeyValuePair<Transform, ApiResult> pair = (KeyValuePair<Transform, ApiResult>)obj;
-            blessTowerMyGods = JsonMapper.ToObject<List<BlessTowerMyGods>>(pair.Value.ReturnData);
             if (pair.Value.ReturnCode > 0)
             {
+                blessTowerMyGods = JsonMapper.ToObject<List<BlessTowerMyGods>>(pair.Value.ReturnData);
                 Window_QiFuTaiMainPage._thisPage.ReceiveGetShoppingMall(pair.Key, pair.Value.ReturnCode);
             }
             else
@@ -568,8 +568,8 @@ public class BlessTowerHelper
 
                 PleaseGodsRecord pleaseGodsRecord = pleaseGodsRecords.Find(n => n.Id == qFTLamp.LampBuyRecord.PleaseGodId);
                 // When the lamp moved between gods, the old god loses it on whichever side held
-                // it. The side now being filled is also cleared on the old record before the new
-                // record takes the lamp. LampLeftOrRight 1 means left and 2 means right.
+                // it, and loses this lamp on whichever side holds it, before the new record takes the
+                // lamp. LampLeftOrRight 1 means left and 2 means right.
                 if (qFTLamp.OldPleaseGodId > 0)//更换了供奉物
                 {
                     PleaseGodsRecord oldRecord = pleaseGodsRecords.Find(n => n.Id == qFTLamp.OldPleaseGodId);
@@ -582,14 +582,21 @@ public class BlessTowerHelper
                         oldRecord.RigthLamp = 0;
                     }
 
-                    if (qFTLamp.LampBuyRecord.LampLeftOrRight == 1)
+                    if (oldRecord.LeftLamp == qFTLamp.LampBuyRecord.LampCode)
                     {
                         oldRecord.LeftLamp = 0;
+                    }
+                    else if (oldRecord.RigthLamp == qFTLamp.LampBuyRecord.LampCode)
+                    {
+                        oldRecord.RigthLamp = 0;
+                    }
+
+                    if (qFTLamp.LampBuyRecord.LampLeftOrRight == 1)
+                    {
                         pleaseGodsRecord.LeftLamp = qFTLamp.LampBuyRecord.LampCode;
                     }
                     else if (qFTLamp.LampBuyRecord.LampLeftOrRight == 2)
                     {
-                        oldRecord.RigthLamp = 0;
                         pleaseGodsRecord.RigthLamp = qFTLamp.LampBuyRecord.LampCode;
                     }
 
@@ -650,6 +657,11 @@ public class BlessTowerHelper
         internal static void KowtowRecord(object obj)
         {
             var apiResult = (ApiResult)obj;
+            if (apiResult.ReturnCode != 0)
+            {
+                CommonUtil.Toast(apiResult.ReturnMessage);
+                return;
+            }
             var jsondata = JsonMapper.ToObject(apiResult.ReturnData);
 
             int PleaseGodId = int.Parse(jsondata["PleaseGodId"].ToString());

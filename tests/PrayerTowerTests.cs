@@ -291,6 +291,21 @@ public class PrayerTowerTests
     }
 
     [Fact]
+    public void LampMovedToAnotherDeityLeavesTheOldOnesOtherLamp()
+    {
+        string Lamp(int code, int side) => "{\"LampCode\":" + code + ",\"ExpireTime\":\"" + DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"PleaseGodId\":7,\"LampLeftOrRight\":" + side + "}";
+        using var app = Open(new TestApp().Reply("qft/GetPleaseGods", 0, "{\"BlessTower_Pleases\":[{\"Id\":7,\"GodCode\":4003,\"LeftLamp\":9001,\"RigthLamp\":9002,\"TributeList\":{}},{\"Id\":8,\"GodCode\":4010,\"TributeList\":{}}],\"blessTowerLampBuys\":[" + Lamp(9001, 1) + "," + Lamp(9002, 2) + "]}", key: "UId=1"));
+        const string Second = Altar + "QifutaiItem(Clone)/Viewport/Content/8/";
+        app.Tap(Second + "13");
+        app.Tap("Bottom/GongDengPage/ScrollView/Viewport/Content/Item(Clone)[0]");
+        app.Tap("Bottom/DianDengPage/Function/XianShiYinCang");
+        Assert.Contains("POST qft/TributeLamp UId=1&LeftOrRight=1&TributeCode=9002&PleaseGodId=8", app.Requests);
+        Assert.Contains(God + "13/YingHuoChong(Clone)", app.Show());
+        Assert.DoesNotContain(God + "14/YingHuoChong(Clone)", app.Show());
+        Assert.Contains(Second + "13/YingHuoChong(Clone)", app.Show());
+    }
+
+    [Fact]
     public void ShopListsOfferingsAndExchangesOne()
     {
         using var app = Open(new TestApp());
