@@ -68,7 +68,8 @@ public class CommonTips
         }
         else
         {
-            Parent.Find("Tip(Clone)").gameObject.SetActive(false);
+            Tips = Parent.Find("Tip(Clone)");
+            Tips.gameObject.SetActive(false);
         }
 
         Tips.SetParent(Parent, false);
