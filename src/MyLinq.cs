@@ -78,6 +78,10 @@ public static class MyLinq
         {
             flag = ((int)Xd).CompareTo((int)Yd);
         }
+        else if (typeof(long) == Xd.GetType() || typeof(short) == Xd.GetType() || typeof(byte) == Xd.GetType() || Xd.GetType().IsEnum)
+        {
+            flag = Math.Sign(((IComparable)Xd).CompareTo(Yd));
+        }
         else if (typeof(decimal) == Xd.GetType() || typeof(float) == Xd.GetType() || typeof(double) == Xd.GetType())
         {
             flag = decimal.Compare(Convert.ToDecimal(Xd), Convert.ToDecimal(Yd));
@@ -88,7 +92,11 @@ public static class MyLinq
             {
                 var xd = item.GetValue(Xd, null);
                 var yd = item.GetValue(Yd, null);
-                if (typeof(string) == xd.GetType())
+                if (xd == null || yd == null)
+                {
+                    flag = xd == null ? (yd == null ? 0 : -1) : 1;
+                }
+                else if (typeof(string) == xd.GetType())
                 {
                     flag = string.Compare(xd.ToString(), yd.ToString());
                 }
@@ -103,6 +111,10 @@ public static class MyLinq
                 else if (typeof(int) == xd.GetType())
                 {
                     flag = ((int)xd).CompareTo((int)yd);
+                }
+                else if (typeof(long) == xd.GetType() || typeof(short) == xd.GetType() || typeof(byte) == xd.GetType() || xd.GetType().IsEnum)
+                {
+                    flag = Math.Sign(((IComparable)xd).CompareTo(yd));
                 }
                 else if (typeof(decimal) == xd.GetType() || typeof(float) == xd.GetType() || typeof(double) == xd.GetType())
                 {
