@@ -40,9 +40,9 @@ public class ScreenView_XuYuanChaKanPage : BDFramework.ScreenView.IScreenView
             if (data.ReturnCode == 0)
             {
                 QFTPrayRecord record = JsonMapper.ToObject<QFTPrayRecord>(data.ReturnData);
-                // Records are appended and never replaced, so repeat loads for the same god add
-                // duplicates. The window's Find then takes the first match.
-                BlessTowerHelper.qFTPrayRecords.Add(record);
+                // Records are inserted at the front and never replaced, so repeat loads for the same god add
+                // duplicates. The window's Find then takes the first match, which is the newest.
+                BlessTowerHelper.qFTPrayRecords.Insert(0, record);
                 return true;
             }
             return false;
