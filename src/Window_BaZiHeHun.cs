@@ -100,7 +100,7 @@ public class Window_BaZiHeHun : AWindow
 			{
 				if (LeftView.SelectedRiLi == "农历")
 				{
-					NAN_SHENG_RI_LEI_XING = 2;
+					NAN_SHENG_RI_LEI_XING = 1;
 					NAN_SHI_FOU_RUN_YUE = LeftView.isRunYue;
 					// A lunar choice is converted to a solar date; only its year, month and day
 					// are kept.
@@ -159,7 +159,7 @@ public class Window_BaZiHeHun : AWindow
 			{
 				if (LeftView.SelectedRiLi == "农历")
 				{
-					NV_SHENG_RI_LEI_XING = 2;
+					NV_SHENG_RI_LEI_XING = 1;
 					NV_SHI_FOU_RUN_YUE = LeftView.isRunYue;
 					var newTime = new GongNongLiZhuanHuan(int.Parse(LeftView.nSelectedYear),
 						LeftView.nSelectedMonth2, LeftView.nSelectedDay2

@@ -287,7 +287,7 @@ public class BaZiTests
         app.Server.MarkPaid("bz/GetIsBuyBaZiHeHun");
         app.Tap(H + "CeSuan");
         Assert.Equal("HeHunResult", app.Screen);
-        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiHeHun nsrlx=1") && l.Contains("&vsrlx=2&visrun=False&Vn=1992&Vy=4&Vr=3&Vs=10&") && l.Contains("Njd=-116.4"));
+        Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetBaZiHeHun nsrlx=1") && l.Contains("&vsrlx=1&visrun=False&Vn=1992&Vy=4&Vr=3&Vs=10&") && l.Contains("Njd=-116.4"));
         Assert.Equal("壬申 癸卯 己酉 己巳", app.TextOf("NvFang/bz/bazi"));
         Assert.Equal("癸酉", app.TextOf("NanFang/tt/toutai"));
         Assert.Equal("甲午", app.TextOf("NvFang/tt/toutai"));

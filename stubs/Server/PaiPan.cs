@@ -41,7 +41,7 @@ public static class PaiPan
             var d = k.Length > 6 && N(k[6]) == 2 ? GongNongLiZhuanHuan.LunarToSolar(N(k[0]), N(k[1]), N(k[2]), bool.Parse(q[k[7]])) : new DateTime(N(k[0]), N(k[1]), N(k[2]));
             return d.Year < 1901 || d.Year > 2100 ? throw new ArgumentOutOfRangeException(k[0]) : d.Add(new TimeSpan(N(k[3]), N(k[4]), N(k[5])));
         }
-        // 合婚 sends a lunar pick already turned into its solar date (Window_BaZiHeHun.cs:164), srlx saying only how it was picked
+        // 合婚 sends a lunar pick already turned into its solar date (Window_BaZiHeHun.cs:164, srlx 1)
         IEnumerable<string> HeHunSent(string p) => "n y r s f m".Split(' ').Select(k => p + k);
         object reply;
         try
