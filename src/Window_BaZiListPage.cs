@@ -310,6 +310,7 @@ public class Window_BaZiListPage : AWindow
             case 0:
                 {
                     SettingDialog.gameObject.SetActive(false);
+                    if (ThisItemTrfm == null) break;
                     // Pinned rows are greyed and moved to the top, the same look HandleUserAddBaZI
                     // gives rows loaded with SFZD set.
                     ThisItemTrfm.GetComponent<RawImage>().color = CommonUtil.HexToColor("DBDBDB");
@@ -344,6 +345,7 @@ public class Window_BaZiListPage : AWindow
             case 0:
                 {
                     SettingDialog.gameObject.SetActive(false);
+                    if (ThisItemTrfm == null) break;
                     ThisItemTrfm.GetComponent<RawImage>().color = CommonUtil.HexToColor("FFFFFF");
                     // childCount - 2 puts the unpinned row just before the last child, which is
                     // meant to be the load-more button when one exists.
