@@ -177,8 +177,8 @@ public class Window_DaShiDetail : AWindow
         {
             if (txt.Length > 0)
             {
-                // int.Parse throws on text that is not a whole number or is out of int range.
-                money = int.Parse(txt);
+                // Text that is not a whole number or is out of int range gives 0.
+                int.TryParse(txt, out money);
             }
             else
             {
