@@ -182,6 +182,8 @@ public class Window_DaShiJieDanPage : AWindow
                 // the dialog then starts from the saved state.
                 IsHd = UserData.instance.IsOrderTakingHd;
                 IsZx = UserData.instance.IsOrderTakingJs;
+                img_zx.texture = BResources.Load<Texture2D>("PicCommon", IsZx ? "zhedie_guan" : "zhedie_kai");
+                img_hd.texture = BResources.Load<Texture2D>("PicCommon", IsHd ? "zhedie_guan" : "zhedie_kai");
                 transform_IsJieDanDialog.gameObject.SetActive(false);
             });
             //确定按钮绑定事件
