@@ -87,6 +87,8 @@ public class Window_DaShiList : AWindow
 
         // 私有变量
         private string Zodiac;
+        // 已生效的生肖筛选
+        private string AppliedZodiac = string.Empty;
         // 排序类型
         private int Sort;
 
@@ -166,9 +168,9 @@ public class Window_DaShiList : AWindow
             btn_SX_Cancel.AddClickEvent(delegate
             {
                 transform_ShengXiaoDialog.gameObject.SetActive(false);
-                // Cancel discards the chosen sign without refetching, so the list shown keeps its
+                // Cancel restores the applied sign without refetching, so the list shown keeps its
                 // old filter.
-                Zodiac = string.Empty;
+                Zodiac = AppliedZodiac;
             });
 
             // 生肖确定
@@ -184,6 +186,7 @@ public class Window_DaShiList : AWindow
                     UnityEngine.Object.Destroy(transform_Content.GetChild(i).gameObject);
                 }
                 MonoSingleton<HttpHelper>.instance.RequestPost("ds/GetMasters", string.Format("QTypeId={0}&Page={1}&Zodiac={2}&Sort={3}", MasterHelper.QTypeId, MasterHelper.PageIndex, Zodiac, Sort), null);
+                AppliedZodiac = Zodiac;
                 transform_ShengXiaoDialog.gameObject.SetActive(false);
             });
 
