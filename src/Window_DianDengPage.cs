@@ -48,6 +48,7 @@ public class Window_DianDengPage : AWindow
     /// </summary>
     int Lampid = 1;
     GameObject yingHuoChong;
+    bool xianshiClickAdded;
 
     public static Window_DianDengPage _thisPage;
     public Window_DianDengPage(string path) : base(path)
@@ -144,8 +145,8 @@ public class Window_DianDengPage : AWindow
             if (index == 1)
             {
                 var owndGod = BlessTowerHelper.blessTowerMyGods.Find(n => n.Code == item.Code);
-                txt_name.text = owndGod.Name;
-                txt_title.text = owndGod.Name;
+                txt_name.text = owndGod?.Name;
+                txt_title.text = owndGod?.Name;
                 img_Deng.sprite = BResources.LoadSprite("PicDeng", item.Code.ToString());
                 img_Deng_guang.sprite = BResources.LoadSprite("PicQiFUTai", "qft_deng_intr_dg_1");
 
@@ -165,13 +166,17 @@ public class Window_DianDengPage : AWindow
                     {
                         btn_xianshi.transform.GetChild(0).GetComponent<Text>().text = "隐藏贡灯";
                     }
-                    // AddClickEvent runs each time the page reloads, and the button may then hold
-                    // more than one handler.
-                    btn_xianshi.AddClickEvent(() =>
-                   {
-                       var param = $"UId={UserData.instance.UserId}&LeftOrRight={BlessTowerHelper.IsLeftLamp}&TributeCode={item.Code}&PleaseGodId={BlessTowerHelper.PleaseGodId}";
-                       MonoSingleton<HttpHelper>.instance.RequestPost("qft/TributeLamp", param);
-                   });
+                    // The handler is added once, and it reads the shortest-duration code when clicked.
+                    if (!xianshiClickAdded)
+                    {
+                        xianshiClickAdded = true;
+                        btn_xianshi.AddClickEvent(() =>
+                       {
+                           var code = BlessTowerHelper.blessTowerLampPrices.OrderBy(n => n.Duration).First().Code;
+                           var param = $"UId={UserData.instance.UserId}&LeftOrRight={BlessTowerHelper.IsLeftLamp}&TributeCode={code}&PleaseGodId={BlessTowerHelper.PleaseGodId}";
+                           MonoSingleton<HttpHelper>.instance.RequestPost("qft/TributeLamp", param);
+                       });
+                    }
                 }
             }
             transform_ChooseDengYou.GetChild(index).GetChild(1).GetComponent<Image>().sprite = BResources.LoadSprite("PicDeng", item.Code.ToString());
