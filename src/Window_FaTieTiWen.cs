@@ -523,9 +523,8 @@ public class Window_FaTieTiWen : AWindow
                             btn_SetMoney.transform.Find("putong").gameObject.SetActive(false);
                             btn_SetMoney.transform.Find("guibin").gameObject.SetActive(true);
                         }
-                        // Choosing a level sets isZhiChiYinSi but leaves isYinSi and the toggle as
-                        // they were. A privacy choice made under an earlier level can stay set
-                        // after switching to a level that does not allow it.
+                        // Choosing a level sets isZhiChiYinSi. A level that does not allow privacy
+                        // also clears isYinSi and the toggle.
                         if (list[index].SFYS == 1)
                         {
                             btn_SetMoney.transform.Find("yinsi").gameObject.SetActive(true);
@@ -534,6 +533,8 @@ public class Window_FaTieTiWen : AWindow
                         else
                         {
                             btn_SetMoney.transform.Find("yinsi").gameObject.SetActive(false);
+                            isYinSi = 0;
+                            SetPrivacy.isOn = false;
                             isZhiChiYinSi = 0;
                         }
                         SetMoneyDialog.gameObject.SetActive(false);
