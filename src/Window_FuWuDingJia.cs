@@ -250,9 +250,14 @@ public class Window_FuWuDingJia : AWindow
         //确认添加
         btn_Sure.AddClickEvent(() => {
             // Strips every non-digit, so "￥168" gives 168; the unset prompt text has no digits and
-            // makes int.Parse throw.
-            int ZxPrice = int.Parse(Regex.Replace(btn_zxprice.transform.GetChild(0).GetComponent<Text>().text, "[^0-9]+", string.Empty));
-            int HdPrice = int.Parse(Regex.Replace(btn_hdprice.transform.GetChild(0).GetComponent<Text>().text, "[^0-9]+", string.Empty));
+            // asks the user to choose a price.
+            int ZxPrice, HdPrice;
+            if (!int.TryParse(Regex.Replace(btn_zxprice.transform.GetChild(0).GetComponent<Text>().text, "[^0-9]+", string.Empty), out ZxPrice)
+                || !int.TryParse(Regex.Replace(btn_hdprice.transform.GetChild(0).GetComponent<Text>().text, "[^0-9]+", string.Empty), out HdPrice))
+            {
+                CommonUtil.Toast("请选择价格");
+                return;
+            }
             var Data = lC_V_Master_Prices.Find(n => n.Id == XzId);
             //设置价格
             if (Data.MasterId == 0)
