@@ -769,7 +769,8 @@ public class Window_LaoHuangLiPage : AWindow
         //日历标题	
 		if (toItemType)
 		{
-			text_title.text = thisDataTime.Year + "年" + thisDataTime.Month + "月";
+			DateTime snapDate = new DateTime(1, 1, 1).AddDays(item.ItemIndex);
+			text_title.text = snapDate.Year + "年" + snapDate.Month + "月";
 		}
 		else
 		{
