@@ -213,6 +213,8 @@ public class Window_QiFuShopPage : AWindow
         // tab's prefab, and its card container lies under child 0 and then child 0 again. If the
         // item is on another tab, Find returns null.
         Transform transform = FunctionContent.transform.GetChild(0).GetChild(0).GetChild(0).Find(blessTowerMy.Code.ToString());
+        if (transform == null)
+            return;
         transform.GetChild(3).GetComponent<Text>().text = $"{blessTowerMy.Name}({blessTowerMy.Stock})";
     }
     #endregion
