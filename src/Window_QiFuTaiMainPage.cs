@@ -328,6 +328,14 @@ public class Window_QiFuTaiMainPage : AWindow
         // so this name must stay the numeric Id.
         LoopListViewItem2 item = listView.NewListViewItem("Item", Gods.Id.ToString());
         item.IsInitHandlerCalled = true;
+        // Pooled items keep the handlers of their previous page, so they are cleared before new
+        // ones are added.
+        foreach (int index in new[] { 1, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 })
+        {
+            item.transform.GetChild(index).GetComponent<UIMessageButton>().RemoveClickEvents();
+        }
+        item.transform.GetChild(1).GetChild(1).GetComponent<UIMessageButton>().RemoveClickEvents();
+        item.transform.GetChild(16).GetComponent<UIMessageButton>().onClick.RemoveAllListeners();
         //屏风
         item.transform.GetChild(1).GetComponent<Image>().sprite = BResources.LoadSprite("PicPingFeng2", Gods.Screen.ToString());
         // Child layout of an altar item: 1 is the screen, 3 the desk, 4 the statue, 5 incense, 6
