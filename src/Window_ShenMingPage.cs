@@ -79,12 +79,12 @@ public class Window_ShenMingPage : AWindow
             if (entity.Value.IsDao)
             {
                 item = GameObject.Instantiate(gridDaoJiaoItem.transform);
-                item.SetParent(gridDaoJiaoContent.transform);
+                item.SetParent(gridDaoJiaoContent.transform, false);
             }
             else
             {
                 item = GameObject.Instantiate(gridFoJiaoItem.transform);
-                item.SetParent(gridFoJiaoCintent.transform);
+                item.SetParent(gridFoJiaoCintent.transform, false);
             }
             item.gameObject.SetActive(true);
             item.GetChild(0).GetComponent<Image>().sprite = BDFramework.ResourceMgr.BResources.LoadSprite("PicShenXiang", entity.Value.icon);
