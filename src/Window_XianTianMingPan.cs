@@ -41,8 +41,9 @@ public class Window_XianTianMingPan : AWindow
     /// </summary>
     public static Window_XianTianMingPan _thisPage;
     /// <summary>
-    /// Start and end year of the yearly-cycle set now on screen. They are written only after a
-    /// successful reply in HandleLiuNianShuJu. Both start at 0, so the first period click always
+    /// Start and end year of the yearly-cycle set now on screen. They are written after a
+    /// successful reply in HandleLiuNianShuJu and reset to 0 whenever the chart is rendered. Both
+    /// start at 0, so the first period click always
     /// sends a request.
     /// </summary>
     int DANG_QIAN_KAI_SHI_NIAN;
@@ -390,6 +391,8 @@ public class Window_XianTianMingPan : AWindow
 
         // The yearly-cycle rows from the chart reply replace any rows left from an earlier period
         // selection.
+        DANG_QIAN_KAI_SHI_NIAN = 0;
+        DANG_QIAN_JIE_SHU_NIAN = 0;
         for (int i = 0; i < PaiLiuNianBanKuai.transform.Find("Top/Viewport/Content").childCount; i++)
         {
             UnityEngine.Object.Destroy(PaiLiuNianBanKuai.transform.Find("Top/Viewport/Content").GetChild(i).gameObject);
