@@ -45,6 +45,7 @@ public class Window_XuYuanChaKanPage : AWindow
     public Transform transform_line;
 
     private Color skinColor;
+    private bool votivePending;
 
     public Window_XuYuanChaKanPage(string path)
         : base(path)
@@ -122,12 +123,14 @@ public class Window_XuYuanChaKanPage : AWindow
             trans.GetChild(2).GetChild(1).GetComponent<Text>().text = item.PrayDate;
             trans.GetChild(2).GetChild(0).GetComponent<UIMessageButton>().AddClickEvent(() =>
             {
+                if (votivePending) return;
+                votivePending = true;
                 // The row is removed at once, before the server replies, so a failed reply leaves
                 // the wish gone from the view while it is still in NowPray.
                 GameObject.Destroy(trans.gameObject);
 
-                // Only one global callback exists, so a second tap before the reply overwrites the
-                // first handler. The handler clears the callback itself after it runs.
+                // Only one global callback exists, so a second tap is ignored until the reply
+                // arrives. The handler clears the callback itself after it runs.
                 NetMessageProcessing.instance.ApiMsgCallBack = (d) =>
                 {
                     var api = (ApiResult)d;
@@ -152,6 +155,7 @@ public class Window_XuYuanChaKanPage : AWindow
 
                     });
                     NetMessageProcessing.instance.ApiMsgCallBack = null;
+                    votivePending = false;
                 };
                 // The callback is set before the request is posted, so the reply always finds a
                 // handler.
