@@ -68,7 +68,7 @@ public class Window_YueBuKeTiMingXi : AWindow
             _tranf.SetParent(transform_Content, false);
         }
         var _dateTime = DateTime.Now;
-        foreach (var item in list)
+        foreach (var item in list ?? new List<LC_T_Money>())
         {
             Transform _tranf = Instantiate(transform_item);
             // An untouched or fully used entry shows the bare title; a partly used one appends the
