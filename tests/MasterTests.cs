@@ -356,6 +356,9 @@ public class MasterTests
         Assert.Equal("3.悬赏  50元", app.TextOf("SetMoney/Text"));
         Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=6&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=1&JBLBID=2&"));
         Assert.Equal("余额不足，购买未完成", app.TextOf("toast/Text"));
+        // a level without privacy turns the privacy chosen under the 50 one off
+        app.TapShown("Content/SetMoney", "Center/item(Clone)[1]", "Content/PostQuestion");
+        Assert.Equal(1, Sent("POST xs/AddTieZiWenTi UId=1&CSDXID=6&ZXLB=2&NR=%E6%98%8E%E5%B9%B4%E8%83%BD%E5%8D%87%E8%81%8C%E5%90%97&TP=&SFYS=0&JBLBID=1&"));
     }
 
     [Fact]
@@ -431,7 +434,9 @@ public class MasterTests
     {
         using var app = App(70);
         app.TapShown("NavigationBar/wode", "Content/DaShiRuZhu", "TitleBar/Setting", "function/FuWuDingJia");
-        app.TapShown("daixuan/Viewport/Content/3", "Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "Type/SetPrice2");
+        app.TapShown("daixuan/Viewport/Content/3", "AddFuWu/Operation/Sure");
+        Assert.Equal("请选择价格", app.TextOf("toast/Text"));
+        app.TapShown("Type/SetPrice1", "Price/Item(Clone)[1]", "SetPriceDialog/Operation/Sure", "Type/SetPrice2");
         app.Type(app.PathOf("ZiDingYi/InputPrice"), "30");
         app.TapShown("SetPriceDialog/Operation/Sure", "AddFuWu/Operation/Sure");
         Assert.Equal(1, Sent("POST ds/MasterAddPrice MasterId=7&QTypeId=3&ZxPrice=168&HdPrice=30"));
