@@ -195,6 +195,11 @@ public class MasterTests
         Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=2&Page=1&Zodiac=&Sort=1"));
         Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
         Assert.DoesNotContain("张大师", app.Show());
+        // a filter opened and cancelled keeps the sign applied for the next sort
+        app.TapShown("DaShiList/function/Screen", "ShengXiaoDialog/Operation/Cancel");
+        app.Type("Bottom/DaShiList/function/Dropdown", "0");
+        Assert.Equal(1, Sent("POST ds/GetMasters QTypeId=2&Page=1&Zodiac=龙&Sort=0"));
+        Assert.Equal("赵老师", app.TextOf("Content/item(Clone)/0/1"));
 
         app.TapShown("Content/item(Clone)");
         Assert.Equal("赵老师", app.TextOf("Top/Name"));
