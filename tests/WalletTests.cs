@@ -144,6 +144,7 @@ public class WalletTests
         app.Tap("Bottom/WoDeYongHu/FunctionChoose/FenXiangKe");
         Assert.Equal("李四", app.TextOf("zcyh/Viewport/Content/Item(Clone)[1]/1"));
         Assert.Equal("王五", app.TextOf("fxk/Viewport/Content/Item(Clone)/1"));
+        Assert.DoesNotContain("fxk/Viewport/NoData", app.Show());
         app.Tap("Bottom/WoDeYongHu/TitleBar/back");
         app.Tap(G + "UserInfo/shengji");
         app.Tap("Bottom/ShengJiFenXiangKe/OrderWay/type(Clone)[2]");
