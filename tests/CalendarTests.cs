@@ -249,6 +249,11 @@ public class CalendarTests
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
         app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2023, 4, 5);
         Assert.StartsWith("5 闰二月十五 ", Of("5"));
+        // the title follows the day snapped to, not the next one built ahead of it
+        app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
+        app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2023, 4, 29);
+        app.Scroll(app.PathOf("Content/ScrollViewHuangLi"), 1);
+        Assert.Equal("2023年4月", app.TextOf("LaoHuangLiPage/TitleBar/title"));
         app.Tap("Bottom/LaoHuangLiPage/TitleBar/title");
         app.PickDate("Bottom/LaoHuangLiPage/ChooseGongNongLi(Clone)/", 2027, 2, 6);
         Assert.Equal("氐土貉", app.TextOf("erbaxiu/Text"));
