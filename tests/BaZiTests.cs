@@ -161,6 +161,11 @@ public class BaZiTests
         Assert.Equal("18岁", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nianling"));
         Assert.Equal("<color=#ef0808>丁</color><color=#40bbc9>亥</color>", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/ganzhi"));
         Assert.Contains(app.Requests, l => l.StartsWith("POST bz/GetLiuNianDaYun year=2007&") && l.EndsWith("&jsn=2017&rg=壬&srn=1990"));
+        // the chart drawn again (a day on) shows its own yearly rows, and the same 大运 asks for its years again
+        app.Tap(X + "ChangeTime/RiJia");
+        app.Tap(X + "PaiDaYun/Top/Info/item(Clone)[1]");
+        Assert.Equal(2, app.Requests.Count(l => l.StartsWith("POST bz/GetLiuNianDaYun year=2007&")));
+        Assert.Equal("2007", app.TextOf("PaiLiuNian/Top/Viewport/Content/item(Clone)[0]/nian"));
     }
 
     [Fact]
