@@ -10,7 +10,7 @@ using LitJson;
 
 public class BlessTowerHelper
     {
-        static DataListenerService dd = DataListenerServer.Create("NetData");
+        static DataListenerService listener = DataListenerServer.Create("NetData");
         /// <summary>
         /// 祈福台列表
         /// </summary>
@@ -178,7 +178,7 @@ public class BlessTowerHelper
             {
                 // Raises the login redirect. The event key includes LoadDllExtraPath, so it must
                 // match what the listener subscribed with.
-                dd.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
+                listener.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
                 {
                     ReturnMessage = "跳转登录"
                 });
@@ -200,7 +200,7 @@ public class BlessTowerHelper
         {
             if (UserData.instance.UserId == 0)
             {
-                dd.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
+                listener.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
                 {
                     ReturnMessage = "跳转登录"
                 });
@@ -219,7 +219,7 @@ public class BlessTowerHelper
         {
             if (UserData.instance.UserId == 0)
             {
-                dd.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
+                listener.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
                 {
                     ReturnMessage = "跳转登录"
                 });
@@ -378,7 +378,7 @@ public class BlessTowerHelper
                 }
                 else
                 {
-                    dd.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
+                    listener.SetData(string.Format("ErrorLogin{0}", BDFramework.BDLauncher.LoadDllExtraPath), new ApiResult()
                     {
                         ReturnMessage = "跳转登录"
                     });

@@ -21,7 +21,7 @@ public class ConnecteManager
 {
     public static ConnecteManager instance = new ConnecteManager();
 
-    static DataListenerService ddd = DataListenerServer.Create("NetData");
+    static DataListenerService listener = DataListenerServer.Create("NetData");
 
     TcpClient client;
     StreamWriter writer;
@@ -127,7 +127,7 @@ public class ConnecteManager
             }
             else if (response.SubCode == (int)ChatRoomEnum.GetMessage)
             {
-                ddd.TriggerEvent("GetMessage" + (int)(PlateEnumCode)Enum.Parse(typeof(PlateEnumCode), response.Plate), response);
+                listener.TriggerEvent("GetMessage" + (int)(PlateEnumCode)Enum.Parse(typeof(PlateEnumCode), response.Plate), response);
             }
             else if (MsgCallBack != null)
             {

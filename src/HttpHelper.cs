@@ -10,7 +10,7 @@ using UnityEngine.Networking;
 /// </summary>
 public class HttpHelper : MonoSingleton<HttpHelper>
 {
-    static DataListenerService ddd = DataListenerServer.Create("NetData");
+    static DataListenerService listener = DataListenerServer.Create("NetData");
 
     /// <summary>
     /// 发送请求。回包交给发送时已设置的 NetMessageProcessing.ApiMsgCallBack（一次性），
@@ -61,11 +61,11 @@ public class HttpHelper : MonoSingleton<HttpHelper>
         }
         else if (ctx is Transform)
         {
-            ddd.TriggerEvent(getUrl, new KeyValuePair<Transform, ApiResult>((Transform)ctx, result));
+            listener.TriggerEvent(getUrl, new KeyValuePair<Transform, ApiResult>((Transform)ctx, result));
         }
         else
         {
-            ddd.TriggerEvent(getUrl, result);
+            listener.TriggerEvent(getUrl, result);
         }
     }
 

@@ -580,7 +580,7 @@ public class NetMessage
 
 
     #region 连接token
-    protected static DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected static DataListenerService listener = DataListenerServer.Create("NetData");
     /// <summary>
     /// 保存检测更新后回调函数
     /// </summary>
@@ -604,9 +604,9 @@ public class NetMessage
     /// </summary>
     public static void BlindCode(string optname, System.Action<object> action, bool IsMany = false)
     {
-        ddd.AddData(optname);
+        listener.AddData(optname);
 
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddListenerMany(optname, action, IsMany);
     }
     #endregion
     #region webapi参数操作

@@ -9,7 +9,7 @@ using BDFramework.ScreenView;
 public class ScreenView_AboutUs: BDFramework.ScreenView.IScreenView
 {
 
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     public string Name { get; private set; }
     public bool IsLoad { get; private set; }
     public void BeginExit()

@@ -7,7 +7,7 @@ using UnityEngine;
 public class ScreenView_BindingPhone : IScreenView
 {
     //数据查询服务
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     public string Name { get; private set; }
     /// <summary>
     /// 是否已经加载UI
@@ -40,8 +40,8 @@ public class ScreenView_BindingPhone : IScreenView
     protected void BlindCode(string optname, System.Action<object> action, bool IsMany = false)
     {
         // The data name must be registered before a listener is attached to it.
-        ddd.AddData(optname);
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddData(optname);
+        listener.AddListenerMany(optname, action, IsMany);
     }
     //code绑定view视图操作 (初始化阶段操作dataview)
     public void ScreenViewCodeBinding()

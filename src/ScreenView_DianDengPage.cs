@@ -6,7 +6,7 @@ using LitJson;
 [ScreenView("DianDengPage", false)]
 public class ScreenView_DianDengPage : IScreenView
 {
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     public string Name { get; private set; }
     public bool IsLoad { private set; get; }
     public void BeginExit()

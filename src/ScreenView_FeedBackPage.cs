@@ -11,7 +11,7 @@ public class ScreenView_FeedBackPage : IScreenView
     /// <summary>
     /// Listener service on the "NetData" channel. Nothing in this class reads it.
     /// </summary>
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
 
     public string Name { get; private set; }
     public bool IsLoad { get; private set; }

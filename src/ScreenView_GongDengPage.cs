@@ -12,7 +12,7 @@ public class ScreenView_GongDengPage : IScreenView
     /// <summary>
     /// Creates a listener service on the "NetData" channel when the page is built.
     /// </summary>
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     public string Name { get; private set; }
 
     public bool IsLoad { get; private set; }

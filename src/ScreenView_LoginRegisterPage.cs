@@ -23,15 +23,15 @@ public class ScreenView_LoginRegisterPage : IScreenView
     /// </summary>
     public bool IsLoad { get; private set; }
     
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     /// <summary>
     /// Registers the data key before adding the listener. With IsMany false the listener is
     /// registered with that flag and is not meant to fire repeatedly.
     /// </summary>
     protected void BlindCode(string optname, Action<object> action, bool IsMany = false)
     {
-        this.ddd.AddData(optname);
-        this.ddd.AddListenerMany(optname, action, IsMany);
+        this.listener.AddData(optname);
+        this.listener.AddListenerMany(optname, action, IsMany);
     }
     #endregion
 

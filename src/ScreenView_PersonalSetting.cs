@@ -8,13 +8,13 @@ public class ScreenView_PersonalSetting : IScreenView
 {
     public string Name { get; private set; }
     public bool IsLoad { get; private set; }
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
 
     //绑定监听
     protected void BlindCode(string optname, Action<object> action, bool IsMany = false)
     {
-        ddd.AddData(optname);
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddData(optname);
+        listener.AddListenerMany(optname, action, IsMany);
     }
 
     public void BeginExit()

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 	[ScreenView("QiFuShopPage", false)]
 	public class ScreenView_QiFuShopPage : IScreenView
 	{
-        protected DataListenerService ddd = DataListenerServer.Create("NetData");
+        protected DataListenerService listener = DataListenerServer.Create("NetData");
 
 		public ScreenView_QiFuShopPage()
 		{

@@ -15,7 +15,7 @@ public class ScreenView_TiXianCalendar : IScreenView
     /// Shared listener on the "NetData" channel; responses posted there under an API name reach the
     /// handlers bound in ScreenViewCodeBinding.
     /// </summary>
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
 
     public string Name { get; private set; }
 
@@ -51,8 +51,8 @@ public class ScreenView_TiXianCalendar : IScreenView
     {
         // The name is registered before the listener is attached, so later responses under it have
         // a slot to land in.
-        ddd.AddData(optname);
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddData(optname);
+        listener.AddListenerMany(optname, action, IsMany);
     }
 
     public void ScreenViewCodeBinding()

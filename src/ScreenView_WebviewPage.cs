@@ -13,7 +13,7 @@ public class ScreenView_WebviewPage : IScreenView
     /// <summary>
     /// Shares the "NetData" channel with the other screens, although this view binds no listeners.
     /// </summary>
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
 
     public string Name { get; private set; }
 

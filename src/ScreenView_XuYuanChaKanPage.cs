@@ -11,7 +11,7 @@ public class ScreenView_XuYuanChaKanPage : BDFramework.ScreenView.IScreenView
 {
     public string Name { get; private set; }
     public bool IsLoad { get; private set; }
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     public void BeginExit()
     {
         this.IsLoad = false;

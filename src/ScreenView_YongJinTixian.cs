@@ -11,7 +11,7 @@ public class ScreenView_YongJinTixian : BDFramework.ScreenView.IScreenView
 {
     public string Name { get; private set; }
     public bool IsLoad { get; private set; }
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     /// <summary>
     /// This is a local version of the binding helper: it registers the operation name on the
     /// NetData listener service and then attaches the handler. IsMany is passed straight to
@@ -19,8 +19,8 @@ public class ScreenView_YongJinTixian : BDFramework.ScreenView.IScreenView
     /// </summary>
     protected void BlindCode(string optname, Action<object> action, bool IsMany = false)
     {
-        ddd.AddData(optname);
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddData(optname);
+        listener.AddListenerMany(optname, action, IsMany);
     }
     public void BeginExit()
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 [ScreenView("YuanBaoChongZhi")]
 public class ScreenView_YuanBaoChongZhi:IScreenView
 {
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
 
   public ScreenView_YuanBaoChongZhi(){}
   public string Name { get; private set; }
@@ -45,8 +45,8 @@ public class ScreenView_YuanBaoChongZhi:IScreenView
     /// </summary>
     protected void BlindCode(string optname,System.Action<object> action,bool IsMany = false)
     {
-        ddd.AddData(optname);
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddData(optname);
+        listener.AddListenerMany(optname, action, IsMany);
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 [ScreenView("YuanBaoMingXi")]
 public class ScreenView_YuanBaoMingXi:IScreenView
 {
-    protected DataListenerService ddd = DataListenerServer.Create("NetData");
+    protected DataListenerService listener = DataListenerServer.Create("NetData");
     public ScreenView_YuanBaoMingXi(){}
     public string Name { get; private set; }
     public bool IsLoad { get; private set; }
@@ -16,8 +16,8 @@ public class ScreenView_YuanBaoMingXi:IScreenView
     /// </summary>
     protected void BlindCode(string optname,System.Action<object> action,bool IsMany = false)
     {
-        ddd.AddData(optname);
-        ddd.AddListenerMany(optname, action, IsMany);
+        listener.AddData(optname);
+        listener.AddListenerMany(optname, action, IsMany);
     }
 
     /// <summary>

@@ -107,26 +107,26 @@ public class Window_ChooseDaShi : AWindow
 
         btn_birthdate.AddClickEvent(() =>
         {
-            ChooseGongNongLi ddd = new ChooseGongNongLi();
-            ddd.GainDataAction = () =>
+            ChooseGongNongLi chooseGongNongLi = new ChooseGongNongLi();
+            chooseGongNongLi.GainDataAction = () =>
             {
                 // A lunar choice shows the lunar date and any other choice shows the Gregorian
                 // one. The bracketed calendar label is sent to the server as part of the birth
                 // date.
-                if (ddd.SelectedRiLi == "农历")
+                if (chooseGongNongLi.SelectedRiLi == "农历")
                 {
-                    txt_birthdate.text = string.Format("【{0}】{1}", ddd.SelectedRiLi, ddd.nSelectedData);
+                    txt_birthdate.text = string.Format("【{0}】{1}", chooseGongNongLi.SelectedRiLi, chooseGongNongLi.nSelectedData);
                 }
                 else
                 {
-                    txt_birthdate.text = string.Format("【{0}】{1}", ddd.SelectedRiLi, ddd.gSelectedData);
+                    txt_birthdate.text = string.Format("【{0}】{1}", chooseGongNongLi.SelectedRiLi, chooseGongNongLi.gSelectedData);
                 }
 
                 // The field is filled only through this callback, so the empty check on submit
                 // fails until a date has actually been picked.
                 birthdate = txt_birthdate.text;
             };
-            ddd.Init(Transform);
+            chooseGongNongLi.Init(Transform);
         });
 
         btn_birthplace.AddClickEvent(() =>

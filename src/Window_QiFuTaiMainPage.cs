@@ -65,7 +65,7 @@ public class Window_QiFuTaiMainPage : AWindow
     int mPageCount;
     public LoopListView2 mLoopListView;
     public static Window_QiFuTaiMainPage _thisPage = null;
-    DataListenerService dd = DataListenerServer.Create("NetData");
+    DataListenerService listener = DataListenerServer.Create("NetData");
 
     int SongXianId;
 
@@ -361,7 +361,7 @@ public class Window_QiFuTaiMainPage : AWindow
                 BlessTowerHelper.IsFirstPray = true;
                 if (UserData.instance.UserId == 0)
                 {
-                    dd.SetData($"ErrorLogin{BDLauncher.LoadDllExtraPath}", new ApiResult { ReturnMessage = "跳转登录" });
+                    listener.SetData($"ErrorLogin{BDLauncher.LoadDllExtraPath}", new ApiResult { ReturnMessage = "跳转登录" });
                     return;
                 }
                 BDFramework.Mgr.ManagerBase<BDFramework.ScreenView.ScreenViewManager, BDFramework.ScreenView.ScreenViewAttribute>.instance.MainLayer.BeginNavTo("XuYuanTianXiePage");
@@ -694,7 +694,7 @@ public class Window_QiFuTaiMainPage : AWindow
         // Guests are sent to login instead of getting lamp tributes.
         if (UserData.instance.UserId == 0)
         {
-            dd.SetData($"ErrorLogin{BDLauncher.LoadDllExtraPath}", new ApiResult { ReturnMessage = "跳转登录" });
+            listener.SetData($"ErrorLogin{BDLauncher.LoadDllExtraPath}", new ApiResult { ReturnMessage = "跳转登录" });
             return;
         }
         BlessTowerHelper.PleaseGodPage = mLoopListView.CurSnapNearestItemIndex;

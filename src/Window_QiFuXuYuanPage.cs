@@ -10,7 +10,7 @@ using BDFramework.ScreenView;
 [UI((int)WinEnum.QiFuXuYuanPage, "Windows/QiFuXuYuanPage")]
 public class Window_QiFuXuYuanPage : AWindow
 {
-    DataListenerService dd = DataListenerServer.Create("NetData");
+    DataListenerService listener = DataListenerServer.Create("NetData");
     [TransformPath("StatusBar")]
     public RawImage StatusBar;
     [TransformPath("TitleBar")]
@@ -78,7 +78,7 @@ public class Window_QiFuXuYuanPage : AWindow
                     // and the wish page is never opened.
                     if (UserData.instance.UserId == 0)
                     {
-                        dd.SetData(string.Format("ErrorLogin{0}", BDLauncher.LoadDllExtraPath), new ApiResult { ReturnMessage = "跳转登录" }, true);
+                        listener.SetData(string.Format("ErrorLogin{0}", BDLauncher.LoadDllExtraPath), new ApiResult { ReturnMessage = "跳转登录" }, true);
                         return;
                     }
                     ScreenViewManager.instance.MainLayer.BeginNavTo("XuYuanTianXiePage");

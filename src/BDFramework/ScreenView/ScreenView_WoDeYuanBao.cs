@@ -14,7 +14,7 @@ namespace BDFramework.ScreenView
         /// <summary>
         /// Created when the screen is constructed, on the "NetData" channel.
         /// </summary>
-        protected DataListenerService ddd = DataListenerServer.Create("NetData");
+        protected DataListenerService listener = DataListenerServer.Create("NetData");
 
         public string Name { get; private set; }
 
