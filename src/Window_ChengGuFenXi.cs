@@ -163,7 +163,7 @@ public class Window_ChengGuFenXi : AWindow
                 string.Format("isrun={0}", SHI_FOU_RUN_YUE)
             };
             //- 请求八字
-            MonoSingleton<HttpHelper>.instance.RequestPost("jc/GetIsBuyChengGu", string.Join("&", apiField), (Transform) null);
+            MonoSingleton<HttpHelper>.instance.RequestPost("jc/GetIsBuyChengGu", string.Join("&", apiField), null);
         }, delegate(object result)
         {
             ApiResult api = (ApiResult) result;

@@ -191,9 +191,7 @@ public class Window_DaShiJieDanPage : AWindow
             {
                 // Sure only posts the pending flags. The dialog stays open and UserData keeps the
                 // old values until MasterEditOrderTaking is called.
-                HttpHelper instance = MonoSingleton<HttpHelper>.instance;
-				object[] _args = { IsHd, IsZx, UserData.instance.UserId  };
-                instance.RequestPost("ds/MasterEditOrderTaking", string.Format("IsHd={0}&IsZx={1}&UId={2}",_args), null);
+                MonoSingleton<HttpHelper>.instance.RequestPost("ds/MasterEditOrderTaking", string.Format("IsHd={0}&IsZx={1}&UId={2}", IsHd, IsZx, UserData.instance.UserId), null);
             });
         }
 
@@ -243,9 +241,7 @@ public class Window_DaShiJieDanPage : AWindow
                     UnityEngine.Object.Destroy(transform_Content.GetChild(i).gameObject);
                 }
             }
-            HttpHelper instance = MonoSingleton<HttpHelper>.instance;
-			object[] _args = { UserData.instance.MasterId, PageIndex, zt  };
-            instance.RequestPost("ds/GetMasterOrders", string.Format("MId={0}&PageIndex={1}&Zt={2}",_args), null);
+            MonoSingleton<HttpHelper>.instance.RequestPost("ds/GetMasterOrders", string.Format("MId={0}&PageIndex={1}&Zt={2}", UserData.instance.MasterId, PageIndex, zt), null);
         }
 
         /// <summary>

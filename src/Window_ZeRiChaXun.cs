@@ -642,7 +642,7 @@ public class Window_ZeRiChaXun : AWindow
 
         // Results are sorted by date before they are handed to the list page. The page also
         // receives the tab flag, the group index, the activity label and the BaZi settings.
-        UserData.instance.ZeRiDateList      = MyLinq.MyOrderBy(DateList, O => (object)O.ZRSJ.GetDateTime(), null);
+        UserData.instance.ZeRiDateList      = MyLinq.MyOrderBy(DateList, O => O.ZRSJ.GetDateTime(), null);
         UserData.instance.ZeRiYiJiFlag      = YiJiFlag;
         UserData.instance.ZeRiTypeFlag      = index_i;
         UserData.instance.ZeRiTypeContent   = Dialog_Name.text;
