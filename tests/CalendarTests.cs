@@ -90,7 +90,7 @@ public class CalendarTests
         Assert.Equal("初一 22, 初一 20", Day(4) + ", " + Day(33));
     }
 
-    // Main page, calendars and almanac screens (issue 7), from the program's start; replies for
+    // Main page, calendars and almanac screens, from the program's start; replies for
     // screens that depend on today are built from DateTime.Now.
 
     const string Wnl = "Bottom/MainPage/WanNianLiBan/";
