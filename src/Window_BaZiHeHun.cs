@@ -75,44 +75,44 @@ public class Window_BaZiHeHun : AWindow
 		//省市街——男
 		NanFang_place.AddClickEvent(() =>
 		{
-			var LeftView = new ChoosePlace();
+			var choosePlace = new ChoosePlace();
 			// Init runs before GainDataAction is assigned here, which works only if the callback
 			// fires after a later user choice.
-			LeftView.Init(this.Transform);
-			LeftView.GainDataAction = () =>
+			choosePlace.Init(this.Transform);
+			choosePlace.GainDataAction = () =>
 			{
 				// double.Parse throws when chooseLng is empty or not a number.
-				var a = double.Parse(LeftView.chooseLng);
+				var lng = double.Parse(choosePlace.chooseLng);
 				// Negative values become positive and positive values negative, so the stored
 				// value is always the negation of the picked one.
-				NAN_ZUO_BIAO_JING_DU = a < 0 ? Math.Abs(a) : -(a);
+				NAN_ZUO_BIAO_JING_DU = lng < 0 ? Math.Abs(lng) : -(lng);
 				NanFang_place.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 				NanFang_place.GetComponent<Text>().text =
-					$"{LeftView.chooseCountry}{LeftView.chooseProvince}{LeftView.chooseCity}{LeftView.chooseCounties}";
+					$"{choosePlace.chooseCountry}{choosePlace.chooseProvince}{choosePlace.chooseCity}{choosePlace.chooseCounties}";
 			};
 		});
 
 		//公农历——男
 		NanFang_brithday.AddClickEvent(() =>
 		{
-			var LeftView = new ChooseGongNongLi();
-			LeftView.GainDataAction = () =>
+			var chooseGongNongLi = new ChooseGongNongLi();
+			chooseGongNongLi.GainDataAction = () =>
 			{
-				if (LeftView.SelectedRiLi == "农历")
+				if (chooseGongNongLi.SelectedRiLi == "农历")
 				{
 					NAN_SHENG_RI_LEI_XING = 1;
-					NAN_SHI_FOU_RUN_YUE = LeftView.isRunYue;
+					NAN_SHI_FOU_RUN_YUE = chooseGongNongLi.isRunYue;
 					// A lunar choice is converted to a solar date; only its year, month and day
 					// are kept.
-					var newTime = new GongNongLiZhuanHuan(int.Parse(LeftView.nSelectedYear),
-						LeftView.nSelectedMonth2, LeftView.nSelectedDay2
-						, LeftView.isRunYue);
+					var newTime = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear),
+						chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2
+						, chooseGongNongLi.isRunYue);
 
 					NAN_CHU_SHENG_RI_QI = new DateTimeEntity()
 					{
 						Year = newTime.Date.Year, Month = newTime.Date.Month, Day = newTime.Date.Day,
-							Hour = int.Parse(LeftView.nSelectedHour.Substring(0, LeftView.nSelectedHour.Length - 1)),
-							Minute = int.Parse(LeftView.nSelectedMinute), Second = DateTime.Now.Second
+							Hour = int.Parse(chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1)),
+							Minute = int.Parse(chooseGongNongLi.nSelectedMinute), Second = DateTime.Now.Second
 					};
 					NanFang_brithday.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 					NanFang_brithday.GetComponent<Text>().text = NAN_CHU_SHENG_RI_QI.DTSTR_CN;
@@ -122,54 +122,54 @@ public class Window_BaZiHeHun : AWindow
 					NAN_SHENG_RI_LEI_XING = 1;
 					NAN_CHU_SHENG_RI_QI = new DateTimeEntity()
 					{
-						Year = int.Parse(LeftView.gSelectedYear), Month = int.Parse(LeftView.gSelectedMonth),
-							Day = int.Parse(LeftView.gSelectedDay),
-							Hour = int.Parse(LeftView.gSelectedHour),
-							Minute = int.Parse(LeftView.gSelectedMinute), Second = DateTime.Now.Second
+						Year = int.Parse(chooseGongNongLi.gSelectedYear), Month = int.Parse(chooseGongNongLi.gSelectedMonth),
+							Day = int.Parse(chooseGongNongLi.gSelectedDay),
+							Hour = int.Parse(chooseGongNongLi.gSelectedHour),
+							Minute = int.Parse(chooseGongNongLi.gSelectedMinute), Second = DateTime.Now.Second
 					};
 					NanFang_brithday.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 					NanFang_brithday.GetComponent<Text>().text = NAN_CHU_SHENG_RI_QI.DTSTR_CN;
 				}
 			};
 			// Unlike the place picker, the callback is assigned before Init.
-			LeftView.Init(this.Transform);
+			chooseGongNongLi.Init(this.Transform);
 		});
 
 
 		//省市街——女
 		NvFang_place.AddClickEvent(() =>
 		{
-			var LeftView = new ChoosePlace();
-			LeftView.Init(this.Transform);
-			LeftView.GainDataAction = () =>
+			var choosePlace = new ChoosePlace();
+			choosePlace.Init(this.Transform);
+			choosePlace.GainDataAction = () =>
 			{
-				var a = double.Parse(LeftView.chooseLng);
-				NV_ZUO_BIAO_JING_DU = a < 0 ? Math.Abs(a) : -(a);
+				var lng = double.Parse(choosePlace.chooseLng);
+				NV_ZUO_BIAO_JING_DU = lng < 0 ? Math.Abs(lng) : -(lng);
 				NvFang_place.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 				NvFang_place.GetComponent<Text>().text =
-					$"{LeftView.chooseCountry}{LeftView.chooseProvince}{LeftView.chooseCity}{LeftView.chooseCounties}";
+					$"{choosePlace.chooseCountry}{choosePlace.chooseProvince}{choosePlace.chooseCity}{choosePlace.chooseCounties}";
 			};
 		});
 
 		//公农历——女
 		NvFang_brithday.AddClickEvent(() =>
 		{
-			var LeftView = new ChooseGongNongLi();
-			LeftView.GainDataAction = () =>
+			var chooseGongNongLi = new ChooseGongNongLi();
+			chooseGongNongLi.GainDataAction = () =>
 			{
-				if (LeftView.SelectedRiLi == "农历")
+				if (chooseGongNongLi.SelectedRiLi == "农历")
 				{
 					NV_SHENG_RI_LEI_XING = 1;
-					NV_SHI_FOU_RUN_YUE = LeftView.isRunYue;
-					var newTime = new GongNongLiZhuanHuan(int.Parse(LeftView.nSelectedYear),
-						LeftView.nSelectedMonth2, LeftView.nSelectedDay2
-						, LeftView.isRunYue);
+					NV_SHI_FOU_RUN_YUE = chooseGongNongLi.isRunYue;
+					var newTime = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear),
+						chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2
+						, chooseGongNongLi.isRunYue);
 
 					NV_CHU_SHENG_RI_QI = new DateTimeEntity()
 					{
 						Year = newTime.Date.Year, Month = newTime.Date.Month, Day = newTime.Date.Day,
-							Hour = int.Parse(LeftView.nSelectedHour.Substring(0, LeftView.nSelectedHour.Length - 1)),
-							Minute = int.Parse(LeftView.nSelectedMinute), Second = DateTime.Now.Second
+							Hour = int.Parse(chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1)),
+							Minute = int.Parse(chooseGongNongLi.nSelectedMinute), Second = DateTime.Now.Second
 					};
 					NvFang_brithday.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 					NvFang_brithday.GetComponent<Text>().text = NV_CHU_SHENG_RI_QI.DTSTR_CN;
@@ -179,16 +179,16 @@ public class Window_BaZiHeHun : AWindow
 					NV_SHENG_RI_LEI_XING = 1;
 					NV_CHU_SHENG_RI_QI = new DateTimeEntity()
 					{
-						Year = int.Parse(LeftView.gSelectedYear), Month = int.Parse(LeftView.gSelectedMonth),
-							Day = int.Parse(LeftView.gSelectedDay),
-							Hour = int.Parse(LeftView.gSelectedHour),
-							Minute = int.Parse(LeftView.gSelectedMinute), Second = DateTime.Now.Second
+						Year = int.Parse(chooseGongNongLi.gSelectedYear), Month = int.Parse(chooseGongNongLi.gSelectedMonth),
+							Day = int.Parse(chooseGongNongLi.gSelectedDay),
+							Hour = int.Parse(chooseGongNongLi.gSelectedHour),
+							Minute = int.Parse(chooseGongNongLi.gSelectedMinute), Second = DateTime.Now.Second
 					};
 					NvFang_brithday.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 					NvFang_brithday.GetComponent<Text>().text = NV_CHU_SHENG_RI_QI.DTSTR_CN;
 				}
 			};
-			LeftView.Init(this.Transform);
+			chooseGongNongLi.Init(this.Transform);
 		});
 	}
 

@@ -1169,59 +1169,59 @@ public class Window_LaoHuangLiPage : AWindow
 	/// </summary>
 	int ShiChenZhuanHuan(int Hour)
 	{
-		int b = 0;
+		int shiChen = 0;
 		switch (Hour)
 		{
 			case 23:
 			case 0:
-				b = 0;
+				shiChen = 0;
 				break;
 			case 1:
 			case 2:
-				b = 1;
+				shiChen = 1;
 				break;
 			case 3:
 			case 4:
-				b = 2;
+				shiChen = 2;
 				break;
 			case 5:
 			case 6:
-				b = 3;
+				shiChen = 3;
 				break;
 			case 7:
 			case 8:
-				b = 4;
+				shiChen = 4;
 				break;
 			case 9:
 			case 10:
-				b = 5;
+				shiChen = 5;
 				break;
 			case 11:
 			case 12:
-				b = 6;
+				shiChen = 6;
 				break;
 			case 13:
 			case 14:
-				b = 7;
+				shiChen = 7;
 				break;
 			case 15:
 			case 16:
-				b = 8;
+				shiChen = 8;
 				break;
 			case 17:
 			case 18:
-				b = 9;
+				shiChen = 9;
 				break;
 			case 19:
 			case 20:
-				b = 10;
+				shiChen = 10;
 				break;
 			case 21:
 			case 22:
-				b = 11;
+				shiChen = 11;
 				break;
 		}
-		return b;
+		return shiChen;
 	}
 	#endregion
 

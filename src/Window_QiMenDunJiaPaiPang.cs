@@ -366,9 +366,9 @@ public class Window_QiMenDunJiaPaiPang : AWindow
                     // both of their earth-plate stems are carried into the cell.
                     if (JIU_XING_ZHUAN_YANG[ix] == "天芮天禽")
                     {
-                        var a = SAN_QI_LIU_YI_ZHUAN[JIU_XING_YUAN_SHI.IndexOf("天芮")];
-                        var b = SAN_QI_LIU_YI_ZHUAN[JIU_XING_YUAN_SHI.IndexOf("天禽")];
-                        taiPan.Find($"{diPanPaiBu[xsWeiZhi]}/6").GetComponent<Text>().text = a + "\n" + b;
+                        var tianRuiGan = SAN_QI_LIU_YI_ZHUAN[JIU_XING_YUAN_SHI.IndexOf("天芮")];
+                        var tianQinGan = SAN_QI_LIU_YI_ZHUAN[JIU_XING_YUAN_SHI.IndexOf("天禽")];
+                        taiPan.Find($"{diPanPaiBu[xsWeiZhi]}/6").GetComponent<Text>().text = tianRuiGan + "\n" + tianQinGan;
                     }
                     else
                     {

@@ -60,14 +60,14 @@ public class Window_RiGuiPage : AWindow
         // 360-degree turn.
         int time = System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute;
         // Truncated to whole degrees and negated so the pointer turns clockwise; for 15:30, time
-        // is 930 and aa is -232.
-        int aa = (int)(time * 0.25) * -1;
+        // is 930 and angle is -232.
+        int angle = (int)(time * 0.25) * -1;
         // Tween length grows with the hour, so a late hour takes longer to swing into place, up to
         // 4.6 seconds at 23:00.
         float t = 0.2f * System.DateTime.Now.Hour;
         // FastBeyond360 lets the tween pass a full turn instead of taking the shortest path to the
         // angle.
-        ZhiZhen.transform.DOLocalRotate(new Vector3(0, 0, aa), t, RotateMode.FastBeyond360);
+        ZhiZhen.transform.DOLocalRotate(new Vector3(0, 0, angle), t, RotateMode.FastBeyond360);
     }
 
     /// <summary>
