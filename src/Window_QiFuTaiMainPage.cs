@@ -341,8 +341,8 @@ public class Window_QiFuTaiMainPage : AWindow
         // Child layout of an altar item: 1 is the screen, 3 the desk, 4 the statue, 5 incense, 6
         // and 7 flowers, 8 oil, 9 fruit, 10 the cup, 11 and 12 candles, 13 and 14 the left and
         // right lamps, 15 the bow button and 16 the empty-slot button. The second argument is the
-        // tribute type passed to BlessTowerHelper.UpTribute, and 7 is the screen.
-        item.transform.GetChild(1).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 7));
+        // tribute type passed to BlessTowerHelper.UpTribute.
+        item.transform.GetChild(1).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.PingFeng));
         //供奉
         if (Gods.IsPray)
         {
@@ -369,7 +369,7 @@ public class Window_QiFuTaiMainPage : AWindow
         }
         //桌子
         item.transform.GetChild(3).GetComponent<Image>().sprite = BResources.LoadSprite("PicZhuo2", Gods.Desk.ToString());
-        item.transform.GetChild(3).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 10));
+        item.transform.GetChild(3).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.Zhuo));
         //神像
         item.transform.GetChild(4).GetComponent<Image>().sprite = BResources.LoadSprite("PicShenXiang2", Gods.GodCode.ToString());
         // GodCode 0 is an altar slot with no deity. It only shows child 16, which leads to
@@ -415,7 +415,7 @@ public class Window_QiFuTaiMainPage : AWindow
                 XiangTrans.GetChild(i).gameObject.SetActive(false);
             }
         }
-        item.transform.GetChild(5).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 3));
+        item.transform.GetChild(5).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.Xiang));
         //花
         id = "0";
         if (Gods.TributeList.ContainsKey(((int)TributeTypeEnum.Hua).ToString()))
@@ -424,8 +424,8 @@ public class Window_QiFuTaiMainPage : AWindow
         }
         item.transform.GetChild(6).GetComponent<Image>().sprite = BResources.LoadSprite("PicHua", id);
         item.transform.GetChild(7).GetComponent<Image>().sprite = BResources.LoadSprite("PicHua", id);
-        item.transform.GetChild(6).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 1));
-        item.transform.GetChild(7).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 1));
+        item.transform.GetChild(6).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.Hua));
+        item.transform.GetChild(7).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.Hua));
 
         //酒
         for (int i = 0; i < item.transform.GetChild(8).childCount; i++)
@@ -443,7 +443,7 @@ public class Window_QiFuTaiMainPage : AWindow
             jiu.transform.SetParent(item.transform.GetChild(8), false);
         }
         item.transform.GetChild(8).GetComponent<Image>().sprite = BResources.LoadSprite("PicYou", id);
-        item.transform.GetChild(8).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 5));
+        item.transform.GetChild(8).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.You));
         //果
         id = "0";
         if (Gods.TributeList.ContainsKey(((int)TributeTypeEnum.Guo).ToString()))
@@ -451,7 +451,7 @@ public class Window_QiFuTaiMainPage : AWindow
             id = Gods.TributeList[((int)TributeTypeEnum.Guo).ToString()].Key.ToString();
         }
         item.transform.GetChild(9).GetComponent<Image>().sprite = BResources.LoadSprite("PicGuo", id);
-        item.transform.GetChild(9).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 2));
+        item.transform.GetChild(9).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.Guo));
         //杯
         id = "6001";
         if (Gods.TributeList.ContainsKey(((int)TributeTypeEnum.Bei).ToString()))
@@ -459,7 +459,7 @@ public class Window_QiFuTaiMainPage : AWindow
             id = Gods.TributeList[((int)TributeTypeEnum.Bei).ToString()].Key.ToString();
         }
         item.transform.GetChild(10).GetComponent<Image>().sprite = BResources.LoadSprite("PicBei", id);
-        item.transform.GetChild(10).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 6));
+        item.transform.GetChild(10).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.Bei));
 
         //蜡烛
 
@@ -485,8 +485,8 @@ public class Window_QiFuTaiMainPage : AWindow
         }
         item.transform.GetChild(11).GetComponent<Image>().sprite = BResources.LoadSprite("PicLaZhu", id);
         item.transform.GetChild(12).GetComponent<Image>().sprite = BResources.LoadSprite("PicLaZhu", id);
-        item.transform.GetChild(11).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 8));
-        item.transform.GetChild(12).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, 8));
+        item.transform.GetChild(11).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.LaZhu));
+        item.transform.GetChild(12).GetComponent<UIMessageButton>().AddClickEvent(UpTribute, UpTribute(item.transform, (int)TributeTypeEnum.LaZhu));
 
         //蜡烛灯
         for (int i = 1; i < item.transform.GetChild(13).childCount; i++)
