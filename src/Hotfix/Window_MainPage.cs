@@ -387,8 +387,7 @@ using SuperScrollView;
 
         public void HandleUserGouMaiRiLi(ApiResult data)
         {
-            int h = Convert.ToInt32(data.ReturnCode);
-            switch (h)
+            switch (data.ReturnCode)
             {
                 case 0:
                     CommonUtil.Toast(data.ReturnMessage);
