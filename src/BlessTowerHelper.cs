@@ -335,22 +335,22 @@ public class BlessTowerHelper
                 }
                 // Types 1 to 3 must be filled in order. Type 2 needs type 1 first. Type 3 needs
                 // type 1 and then type 2, and reports the first one missing.
-                if (TributeType == 2)
+                if (TributeType == (int)TributeTypeEnum.Guo)
                 {
-                    if (!pleaseGodsRecord.TributeList.ContainsKey(1.ToString()))
+                    if (!pleaseGodsRecord.TributeList.ContainsKey(((int)TributeTypeEnum.Hua).ToString()))
                     {
-                        return 1;
+                        return (int)TributeTypeEnum.Hua;
                     }
                 }
-                else if (TributeType == 3)
+                else if (TributeType == (int)TributeTypeEnum.Xiang)
                 {
-                    if (!pleaseGodsRecord.TributeList.ContainsKey(1.ToString()))
+                    if (!pleaseGodsRecord.TributeList.ContainsKey(((int)TributeTypeEnum.Hua).ToString()))
                     {
-                        return 1;
+                        return (int)TributeTypeEnum.Hua;
                     }
-                    if (!pleaseGodsRecord.TributeList.ContainsKey(2.ToString()))
+                    if (!pleaseGodsRecord.TributeList.ContainsKey(((int)TributeTypeEnum.Guo).ToString()))
                     {
-                        return 2;
+                        return (int)TributeTypeEnum.Guo;
                     }
                 }
             }
