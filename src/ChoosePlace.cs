@@ -139,13 +139,13 @@ public class ChoosePlace
 
             for (int i = 0; i < provinceList.Count; i++)
             {
-                Transform country = GameObject.Instantiate(provinceSign);
+                Transform province = GameObject.Instantiate(provinceSign);
 
-                country.gameObject.SetActive(true);
-                country.SetParent(contentSign, false);
-                country.GetComponent<Text>().text = provinceList[i].mc;
+                province.gameObject.SetActive(true);
+                province.SetParent(contentSign, false);
+                province.GetComponent<Text>().text = provinceList[i].mc;
 
-                country.GetComponent<UIMessageButton>().AddClickEvent(ProvinceClick, provinceList[i]);
+                province.GetComponent<UIMessageButton>().AddClickEvent(ProvinceClick, provinceList[i]);
             }
         }
         else
@@ -164,13 +164,13 @@ public class ChoosePlace
     /// <param name="obj"></param>
     private void ProvinceClick(object obj)
     {
-        AddressInfoBean countryObj = (AddressInfoBean)obj;
+        AddressInfoBean provinceObj = (AddressInfoBean)obj;
 
-        chooseProvince = countryObj.mc;
-        chooseProvinceBm = countryObj.bm;
-        chooseLng = countryObj.jd;
-        chooseLat = countryObj.wd;
-        List<AddressInfoBean> cityList = DbData.GetPlace(countryObj.bm);
+        chooseProvince = provinceObj.mc;
+        chooseProvinceBm = provinceObj.bm;
+        chooseLng = provinceObj.jd;
+        chooseLat = provinceObj.wd;
+        List<AddressInfoBean> cityList = DbData.GetPlace(provinceObj.bm);
 
         if (cityList.Count > 0)
         {
@@ -215,15 +215,15 @@ public class ChoosePlace
     /// <param name="obj"></param>
     private void CityClick(object obj)
     {
-        AddressInfoBean countryObj = (AddressInfoBean)obj;
+        AddressInfoBean cityObj = (AddressInfoBean)obj;
 
-        chooseCity = countryObj.mc;
-        chooseCityBm = countryObj.bm;
-        chooseLng = countryObj.jd;
-        chooseLat = countryObj.wd;
+        chooseCity = cityObj.mc;
+        chooseCityBm = cityObj.bm;
+        chooseLng = cityObj.jd;
+        chooseLat = cityObj.wd;
         // Fields of a deeper level are not cleared when a shallower pick finishes, so
         // chooseCounties can still hold a value from an earlier run of the same instance.
-        List<AddressInfoBean> countiesList = DbData.GetPlace(countryObj.bm);
+        List<AddressInfoBean> countiesList = DbData.GetPlace(cityObj.bm);
 
         if (countiesList.Count > 0)
         {
@@ -240,17 +240,17 @@ public class ChoosePlace
             choosePlace.transform.Find("Title/Text").GetComponent<Text>().text = "请选择县区";
 
             Transform contentSign = choosePlace.transform.Find("ScrollView/Viewport/Content").transform;
-            Transform countiesSignn = choosePlace.transform.Find("ScrollView/Viewport/Item").transform;
+            Transform countiesSign = choosePlace.transform.Find("ScrollView/Viewport/Item").transform;
 
             for (int i = 0; i < countiesList.Count; i++)
             {
-                Transform city = GameObject.Instantiate(countiesSignn);
+                Transform counties = GameObject.Instantiate(countiesSign);
 
-                city.gameObject.SetActive(true);
-                city.SetParent(contentSign, false);
-                city.GetComponent<Text>().text = countiesList[i].mc;
+                counties.gameObject.SetActive(true);
+                counties.SetParent(contentSign, false);
+                counties.GetComponent<Text>().text = countiesList[i].mc;
 
-                city.GetComponent<UIMessageButton>().AddClickEvent(CountiesClick, countiesList[i]);
+                counties.GetComponent<UIMessageButton>().AddClickEvent(CountiesClick, countiesList[i]);
             }
         }
         else
@@ -269,12 +269,12 @@ public class ChoosePlace
     /// <param name="obj"></param>
     private void CountiesClick(object obj)
     {
-        AddressInfoBean countryObj = (AddressInfoBean)obj;
+        AddressInfoBean countiesObj = (AddressInfoBean)obj;
 
-        chooseCounties = countryObj.mc;
-        chooseCountiesBm = countryObj.bm;
-        chooseLng = countryObj.jd;
-        chooseLat = countryObj.wd;
+        chooseCounties = countiesObj.mc;
+        chooseCountiesBm = countiesObj.bm;
+        chooseLng = countiesObj.jd;
+        chooseLat = countiesObj.wd;
 
         // Tears down all four stacked panels in one step after a county is picked, since the chain
         // can go no deeper.
