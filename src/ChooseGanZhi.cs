@@ -139,19 +139,19 @@ public class ChooseGanZhi
             item.IsInitHandlerCalled = true;
         }
 
-        int comingYear = 0;
-        int leftYearCount = 12;
+        int comingMonth = 0;
+        int leftMonthCount = 12;
 
-        int year = 0;
+        int month = 0;
         if (index >= 0)
         {
-            year = index % leftYearCount;
+            month = index % leftMonthCount;
         }
         else
         {
-            year = leftYearCount + ((index + 1) % leftYearCount) - 1;
+            month = leftMonthCount + ((index + 1) % leftMonthCount) - 1;
         }
-        year = year + comingYear;
+        month = month + comingMonth;
 
         // This requires a non-empty selectedYear. It is set by OnYearSnapTargetChanged, which must
         // run before this list is built, or indexing [0] throws. If the first character matches no
@@ -160,23 +160,23 @@ public class ChooseGanZhi
         {
             case "甲":
             case "己":
-                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_JIA_JI[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_JIA_JI[month];
                 break;
             case "乙":
             case "庚":
-                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_YI_GENG[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_YI_GENG[month];
                 break;
             case "丙":
             case "辛":
-                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_BING_XIN[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_BING_XIN[month];
                 break;
             case "丁":
             case "壬":
-                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_DING_REN[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_DING_REN[month];
                 break;
             case "戊":
             case "癸":
-                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_WU_GUI[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = Yue_NAME_WU_GUI[month];
                 break;
         }
 
@@ -194,21 +194,21 @@ public class ChooseGanZhi
             item.IsInitHandlerCalled = true;
         }
 
-        int comingYear = 0;
-        int leftYearCount = YEAR_DAY_NAME.Length;
+        int comingDay = 0;
+        int leftDayCount = YEAR_DAY_NAME.Length;
 
-        int year = 0;
+        int day = 0;
         if (index >= 0)
         {
-            year = index % leftYearCount;
+            day = index % leftDayCount;
         }
         else
         {
-            year = leftYearCount + ((index + 1) % leftYearCount) - 1;
+            day = leftDayCount + ((index + 1) % leftDayCount) - 1;
         }
-        year = year + comingYear;
+        day = day + comingDay;
 
-        item.transform.Find("TextName").GetComponent<Text>().text = YEAR_DAY_NAME[year];
+        item.transform.Find("TextName").GetComponent<Text>().text = YEAR_DAY_NAME[day];
 
         return item;
     }
@@ -225,19 +225,19 @@ public class ChooseGanZhi
             item.IsInitHandlerCalled = true;
         }
 
-        int comingYear = 0;
-        int leftYearCount = 12;
+        int comingHour = 0;
+        int leftHourCount = 12;
 
-        int year = 0;
+        int hour = 0;
         if (index >= 0)
         {
-            year = index % leftYearCount;
+            hour = index % leftHourCount;
         }
         else
         {
-            year = leftYearCount + ((index + 1) % leftYearCount) - 1;
+            hour = leftHourCount + ((index + 1) % leftHourCount) - 1;
         }
-        year = year + comingYear;
+        hour = hour + comingHour;
 
         // This requires a non-empty selectedDay, set by OnDaySnapTargetChanged before the hour
         // list is built.
@@ -245,23 +245,23 @@ public class ChooseGanZhi
         {
             case "甲":
             case "己":
-                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_JIA_JI[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_JIA_JI[hour];
                 break;
             case "乙":
             case "庚":
-                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_YI_GENG[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_YI_GENG[hour];
                 break;
             case "丙":
             case "辛":
-                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_BING_XIN[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_BING_XIN[hour];
                 break;
             case "丁":
             case "壬":
-                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_DING_REN[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_DING_REN[hour];
                 break;
             case "戊":
             case "癸":
-                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_WU_GUI[year];
+                item.transform.Find("TextName").GetComponent<Text>().text = SHI_NAME_WU_GUI[hour];
                 break;
         }
 
