@@ -110,14 +110,14 @@ public class ChooseJieQiLi
     }
     public void ShowToday()
     {
-        DateTime nonw = DateTime.Now;
+        DateTime now = DateTime.Now;
         // Each target index is one below the value it displays. Hour and minute add nothing, so
-        // nonw.Hour - 1 displays the hour before the current one. For example, 14 gives index 13,
+        // now.Hour - 1 displays the hour before the current one. For example, 14 gives index 13,
         // which shows "13".
         mLoopListViewYear.MovePanelToItemIndex(theYear - 2, 0, 9999);
         mLoopListViewMonth.MovePanelToItemIndex(theMonth - 2, 0, 9999);
-        mLoopListViewHour.MovePanelToItemIndex(nonw.Hour - 1, 0, 9999);
-        mLoopListViewMinute.MovePanelToItemIndex(nonw.Minute - 1, 0, 9999);
+        mLoopListViewHour.MovePanelToItemIndex(now.Hour - 1, 0, 9999);
+        mLoopListViewMinute.MovePanelToItemIndex(now.Minute - 1, 0, 9999);
     }
     LoopListViewItem2 OnGetItemByIndexForYear(LoopListView2 listView, int index)
     {

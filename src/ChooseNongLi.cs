@@ -347,63 +347,63 @@ public class ChooseNongLi
             realIndex = itemPrefabDataTotalCount + (index + 1) % itemPrefabDataTotalCount - 1;
         }
         realIndex += itemTotalCount;
-        string day = string.Empty;
+        string shiChen = string.Empty;
         // Each pair of clock hours maps to one earthly-branch hour; hour 23 wraps to "子" along
         // with 0.
         switch (realIndex)
         {
             case 0:
             case 23:
-                day = "子";
+                shiChen = "子";
                 break;
             case 1:
             case 2:
-                day = "丑";
+                shiChen = "丑";
                 break;
             case 3:
             case 4:
-                day = "寅";
+                shiChen = "寅";
                 break;
             case 5:
             case 6:
-                day = "卯";
+                shiChen = "卯";
                 break;
             case 7:
             case 8:
-                day = "辰";
+                shiChen = "辰";
                 break;
             case 9:
             case 10:
-                day = "巳";
+                shiChen = "巳";
                 break;
             case 11:
             case 12:
-                day = "午";
+                shiChen = "午";
                 break;
             case 13:
             case 14:
-                day = "未";
+                shiChen = "未";
                 break;
             case 15:
             case 16:
-                day = "申";
+                shiChen = "申";
                 break;
             case 17:
             case 18:
-                day = "酉";
+                shiChen = "酉";
                 break;
             case 19:
             case 20:
-                day = "戌";
+                shiChen = "戌";
                 break;
             case 21:
             case 22:
-                day = "亥";
+                shiChen = "亥";
                 break;
         }
         // The label is the hour number followed by its branch, e.g. "13未". selectedHour keeps this
         // whole text.
-        item.gameObject.transform.Find("TextName").GetComponent<Text>().text = realIndex + day;
+        item.gameObject.transform.Find("TextName").GetComponent<Text>().text = realIndex + shiChen;
         return item;
     }
     /// <summary>

@@ -765,8 +765,8 @@ public class ChooseNongLiJieQiLi
             indexx = end + ((index + 1) % end) - 1;
         }
         indexx += start;
-        bool nn = runYue > 0 && runYue == indexx;
-        string result = nn ? YUE_NAME_LIST[indexx - 1] : YUE_NAME_LIST[indexx == 0 ? indexx : indexx - 1];
+        bool isRun = runYue > 0 && runYue == indexx;
+        string result = isRun ? YUE_NAME_LIST[indexx - 1] : YUE_NAME_LIST[indexx == 0 ? indexx : indexx - 1];
         item.transform.Find("TextName").GetComponent<Text>().text = result;
         return item;
     }
