@@ -117,7 +117,7 @@ public class DbData
     {
         // Each character of "shuju" is one base-36 digit. Its position in this alphabet is the
         // value returned. Example: 'f' gives 15 and 'u' gives 30.
-        string nTemp = "0123456789abcdefghijklmnopqrstuvwxyz";
+        string alphabet = "0123456789abcdefghijklmnopqrstuvwxyz";
         using (SQLiteHelper mSQLiteHelper = new SQLiteHelper())
         {
             SqliteDataReader mReader = mSQLiteHelper.ReadTable("LC_T_RL_JieQiLi", new string[] { "shuju" }, new string[] { "nian" }, new string[] { "=" }, new string[] { Y.ToString() });
@@ -126,7 +126,7 @@ public class DbData
                 string str = mReader.GetString(mReader.GetOrdinal("shuju"));
                 // M is 1-based, so M must lie from 1 to the length of "shuju". Anything outside
                 // that range throws. A character not in the alphabet returns -1.
-                return nTemp.IndexOf(str[M - 1]);
+                return alphabet.IndexOf(str[M - 1]);
             }
         }
         // A year with no row gives 30, the same default as the other lookups.
@@ -914,14 +914,14 @@ public class DbData
     /// <returns>返回一个HaoMaCeSuanEntity实体</returns>
     public static HaoMaCeSuanEntity GetHaoMaResult(int ShuZhi)
     {
-        HaoMaCeSuanEntity _chscds = null;
+        HaoMaCeSuanEntity returnBean = null;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
             // ShuZhi is an int and goes into the SQL unquoted. A number with no row returns null.
             SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT * FROM LC_T_JC_BaShiYiShuLi  WHERE SZ = {0}", ShuZhi));
             while (reader.Read())
             {
-                _chscds = new HaoMaCeSuanEntity
+                returnBean = new HaoMaCeSuanEntity
                 {
                     SJ = reader.GetString(reader.GetOrdinal("SJ")),
                     JX = reader.GetString(reader.GetOrdinal("JX")),
@@ -930,7 +930,7 @@ public class DbData
                 };
             }
         }
-        return _chscds;
+        return returnBean;
     }
     /// <summary>
     /// 获取称骨表中的重量信息
@@ -939,65 +939,65 @@ public class DbData
     {
         // When the year has no row the weight is 0, so an unknown input silently adds nothing to
         // the total.
-        double _chgscds = 0;
+        double zhongLiang = 0;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
             SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT ZL FROM LC_T_JC_ChengGuNian  WHERE NGZ = '{0}'", EscapeSql(NGZ)));
             while (reader.Read())
             {
-                _chgscds = reader.GetDouble(reader.GetOrdinal("ZL"));
+                zhongLiang = reader.GetDouble(reader.GetOrdinal("ZL"));
             }
         }
-        return _chgscds;
+        return zhongLiang;
     }
     /// <summary>
     /// 获取称骨表中的重量信息
     /// </summary>
     public static double GetChengGuYue(string YDZ)
     {
-        double _chgscds = 0;
+        double zhongLiang = 0;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
             SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT ZL FROM LC_T_JC_ChengGuYue  WHERE YZ = '{0}'", EscapeSql(YDZ)));
             while (reader.Read())
             {
-                _chgscds = reader.GetDouble(reader.GetOrdinal("ZL"));
+                zhongLiang = reader.GetDouble(reader.GetOrdinal("ZL"));
             }
         }
-        return _chgscds;
+        return zhongLiang;
     }
     /// <summary>
     /// 获取称骨表中的重量信息
     /// </summary>
     public static double GetChengGuRi(string NLR)
     {
-        double _chgscds = 0;
+        double zhongLiang = 0;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
             SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT ZL FROM LC_T_JC_ChengGuRi  WHERE NLR = '{0}'", EscapeSql(NLR)));
             while (reader.Read())
             {
-                _chgscds = reader.GetDouble(reader.GetOrdinal("ZL"));
+                zhongLiang = reader.GetDouble(reader.GetOrdinal("ZL"));
             }
         }
-        return _chgscds;
+        return zhongLiang;
     }
     /// <summary>
     /// 获取称骨表中的重量信息
     /// </summary>
     public static double GetChengGuShi(string SDZ)
     {
-        double _chscds = 0;
+        double zhongLiang = 0;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
             // In this table the hour branch is stored in the column named SZ.
             SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT ZL FROM LC_T_JC_ChengGuShi  WHERE SZ = '{0}'", EscapeSql(SDZ)));
             while (reader.Read())
             {
-                _chscds = reader.GetDouble(reader.GetOrdinal("ZL"));
+                zhongLiang = reader.GetDouble(reader.GetOrdinal("ZL"));
             }
         }
-        return _chscds;
+        return zhongLiang;
     }
     /// <summary>
     /// 获取称骨区间查询信息
@@ -1007,7 +1007,7 @@ public class DbData
     /// <returns>返回一个ChengGuJiSuanReslut实体</returns>
     public static ChengGuJiSuanReslut GetChengGuDuanYu(double ZL, int XB)
     {
-        ChengGuJiSuanReslut chscds = null;
+        ChengGuJiSuanReslut returnBean = null;
         using (SQLiteHelper dbHelper = new SQLiteHelper())
         {
             // ZL is a sum of one-decimal weights: it is rounded to one decimal and written with the
@@ -1015,7 +1015,7 @@ public class DbData
             SqliteDataReader reader = dbHelper.ExecuteQuery(string.Format("SELECT * FROM LC_T_JC_ChengGuDuanYu  WHERE XB = {0} AND ZL = {1}", XB, Math.Round(ZL, 1).ToString(System.Globalization.CultureInfo.InvariantCulture)));
             while (reader.Read())
             {
-                chscds = new ChengGuJiSuanReslut
+                returnBean = new ChengGuJiSuanReslut
                 {
                     ZLJS = reader.GetValue(reader.GetOrdinal("ZLJS")).ToString(),
                     CGGW = reader.GetValue(reader.GetOrdinal("CGGW")).ToString(),
@@ -1024,7 +1024,7 @@ public class DbData
                 };
             }
         }
-        return chscds;
+        return returnBean;
     }
 
 }
