@@ -61,41 +61,41 @@ using SuperScrollView;
                     List<GuoJiaFaDingJIaRi> dingJIaRis = DbData.GetGuoJiaFaDingJIaRi(years, months);
                     for (int i = 0; i < JieQiLiData.Count; i++)
                     {
-                        var f = GameObject.Instantiate(transform.Find("day"));
-                        f.gameObject.SetActive(true);
-                        f.SetParent(days, false);
+                        var dayCell = GameObject.Instantiate(transform.Find("day"));
+                        dayCell.gameObject.SetActive(true);
+                        dayCell.SetParent(days, false);
 
 
-                        Text zhu = f.Find("zhu").GetComponent<Text>();
-                        Text ci = f.Find("ci").GetComponent<Text>();
+                        Text zhu = dayCell.Find("zhu").GetComponent<Text>();
+                        Text ci = dayCell.Find("ci").GetComponent<Text>();
                         // Matches a holiday on the full Gregorian year, month and day. A day with
                         // no match keeps the template's "xiu" badge state.
                         GuoJiaFaDingJIaRi sample = dingJIaRis.Find((GuoJiaFaDingJIaRi F) => F.JRN == JieQiLiData[i].GLRQ.Year && F.JRY == JieQiLiData[i].GLRQ.Month && F.JRR == JieQiLiData[i].GLRQ.Day);
                         if (sample != null)
                         {
-                            f.Find("xiu").gameObject.SetActive(true);
+                            dayCell.Find("xiu").gameObject.SetActive(true);
                             // JRZT 1 takes the "ban" sprite and any other value the "xiu" sprite.
                             // SFBY picks the "this" or "no" variant.
                             if (sample.JRZT == 1)
                             {
                                 if (JieQiLiData[i].SFBY)
                                 {
-                                    f.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_this");
+                                    dayCell.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_this");
                                 }
                                 else
                                 {
-                                    f.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_no");
+                                    dayCell.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_no");
                                 }
                             }
                             else
                             {
                                 if (JieQiLiData[i].SFBY)
                                 {
-                                    f.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_this");
+                                    dayCell.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_this");
                                 }
                                 else
                                 {
-                                    f.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_no");
+                                    dayCell.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_no");
                                 }
                             }
                         }
@@ -143,7 +143,7 @@ using SuperScrollView;
                             {
                                 if (JieQiLiData[i].GLRQ.Day == DateTime.Now.Day)
                                 {
-                                    f.GetComponent<Image>().color = CommonUtil.HexToColor("ffbc00");
+                                    dayCell.GetComponent<Image>().color = CommonUtil.HexToColor("ffbc00");
                                     zhu.color = CommonUtil.HexToColor("ffffff");
                                     ci.color = CommonUtil.HexToColor("ffffff");
                                     GetMeiRiInfoData(JieQiLiData[i].GLRQ.Year, JieQiLiData[i].GLRQ.Month, JieQiLiData[i].GLRQ.Day);
@@ -153,7 +153,7 @@ using SuperScrollView;
 
                         // The index goes in as the event argument rather than being captured. The
                         // handler reads it back as o, so each cell refers to its own position.
-                        f.GetComponent<UIMessageButton>().AddClickEvent((object o) =>
+                        dayCell.GetComponent<UIMessageButton>().AddClickEvent((object o) =>
                         {
                             int j = (int)o;
                             this.GetMeiRiInfoData(JieQiLiData[j].GLRQ.Year, JieQiLiData[j].GLRQ.Month, JieQiLiData[j].GLRQ.Day);
@@ -416,8 +416,8 @@ using SuperScrollView;
             DateTime newDT = DateTime.Now;
             // Looks for the init block whose range covers today and then today's entry inside it.
             var find = nlInitList.MyWhere((NongLiInitData W) => W.KSSJ.Date <= newDT.Date && W.JSSJ >= newDT.Date);
-            var f = find.FirstOrDefault();
-            var sample = f.BYRLSJ.Find((GongNongLiShuJuBean F) => F.GLRQ.Year == newDT.Year && F.GLRQ.Month == newDT.Month && F.GLRQ.Day == newDT.Day);
+            var initData = find.FirstOrDefault();
+            var sample = initData.BYRLSJ.Find((GongNongLiShuJuBean F) => F.GLRQ.Year == newDT.Year && F.GLRQ.Month == newDT.Month && F.GLRQ.Day == newDT.Day);
             this.year = int.Parse(sample.NLRQ.NLN);
             this.month = YUE_NAME.IndexOf(sample.NLRQ.NLY) + 1;
             string yearStr = year.ToString();
@@ -450,8 +450,8 @@ using SuperScrollView;
         {
             DateTime newDT = DateTime.Now;
             var find = jqlInitList.MyWhere((JieQiLiInitData W) => W.KSSJ.Date <= newDT.Date && W.JSSJ >= newDT.Date);
-            var f = find.FirstOrDefault();
-            var sample = f.BYRLSJ.Find((JieQiLiData F) => F.GLRQ.Year == newDT.Year && F.GLRQ.Month == newDT.Month && F.GLRQ.Day == newDT.Day);
+            var initData = find.FirstOrDefault();
+            var sample = initData.BYRLSJ.Find((JieQiLiData F) => F.GLRQ.Year == newDT.Year && F.GLRQ.Month == newDT.Month && F.GLRQ.Day == newDT.Day);
             this.year = int.Parse(sample.JQLSJ.JQN);
             this.month = int.Parse(sample.JQLSJ.JQY);
 
