@@ -32,9 +32,9 @@ public class BlessTowerHelper
         /// Maps an offering category (cast to TributeTypeEnum) to its description. An unknown value
         /// returns an empty string.
         /// </summary>
-        public static string TributeIntro(int TrivuteIntro)
+        public static string TributeIntro(int TributeType)
         {
-            switch ((TributeTypeEnum)TrivuteIntro)
+            switch ((TributeTypeEnum)TributeType)
             {
                 case TributeTypeEnum.Hua:
                     return " 花代表因，代表修德，供花是给人们自己看的，提醒人们平时一定要注意修德，花开了以后，才会结果，花开的好，果才能结得好。因此，只有常修善因，将来才能够得到好的果报。";

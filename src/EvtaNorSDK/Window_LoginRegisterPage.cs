@@ -277,9 +277,9 @@ namespace EvtaNorSDK {
                 UserData.instance.LoginType = "2";
                 // This relies on the Android activity class exposing StartQQloginActivity. Its
                 // result reaches this page only through PlayerPrefs "QQ_Info".
-                AndroidJavaObject jo = new AndroidJavaObject("com.licai.bzwnl.MainActivity");
-                AndroidJavaObject jo2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-                jo.Call("StartQQloginActivity", jo2);
+                AndroidJavaObject mainActivity = new AndroidJavaObject("com.licai.bzwnl.MainActivity");
+                AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+                mainActivity.Call("StartQQloginActivity", currentActivity);
                 GetQQInfo();
             }
             else if (Application.platform == RuntimePlatform.IPhonePlayer) {
