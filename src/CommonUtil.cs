@@ -392,8 +392,7 @@ public class CommonUtil
         month_diff = month1 - smallday.Month;
         if (drf == diffResultFormat.dd)
         {
-            System.TimeSpan sss = bigday - smallday;
-            return new int[] { sss.Days };
+            return new int[] { (bigday - smallday).Days };
         }
         else if (drf == diffResultFormat.mm)
         {

@@ -440,8 +440,7 @@ using SuperScrollView;
             // The lunar page index adds the count from GetRunNianCount for the current Gregorian
             // year to year * 12. nlliPage must match this, because OnNongLiGetItemByIndex walks
             // from it.
-            int i2 = year * 12 + DbData.GetRunNianCount(DateTime.Now.Year);
-            this.nlliPage = (i2 + month - 1);
+            this.nlliPage = year * 12 + DbData.GetRunNianCount(DateTime.Now.Year) + month - 1;
             toItemType = false;
             mScrollViewRiLi.MovePanelToItemIndex(this.nlliPage, 0, 1);
         }
