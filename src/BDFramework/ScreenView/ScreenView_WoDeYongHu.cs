@@ -46,11 +46,11 @@ namespace BDFramework.ScreenView
         public void ScreenViewCodeBinding()
         {
             //--绑定点击事件或者其他控制代码
-            NetMessage.BlindCode("GetMyMambers", (Action<object>)((obj) =>
+            NetMessage.BlindCode("GetMyMambers", (obj) =>
             {
                 ApiResult _ApiResult = ((ApiResult)obj);
                 Window_WoDeYongHu._thisPage.LoadData(_ApiResult.ReturnCode, JsonMapper.ToObject<List<LC_V_UserMambers>>(_ApiResult.ReturnData));
-            }));
+            });
         }
     }
 }
