@@ -40,11 +40,11 @@ namespace EvtaNorSDK{
 
             // Window 1 is loaded on every entry, but it is shown on the bottom layer only when
             // IsLoadPage is true.
-            UIManager.instance.LoadWindows(1, true);
+            UIManager.instance.LoadWindows((int)WinEnum.MainPage, true);
 
             if (IsLoadPage)
             {
-                UIManager.instance.ShowWindow(1, true, UILayer.Bottom);
+                UIManager.instance.ShowWindow((int)WinEnum.MainPage, true, UILayer.Bottom);
             }
             Debug.Log("进入  MainPage");
         }

@@ -79,7 +79,7 @@ namespace EvtaNorSDK {
             base.FirstLoadData();
             // Window 1 is the one that ScreenView_MainPage loads, so it is unloaded while this
             // page is shown.
-            UIManager.instance.UnLoadWindows(1);
+            UIManager.instance.UnLoadWindows((int)WinEnum.MainPage);
         }
 
         void ClickQuHao(object _Message) {
