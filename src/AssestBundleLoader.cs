@@ -63,9 +63,9 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
         } 
 
         // The remote Config.json sits at the same relative path on the server as the local copy.
-        IEnumeratorTool.StartCoroutineAB(DownConfig(url+path+"Config.json", delegate(ManifestConfig p)
+        IEnumeratorTool.StartCoroutineAB(DownConfig(url+path+"Config.json", delegate(ManifestConfig newConfig)
         {
-            var newassbundle = p.GetAllManifestItem();
+            var newassbundle = newConfig.GetAllManifestItem();
             // The list holds pack names, not manifest keys, because names are what get appended to
             // the download url.
             List<string> difference =  CompareConfig(oldassbundle,newassbundle);
@@ -93,9 +93,9 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
             //统一加载
             else
             {
-                // p.ToString() is the text written as the local Config.json once the last pack is
-                // saved.
-                IEnumeratorTool.StartCoroutineAB(DownloadFile(url + path, path, p.ToString(), Queuename));
+                // newConfig.ToString() is the text written as the local Config.json once the last
+                // pack is saved.
+                IEnumeratorTool.StartCoroutineAB(DownloadFile(url + path, path, newConfig.ToString(), Queuename));
             }
         }));
     }
@@ -159,7 +159,7 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
 
     //网络资源路径 相对路径:AssetBundles/android/Art/XXXXX.unity3d或者AssetBundles/android/Art/XXXXX  文件名
     //相对的资源路径相对persistentDataPath或者networkbasePath
-    IEnumerator DownloadFile(string url, string path,string p,Queue<string> Queuename) //基础的路径加载相应的资源
+    IEnumerator DownloadFile(string url, string path,string configJson,Queue<string> Queuename) //基础的路径加载相应的资源
     {
         //资源界面弹框
         DataListenerService dataListener = DataListenerServer.Create("BDFrameLife");
@@ -175,7 +175,7 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
                 // the packs still left.
                 dataListener.SetData("LoadAssetBundleDuanWang", new DownAssestClass()
                 {
-                    jsonname = p,
+                    jsonname = configJson,
                     path = path,
                     url = url,
                     Queuename = Queuename
@@ -195,7 +195,7 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
                 Queuename.Enqueue(name);
                 dataListener.SetData("LoadAssetBundleDuanWang", new DownAssestClass()
                 {
-                    jsonname = p,
+                    jsonname = configJson,
                     path = path,
                     url = url,
                     Queuename = Queuename
@@ -222,7 +222,7 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
                         IsSud = false;
                         dataListener.SetData("LoadAssetBundleDuanWang", new DownAssestClass()
                         {
-                            jsonname = p,
+                            jsonname = configJson,
                             path = path,
                             url = url,
                             Queuename = Queuename
@@ -255,7 +255,7 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
                         // fetches the unsaved packs again.
                         if (Queuename.Count == 0)
                         {
-                            File.WriteAllText($"{Application.persistentDataPath}/{path}/Config.json", p);
+                            File.WriteAllText($"{Application.persistentDataPath}/{path}/Config.json", configJson);
                             dataListener.TriggerEvent("OnAssetBundleOever", null);
                         }
                     }
@@ -265,7 +265,7 @@ public class AssestBundleLoader : ClassSingleTon<AssestBundleLoader>
                         Queuename.Enqueue(name);
                         dataListener.SetData("LoadAssetBundleDuanWang", new DownAssestClass()
                         {
-                            jsonname = p,
+                            jsonname = configJson,
                             path = path,
                             url = url,
                             Queuename = Queuename
