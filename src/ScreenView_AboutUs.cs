@@ -17,7 +17,7 @@ public class ScreenView_AboutUs: BDFramework.ScreenView.IScreenView
         IsLoad = false;
        
         BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.UnLoadWindows(
-			 83); 
+			 (int)BDFramework.UI.WinEnum.AboutUs); 
 	}
 
 	public void BeginInit(bool IsLoadPage = true)
@@ -26,13 +26,13 @@ public class ScreenView_AboutUs: BDFramework.ScreenView.IScreenView
         // 83 matches the id in Window_AboutUs's UI attribute; load, show and unload must all use
         // the same id.
         BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.LoadWindows(
-			 83, true); 
+			 (int)BDFramework.UI.WinEnum.AboutUs, true); 
 		// With IsLoadPage false the window is loaded but not shown, and IsLoad stays false.
 		if (IsLoadPage)
         {
 
             BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.ShowWindow(
-			  83, true, BDFramework.UI.UILayer.Bottom);		 
+			  (int)BDFramework.UI.WinEnum.AboutUs, true, BDFramework.UI.UILayer.Bottom);		 
 		}
 	}
 

@@ -15,7 +15,7 @@ public class ScreenView_BaZiFanTui: BDFramework.ScreenView.IScreenView
         IsLoad = false;
        
         BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.UnLoadWindows(
-			 35); 
+			 (int)BDFramework.UI.WinEnum.BaZiFanTui); 
 	}
 
 	public void BeginInit(bool IsLoadPage = true)
@@ -24,12 +24,12 @@ public class ScreenView_BaZiFanTui: BDFramework.ScreenView.IScreenView
         // 35 is the window id used for load, show and unload alike; changing one alone breaks the
         // pairing.
         BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.LoadWindows(
-			 35, true); 
+			 (int)BDFramework.UI.WinEnum.BaZiFanTui, true); 
 		if (IsLoadPage)
         {
 
             BDFramework.Mgr.ManagerBase<BDFramework.UI.UIManager, BDFramework.UI.UIAttribute>.instance.ShowWindow(
-			  35, true, BDFramework.UI.UILayer.Bottom);		 
+			  (int)BDFramework.UI.WinEnum.BaZiFanTui, true, BDFramework.UI.UILayer.Bottom);		 
 		}
 	}
 

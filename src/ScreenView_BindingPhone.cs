@@ -21,17 +21,17 @@ public class ScreenView_BindingPhone : IScreenView
     {
         IsLoad = IsLoadPage;
         //加载页面
-        UIManager.instance.LoadWindows(3, true);
+        UIManager.instance.LoadWindows((int)WinEnum.BindingPhone, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(3, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.BindingPhone, true, UILayer.Bottom);
         }
     }
 
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(3);
+        UIManager.instance.UnLoadWindows((int)WinEnum.BindingPhone);
     }
 
     #endregion

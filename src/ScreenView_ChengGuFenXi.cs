@@ -22,7 +22,7 @@ public class ScreenView_ChengGuFenXi : IScreenView
 this.IsLoad = false;
 		// Window 42 is the gender and birth-date entry page; it is unloaded on exit and reloaded
 		// on every init.
-		UIManager.instance.UnLoadWindows(42);
+		UIManager.instance.UnLoadWindows((int)WinEnum.ChengGuFenXi);
 	}
 
 	/// <summary>
@@ -32,11 +32,11 @@ this.IsLoad = false;
 	{
 		//加载本屏幕对应
 this.IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows(42, true);
+		UIManager.instance.LoadWindows((int)WinEnum.ChengGuFenXi, true);
 		//如果要显示界面，执行下面的，默认是显示，不需要显示的话，传入false
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow(42, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.ChengGuFenXi, true, UILayer.Bottom);
 		}
 	}
 

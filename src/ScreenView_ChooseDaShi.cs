@@ -21,7 +21,7 @@ public class ScreenView_ChooseDaShi : IScreenView
 	{
 this.IsLoad = false;
 		// Window id 8 has to match both the loading and the showing calls in BeginInit.
-		UIManager.instance.UnLoadWindows(8);
+		UIManager.instance.UnLoadWindows((int)WinEnum.ChooseDaShi);
 	}
 
 	/// <summary>
@@ -31,11 +31,11 @@ this.IsLoad = false;
 	{
 		//加载本屏幕对应
 this.IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows(8, true);
+		UIManager.instance.LoadWindows((int)WinEnum.ChooseDaShi, true);
 		//如果要显示界面，执行下面的，默认是显示，不需要显示的话，传入false
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow(8, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.ChooseDaShi, true, UILayer.Bottom);
 		}
 	}
 

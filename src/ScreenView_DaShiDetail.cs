@@ -25,7 +25,7 @@ public class ScreenView_DaShiDetail : IScreenView
     {
         this.IsLoad = false;
         // Unloads window 11, the same id that BeginInit loads.
-        UIManager.instance.UnLoadWindows(11);
+        UIManager.instance.UnLoadWindows((int)WinEnum.DaShiDetail);
     }
 
     /// <summary>
@@ -36,10 +36,10 @@ public class ScreenView_DaShiDetail : IScreenView
         this.IsLoad = IsLoadPage;
         // The window is always loaded, but it is shown on the bottom layer only when IsLoadPage is
         // true.
-        UIManager.instance.LoadWindows(11, true);
+        UIManager.instance.LoadWindows((int)WinEnum.DaShiDetail, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(11, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.DaShiDetail, true, UILayer.Bottom);
         }
     }
     #endregion

@@ -15,17 +15,17 @@ public class ScreenView_DaShiJieDanPage : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(14);
+        UIManager.instance.UnLoadWindows((int)WinEnum.DaShiJieDanPage);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
 
-        UIManager.instance.LoadWindows(14);
+        UIManager.instance.LoadWindows((int)WinEnum.DaShiJieDanPage);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(14);
+            UIManager.instance.ShowWindow((int)WinEnum.DaShiJieDanPage);
         }
     }
 

@@ -22,7 +22,7 @@ public class ScreenView_DaShiList : IScreenView
 	public void BeginExit()
 	{
 		IsLoad = false;
-		UIManager.instance.UnLoadWindows(10);
+		UIManager.instance.UnLoadWindows((int)WinEnum.DaShiList);
 	}
 
 	/// <summary>
@@ -32,10 +32,10 @@ public class ScreenView_DaShiList : IScreenView
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows(10, true);
+		UIManager.instance.LoadWindows((int)WinEnum.DaShiList, true);
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow(10, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.DaShiList, true, UILayer.Bottom);
 		}
 	}
 

@@ -18,7 +18,7 @@ public class ScreenView_DaShiPingLun : IScreenView
 	public void BeginExit()
 	{
 		IsLoad = false;
-		UIManager.instance.UnLoadWindows(13);
+		UIManager.instance.UnLoadWindows((int)WinEnum.DaShiPingLun);
 	}
 
 	/// <summary>
@@ -27,10 +27,10 @@ public class ScreenView_DaShiPingLun : IScreenView
 	public void BeginInit(bool IsLoadPage = true)
 	{
 		IsLoad = IsLoadPage;
-		UIManager.instance.LoadWindows(13, true);
+		UIManager.instance.LoadWindows((int)WinEnum.DaShiPingLun, true);
 		if (IsLoadPage)
 		{
-			UIManager.instance.ShowWindow(13, true, UILayer.Bottom);
+			UIManager.instance.ShowWindow((int)WinEnum.DaShiPingLun, true, UILayer.Bottom);
 		}
 	}
 

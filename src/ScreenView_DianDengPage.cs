@@ -13,15 +13,15 @@ public class ScreenView_DianDengPage : IScreenView
     {
         this.IsLoad = false;
         // Unloads the same window id that BeginInit loads, so the two must stay in step.
-        UIManager.instance.UnLoadWindows(25);
+        UIManager.instance.UnLoadWindows((int)WinEnum.DianDengPage);
     }
     public void BeginInit(bool IsLoadPage = true)
     {
         // When IsLoadPage is false the window is loaded but not shown.
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(25);
+        UIManager.instance.LoadWindows((int)WinEnum.DianDengPage);
         if (IsLoadPage)
-            UIManager.instance.ShowWindow(25, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.DianDengPage, true, UILayer.Bottom);
     }
     public void ScreenViewCodeBinding()
     {

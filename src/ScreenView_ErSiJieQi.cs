@@ -10,14 +10,14 @@ public class ScreenView_ErSiJieQi : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows(64);
+        UIManager.instance.UnLoadWindows((int)WinEnum.ErSiJieQi);
     }
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(64);
+        UIManager.instance.LoadWindows((int)WinEnum.ErSiJieQi);
         if (IsLoadPage)
-            UIManager.instance.ShowWindow(64, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.ErSiJieQi, true, UILayer.Bottom);
     }
     public void ScreenViewCodeBinding()
     {

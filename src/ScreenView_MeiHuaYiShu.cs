@@ -24,7 +24,7 @@ public class ScreenView_MeiHuaYiShu:IScreenView
         // The IsLoad flag is cleared before window 54 is unloaded.
         IsLoad = false;
         //卸载窗口
-        UIManager.instance.UnLoadWindows(54);
+        UIManager.instance.UnLoadWindows((int)WinEnum.MeiHuaYiShu);
     }
 
     /// <summary>
@@ -34,12 +34,12 @@ public class ScreenView_MeiHuaYiShu:IScreenView
     {
         IsLoad = IsLoadPage;
         //注册事件
-        UIManager.instance.LoadWindows(54, true);
+        UIManager.instance.LoadWindows((int)WinEnum.MeiHuaYiShu, true);
         // With IsLoadPage false, window 54 is only preloaded and not shown.
         if (IsLoadPage)
         {
             // closeCurrent hides the window shown before, and the window sits on the bottom layer.
-            UIManager.instance.ShowWindow(54, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.MeiHuaYiShu, true, UILayer.Bottom);
         }
     }
     #endregion

@@ -15,17 +15,17 @@ public class ScreenView_NanNvTable : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows(41);
+        UIManager.instance.UnLoadWindows((int)WinEnum.NanNvTable);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
         // The window is always loaded, but it is only shown when IsLoadPage is true.
-        UIManager.instance.LoadWindows(41, true);
+        UIManager.instance.LoadWindows((int)WinEnum.NanNvTable, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(41, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.NanNvTable, true, UILayer.Bottom);
         }
         Debug.Log("进入  NanNvTable");
     }

@@ -15,17 +15,17 @@ public class ScreenView_PaiHangBang : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows(84);
+        UIManager.instance.UnLoadWindows((int)WinEnum.PaiHangBang);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
         // The window is always loaded, but it is only shown when IsLoadPage is true.
-        UIManager.instance.LoadWindows(84, true);
+        UIManager.instance.LoadWindows((int)WinEnum.PaiHangBang, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(84, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.PaiHangBang, true, UILayer.Bottom);
         }
         Debug.Log("进入  PaiHangBang");
     }

@@ -20,16 +20,16 @@ public class ScreenView_PersonalSetting : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows(67);
+        UIManager.instance.UnLoadWindows((int)WinEnum.PersonalSetting);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(67, true);
+        UIManager.instance.LoadWindows((int)WinEnum.PersonalSetting, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(67, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.PersonalSetting, true, UILayer.Bottom);
         }
         Debug.Log("进入  PersonalSetting");
     }

@@ -15,16 +15,16 @@ public class ScreenView_PingJiaFanKui : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows(12);
+        UIManager.instance.UnLoadWindows((int)WinEnum.PingJiaFanKui);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(12, true);
+        UIManager.instance.LoadWindows((int)WinEnum.PingJiaFanKui, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(12, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.PingJiaFanKui, true, UILayer.Bottom);
         }
     }
 

@@ -14,16 +14,16 @@ public class ScreenView_QiFuLiChengPage : IScreenView
     public void BeginExit()
     {
         this.IsLoad = false;
-        UIManager.instance.UnLoadWindows(27);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiFuLiChengPage);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         this.IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(27, true);
+        UIManager.instance.LoadWindows((int)WinEnum.QiFuLiChengPage, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(27, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.QiFuLiChengPage, true, UILayer.Bottom);
         }
         Debug.Log("进入  QiFuLiChengPage");
     }

@@ -29,7 +29,7 @@ public class ScreenView_QiMingList : IScreenView
         IsLoad = false;
         //-------------UI Window MAKE END----------------  
 
-        UIManager.instance.UnLoadWindows(23);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiMingList);
     }
     
     /// <summary>
@@ -43,10 +43,10 @@ public class ScreenView_QiMingList : IScreenView
         //-------------UI Window MAKE ----------------  
 
 
-        UIManager.instance.LoadWindows(23 , true);
+        UIManager.instance.LoadWindows((int)WinEnum.QiMingList , true);
         //如果需要主动调用显示，这里给false
         if(IsLoadPage)
-             UIManager.instance.ShowWindow(23, true , UILayer.Bottom);
+             UIManager.instance.ShowWindow((int)WinEnum.QiMingList, true , UILayer.Bottom);
 
         //-------------UI Window MAKE END----------------  
 

@@ -17,7 +17,7 @@ public class ScreenView_QiuQianPage : IScreenView
     {
 
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(33);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiuQianPage);
 
     }
 
@@ -26,10 +26,10 @@ public class ScreenView_QiuQianPage : IScreenView
         // IsLoad records whether the window was also shown, not just loaded; BeginExit resets it
         // before unloading window 33.
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(33, true);
+        UIManager.instance.LoadWindows((int)WinEnum.QiuQianPage, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(33, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.QiuQianPage, true, UILayer.Bottom);
         }
         Debug.Log("进入  QiuQianPage");
 

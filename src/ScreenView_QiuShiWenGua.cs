@@ -16,17 +16,17 @@ public class ScreenView_QiuShiWenGua : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(51);
+        UIManager.instance.UnLoadWindows((int)WinEnum.QiuShiWenGua);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         // IsLoad records whether window 51 was shown as well as loaded; BeginExit clears it.
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(51, true);
+        UIManager.instance.LoadWindows((int)WinEnum.QiuShiWenGua, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(51, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.QiuShiWenGua, true, UILayer.Bottom);
         }
 
     }

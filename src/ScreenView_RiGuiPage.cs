@@ -16,7 +16,7 @@ public class ScreenView_RiGuiPage : IScreenView
     {
 
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(63);
+        UIManager.instance.UnLoadWindows((int)WinEnum.RiGuiPage);
 
     }
 
@@ -24,10 +24,10 @@ public class ScreenView_RiGuiPage : IScreenView
     {
         IsLoad = IsLoadPage;
         // IsLoad is true only when window 63 is also shown; BeginExit clears it before unloading.
-        UIManager.instance.LoadWindows(63, true);
+        UIManager.instance.LoadWindows((int)WinEnum.RiGuiPage, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(63, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.RiGuiPage, true, UILayer.Bottom);
         }
         Debug.Log("进入  RiGuiPage");
     }

@@ -13,14 +13,14 @@ public class ScreenView_SharePage : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(85);
+        UIManager.instance.UnLoadWindows((int)WinEnum.SharePage);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = true;
-        UIManager.instance.LoadWindows(85, true);
-        UIManager.instance.ShowWindow(85, true, UILayer.Bottom);
+        UIManager.instance.LoadWindows((int)WinEnum.SharePage, true);
+        UIManager.instance.ShowWindow((int)WinEnum.SharePage, true, UILayer.Bottom);
         Debug.Log("进入  SharePage");
     }
 

@@ -13,14 +13,14 @@ public class ScreenView_SharePicPage : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(86);
+        UIManager.instance.UnLoadWindows((int)WinEnum.SharePicPage);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = true;
-        UIManager.instance.LoadWindows(86, true);
-        UIManager.instance.ShowWindow(86, true, UILayer.Bottom);
+        UIManager.instance.LoadWindows((int)WinEnum.SharePicPage, true);
+        UIManager.instance.ShowWindow((int)WinEnum.SharePicPage, true, UILayer.Bottom);
         Debug.Log("进入  SharePicPage");
     }
 

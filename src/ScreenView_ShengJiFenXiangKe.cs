@@ -17,7 +17,7 @@ public class ScreenView_ShengJiFenXiangKe : IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(68);
+        UIManager.instance.UnLoadWindows((int)WinEnum.ShengJiFenXiangKe);
     }
 
     public void BeginInit(bool IsLoadPage = true)
@@ -25,10 +25,10 @@ public class ScreenView_ShengJiFenXiangKe : IScreenView
         // When IsLoadPage is false the window is loaded but kept hidden, yet the reply handler
         // below still runs.
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(68, true);
+        UIManager.instance.LoadWindows((int)WinEnum.ShengJiFenXiangKe, true);
         if (IsLoadPage)
         {
-            UIManager.instance.ShowWindow(68, true, UILayer.Bottom);
+            UIManager.instance.ShowWindow((int)WinEnum.ShengJiFenXiangKe, true, UILayer.Bottom);
         }
         Debug.Log("进入  ShengJiFenXiangKe");
     }

@@ -16,15 +16,15 @@ public class ScreenView_ZeRiChaXun : BDFramework.ScreenView.IScreenView
     public void BeginExit()
     {
         IsLoad = false;
-        UIManager.instance.UnLoadWindows(59);
+        UIManager.instance.UnLoadWindows((int)WinEnum.ZeRiChaXun);
     }
 
     public void BeginInit(bool IsLoadPage = true)
     {
         IsLoad = IsLoadPage;
-        UIManager.instance.LoadWindows(59);
+        UIManager.instance.LoadWindows((int)WinEnum.ZeRiChaXun);
         if (IsLoadPage)
-            UIManager.instance.ShowWindow(59);
+            UIManager.instance.ShowWindow((int)WinEnum.ZeRiChaXun);
     }
 
     public void ScreenViewCodeBinding()
