@@ -225,35 +225,35 @@ public partial class NativeData
     {
         // A bare trigram character such as "震", a null key, or any other unmatched key returns
         // empty.
-        string xxx = string.Empty;
+        string bianma = string.Empty;
         switch (gm)
         {
             // The numbers run in the order the codes count down from "111" to "000", so key n has
             // the code for 8 − n in binary. For example, "兑2" is 6, which is "110".
             case "乾1":
 
-                xxx = "111";
+                bianma = "111";
 
 
                 break;
             case "兑2":
 
 
-                xxx = "110";
+                bianma = "110";
 
 
                 break;
             case "离3":
 
 
-                xxx = "101";
+                bianma = "101";
 
 
                 break;
             case "震4":
 
 
-                xxx = "100";
+                bianma = "100";
 
 
 
@@ -262,33 +262,33 @@ public partial class NativeData
 
 
 
-                xxx = "011";
+                bianma = "011";
 
 
                 break;
             case "坎6":
 
 
-                xxx = "010";
+                bianma = "010";
 
 
                 break;
             case "艮7":
 
 
-                xxx = "001";
+                bianma = "001";
 
                 break;
             case "坤8":
 
 
 
-                xxx = "000";
+                bianma = "000";
 
                 break;
         }
 
-        return xxx;
+        return bianma;
 
     }
 
