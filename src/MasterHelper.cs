@@ -219,11 +219,11 @@ public class MasterHelper
     /// <summary>
     /// 大师详情
     /// </summary>
-    internal static void ToDaShiDetail(object _Message)
+    internal static void ToDaShiDetail(object MasterId)
     {
         ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("DaShiDetail", () =>
         {
-            HttpHelper.instance.RequestPost("ds/GetMasterDetail", string.Format("MId={0}&UId={1}", _Message, UserData.instance.UserId));
+            HttpHelper.instance.RequestPost("ds/GetMasterDetail", string.Format("MId={0}&UId={1}", MasterId, UserData.instance.UserId));
   },
     (obj) =>
     {
