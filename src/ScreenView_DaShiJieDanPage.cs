@@ -38,18 +38,18 @@ public class ScreenView_DaShiJieDanPage : IScreenView
         //获取订单列表
         NetMessage.BlindCode("ds/GetMasterOrders", obj =>
         {
-            ApiResult apirus = (ApiResult)obj;
+            ApiResult apiResult = (ApiResult)obj;
             //总页数
-            Window_DaShiJieDanPage._thisPage.AllPage = apirus.ReturnCode;
+            Window_DaShiJieDanPage._thisPage.AllPage = apiResult.ReturnCode;
 
-            Window_DaShiJieDanPage._thisPage.GetMasterOrders(JsonMapper.ToObject<List<LC_T_Master_Order>>(apirus.ReturnData));
+            Window_DaShiJieDanPage._thisPage.GetMasterOrders(JsonMapper.ToObject<List<LC_T_Master_Order>>(apiResult.ReturnData));
         });
 
         //订单接单或拒绝后刷新订单列表
         NetMessage.BlindCode("ds/MasterEditOrderTaking", obj =>
         {
-            ApiResult apirus = (ApiResult)obj;
-            CommonUtil.Toast(apirus.ReturnMessage);
+            ApiResult apiResult = (ApiResult)obj;
+            CommonUtil.Toast(apiResult.ReturnMessage);
             // Shows the server message, then tells the order list window to refresh after an
             // accept or refuse.
             Window_DaShiJieDanPage._thisPage.MasterEditOrderTaking();
