@@ -295,13 +295,13 @@ public class MasterHelper
                         #region 订单自动发送开场白
                         // Key 1 is the order number, 0 the user, 3 the value 1 and 4 the Master
                         // plate name.
-                        ConnecteManager.instance.OnOperationRequest(1, 2,
+                        ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage,
                            new System.Collections.Generic.Dictionary<int, object>
                     {
-                       {1,NowChatRoom.OrderNumber },
-                       {0,UserData.instance.UserId },
-                       {3,1},
-                       {4,PlateEnumCode.Master.ToString() }
+                       {(int)ChatRoomEnumCode.MessageKey,NowChatRoom.OrderNumber },
+                       {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId },
+                       {(int)ChatRoomEnumCode.Page,1},
+                       {(int)ChatRoomEnumCode.Plate,PlateEnumCode.Master.ToString() }
                     });
                         #endregion
                     });
@@ -416,9 +416,9 @@ public class MasterHelper
         };
         // The callback is set before the request is sent so that the reply cannot arrive before it
         // is in place.
-        ConnecteManager.instance.OnOperationRequest(1, 0, new System.Collections.Generic.Dictionary<int, object> {
-                {4,PlateEnumCode.Master.ToString()},
-                {0,UserData.instance.UserId}
+        ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.ChatRoomOnLine, new System.Collections.Generic.Dictionary<int, object> {
+                {(int)ChatRoomEnumCode.Plate,PlateEnumCode.Master.ToString()},
+                {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId}
              });
     }
 }
