@@ -171,7 +171,7 @@ public class MasterHelper
             {
                 ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("ZiXunOrderList", () =>
                 {
-                    OTypeId = 1;
+                    OTypeId = (int)MasterOrderTypeEnum.Interact;
                     HttpHelper.instance.RequestPost("ds/GetOrders", string.Format("UId={0}&OTypeId=1", UserData.instance.UserId));
                 },
    (obj1) =>
@@ -193,7 +193,7 @@ public class MasterHelper
                 {
                     ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("ZiXunOrderList", () =>
                     {
-                        OTypeId = 1;
+                        OTypeId = (int)MasterOrderTypeEnum.Interact;
                         HttpHelper.instance.RequestPost("ds/GetOrders", string.Format("UId={0}&OTypeId=1", UserData.instance.UserId));
                     },
        (obj1) =>
@@ -381,7 +381,7 @@ public class MasterHelper
             {
                 // SecondType 1 is counted as Q&A and 2 as consultation. An empty result sums to 0
                 // and hides the dot.
-                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == 1; }).Sum((n) =>
+                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == (int)MasterOrderTypeEnum.Interact; }).Sum((n) =>
                 {
                     return n.UnreadNumber;
                 });
@@ -399,7 +399,7 @@ public class MasterHelper
             }
             if (transform_zixun != null)//咨询
             {
-                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == 2; }).Sum((n) =>
+                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == (int)MasterOrderTypeEnum.Immediate; }).Sum((n) =>
                 {
                     return n.UnreadNumber;
                 });
