@@ -11,11 +11,11 @@ public static class MyLinq
     public static List<T> MyWhere<T>(this IEnumerable<T> ylist, Func<T, bool> func)
     {
         List<T> newList = new List<T>();
-        foreach (var list in ylist)
+        foreach (var item in ylist)
         {
-            if (func(list))
+            if (func(item))
             {
-                newList.Add(list);
+                newList.Add(item);
             }
         }
         return newList;
@@ -239,9 +239,9 @@ public static class MyLinq
     public static int Count<T>(this IEnumerable<T> ylist, Func<T, bool> func)
     {
         int Count = 0;
-        foreach (var list in ylist)
+        foreach (var item in ylist)
         {
-            if (func(list))
+            if (func(item))
             {
                 Count += 1;
             }
