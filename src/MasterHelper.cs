@@ -339,7 +339,7 @@ public class MasterHelper
     {
         // The handler for GetMessage2 checks the current window code. For a chat query it adds the
         // page to the open chat page; otherwise it stores the key and opens ZiXunChatPage.
-        NetMessage.BlindCode(string.Format("GetMessage{0}", 2), (obj) =>
+        NetMessage.BlindCode(string.Format("GetMessage{0}", (int)PlateEnumCode.Master), (obj) =>
         {
             var op = obj as OperationResponse;
             if (NetMessageProcessing.totalGamePage.WinCode == (int)SingleReturnCode.QueryChatMessage)//聊天室查询

@@ -59,14 +59,14 @@ public class ScreenView_KeFuChatPage : IScreenView
 	public void ScreenViewCodeBinding()
 	{
 		//加载客服消息
-		NetMessage.BlindCode(string.Format("GetMessage{0}", 0), (r) =>
+		NetMessage.BlindCode(string.Format("GetMessage{0}", (int)PlateEnumCode.KeFu), (r) =>
 		{
 			var op = (OperationResponse)r;
 			Window_KeFuChatPage._thisPage.GetMessage(JsonMapper.ToObject<ChatRoomMessageKey>(op.ReturnData));
 		});
 
 		//加载通知消息
-		NetMessage.BlindCode(string.Format("GetMessage{0}", 1), (r) =>
+		NetMessage.BlindCode(string.Format("GetMessage{0}", (int)PlateEnumCode.Notice), (r) =>
 		{
 			var op = (OperationResponse)r;
 			Window_KeFuChatPage._thisPage.GetTongZhi(JsonMapper.ToObject<ChatRoomMessageKey>(op.ReturnData));
