@@ -171,7 +171,7 @@ public class MasterHelper
             {
                 ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("ZiXunOrderList", () =>
                 {
-                    OTypeId = 1;
+                    OTypeId = (int)MasterOrderTypeEnum.Interact;
                     HttpHelper.instance.RequestPost("ds/GetOrders", string.Format("UId={0}&OTypeId=1", UserData.instance.UserId));
                 },
    (obj1) =>
@@ -193,7 +193,7 @@ public class MasterHelper
                 {
                     ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("ZiXunOrderList", () =>
                     {
-                        OTypeId = 1;
+                        OTypeId = (int)MasterOrderTypeEnum.Interact;
                         HttpHelper.instance.RequestPost("ds/GetOrders", string.Format("UId={0}&OTypeId=1", UserData.instance.UserId));
                     },
        (obj1) =>
@@ -219,11 +219,11 @@ public class MasterHelper
     /// <summary>
     /// 大师详情
     /// </summary>
-    internal static void ToDaShiDetail(object _Message)
+    internal static void ToDaShiDetail(object MasterId)
     {
         ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("DaShiDetail", () =>
         {
-            HttpHelper.instance.RequestPost("ds/GetMasterDetail", string.Format("MId={0}&UId={1}", _Message, UserData.instance.UserId));
+            HttpHelper.instance.RequestPost("ds/GetMasterDetail", string.Format("MId={0}&UId={1}", MasterId, UserData.instance.UserId));
   },
     (obj) =>
     {
@@ -295,13 +295,13 @@ public class MasterHelper
                         #region 订单自动发送开场白
                         // Key 1 is the order number, 0 the user, 3 the value 1 and 4 the Master
                         // plate name.
-                        ConnecteManager.instance.OnOperationRequest(1, 2,
+                        ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage,
                            new System.Collections.Generic.Dictionary<int, object>
                     {
-                       {1,NowChatRoom.OrderNumber },
-                       {0,UserData.instance.UserId },
-                       {3,1},
-                       {4,PlateEnumCode.Master.ToString() }
+                       {(int)ChatRoomEnumCode.MessageKey,NowChatRoom.OrderNumber },
+                       {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId },
+                       {(int)ChatRoomEnumCode.Page,1},
+                       {(int)ChatRoomEnumCode.Plate,PlateEnumCode.Master.ToString() }
                     });
                         #endregion
                     });
@@ -339,7 +339,7 @@ public class MasterHelper
     {
         // The handler for GetMessage2 checks the current window code. For a chat query it adds the
         // page to the open chat page; otherwise it stores the key and opens ZiXunChatPage.
-        NetMessage.BlindCode(string.Format("GetMessage{0}", 2), (obj) =>
+        NetMessage.BlindCode(string.Format("GetMessage{0}", (int)PlateEnumCode.Master), (obj) =>
         {
             var op = obj as OperationResponse;
             if (NetMessageProcessing.totalGamePage.WinCode == (int)SingleReturnCode.QueryChatMessage)//聊天室查询
@@ -381,7 +381,7 @@ public class MasterHelper
             {
                 // SecondType 1 is counted as Q&A and 2 as consultation. An empty result sums to 0
                 // and hides the dot.
-                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == 1; }).Sum((n) =>
+                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == (int)MasterOrderTypeEnum.Interact; }).Sum((n) =>
                 {
                     return n.UnreadNumber;
                 });
@@ -399,7 +399,7 @@ public class MasterHelper
             }
             if (transform_zixun != null)//咨询
             {
-                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == 2; }).Sum((n) =>
+                int count = NetMessage.chatRoomMessageKeys.FindAll((n) => { return n.SecondType == (int)MasterOrderTypeEnum.Immediate; }).Sum((n) =>
                 {
                     return n.UnreadNumber;
                 });
@@ -416,9 +416,9 @@ public class MasterHelper
         };
         // The callback is set before the request is sent so that the reply cannot arrive before it
         // is in place.
-        ConnecteManager.instance.OnOperationRequest(1, 0, new System.Collections.Generic.Dictionary<int, object> {
-                {4,PlateEnumCode.Master.ToString()},
-                {0,UserData.instance.UserId}
+        ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.ChatRoomOnLine, new System.Collections.Generic.Dictionary<int, object> {
+                {(int)ChatRoomEnumCode.Plate,PlateEnumCode.Master.ToString()},
+                {(int)ChatRoomEnumCode.UserId,UserData.instance.UserId}
              });
     }
 }
