@@ -344,16 +344,12 @@ public class Window_DaShiJieDanPage : AWindow
                 // NowChatRoom is set before the request so the chat for this order is known when
                 // the request is sent.
                 MasterHelper.NowChatRoom = item;
-                ConnecteManager instance = ConnecteManager.instance;
-                int opCode = 1;
-                int subCode = 2;
-                Dictionary<int, object> operationParameters = new Dictionary<int, object> {
+                ConnecteManager.instance.OnOperationRequest(1, 2, new Dictionary<int, object> {
                     {0, UserData.instance.UserId},
                     {1, item.OrderNumber},
                     {3, 1},
                     {4, PlateEnumCode.Master.ToString()}
-                };
-                instance.OnOperationRequest(opCode, subCode, operationParameters);
+                });
             });
             transform.gameObject.SetActive(true);
             transform.SetParent(transform_Content, false);

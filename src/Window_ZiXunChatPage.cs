@@ -499,7 +499,7 @@ public class Window_ZiXunChatPage : AWindow
         if (this.PageIndex == 1)
         {
             //滚动条归0
-            var sdasd = DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
+            DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
         }
     }
 
@@ -606,7 +606,7 @@ public class Window_ZiXunChatPage : AWindow
               LayoutRebuilder.ForceRebuildLayoutImmediate(layout_Auto.GetComponent<RectTransform>());
           });
         //滚动条归0
-        var sdasd = DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
+        DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
     }
 
     public override void Destroy()
