@@ -354,7 +354,7 @@ public class Window_LaoHuangLiPage : AWindow
 				//负九
 				Top.Find("fujiu").GetComponent<Text>().text = lhlData.SJSF;
 				//周几  (int)XQ
-				Top.Find("week").GetComponent<Text>().text = XING_QI_SHU_JU[(int)lhlData.XQ];
+				Top.Find("week").GetComponent<Text>().text = XING_QI_SHU_JU[lhlData.XQ];
 				//阳历日
 				Top.Find("yangli").GetComponent<Text>().text = lhlData.GLSJ.Day.ToString();
 				//农历 月  日
@@ -634,7 +634,7 @@ public class Window_LaoHuangLiPage : AWindow
 					ShowHuangHeiDialog(huangheidao);
 				});
 				//黄历宿
-				var erBaXiu = DbData.GetErBaXiu(lhlData.BZSJ.RGZ[1].ToString(), ((int)lhlData.XQ).ToString());
+				var erBaXiu = DbData.GetErBaXiu(lhlData.BZSJ.RGZ[1].ToString(), lhlData.XQ.ToString());
 				Bottom.Find("erbaxiu/Text").GetComponent<Text>().text = erBaXiu.xx;
 				Bottom.Find("erbaxiu").GetComponent<UIMessageButton>().RemoveClickEvents();
 				Bottom.Find("erbaxiu").GetComponent<UIMessageButton>().AddClickEvent(() =>

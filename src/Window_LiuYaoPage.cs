@@ -133,7 +133,7 @@ public class Window_LiuYaoPage : AWindow
             OnComplete(() => {
                  // Next(1, 20) returns 1..19, and % 2 maps it to 0 or 1 (ten odd values against
                  // nine even). A new Random is built on each call.
-                 qianNum1 = (int)(new System.Random()).Next(1, 20) % 2;//生成随机数
+                 qianNum1 = (new System.Random()).Next(1, 20) % 2;//生成随机数
                 qian1.GetComponent<Image>().sprite = BResources.LoadSprite("PicQswg", "gx_qb_" + qianNum1);
                 qian1.DOLocalMove(new Vector3(-130, -230, 0), 1f);//下落
                 qian1.DOScale(new Vector3(1, 1, 0), 1f);//变小
@@ -154,7 +154,7 @@ public class Window_LiuYaoPage : AWindow
         var qian2 = YaoGua.transform.GetChild(1);
         qian2.DOLocalRotate(new Vector3(0, 0, 0), 0.58f).
             OnComplete(() => {
-                qianNum2 = (int)(new System.Random()).Next(1, 20) % 2;//生成随机数
+                qianNum2 = (new System.Random()).Next(1, 20) % 2;//生成随机数
                 qian2.GetComponent<Image>().sprite = BResources.LoadSprite("PicQswg", "gx_qb_" + qianNum2);
                 qian2.DOLocalMove(new Vector3(0, -230, 0), 1f);//下落
                 qian2.DOScale(new Vector3(1, 1, 0), 1f);//变小
@@ -171,7 +171,7 @@ public class Window_LiuYaoPage : AWindow
         var qian3 = YaoGua.transform.GetChild(2);
         qian3.DOLocalRotate(new Vector3(0, 0, 0), 0.65f).
             OnComplete(() => {
-                qianNum3 = (int)(new System.Random()).Next(1, 20) % 2;//生成随机数
+                qianNum3 = (new System.Random()).Next(1, 20) % 2;//生成随机数
                 qian3.GetComponent<Image>().sprite = BResources.LoadSprite("PicQswg", "gx_qb_" + qianNum3);
                 qian3.DOLocalMove(new Vector3(130, -230, 0), 1f);//下落
                 qian3.DOScale(new Vector3(1, 1, 0), 1f);//变小
