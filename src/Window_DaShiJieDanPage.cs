@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using BDFramework.Net;
 using BDFramework.ResourceMgr;
 using BDFramework.UI;
 using LitJson;
@@ -305,7 +306,7 @@ public class Window_DaShiJieDanPage : AWindow
             transform.name = item.OrderNumber.ToString();
             // OrderType 1 shows the customer's question text; any other type shows the question
             // type name.
-            transform.GetChild(4).GetComponent<Text>().text = (item.OrderType == 1) ? item.Question : item.QTypeName;
+            transform.GetChild(4).GetComponent<Text>().text = (item.OrderType == (int)MasterOrderTypeEnum.Interact) ? item.Question : item.QTypeName;
             transform.GetChild(5).GetComponent<Text>().text = item.NickName;
             transform.GetChild(6).GetComponent<Text>().text = item.CreateTime.ToString("yyyy-MM-dd HH:mm:ss");
             transform.GetChild(7).GetComponent<Text>().text = string.Format("￥{0}", item.Price);
@@ -344,11 +345,11 @@ public class Window_DaShiJieDanPage : AWindow
                 // NowChatRoom is set before the request so the chat for this order is known when
                 // the request is sent.
                 MasterHelper.NowChatRoom = item;
-                ConnecteManager.instance.OnOperationRequest(1, 2, new Dictionary<int, object> {
-                    {0, UserData.instance.UserId},
-                    {1, item.OrderNumber},
-                    {3, 1},
-                    {4, PlateEnumCode.Master.ToString()}
+                ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object> {
+                    {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
+                    {(int)ChatRoomEnumCode.MessageKey, item.OrderNumber},
+                    {(int)ChatRoomEnumCode.Page, 1},
+                    {(int)ChatRoomEnumCode.Plate, PlateEnumCode.Master.ToString()}
                 });
             });
             transform.gameObject.SetActive(true);

@@ -290,7 +290,7 @@ public partial class Window_MainPage : AWindow
     {
         // The button name selects the order type: "btn_OrderZiXun" gives 2 and every other sender
         // gives 1. The value is kept on MasterHelper for the order list page to use.
-        MasterHelper.OTypeId = _Message.ToString() == "btn_OrderZiXun" ? 2 : 1;
+        MasterHelper.OTypeId = _Message.ToString() == "btn_OrderZiXun" ? (int)MasterOrderTypeEnum.Immediate : (int)MasterOrderTypeEnum.Interact;
         BDFramework.ScreenView.ScreenViewManager.instance.MainLayer.BeginNavToLoadApi("ZiXunOrderList", () =>
         {
             MonoSingleton<HttpHelper>.instance.RequestPost(

@@ -1,3 +1,4 @@
+using BDFramework.Net;
 using BDFramework.UI;
 using BDFramework.ResourceMgr;
 using DG.Tweening;
@@ -158,7 +159,7 @@ public class Window_ZiXunChatPage : AWindow
              }
              else
              {
-                 ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
+                 ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
                 {
                     {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
                     {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
@@ -349,7 +350,7 @@ public class Window_ZiXunChatPage : AWindow
 
             // MessageType 1 marks an image, whose Message carries the encoded picture. Text
             // messages use 0.
-            ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
+            ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
             {
                 {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
                 {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
@@ -477,7 +478,7 @@ public class Window_ZiXunChatPage : AWindow
 
                this.PageIndex++;
 
-               ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>
+               ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>
                   {
                         {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},{(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
                       {(int)ChatRoomEnumCode.Page, PageIndex},
@@ -552,7 +553,7 @@ public class Window_ZiXunChatPage : AWindow
 
             // A message from the other party arrives while the room is open, so it is reported as
             // read right away.
-            ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SetReadyMessage, new Dictionary<int, object>
+            ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SetReadyMessage, new Dictionary<int, object>
               {
 
                     {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
