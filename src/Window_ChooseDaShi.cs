@@ -93,15 +93,15 @@ public class Window_ChooseDaShi : AWindow
 
         // The skin colour is read from PlayerPrefs as hex, falling back to the default when no
         // skin has been saved.
-        Color red = CommonUtil.HexToColor(PlayerPrefs.GetString("SkinColor", "e81123"));
-        StatusBar.color = red;
-        TitleBar.color = red;
+        Color skinColor = CommonUtil.HexToColor(PlayerPrefs.GetString("SkinColor", "e81123"));
+        StatusBar.color = skinColor;
+        TitleBar.color = skinColor;
 
-        btn_CooseSure.GetComponent<RawImage>().color = red;
-        btn_SurePay.GetComponent<RoundedRawImage>().color = red;
+        btn_CooseSure.GetComponent<RawImage>().color = skinColor;
+        btn_SurePay.GetComponent<RoundedRawImage>().color = skinColor;
         // Tints the template item before any clone is made, so every advisor card instantiated
         // from it carries the colour.
-        transform_item.GetChild(0).GetChild(0).GetComponent<Image>().color = red;
+        transform_item.GetChild(0).GetChild(0).GetComponent<Image>().color = skinColor;
 
         btn_back.AddClickEvent(() => { CommonUtil.BackPage(); });
 

@@ -537,9 +537,9 @@ public class Window_QiFuTaiMainPage : AWindow
 
     internal void QftFarewellGod(object obj)
     {
-        ApiResult loginResult = (ApiResult)obj;
+        ApiResult apiResult = (ApiResult)obj;
         // The server returns the removed PleaseGod Id in ReturnData.
-        BlessTowerHelper.pleaseGodsRecords.RemoveAll(n => n.Id == int.Parse(loginResult.ReturnData));
+        BlessTowerHelper.pleaseGodsRecords.RemoveAll(n => n.Id == int.Parse(apiResult.ReturnData));
         PlayerPrefs.SetString("qftGetPleaseGods", JsonMapper.ToJson(BlessTowerHelper.pleaseGodsRecords.FindAll(n => n.Id > 0)));
         btn_SongShenDialog.gameObject.SetActive(false);
         SetListView();
