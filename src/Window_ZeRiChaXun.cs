@@ -40,11 +40,11 @@ public class Window_ZeRiChaXun : AWindow
 
     private int    YiJiFlag = 1;
     private int    index_i, index_j;
-    private string str1     = string.Empty;
-    private string str2     = string.Empty;
-    private string str3     = string.Empty;
-    private string str4     = string.Empty;
-    private string str5     = string.Empty;
+    private string startDate = string.Empty;
+    private string endDate   = string.Empty;
+    private string birthDate = string.Empty;
+    private string manDate   = string.Empty;
+    private string womanDate = string.Empty;
 
     private List<ZeRiChaXunData> DateList;
 
@@ -117,15 +117,15 @@ public class Window_ZeRiChaXun : AWindow
 
                     // The range strings are cleared, but validation on submit checks the
                     // placeholder text of the labels, not these strings.
-                    str1 = string.Empty;
-                    str2 = string.Empty;
+                    startDate = string.Empty;
+                    endDate = string.Empty;
 
                     // Non-empty defaults let the three birth dates always go through
                     // DateTime.Parse when results are built, even if BaZi is off and no birth date
                     // was picked.
-                    str3     = "2020-11-11";
-                    str4     = "2020-11-11";
-                    str5     = "2020-11-11";
+                    birthDate = "2020-11-11";
+                    manDate   = "2020-11-11";
+                    womanDate = "2020-11-11";
                     // A fresh list is created on every open. The coroutine fills its own local
                     // list, not this field.
                     DateList = new List<ZeRiChaXunData>();
@@ -242,7 +242,7 @@ public class Window_ZeRiChaXun : AWindow
                                 // stored as "yyyy-M-d" without zero padding, for example
                                 // "2021-3-5", and DateTime.Parse reads it back on submit.
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
-                                str1 = ztg.Date.Year + "-" +
+                                startDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day;
                                 Dialog_Start.color = CommonUtil.HexToColor("323232");
@@ -257,7 +257,7 @@ public class Window_ZeRiChaXun : AWindow
                                 string      DateTimeString = chooseGongNongLi.gSelectedYear + "-" + chooseGongNongLi.gSelectedMonth + "-" + chooseGongNongLi.gSelectedDay;
                                 DateTime    Times          = Convert.ToDateTime(DateTimeString);
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
-                                str1 = ztg.Date.Year + "-" +
+                                startDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day;
                                 Dialog_Start.color = CommonUtil.HexToColor("323232");
@@ -278,7 +278,7 @@ public class Window_ZeRiChaXun : AWindow
                             if (chooseGongNongLi.SelectedRiLi == "农历")
                             {
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
-                                str2 = ztg.Date.Year + "-" +
+                                endDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day;
                                 Dialog_End.color = CommonUtil.HexToColor("323232");
@@ -290,7 +290,7 @@ public class Window_ZeRiChaXun : AWindow
                                 string      DateTimeString = chooseGongNongLi.gSelectedYear + "-" + chooseGongNongLi.gSelectedMonth + "-" + chooseGongNongLi.gSelectedDay;
                                 DateTime    Times          = Convert.ToDateTime(DateTimeString);
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
-                                str2 = ztg.Date.Year + "-" +
+                                endDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day;
                                 Dialog_End.color = CommonUtil.HexToColor("323232");
@@ -309,7 +309,7 @@ public class Window_ZeRiChaXun : AWindow
                             if (chooseGongNongLi.SelectedRiLi == "农历")
                             {
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
-                                str3 = ztg.Date.Year + "-" +
+                                birthDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day + " " + chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1) + ":0";
                                 Dialog_Birth.color = CommonUtil.HexToColor("323232");
@@ -321,7 +321,7 @@ public class Window_ZeRiChaXun : AWindow
                                 string      DateTimeString = chooseGongNongLi.gSelectedYear + "-" + chooseGongNongLi.gSelectedMonth + "-" + chooseGongNongLi.gSelectedDay;
                                 DateTime    Times          = Convert.ToDateTime(DateTimeString);
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
-                                str3 = ztg.Date.Year + "-" +
+                                birthDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day + " " + chooseGongNongLi.gSelectedHour + ":0";
                                 Dialog_Birth.color = CommonUtil.HexToColor("323232");
@@ -340,7 +340,7 @@ public class Window_ZeRiChaXun : AWindow
                             if (chooseGongNongLi.SelectedRiLi == "农历")
                             {
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
-                                str4 = ztg.Date.Year + "-" +
+                                manDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day + " " + chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1) + ":0";
                                 Dialog_ManDate.color = CommonUtil.HexToColor("323232");
@@ -352,7 +352,7 @@ public class Window_ZeRiChaXun : AWindow
                                 string      DateTimeString = chooseGongNongLi.gSelectedYear + "-" + chooseGongNongLi.gSelectedMonth + "-" + chooseGongNongLi.gSelectedDay;
                                 DateTime    Times          = Convert.ToDateTime(DateTimeString);
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
-                                str4 = ztg.Date.Year + "-" +
+                                manDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day + " " + chooseGongNongLi.gSelectedHour + ":0";
                                 Dialog_ManDate.color = CommonUtil.HexToColor("323232");
@@ -371,7 +371,7 @@ public class Window_ZeRiChaXun : AWindow
                             if (chooseGongNongLi.SelectedRiLi == "农历")
                             {
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
-                                str5 = ztg.Date.Year + "-" +
+                                womanDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day + " " + chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1) + ":0";
                                 Dialog_WomanDate.color = CommonUtil.HexToColor("323232");
@@ -383,7 +383,7 @@ public class Window_ZeRiChaXun : AWindow
                                 string      DateTimeString = chooseGongNongLi.gSelectedYear + "-" + chooseGongNongLi.gSelectedMonth + "-" + chooseGongNongLi.gSelectedDay;
                                 DateTime    Times          = Convert.ToDateTime(DateTimeString);
                                 GongNongLiZhuanHuan ztg = new GongNongLiZhuanHuan(Times);
-                                str5 = ztg.Date.Year + "-" +
+                                womanDate = ztg.Date.Year + "-" +
                                        ztg.Date.Month + "-" +
                                        ztg.Date.Day + " " + chooseGongNongLi.gSelectedHour + ":0";
                                 Dialog_WomanDate.color = CommonUtil.HexToColor("323232");
@@ -421,15 +421,15 @@ public class Window_ZeRiChaXun : AWindow
         // The underline slides to the 宜 tab at x = -180 over 0.3 s. ClickJi moves it to +180.
         Line.DOLocalMoveX(-180, 0.3f);
 
-        Color a = CommonUtil.HexToColor("167330");
-        ChaYi.GetComponent<Text>().color = a;
+        Color yiColor = CommonUtil.HexToColor("167330");
+        ChaYi.GetComponent<Text>().color = yiColor;
         ChaJi.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
 
         for (int i = 0; i < Content.childCount; i++)
         {
             // Child 0 of each group is its title text, added in Init, and it takes the tab's
             // colour.
-            Content.GetChild(i).GetChild(0).GetComponent<Text>().color = a;
+            Content.GetChild(i).GetChild(0).GetComponent<Text>().color = yiColor;
         }
 
         // YiJiFlag decides which branch the day scan uses: 1 for 宜, 2 for 忌.
@@ -440,13 +440,13 @@ public class Window_ZeRiChaXun : AWindow
     {
         Line.DOLocalMoveX(180, 0.3f);
 
-        Color a = CommonUtil.HexToColor("e81123");
+        Color jiColor = CommonUtil.HexToColor("e81123");
         ChaYi.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
-        ChaJi.GetComponent<Text>().color = a;
+        ChaJi.GetComponent<Text>().color = jiColor;
 
         for (int i = 0; i < Content.childCount; i++)
         {
-            Content.GetChild(i).GetChild(0).GetComponent<Text>().color = a;
+            Content.GetChild(i).GetChild(0).GetComponent<Text>().color = jiColor;
         }
 
         YiJiFlag = 2;
@@ -511,8 +511,8 @@ public class Window_ZeRiChaXun : AWindow
                     }
                 }
 
-                DateTime start  = DateTime.Parse(str1);
-                DateTime then   = DateTime.Parse(str2);
+                DateTime start  = DateTime.Parse(startDate);
+                DateTime then   = DateTime.Parse(endDate);
                 // result[0] is the whole-day gap. The scan below runs from 0 to result[0]
                 // inclusive, so a start equal to the end checks 1 day, and the 365 limit allows up
                 // to 366 days.
@@ -649,9 +649,9 @@ public class Window_ZeRiChaXun : AWindow
         UserData.instance.IsUseBaZi         = Dialog_UseBaZi.isOn;
         // Without BaZi these are built from the defaults set when the dialog opened, so the list
         // page always receives non-null converters.
-        UserData.instance.ZeRiBirth         = new GongNongLiZhuanHuan(DateTime.Parse(str3));
-        UserData.instance.ZeRiManDate       = new GongNongLiZhuanHuan(DateTime.Parse(str4));
-        UserData.instance.ZeRiWomanDate     = new GongNongLiZhuanHuan(DateTime.Parse(str5));
+        UserData.instance.ZeRiBirth         = new GongNongLiZhuanHuan(DateTime.Parse(birthDate));
+        UserData.instance.ZeRiManDate       = new GongNongLiZhuanHuan(DateTime.Parse(manDate));
+        UserData.instance.ZeRiWomanDate     = new GongNongLiZhuanHuan(DateTime.Parse(womanDate));
         // The next page is opened first. After one yielded frame, the callback stops this
         // coroutine by its registered name.
         CommonUtil.NextPage("ZeRiListPage");
