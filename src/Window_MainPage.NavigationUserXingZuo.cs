@@ -386,51 +386,51 @@ public partial class Window_MainPage : AWindow {
                 XingZuoYunShi xingZuoYunShi = JsonMapper.ToObject<XingZuoYunShi>(data.ReturnData);
 
                 //星座
-                Transform nTransform1 = ShouYe_XingZuo.transform.Find("CaiFu");
-                for (int j = 0; j < nTransform1.childCount; j++) {
+                Transform caiFu = ShouYe_XingZuo.transform.Find("CaiFu");
+                for (int j = 0; j < caiFu.childCount; j++) {
                     // Each score string is parsed and rounded to a star count. For example, "3.6"
                     // rounds to 4, which lights the first four stars and greys the rest. A string
                     // that does not parse throws here.
                     if (j < Math.Round(double.Parse(xingZuoYunShi.CFYS), MidpointRounding.AwayFromZero)) {
-                        nTransform1.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
+                        caiFu.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
-                        nTransform1.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
+                        caiFu.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
                     }
                 }
 
-                Transform nTransform2 = ShouYe_XingZuo.transform.Find("ShiYe");
-                for (int j = 0; j < nTransform2.childCount; j++) {
+                Transform shiYe = ShouYe_XingZuo.transform.Find("ShiYe");
+                for (int j = 0; j < shiYe.childCount; j++) {
                     if (j < Math.Round(double.Parse(xingZuoYunShi.SYYS), MidpointRounding.AwayFromZero)) {
-                        nTransform2.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
+                        shiYe.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
-                        nTransform2.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
+                        shiYe.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
                     }
                 }
 
-                Transform nTransform3 = ShouYe_XingZuo.transform.Find("AiQing");
-                for (int j = 0; j < nTransform3.childCount; j++) {
+                Transform aiQing = ShouYe_XingZuo.transform.Find("AiQing");
+                for (int j = 0; j < aiQing.childCount; j++) {
                     if (j < Math.Round(double.Parse(xingZuoYunShi.AQYS), MidpointRounding.AwayFromZero)) {
-                        nTransform3.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
+                        aiQing.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
-                        nTransform3.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
+                        aiQing.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
                     }
                 }
 
-                Transform nTransform4 = ShouYe_XingZuo.transform.Find("JianKang");
-                for (int j = 0; j < nTransform4.childCount; j++) {
+                Transform jianKang = ShouYe_XingZuo.transform.Find("JianKang");
+                for (int j = 0; j < jianKang.childCount; j++) {
                     if (j < Math.Round(double.Parse(xingZuoYunShi.JKYS), MidpointRounding.AwayFromZero)) {
-                        nTransform4.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
+                        jianKang.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
-                        nTransform4.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
+                        jianKang.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
                     }
                 }
 
-                Transform nTransform5 = ShouYe_XingZuo.transform.Find("ZongHe");
-                for (int j = 0; j < nTransform5.childCount; j++) {
+                Transform zongHe = ShouYe_XingZuo.transform.Find("ZongHe");
+                for (int j = 0; j < zongHe.childCount; j++) {
                     if (j < Math.Round(double.Parse(xingZuoYunShi.ZHYS), MidpointRounding.AwayFromZero)) {
-                        nTransform5.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
+                        zongHe.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_liang");
                     } else {
-                        nTransform5.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
+                        zongHe.GetChild(j).GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "xingxing_hui");
                     }
                 }
                 break;

@@ -59,18 +59,18 @@ public partial class Window_MainPage : AWindow
 
                 for (int i = 0; i < glshuJuBeans.Count; i++)
                 {
-                    Transform XgameD = GameObject.Instantiate(transform.Find("day"));
-                    XgameD.gameObject.SetActive(true);
-                    XgameD.SetParent(days, false);
-                    Text glrq = XgameD.Find("zhu").GetComponent<Text>();
-                    Text nlrq = XgameD.Find("ci").GetComponent<Text>();
+                    Transform dayItem = GameObject.Instantiate(transform.Find("day"));
+                    dayItem.gameObject.SetActive(true);
+                    dayItem.SetParent(days, false);
+                    Text glrq = dayItem.Find("zhu").GetComponent<Text>();
+                    Text nlrq = dayItem.Find("ci").GetComponent<Text>();
 
                     // Holiday entries are matched on the cell's solar date alone. When no entry
                     // exists, the "xiu" mark stays as it was in the "day" template.
                     GuoJiaFaDingJIaRi guoJiaFaDingJIaRi = guoJiaFaDingJIaRis.Find(F => F.JRN == glshuJuBeans[i].GLRQ.Year && F.JRY == glshuJuBeans[i].GLRQ.Month && F.JRR == glshuJuBeans[i].GLRQ.Day);
                     if (guoJiaFaDingJIaRi != null)
                     {
-                        XgameD.Find("xiu").gameObject.SetActive(true);
+                        dayItem.Find("xiu").gameObject.SetActive(true);
                         // A JRZT of 1 picks the "ban" sprites and any other value picks the "xiu"
                         // sprites. The "_this" and "_no" variants depend on whether the cell
                         // belongs to the shown month (SFBY).
@@ -78,22 +78,22 @@ public partial class Window_MainPage : AWindow
                         {
                             if (glshuJuBeans[i].SFBY)
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_this");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_this");
                             }
                             else
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_no");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_no");
                             }
                         }
                         else
                         {
                             if (glshuJuBeans[i].SFBY)
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_this");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_this");
                             }
                             else
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_no");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_no");
                             }
                         }
                     }
@@ -143,7 +143,7 @@ public partial class Window_MainPage : AWindow
                         {
                             if (glshuJuBeans[i].GLRQ.Day == DateTime.Now.Day)
                             {
-                                XgameD.GetComponent<Image>().color = CommonUtil.HexToColor("ffbc00");
+                                dayItem.GetComponent<Image>().color = CommonUtil.HexToColor("ffbc00");
                                 glrq.color = CommonUtil.HexToColor("ffffff");
                                 nlrq.color = CommonUtil.HexToColor("ffffff");
                                 GetMeiRiInfoData(glshuJuBeans[i].GLRQ.Year, glshuJuBeans[i].GLRQ.Month, glshuJuBeans[i].GLRQ.Day);
@@ -153,7 +153,7 @@ public partial class Window_MainPage : AWindow
                     // The loop index is passed as the click argument rather than captured. The
                     // handler reads it back from o, so each cell knows its own position in
                     // glshuJuBeans. That position matches the child order under Days.
-                    XgameD.GetComponent<UIMessageButton>().AddClickEvent((o) =>
+                    dayItem.GetComponent<UIMessageButton>().AddClickEvent((o) =>
                      {
                          int index = (int)o;
                          GetMeiRiInfoData(glshuJuBeans[index].GLRQ.Year, glshuJuBeans[index].GLRQ.Month, glshuJuBeans[index].GLRQ.Day);
@@ -321,38 +321,38 @@ public partial class Window_MainPage : AWindow
 
                 for (int i = 0; i < nlshuJuBeans.Count; i++)
                 {
-                    Transform XgameD = GameObject.Instantiate(transform.Find("day"));
-                    XgameD.gameObject.SetActive(true);
-                    XgameD.SetParent(days, false);
+                    Transform dayItem = GameObject.Instantiate(transform.Find("day"));
+                    dayItem.gameObject.SetActive(true);
+                    dayItem.SetParent(days, false);
                     // In lunar mode the roles are swapped: the main label shows the lunar day and
                     // the secondary label shows the solar day or festival.
-                    Text nlrq = XgameD.Find("zhu").GetComponent<Text>();
-                    Text glrq = XgameD.Find("ci").GetComponent<Text>();
+                    Text nlrq = dayItem.Find("zhu").GetComponent<Text>();
+                    Text glrq = dayItem.Find("ci").GetComponent<Text>();
 
                     GuoJiaFaDingJIaRi guoJiaFaDingJIaRi = guoJiaFaDingJIaRis.Find(F => F.JRN == nlshuJuBeans[i].GLRQ.Year && F.JRY == nlshuJuBeans[i].GLRQ.Month && F.JRR == nlshuJuBeans[i].GLRQ.Day);
                     if (guoJiaFaDingJIaRi != null)
                     {
-                        XgameD.Find("xiu").gameObject.SetActive(true);
+                        dayItem.Find("xiu").gameObject.SetActive(true);
                         if (guoJiaFaDingJIaRi.JRZT == 1)
                         {
                             if (nlshuJuBeans[i].SFBY)
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_this");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_this");
                             }
                             else
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_no");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_ban_no");
                             }
                         }
                         else
                         {
                             if (nlshuJuBeans[i].SFBY)
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_this");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_this");
                             }
                             else
                             {
-                                XgameD.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_no");
+                                dayItem.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "wnl_xiu_no");
                             }
                         }
                     }
@@ -398,14 +398,14 @@ public partial class Window_MainPage : AWindow
                         {
                             if (nlshuJuBeans[i].GLRQ.Day == DateTime.Now.Day)
                             {
-                                XgameD.GetComponent<Image>().color = CommonUtil.HexToColor("ffbc00");
+                                dayItem.GetComponent<Image>().color = CommonUtil.HexToColor("ffbc00");
                                 glrq.color = CommonUtil.HexToColor("ffffff");
                                 nlrq.color = CommonUtil.HexToColor("ffffff");
                                 GetMeiRiInfoData(nlshuJuBeans[i].GLRQ.Year, nlshuJuBeans[i].GLRQ.Month, nlshuJuBeans[i].GLRQ.Day);
                             }
                         }
                     }
-                    XgameD.GetComponent<UIMessageButton>().AddClickEvent((o) =>
+                    dayItem.GetComponent<UIMessageButton>().AddClickEvent((o) =>
                      {
                          int index = (int)o;
                          GetMeiRiInfoData(nlshuJuBeans[index].GLRQ.Year, nlshuJuBeans[index].GLRQ.Month, nlshuJuBeans[index].GLRQ.Day);

@@ -363,14 +363,14 @@ public partial class Window_MainPage : AWindow
                             chooseNian += NIAN_NAME.IndexOf(nian[i]).ToString();
                         }
 
-                        int xxnian = int.Parse(chooseNian);
+                        int nianShu = int.Parse(chooseNian);
 
-                        year = xxnian;
+                        year = nianShu;
                         month = choose;
 
                         // Same lunar page formula as the year picker, so both pickers land on the
                         // same page for the same month.
-                        int runNianMonthCount = mPageCount / 12 + DbData.GetRunNianCount(xxnian);
+                        int runNianMonthCount = mPageCount / 12 + DbData.GetRunNianCount(nianShu);
                         nlliPage = runNianMonthCount + month - 1;
 
                         if (IsRun)

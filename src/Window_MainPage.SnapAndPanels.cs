@@ -341,22 +341,22 @@ public partial class Window_MainPage : AWindow
     /// <param name="_Message"></param>
     private void QMShengRiClick(object _Message)
     {
-        ChooseGongNongLi ch = new ChooseGongNongLi();
-        ch.GainDataAction = () =>
+        ChooseGongNongLi chooseGongNongLi = new ChooseGongNongLi();
+        chooseGongNongLi.GainDataAction = () =>
         {
-            if (ch.SelectedRiLi == "农历")
+            if (chooseGongNongLi.SelectedRiLi == "农历")
             {
                 // Lunar input is converted to a Gregorian date before it is stored, so CSRQ always
                 // holds Gregorian values.
-                var lunar = new GongNongLiZhuanHuan(int.Parse(ch.nSelectedYear), ch.nSelectedMonth2, ch.nSelectedDay2, ch.isRunYue);
+                var lunar = new GongNongLiZhuanHuan(int.Parse(chooseGongNongLi.nSelectedYear), chooseGongNongLi.nSelectedMonth2, chooseGongNongLi.nSelectedDay2, chooseGongNongLi.isRunYue);
                 var date = lunar.Date;
                 UserData.instance.QiMingData.CSRQ = new DateTimeEntity
                 {
                     Year = date.Year,
                     Month = date.Month,
                     Day = date.Day,
-                    Hour = int.Parse(ch.nSelectedHour.Substring(0, ch.nSelectedHour.Length - 1)),
-                    Minute = int.Parse(ch.nSelectedMinute),
+                    Hour = int.Parse(chooseGongNongLi.nSelectedHour.Substring(0, chooseGongNongLi.nSelectedHour.Length - 1)),
+                    Minute = int.Parse(chooseGongNongLi.nSelectedMinute),
                     Second = DateTime.Now.Second
                 };
                 btn_QM_ChuShengRiQi.GetComponent<Text>().text = UserData.instance.QiMingData.CSRQ.DTSTR_CN;
@@ -365,11 +365,11 @@ public partial class Window_MainPage : AWindow
             {
                 UserData.instance.QiMingData.CSRQ = new DateTimeEntity
                 {
-                    Year = int.Parse(ch.gSelectedYear),
-                    Month = int.Parse(ch.gSelectedMonth),
-                    Day = int.Parse(ch.gSelectedDay),
-                    Hour = int.Parse(ch.gSelectedHour),
-                    Minute = int.Parse(ch.gSelectedMinute),
+                    Year = int.Parse(chooseGongNongLi.gSelectedYear),
+                    Month = int.Parse(chooseGongNongLi.gSelectedMonth),
+                    Day = int.Parse(chooseGongNongLi.gSelectedDay),
+                    Hour = int.Parse(chooseGongNongLi.gSelectedHour),
+                    Minute = int.Parse(chooseGongNongLi.gSelectedMinute),
                     Second = DateTime.Now.Second
                 };
                 btn_QM_ChuShengRiQi.GetComponent<Text>().color = CommonUtil.HexToColor("323232");
@@ -377,7 +377,7 @@ public partial class Window_MainPage : AWindow
             }
         };
         // The picker is shown only after the callback has been set, so its result has a handler.
-        ch.Init(Transform);
+        chooseGongNongLi.Init(Transform);
     }
 
     /// <summary>
