@@ -329,14 +329,14 @@ public class Window_LaoHuangLiPage : AWindow
 	public void HandleLaoHuangLi(KeyValuePair<Transform, ApiResult> keyValuePair)
 	{
 		Transform basicsTRF = keyValuePair.Key;
-		ApiResult o = keyValuePair.Value;
+		ApiResult apiResult = keyValuePair.Value;
 		// 0 means success and the page is filled. 3 shows the membership dialog with the server
 		// message. Any other code only shows the message as a toast, leaving the page's previous
 		// contents in place.
-		switch (o.ReturnCode)
+		switch (apiResult.ReturnCode)
 		{
 			case 0:
-				var lhlData = JsonMapper.ToObject<LaoHuangLiCalendar>(o.ReturnData); //数据
+				var lhlData = JsonMapper.ToObject<LaoHuangLiCalendar>(apiResult.ReturnData); //数据
 
                 var IsTSRQ = false;
 				// A day counts as special if it is a Sunday (XQ 0), a Saturday (XQ 6), or its
@@ -376,19 +376,19 @@ public class Window_LaoHuangLiPage : AWindow
 				//茅山法
 				Top.Find("maoshanfa").GetComponent<Text>().text = "茅山法：" + lhlData.MSF;
 				//国家法定假期
-				var js = DbData.GetGuoJiaFaDingJIaRi(lhlData.GLSJ.Year.ToString(), lhlData.GLSJ.Month.ToString());
+				var guoJiaFaDingJIaRis = DbData.GetGuoJiaFaDingJIaRi(lhlData.GLSJ.Year.ToString(), lhlData.GLSJ.Month.ToString());
 				// The holiday table is queried per year and month, then narrowed to the exact day.
 				// If no entry is found, the 休/班 badge stays hidden; JRZT 1 shows 班, and any other
 				// value shows 休.
-				var js1 = js.Find((F) =>
+				var guoJiaFaDingJIaRi = guoJiaFaDingJIaRis.Find((F) =>
 				{ return
 					F.JRN == lhlData.GLSJ.Year && F.JRY == lhlData.GLSJ.Month && F.JRR == lhlData.GLSJ.Day;
 				});
 				Top.Find("xiu").gameObject.SetActive(false);
-				if (js1 != null)
+				if (guoJiaFaDingJIaRi != null)
 				{
 					Top.Find("xiu").gameObject.SetActive(true);
-					if (js1.JRZT == 1) //班
+					if (guoJiaFaDingJIaRi.JRZT == 1) //班
 						Top.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "lhl_ban");
 					else  //休
 						Top.Find("xiu").GetComponent<Image>().sprite = BResources.LoadSprite("PicCommon", "lhl_xiu");
@@ -743,10 +743,10 @@ public class Window_LaoHuangLiPage : AWindow
 				});
 				break;
 			case 3:
-				Window_MainPage._thisPage.ShowVipDialog(this.Transform, o.ReturnMessage, 3);
+				Window_MainPage._thisPage.ShowVipDialog(this.Transform, apiResult.ReturnMessage, 3);
 				break;
 			default:
-				CommonUtil.Toast(o.ReturnMessage);
+				CommonUtil.Toast(apiResult.ReturnMessage);
 				break;
 		}
 	}

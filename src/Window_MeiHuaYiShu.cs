@@ -497,10 +497,10 @@ public class Window_MeiHuaYiShu : AWindow
             {
                 chooseTime4 = new ChooseTime(int.Parse(chooseGongLiNongLi.gSelectedYear), int.Parse(chooseGongLiNongLi.gSelectedMonth),int.Parse(chooseGongLiNongLi.gSelectedDay), int.Parse(chooseGongLiNongLi.gSelectedHour), int.Parse(chooseGongLiNongLi.gSelectedMinute));
                 
-                string sss = chooseGongLiNongLi.SHI_JIAN_SHI_CHEN[int.Parse(chooseGongLiNongLi.gSelectedHour)];
+                string shiChen = chooseGongLiNongLi.SHI_JIAN_SHI_CHEN[int.Parse(chooseGongLiNongLi.gSelectedHour)];
                 // Stores the hour's earthly-branch number, 1 for 子 to 12 for 亥, for the fourth
                 // method's hour rule. Only a time picked for the fourth method updates it.
-                shichenshu = dizhiList.ToList().IndexOf(sss);
+                shichenshu = dizhiList.ToList().IndexOf(shiChen);
             }
         };
         chooseGongLiNongLi.GetChaoDaiAction = () =>

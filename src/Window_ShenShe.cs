@@ -34,10 +34,10 @@ public class ScreenView_ShouCangPage : IScreenView
     {
         NetMessage.BlindCode("ds/GetMasterFollow", (obj) =>
         {
-            ApiResult a = (ApiResult)obj;
+            ApiResult apiResult = (ApiResult)obj;
             // The response body is LitJson-deserialized and handed to the page instance set in
             // Init, so this must not run before that Init.
-            Window_ShouCangPage._thisPage.GetMasterFollow(JsonMapper.ToObject<List<LC_V_Master_QTypePrice>>(a.ReturnData));
+            Window_ShouCangPage._thisPage.GetMasterFollow(JsonMapper.ToObject<List<LC_V_Master_QTypePrice>>(apiResult.ReturnData));
         });
     }
 }

@@ -189,10 +189,10 @@ public class Window_TuiGuangPage : AWindow
                 FrozenTeamMoney = decimal.Parse(spreadInfoModel["FrozenTeamMoney"].ToString())
             };
 
-            string temp =spreadInfoModel["Grade"].ToString();
+            string grade =spreadInfoModel["Grade"].ToString();
             // The rank sprite is picked by the grade number as text from the "PicRank" atlas;
             // SetNativeSize lets each badge keep its own size.
-            img_rank.sprite = BResources.LoadSprite("PicRank",temp);
+            img_rank.sprite = BResources.LoadSprite("PicRank",grade);
             img_rank.SetNativeSize();
 
             txt_num.text = spreadInfoModel["InviteCode"].ToString();
@@ -201,19 +201,19 @@ public class Window_TuiGuangPage : AWindow
                 CommonUtil.Clipboard(txt_num.text);
             });
 
-            int tempint = int.Parse(spreadInfoModel["MyRegisterCount"].ToString());
+            int myRegisterCount = int.Parse(spreadInfoModel["MyRegisterCount"].ToString());
             // Counts are capped for display: 1001 shows as "1000+", while exactly 1000 shows as
             // "1000". The fan count has a cap of 10000.
-            txt_zhuce.text = tempint > 1000 ? "1000+" : tempint.ToString();
+            txt_zhuce.text = myRegisterCount > 1000 ? "1000+" : myRegisterCount.ToString();
 
-            int tempint2 = int.Parse(spreadInfoModel["MySpreadCount"].ToString());
-            txt_fenxiangke.text = tempint2 > 1000 ? "1000+" : tempint2.ToString();
+            int mySpreadCount = int.Parse(spreadInfoModel["MySpreadCount"].ToString());
+            txt_fenxiangke.text = mySpreadCount > 1000 ? "1000+" : mySpreadCount.ToString();
 
-            int tempint3 = int.Parse(spreadInfoModel["AllSpreadCount"].ToString());
-            txt_allfenxiangke.text = tempint3 > 1000 ? "1000+" : tempint3.ToString();
+            int allSpreadCount = int.Parse(spreadInfoModel["AllSpreadCount"].ToString());
+            txt_allfenxiangke.text = allSpreadCount > 1000 ? "1000+" : allSpreadCount.ToString();
 
-            int tempint4 = int.Parse(spreadInfoModel["AllMembersCount"].ToString());
-            txt_fensi.text = tempint4 > 10000 ? "10000+" : tempint4.ToString();
+            int allMembersCount = int.Parse(spreadInfoModel["AllMembersCount"].ToString());
+            txt_fensi.text = allMembersCount > 10000 ? "10000+" : allMembersCount.ToString();
 
             txt_jinri.text = spreadInfoModel["TodayProfit"].ToString();
             txt_zuori.text = spreadInfoModel["YesterdayProfit"].ToString();

@@ -334,15 +334,15 @@ public class Window_ZiXunChatPage : AWindow
         }
         else
         {
-            var base44 = CommonUtil.ImgToBase64(PhotoUrl);
-            var texture = CommonUtil.Base64ToImg(base44);
+            var imgBase64 = CommonUtil.ImgToBase64(PhotoUrl);
+            var texture = CommonUtil.Base64ToImg(imgBase64);
             string path = Application.persistentDataPath + "/save_common.jpg";
 
             // The image is re-encoded as JPG at quality 40 before sending, to keep the message
             // payload small.
-            string base4 = CommonUtil.SaveTexture2(texture.EncodeToJPG(40), path);
+            string jpgBase64 = CommonUtil.SaveTexture2(texture.EncodeToJPG(40), path);
 
-            Debug.LogError("最新base64-- " + base4);
+            Debug.LogError("最新base64-- " + jpgBase64);
 
             // The key is cleared before sending, so the next poll or photo request does not resend
             // this image.
@@ -354,7 +354,7 @@ public class Window_ZiXunChatPage : AWindow
             {
                 {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
                 {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
-                {(int)ChatRoomEnumCode.Message, base4},
+                {(int)ChatRoomEnumCode.Message, jpgBase64},
                 {(int)ChatRoomEnumCode.Plate, PlateEnumCode.Master.ToString()},
                 {(int)ChatRoomEnumCode.MsgType, 1 },
             });
