@@ -144,10 +144,10 @@ public class Window_FengShuiPaiPan : AWindow
         // The star in the period grid at the sitting cell becomes the start value. 顺 means it
         // counts up along the path, and anything else means it counts down. For example, 艮八运 with
         // 坐子向午 gives getZx = {7,1}, and Nums[7] = 4 is the start value.
-        int[] a = (dirs[0] == "顺")
+        int[] shanXing = (dirs[0] == "顺")
             ? getYang(DaYunDatas[YunName].Nums[getZx(this.zuoxiang.text)[0]])
                 : getYin(DaYunDatas[YunName].Nums[getZx(this.zuoxiang.text)[0]]);
-        int[] b = (dirs[1] == "顺")
+        int[] xiangXing = (dirs[1] == "顺")
             ? getYang(DaYunDatas[YunName].Nums[getZx(this.zuoxiang.text)[1]])
                 : getYin(DaYunDatas[YunName].Nums[getZx(this.zuoxiang.text)[1]]);
 
@@ -157,19 +157,19 @@ public class Window_FengShuiPaiPan : AWindow
 
         for (int i = 0; i < this.YunArray.Length; i++) {
             Transform child = UnityEngine.Object.Instantiate(this.xuankongpan);
-            child.Find("num1").GetComponent<Text>().text  = a[i].ToString();
-            child.Find("num2").GetComponent<Text>().text  = b[i].ToString();
+            child.Find("num1").GetComponent<Text>().text  = shanXing[i].ToString();
+            child.Find("num2").GetComponent<Text>().text  = xiangXing[i].ToString();
             child.Find("num3").GetComponent<Text>().text  = nums[i].ToString();
             // A period star from 1 to 9 is turned into its Chinese numeral by indexing into UpNum.
             child.Find("num4").GetComponent<Text>().text  = this.UpNum[DaYunDatas[YunName].Nums[i]].ToString();
             child.Find("dayun1").GetComponent<Text>().text = this.YunArray[i][0].ToString();
             child.Find("dayun2").GetComponent<Text>().text = this.YunArray[i][1].ToString();
 
-            // The cell whose period star equals the centre of a gets the first two characters of
-            // the facing, and the cell that equals the centre of b gets the last two.
-            if (a[4] == DaYunDatas[YunName].Nums[i])
+            // The cell whose period star equals the centre of shanXing gets the first two characters
+            // of the facing, and the cell that equals the centre of xiangXing gets the last two.
+            if (shanXing[4] == DaYunDatas[YunName].Nums[i])
                 child.Find("zuoxiang").GetComponent<Text>().text = this.zuoxiang.text[0] + "" + this.zuoxiang.text[1];
-            else if (b[4] == DaYunDatas[YunName].Nums[i])
+            else if (xiangXing[4] == DaYunDatas[YunName].Nums[i])
                 child.Find("zuoxiang").GetComponent<Text>().text = this.zuoxiang.text[2] + "" + this.zuoxiang.text[3];
             else
                 child.Find("zuoxiang").GetComponent<Text>().text = string.Empty;
