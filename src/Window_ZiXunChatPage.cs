@@ -1,3 +1,4 @@
+using BDFramework.Net;
 using BDFramework.UI;
 using BDFramework.ResourceMgr;
 using DG.Tweening;
@@ -158,7 +159,7 @@ public class Window_ZiXunChatPage : AWindow
              }
              else
              {
-                 ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
+                 ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
                 {
                     {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
                     {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
@@ -333,15 +334,15 @@ public class Window_ZiXunChatPage : AWindow
         }
         else
         {
-            var base44 = CommonUtil.ImgToBase64(PhotoUrl);
-            var texture = CommonUtil.Base64ToImg(base44);
+            var imgBase64 = CommonUtil.ImgToBase64(PhotoUrl);
+            var texture = CommonUtil.Base64ToImg(imgBase64);
             string path = Application.persistentDataPath + "/save_common.jpg";
 
             // The image is re-encoded as JPG at quality 40 before sending, to keep the message
             // payload small.
-            string base4 = CommonUtil.SaveTexture2(texture.EncodeToJPG(40), path);
+            string jpgBase64 = CommonUtil.SaveTexture2(texture.EncodeToJPG(40), path);
 
-            Debug.LogError("最新base64-- " + base4);
+            Debug.LogError("最新base64-- " + jpgBase64);
 
             // The key is cleared before sending, so the next poll or photo request does not resend
             // this image.
@@ -349,11 +350,11 @@ public class Window_ZiXunChatPage : AWindow
 
             // MessageType 1 marks an image, whose Message carries the encoded picture. Text
             // messages use 0.
-            ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
+            ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SendMessage, new Dictionary<int, object>
             {
                 {(int)ChatRoomEnumCode.UserId, UserData.instance.UserId},
                 {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
-                {(int)ChatRoomEnumCode.Message, base4},
+                {(int)ChatRoomEnumCode.Message, jpgBase64},
                 {(int)ChatRoomEnumCode.Plate, PlateEnumCode.Master.ToString()},
                 {(int)ChatRoomEnumCode.MsgType, 1 },
             });
@@ -477,7 +478,7 @@ public class Window_ZiXunChatPage : AWindow
 
                this.PageIndex++;
 
-               ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>
+               ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.GetMessage, new Dictionary<int, object>
                   {
                         {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},{(int)ChatRoomEnumCode.UserId,UserData.instance.UserId},
                       {(int)ChatRoomEnumCode.Page, PageIndex},
@@ -499,7 +500,7 @@ public class Window_ZiXunChatPage : AWindow
         if (this.PageIndex == 1)
         {
             //滚动条归0
-            var sdasd = DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
+            DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
         }
     }
 
@@ -552,7 +553,7 @@ public class Window_ZiXunChatPage : AWindow
 
             // A message from the other party arrives while the room is open, so it is reported as
             // read right away.
-            ConnecteManager.instance.OnOperationRequest(1, (int)ChatRoomEnum.SetReadyMessage, new Dictionary<int, object>
+            ConnecteManager.instance.OnOperationRequest((int)OptCode.ChatRoom, (int)ChatRoomEnum.SetReadyMessage, new Dictionary<int, object>
               {
 
                     {(int)ChatRoomEnumCode.MessageKey, MasterHelper.NowChatRoom.OrderNumber},
@@ -606,7 +607,7 @@ public class Window_ZiXunChatPage : AWindow
               LayoutRebuilder.ForceRebuildLayoutImmediate(layout_Auto.GetComponent<RectTransform>());
           });
         //滚动条归0
-        var sdasd = DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
+        DOTween.To(() => transform_Scrollbart.value = 0, value => transform_Scrollbart.value = value, 0f, 0.5f).SetEase(Ease.InElastic);
     }
 
     public override void Destroy()
