@@ -48,7 +48,6 @@ public class Window_DianDengPage : AWindow
     /// </summary>
     int Lampid = 1;
     GameObject yingHuoChong;
-    bool xianshiClickAdded;
 
     public static Window_DianDengPage _thisPage;
     public Window_DianDengPage(string path) : base(path)
@@ -166,17 +165,13 @@ public class Window_DianDengPage : AWindow
                     {
                         btn_xianshi.transform.GetChild(0).GetComponent<Text>().text = "隐藏贡灯";
                     }
-                    // The handler is added once, and it reads the shortest-duration code when clicked.
-                    if (!xianshiClickAdded)
-                    {
-                        xianshiClickAdded = true;
-                        btn_xianshi.AddClickEvent(() =>
-                       {
-                           var code = BlessTowerHelper.blessTowerLampPrices.OrderBy(n => n.Duration).First().Code;
-                           var param = $"UId={UserData.instance.UserId}&LeftOrRight={BlessTowerHelper.IsLeftLamp}&TributeCode={code}&PleaseGodId={BlessTowerHelper.PleaseGodId}";
-                           MonoSingleton<HttpHelper>.instance.RequestPost("qft/TributeLamp", param);
-                       });
-                    }
+                    // Clearing first stops handlers from piling up each time the page reloads.
+                    btn_xianshi.RemoveClickEvents();
+                    btn_xianshi.AddClickEvent(() =>
+                   {
+                       var param = $"UId={UserData.instance.UserId}&LeftOrRight={BlessTowerHelper.IsLeftLamp}&TributeCode={item.Code}&PleaseGodId={BlessTowerHelper.PleaseGodId}";
+                       MonoSingleton<HttpHelper>.instance.RequestPost("qft/TributeLamp", param);
+                   });
                 }
             }
             transform_ChooseDengYou.GetChild(index).GetChild(1).GetComponent<Image>().sprite = BResources.LoadSprite("PicDeng", item.Code.ToString());
