@@ -134,7 +134,7 @@ public class ChooseNongLiJieQiLi
                             // keeps only the plain month number.
                             nSelectedMonth = dateBean.RYZT ? "闰" + dateBean.Month : dateBean.Month;
                             // LastIndexOf skips the 腊 at index 0, so 腊 maps to 12 and 正 maps to 1.
-                            nSelectedMonth2 = YUE_NAME_LIST.LastIndexOf(dateBean.Month);
+                            nSelectedMonth2 = YUE_NAME_INIT.LastIndexOf(dateBean.Month);
                             nSelectedDay = dateBean.Day;
                             // Lunar hour label is the hour number plus one 时辰 character, for
                             // example "13" becomes "13未".
@@ -186,7 +186,7 @@ public class ChooseNongLiJieQiLi
                             nSelectedYear = chineseYear;
                             nSelectedYear2 = int.Parse(dateBean.Year);
                             nSelectedMonth = dateBean.RYZT ? "闰" + dateBean.Month : dateBean.Month;
-                            nSelectedMonth2 = YUE_NAME_LIST.LastIndexOf(dateBean.Month);
+                            nSelectedMonth2 = YUE_NAME_INIT.LastIndexOf(dateBean.Month);
                             nSelectedDay = dateBean.Day;
                             nSelectedDay2 = RI_NAME_ARRAY.ToList().LastIndexOf(nSelectedDay);
                             nSelectedHour = jSelectedHour + SHI_JIAN_SHI_CHEN[int.Parse(jSelectedHour)];
@@ -1106,7 +1106,7 @@ public class ChooseNongLiJieQiLi
                 }
             }
             // Index runYue+1 comes right after month runYue, because month m sits at index m.
-            YUE_NAME_LIST.Insert(runYue + 1, "闰" + NIAN_NAME[runYue]);
+            YUE_NAME_LIST.Insert(runYue + 1, "闰" + YUE_NAME_INIT[runYue]);
         }
         else
         {
@@ -1207,12 +1207,11 @@ public class ChooseNongLiJieQiLi
 
     private int YUE_DA_XIAO = 30;
     /// <summary>
-    /// Digit names indexed 0..9; used both to write year labels and to name the inserted leap
-    /// month.
+    /// Digit names indexed 0..9, used to write year labels.
     /// </summary>
     private string NIAN_NAME = "零一二三四五六七八九";
     /// <summary>
-    /// Index 0 repeats 腊 so that month m sits at index m.
+    /// Index 0 repeats 腊 so that month m sits at index m; it also names the inserted leap month.
     /// </summary>
     private List<string> YUE_NAME_INIT = new List<string>() { "腊", "正", "二", "三", "四", "五", "六", "七", "八", "九", "十", "冬", "腊" };
     /// <summary>
