@@ -99,9 +99,10 @@ public class ChooseGongNongLi
 
         // Switching to Gregorian converts the current lunar selection back to a solar date. It
         // needs nSelectedYear, nSelectedMonth2, nSelectedDay2 and isRunYue to have been set by the
-        // lunar snap callbacks.
+        // lunar snap callbacks, so it does nothing while the Gregorian view is already shown.
         gongli.GetComponent<UIMessageButton>().AddClickEvent(() =>
         {
+            if (SelectedRiLi == "公历") return;
             gongli.color = skinColor;
             gongli.transform.Find("Text").GetComponent<Text>().color = CommonUtil.HexToColor("ffffff");
             nongli.color = CommonUtil.HexToColor("e6e6e6");
@@ -117,8 +118,9 @@ public class ChooseGongNongLi
         });
 
         // Switching to lunar parses the current Gregorian selection as "yyyy-M-d" and stores the
-        // result in glzh. The lunar month and day wheels, and the lunar branch of ReturnData, read
-        // glzh afterwards.
+        // result in glzh. The day wheel always offers 31 days, so a day past the month's end is
+        // taken as its last day. The lunar month and day wheels, and the lunar branch of
+        // ReturnData, read glzh afterwards.
         nongli.GetComponent<UIMessageButton>().AddClickEvent(() =>
         {
             gongli.color = CommonUtil.HexToColor("e6e6e6");
@@ -129,6 +131,7 @@ public class ChooseGongNongLi
             gongNongLi.transform.Find("NongLiData").gameObject.SetActive(true);
             SelectedRiLi = "农历";
             ShowTitle(nTitle);
+            gSelectedDay = Math.Min(int.Parse(gSelectedDay), DateTime.DaysInMonth(int.Parse(gSelectedYear), int.Parse(gSelectedMonth))).ToString();
             DateTime dt = Convert.ToDateTime(gSelectedYear + "-" + gSelectedMonth + "-" + gSelectedDay);
             glzh = new GongNongLiZhuanHuan(dt);
             Debug.LogError("农历年  " + glzh.ChineseYear + "  农历月  " + glzh.ChineseMonth + " 农历日  " + glzh.ChineseDay);
@@ -171,7 +174,10 @@ public class ChooseGongNongLi
         gongNongLi.transform.Find("Operation/GainData").GetComponent<UIMessageButton>().AddClickEvent(() =>
         {
             // When the calendar on screen differs from BiaoZhunType, the choice is converted so
-            // that the fields of the standard calendar hold it too.
+            // that the fields of the standard calendar hold it too. A Gregorian day past the
+            // month's end is taken as its last day, as on the switch to lunar (years before 1, which
+            // only the 万年历 offers and reads no day of, are left as picked).
+            if (int.Parse(gSelectedYear) > 0) gSelectedDay = Math.Min(int.Parse(gSelectedDay), DateTime.DaysInMonth(int.Parse(gSelectedYear), int.Parse(gSelectedMonth))).ToString();
             if (BiaoZhunType == "公历" && SelectedRiLi == "农历")
             {
                 DateTime date = new GongNongLiZhuanHuan(nSelectedYear2, nSelectedMonth2, nSelectedDay2, isRunYue).Date;
