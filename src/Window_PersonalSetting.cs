@@ -89,8 +89,7 @@ public class Window_PersonalSetting : AWindow
         btn_Exit.AddClickEvent(ExitClick);
 
         text_Phone.text = UserData.instance.Telephone;
-        // These labels are filled once in Init; unbind responses do not refresh them or the
-        // IsBindQQ and IsBindWx flags.
+        // These labels are filled in Init; a successful unbind clears its flag and label.
         text_bindqq.text = UserData.instance.IsBindQQ ? "已绑定" : "未绑定";
         text_bindwx.text = UserData.instance.IsBindWx ? "已绑定" : "未绑定";
         #endregion
@@ -293,8 +292,11 @@ public class Window_PersonalSetting : AWindow
     }
 
     //解绑QQ微信
+    // RelieveType of the unbind request sent last, which its reply applies to
+    private string relieveType;
     private void GetRelieveBindQQWx(string RelieveType)
     {
+        relieveType = RelieveType;
         MonoSingleton<HttpHelper>.instance.RequestPost("RelieveBindQQWx", string.Format("UId={0}&RelieveType={1}", UserData.instance.UserId, RelieveType));
     }
     public void HandleRelieveBindQQWx(ApiResult data)
@@ -303,6 +305,16 @@ public class Window_PersonalSetting : AWindow
         {
             case 0:
                 CommonUtil.Toast(data.ReturnMessage);
+                if (relieveType == "2")
+                {
+                    UserData.instance.IsBindQQ = false;
+                    text_bindqq.text = "未绑定";
+                }
+                else
+                {
+                    UserData.instance.IsBindWx = false;
+                    text_bindwx.text = "未绑定";
+                }
                 break;
             default:
                 CommonUtil.Toast(data.ReturnMessage);
