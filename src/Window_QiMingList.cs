@@ -46,6 +46,7 @@ public class Window_QiMingList : AWindow
     private List<NamingNameBean> dzsxmzList = new List<NamingNameBean>(); //单字默认筛选名字
     /*双字默认筛选数据层*/
     private List<NamingNameBean[]> szsxmzList = new List<NamingNameBean[]>(); //双字默认筛选名字
+    private bool shaiXuanJieShu; //筛选协程已走完
 
     //筛选条件区
     private int MingZiFengGe = 0; //名字风格
@@ -182,15 +183,16 @@ public class Window_QiMingList : AWindow
                     IEnumeratorTool.StartCoroutine(ShuangZiShaiXuan(wzsxList), "QiMingShaiXuanShuJu");
                 }
 
-                // The filter coroutine is started separately and not awaited; this one-second wait
-                // is the only ordering between filling szsxmzList and reading it below.
-                yield return new WaitForSeconds(1);
+                // The filter coroutine runs on while the page is drawn; the page waits until the
+                // filter has filled it or has ended. A wait whose filter a newer one replaced
+                // draws nothing.
+                int shaiXuanId = IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu");
+                while (!shaiXuanJieShu && szsxmzList.Count < PageIndex * 10) yield return null;
+                if (shaiXuanId != IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu")) yield break;
             }
 
             Debug.LogError("筛选后剩余：" + szsxmzList.Count());
-            // Pages are 10 entries each, so PageIndex 3 skips 20 and takes entries 21 to 30. This
-            // runs only after the filter coroutine has had its fixed wait, so a filter still
-            // running when the wait ends leaves szsxmzList only partly filled for this page.
+            // Pages are 10 entries each, so PageIndex 3 skips 20 and takes entries 21 to 30.
             List<NamingNameBean[]> topQMList = szsxmzList.Skip((PageIndex - 1) * 10).Take(10).ToList();
             // An empty page on the first page means nothing passed the filters, so the no-data
             // image shows; on later pages the rows already shown stay and only the toast appears.
@@ -324,9 +326,11 @@ public class Window_QiMingList : AWindow
             {
                 List<NamingNameBean> wzsxList = TiaoJianShaiXuan(mzLodList); //输入的偏好字
                 IEnumeratorTool.StartCoroutine(DanZiShaiXuan(wzsxList), "QiMingShaiXuanShuJu");
-                // The single-character filter gets a two-second wait instead of one; rendering
-                // reads dzsxmzList at whatever size it has reached by then.
-                yield return new WaitForSeconds(2);
+                // As for two-character names, the page waits until the filter has filled it or
+                // has ended.
+                int shaiXuanId = IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu");
+                while (!shaiXuanJieShu && dzsxmzList.Count < PageIndex * 10) yield return null;
+                if (shaiXuanId != IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu")) yield break;
             }
 
             Debug.LogError("筛选后剩余：" + dzsxmzList.Count());
@@ -479,6 +483,7 @@ public class Window_QiMingList : AWindow
         // Cleared before refilling, because the list is shared with the renderer and with an
         // earlier run that may have been stopped.
         szsxmzList.Clear();
+        shaiXuanJieShu = false;
         // DSZ 2 selects the tone rules that apply to two-character given names.
         var _sdList = sdList.MyWhere(W => W.DSZ == 2); //姓氏声调不推荐
         // Homophone entries of length 2 are compared against the two given characters; entries of
@@ -664,6 +669,7 @@ public class Window_QiMingList : AWindow
                 }
             }
         }
+        shaiXuanJieShu = true;
     }
 
     /// <summary>
@@ -674,6 +680,7 @@ public class Window_QiMingList : AWindow
     IEnumerator DanZiShaiXuan(List<NamingNameBean> wzsxList)
     {
         dzsxmzList.Clear();
+        shaiXuanJieShu = false;
         var _sdList = sdList.MyWhere(W => W.DSZ == 1); //姓氏声调不推荐
         // Only length-2 entries are used here, matching the concatenated pinyin of surname plus
         // the one character.
@@ -708,6 +715,7 @@ public class Window_QiMingList : AWindow
             dzsxmzList.Add(bean);
             JinDuInfoData(dangCount, zongCount);
         }
+        shaiXuanJieShu = true;
     }
 
      /// <summary>
@@ -718,6 +726,7 @@ public class Window_QiMingList : AWindow
      IEnumerator DingZiShaiXuan(List<NamingNameBean> wzsxList)
     {
         szsxmzList.Clear();
+        shaiXuanJieShu = false;
         var _sdList = sdList.MyWhere(W => W.DSZ == 2); //姓氏声调不推荐
         var _ydList1 = ydxyList.MyWhere(W => W.HZ.Length == 2).ToList(); //有调谐音
         var _ydList2 = ydxyList.MyWhere(W => W.HZ.Length == 3).ToList(); //有调谐音
@@ -835,10 +844,11 @@ public class Window_QiMingList : AWindow
                 }
             }
         }
+        shaiXuanJieShu = true;
     }
 
     /// <summary>
-    /// Updates the progress bar and the running count of matches. Integer math: 37 of 120 gives
+    /// Updates the progress bar, the running count of matches and the page count. Integer math: 37 of 120 gives
     /// 100*37/120 = 30. A zongCount of 0 would throw, but it is only reached from inside a loop
     /// over a non-empty list.
     /// </summary>
@@ -850,6 +860,7 @@ public class Window_QiMingList : AWindow
         int fuHeCount = UserData.instance.QiMingData.ZS == 2 ? szsxmzList.Count() : dzsxmzList.Count();
         QiMingContentListData.transform.Find("explan/num").GetComponent<Text>().text =
             $"比较符合您的名字共有{fuHeCount}个：";
+        Transform.Find("PageCount").GetComponent<Text>().text = $"第{PageIndex}页/共{(fuHeCount + 10 - 1) / 10}页";
     }
 
     /// <summary>

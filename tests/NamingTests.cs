@@ -44,7 +44,7 @@ public class NamingTests
         Assert.All(names, l => Assert.Matches("text=\"李(文.|.文) ", l));
         // the 定字 cleared: the next search is not held to it
         app.Tap("Bottom/QiMingList/TitleBar/back");
-        // (王: its shuffled pairs give a full first page within the list's wait, as in the next test; 文 is never
+        // (王: the list waits for a full first page, as in the next test; 文 is never
         // among 王's candidates, its initial w being in 王's own initial group, so only a kept 定字 puts it in a name)
         app.Type(Form + "xingshi", "王");
         app.Type(Form + "dingzi", "");
@@ -59,6 +59,10 @@ public class NamingTests
         Assert.Equal("QiMingList", app.Screen);
         Assert.DoesNotContain("Bottom/QiMingList/Pay", app.Show());
         Assert.StartsWith("第1页/共", app.TextOf("QiMingList/PageCount"));
+        Wait(40);
+        // once the filter has gone through all 王's pairs, the page count is that of all the names that passed
+        int passed = int.Parse(app.TextOf("explan/num").Split('有', '个')[1]);
+        Assert.Equal($"第1页/共{(passed + 9) / 10}页", app.TextOf("QiMingList/PageCount"));
         Assert.Equal(10, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
         string name = app.TextOf(List + "Item(Clone)[1]/name").Split(' ')[0];
         app.Tap(List + "Item(Clone)[1]");
@@ -76,8 +80,7 @@ public class NamingTests
         app.Tap("Bottom/QiMingList/FuncButton/JiXuChaKan");
         Assert.StartsWith("第2页/", app.TextOf("QiMingList/PageCount"));
         Assert.DoesNotContain("Bottom/QiMingList/Pay/Sure", app.Show());
-        // The candidates are shuffled, so how many pass the filter within its wait varies: page 2 adds some.
-        Assert.True(app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")) > 10);
+        Assert.Equal(20, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
         app.TapShown("FuncButton/ShaiXuan", "ShaiXuanBan/fengge/2", "ShaiXuanBan/qiwang/3", "ShaiXuanBan/Sure");
         // 筛选 风格 2, 期望 3: only names of 峰 and 乐 (the characters whose FG holds 2 and QW 3)
         var kept = app.Show().Split('\n').Where(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=")).Select(l => l.Split('"')[1].Split(' ')[0]).OrderBy(n => n, System.StringComparer.Ordinal);
