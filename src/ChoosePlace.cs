@@ -78,8 +78,8 @@ public class ChoosePlace
         choosePlace.name = "Country";
 
         choosePlace.transform.Find("Title").GetComponent<RawImage>().color = skinColor;
-        // Back only destroys this level's panel, leaving any lower panels in place; the chosen
-        // fields keep whatever was set before.
+        // Back only destroys this level's panel, leaving any lower panels in place; each pick
+        // clears the fields of the levels below it.
         choosePlace.transform.Find("Title/Back").GetComponent<UIMessageButton>().AddClickEvent(() =>
         {
             GameObject.Destroy(choosePlace);
@@ -114,6 +114,7 @@ public class ChoosePlace
         AddressInfoBean countryObj = (AddressInfoBean)obj;
 
         chooseCountry = countryObj.mc;
+        chooseProvince = chooseCity = chooseCounties = chooseProvinceBm = chooseCityBm = chooseCountiesBm = null;
         chooseLng = countryObj.jd;
         chooseLat = countryObj.wd;
         List<AddressInfoBean> provinceList = DbData.GetPlace(countryObj.bm);
@@ -168,6 +169,7 @@ public class ChoosePlace
 
         chooseProvince = provinceObj.mc;
         chooseProvinceBm = provinceObj.bm;
+        chooseCity = chooseCounties = chooseCityBm = chooseCountiesBm = null;
         chooseLng = provinceObj.jd;
         chooseLat = provinceObj.wd;
         List<AddressInfoBean> cityList = DbData.GetPlace(provinceObj.bm);
@@ -219,10 +221,9 @@ public class ChoosePlace
 
         chooseCity = cityObj.mc;
         chooseCityBm = cityObj.bm;
+        chooseCounties = chooseCountiesBm = null;
         chooseLng = cityObj.jd;
         chooseLat = cityObj.wd;
-        // Fields of a deeper level are not cleared when a shallower pick finishes, so
-        // chooseCounties can still hold a value from an earlier run of the same instance.
         List<AddressInfoBean> countiesList = DbData.GetPlace(cityObj.bm);
 
         if (countiesList.Count > 0)
