@@ -221,15 +221,14 @@ public partial class Window_MainPage : AWindow
         // 获取对应的ItemPrefab
         LoopListViewItem2 nearestItem = mScrollViewRiLi.GetShownItemByItemIndex(nearestIndex);
 
-        // 获取最近的Item居左的信息
-        Vector3 nearest = mScrollViewRiLi.GetItemCornerPosInViewPort(nearestItem, ItemCornerEnum.LeftTop);
-
-        // nearestItem is only null-checked after the corner position has been read from it.
         if (null == nearestItem)
         {
             mScrollViewRiLi.ClearSnapData();
             return;
         }
+
+        // 获取最近的Item居左的信息
+        Vector3 nearest = mScrollViewRiLi.GetItemCornerPosInViewPort(nearestItem, ItemCornerEnum.LeftTop);
         // Below 50 units per second of horizontal velocity the drag counts as a stop and snaps to
         // the nearest page.
         if (Mathf.Abs(speedx) < 50)
