@@ -44,6 +44,15 @@ public class CalendarTests
         app.Scroll(n + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, n + "ScrollViewDay(Clone)", "初一"));
         app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/BG");
+        // 公历 tapped on the 公历 view; then 2月30日, which the day wheel offers, is the month's last day: 2023-02-28, 农历二月初九
+        app.Tap("Bottom/MainPage/WanNianLiBan/DataChoose/ChooseYear");
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/gongli");
+        Turn(app, g + "ScrollViewYear", 2023);
+        Turn(app, g + "ScrollViewMonth", 2);
+        Turn(app, g + "ScrollViewDay", 30);
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/Type/nongli");
+        Assert.Equal("二 初九", Rows(app, n + "ScrollViewMonth(Clone)")[1] + " " + Rows(app, n + "ScrollViewDay(Clone)")[1]);
+        app.Tap("Bottom/MainPage/ChooseGongNongLi(Clone)/BG");
 
         app.Tap("Bottom/MainPage/WanNianLiBan/TitleBar/Setting");
         app.Tap("Bottom/MainPage/WanNianLiBan/SettingDialog/function/jieqili");
@@ -65,6 +74,11 @@ public class CalendarTests
         Assert.Equal("廿九", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
         app.Scroll(jn + "ScrollViewMonth(Clone)", -1);
         Assert.Equal("三十", LastDay(app, jn + "ScrollViewDay(Clone)", "初一"));
+        // 1984's leap month is the tenth
+        Turn(app, jn + "ScrollViewYear", 1984);
+        months = new List<string> { "正", "二", "三", "四", "五", "六", "七", "八", "九", "十", "闰十", "冬", "腊" };
+        app.Scroll(jn + "ScrollViewMonth(Clone)", 10 - months.IndexOf(Rows(app, jn + "ScrollViewMonth(Clone)")[1]));
+        Assert.Equal("闰十", Rows(app, jn + "ScrollViewMonth(Clone)")[1]);
 
         app.Tap("Bottom/MainPage/ChooseNongLiJieQiLi(Clone)/BG");
         app.Tap(Wnl + "DataChoose/ChooseYear");

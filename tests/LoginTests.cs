@@ -139,6 +139,9 @@ public class LoginTests
         app.Tap(S + "FunctionCentent/QQNum");
         app.Tap(S + "BindQQDialog/Unbind");
         Assert.Contains("POST RelieveBindQQWx UId=2&RelieveType=2", sent);
+        app.Tap(S + "FunctionCentent/WeiXinNum");
+        app.Tap(S + "BindWXDialog/Unbind");
+        Assert.Equal("未绑定 未绑定", app.TextOf("QQNum/bindqq") + " " + app.TextOf("WeiXinNum/bindwx"));
         app.Tap(S + "TitleBar/back");
         app.Tap("Bottom/MainPage/NavigationBar/wode");
         Assert.Equal("小明+1", app.TextOf("LoginRegist/name"));
