@@ -848,9 +848,9 @@ public class Window_QiMingList : AWindow
     }
 
     /// <summary>
-    /// Updates the progress bar, the running count of matches and the page count. Integer math: 37 of 120 gives
-    /// 100*37/120 = 30. A zongCount of 0 would throw, but it is only reached from inside a loop
-    /// over a non-empty list.
+    /// Updates the progress bar, the running count of matches and the page count. Integer math:
+    /// 37 of 120 gives 100*37/120 = 30. A zongCount of 0 would throw, but it is only reached from
+    /// inside a loop over a non-empty list.
     /// </summary>
     private void JinDuInfoData(int dangCount, int zongCount)
     {
