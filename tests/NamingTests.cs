@@ -52,6 +52,8 @@ public class NamingTests
         Assert.Contains(app.Show().Split('\n'), l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王") && !l.Contains("文"));
     }
 
+    static int Passed(TestApp app) => int.Parse(app.TextOf("explan/num").Split('有', '个')[1]);
+
     [Fact]
     public void ListShowsTenNamesWithDetailAndMorePagesNeedPayment()
     {
@@ -60,8 +62,8 @@ public class NamingTests
         Assert.DoesNotContain("Bottom/QiMingList/Pay", app.Show());
         Assert.StartsWith("第1页/共", app.TextOf("QiMingList/PageCount"));
         Wait(40);
-        // once the filter has gone through all 王's pairs, the page count is that of all the names that passed
-        int passed = int.Parse(app.TextOf("explan/num").Split('有', '个')[1]);
+        // the page count follows the names that have passed the filter
+        int passed = Passed(app);
         Assert.Equal($"第1页/共{(passed + 9) / 10}页", app.TextOf("QiMingList/PageCount"));
         Assert.Equal(10, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
         string name = app.TextOf(List + "Item(Clone)[1]/name").Split(' ')[0];
@@ -76,10 +78,16 @@ public class NamingTests
         app.Tap("Bottom/QiMingList/Pay/Sure");
         Assert.Equal("WebviewPage", app.Screen);
         app.Tap("Bottom/WebviewPage/TitleBar/back");
+        // back from the pay page the list is drawn and filtered anew, from a new shuffle; once fewer than 20 names have
+        // passed on the return, the next page has to wait for them
+        for (int i = 0; i < 30 && Passed(app) >= 20; i++)
+            app.TapShown("FuncButton/JiXuChaKan", "Pay/Sure", "WebviewPage/TitleBar/back");
         app.Server.MarkPaid("qm/GetQiMing");
         app.Tap("Bottom/QiMingList/FuncButton/JiXuChaKan");
         Assert.StartsWith("第2页/", app.TextOf("QiMingList/PageCount"));
         Assert.DoesNotContain("Bottom/QiMingList/Pay/Sure", app.Show());
+        for (int i = 0; i < 600 && Passed(app) < 20; i++) Wait(1);
+        Wait(1);
         Assert.Equal(20, app.Show().Split('\n').Count(l => l.StartsWith(List + "Item(Clone)") && l.Contains("/name text=\"王")));
         app.TapShown("FuncButton/ShaiXuan", "ShaiXuanBan/fengge/2", "ShaiXuanBan/qiwang/3", "ShaiXuanBan/Sure");
         // 筛选 风格 2, 期望 3: only names of 峰 and 乐 (the characters whose FG holds 2 and QW 3)
