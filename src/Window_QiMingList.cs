@@ -185,11 +185,11 @@ public class Window_QiMingList : AWindow
             }
 
             // The filter coroutine runs on while the page is drawn; this page, and a paid next one,
-            // waits until the filter has filled it or has ended. A wait whose filter a newer one
-            // replaced draws nothing.
+            // waits until the filter has filled it or has ended. A wait whose window was destroyed
+            // (which stops the filter) or whose filter a newer one replaced draws nothing.
             int shaiXuanId = IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu");
-            while (!shaiXuanJieShu && szsxmzList.Count < PageIndex * 10) yield return null;
-            if (shaiXuanId != IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu")) yield break;
+            while (Transform && !shaiXuanJieShu && szsxmzList.Count < PageIndex * 10) yield return null;
+            if (!Transform || shaiXuanId != IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu")) yield break;
 
             Debug.LogError("筛选后剩余：" + szsxmzList.Count());
             // Pages are 10 entries each, so PageIndex 3 skips 20 and takes entries 21 to 30.
@@ -331,8 +331,8 @@ public class Window_QiMingList : AWindow
             // As for two-character names, the page waits until the filter has filled it or has
             // ended.
             int shaiXuanId = IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu");
-            while (!shaiXuanJieShu && dzsxmzList.Count < PageIndex * 10) yield return null;
-            if (shaiXuanId != IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu")) yield break;
+            while (Transform && !shaiXuanJieShu && dzsxmzList.Count < PageIndex * 10) yield return null;
+            if (!Transform || shaiXuanId != IEnumeratorTool.GetIenumeratorID("QiMingShaiXuanShuJu")) yield break;
 
             Debug.LogError("筛选后剩余：" + dzsxmzList.Count());
             List<NamingNameBean> topQMList = dzsxmzList.Skip((PageIndex - 1) * 10).Take(10).ToList();
